@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a can't-move head effect for the duration.
+/// </summary>
+public class Debuff_Fear : BaseDebuff
+{
+	protected GameObject	m_Eff;
+
+	public Debuff_Fear()
+	{
+	}
+
+	public override void OnInit(EnumDefine.DebuffT type, float time, _BaseCharacter owner, float value, float value2)
+	{
+		base.OnInit(type, time, owner, value, value2);
+
+		// Play Debuff Eff..
+		GameObject dummy = m_Owner.GetHeadDummy();
+		// m_Eff null check keeps a second effect from stacking on the same instance.
+		if(dummy != null && m_Eff == null)
+		{
+			m_Eff = FxManager.PlayEff(FxManager.m_CantMoveEff, Vector3.zero, 0.0f);
+			m_Eff.transform.parent        = dummy.transform;
+			m_Eff.transform.localPosition = Vector3.zero;
+			m_Eff.transform.localRotation = Quaternion.identity;
+			m_Eff.transform.localScale    = Vector3.one;
+		}
+
+		SndManager.PlaySnd(SndManager.m_DefBuffAddSnd, m_Owner.gameObject);
+	}
+
+	public override void OnDestroy(bool bOverWrite)
+	{
+		base.OnDestroy(bOverWrite);
+
+		if(m_Eff != null)
+		{
+			FxManager.StopEff(m_Eff);
+			m_Eff = null;
+		}
+	}
+}

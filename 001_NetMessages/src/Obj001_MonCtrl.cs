@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Stationary object with an Idle handler that does nothing.
+/// </summary>
+public class Obj001_MonCtrl : _MonCtrl
+{
+    protected Obj001_Monster m_Obj001;
+
+    public override void Init(int id, string targetName)
+	{
+        base.Init(id, targetName);
+
+        m_Obj001 = (Obj001_Monster)m_OwnerScript;
+
+        RegistStateHandler((byte)EnumDefine.CtrlStateT.Idle, Idle_Update);
+	}
+
+    public void Idle_Update(float delta)
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Option change price per grade. It has five price cells following the grade.
+/// </summary>
+public class PartsChangeOptData {
+	public int grade;
+	public int[] price	= new int[ 5];
+
+	public PartsChangeOptData(){}
+	
+	/// <summary>
+	/// Needs at least 6 cells. price[i] comes from cell i + 1.
+	/// </summary>
+	public PartsChangeOptData setData( string[] data) {	
+		grade				= System.Convert.ToInt32(data[ 0]);
+		price[ 0]			= System.Convert.ToInt32(data[ 1]);
+		price[ 1]			= System.Convert.ToInt32(data[ 2]);
+		price[ 2]			= System.Convert.ToInt32(data[ 3]);
+		price[ 3]			= System.Convert.ToInt32(data[ 4]);
+		price[ 4]			= System.Convert.ToInt32(data[ 5]);
+
+		
+		return this;
+	}
+}
