@@ -1,8 +1,7 @@
 using UnityEngine;
 
-using EnumDefine;
-using SkillDefine;
-using MessageDefine;
+using static EnumDefine;
+using static SkillDefine;
 
 
 public class ArcherCtrl : _HeroCtrl

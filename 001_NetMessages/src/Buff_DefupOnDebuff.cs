@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Its value counts only once the owner has had the referenced debuff.

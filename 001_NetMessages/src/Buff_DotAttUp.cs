@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Adds value percent of base ATT to an accumulated bonus every value2 seconds; the bonus is read

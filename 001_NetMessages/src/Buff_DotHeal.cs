@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Heals the owner every value2 seconds by value percent of max HP.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Restores mana every value2 seconds by value percent of max MP, capped at max.

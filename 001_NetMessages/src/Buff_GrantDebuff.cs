@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// On each attempt, gives the enemy a value percent chance to receive the debuff set by

@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Only plays the effect and sound on init; the stat value is read elsewhere.

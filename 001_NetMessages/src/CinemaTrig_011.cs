@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Story cutscene run as a timed state machine: each CinemaN state fires its camera move, sounds

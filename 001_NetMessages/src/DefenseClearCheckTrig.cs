@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 using Util;
 
 /// <summary>

@@ -35,6 +35,16 @@ public static class FxManager
 
     private static List<ReserveEffInfo>		m_ReserveEffInfos = new List<ReserveEffInfo>();
 
+    // Effects shared by the buff and debuff objects (ids into EffDefine.m_EffSrcPaths).
+    public static int						m_DefWeaponToXBuffEff = 14;		// 무기 속성 버프 걸림
+    public static int						m_StunEff = 171;				// 기절
+    public static int						m_CantMoveEff = 218;			// 공포: 이동 불가
+    public static int						m_HealReducedEff = 219;			// 회복 감소
+    public static int						m_WeaponToFire = 220;			// 무기 화염 속성
+    public static int						m_WeaponToIce = 221;			// 무기 냉기 속성
+    public static int						m_WeaponToPoison = 222;			// 무기 독 속성
+    public static int						m_WeaponToThunder = 223;		// 무기 전격 속성
+
 
     public static void Init()
 	{

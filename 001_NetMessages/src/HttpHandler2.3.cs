@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 using LitJson;
 using FenroNia;
 
-public partial class HttpHandler2 : MonoBehaviour {
+public partial class HttpHandler2 {
 
     /// <summary>
     /// Handles the end of an adventure stage. It updates items, equipment levels and rewards first,

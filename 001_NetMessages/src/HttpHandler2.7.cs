@@ -9,6 +9,7 @@ public partial class HttpHandler2
 {
     private enum ResultCode
     {
+        SUCCESS                         = 1,   // 처리 완료 (HttpDispatcher: 0 이외는 성공)
         DB_ERROR                        = 201, // DB쿼리 에러
         NOT_FOUND_DATA_IN_SHEET         = 204, // 테이블의 정보 찾지 못했을때
         NULL_PARAMETER                  = 211, // 서버에서 필요한 파라미터값이 Null이거나 이상한 값이 왔을때

@@ -73,7 +73,15 @@ public class IOSManager : MonoBehaviour
 		
 		// The Java side gets the object name and method name and calls back by them. The Recv
 		// methods must keep their names, and the object must stay named NAME.
-		GeneralDefine.m_AndroidJavaActivity.Call("GetLanguageCode", NAME, "RecvSystemLanguageCode");
+		if( RuntimePlatform.Android == Application.platform )
+		{
+			GeneralDefine.m_AndroidJavaActivity.Call("GetLanguageCode", NAME, "RecvSystemLanguageCode");
+		}
+		else
+		{
+			// Off Android no Java side answers, so the reply comes from here with the system's language.
+			RecvSystemLanguageCode( System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName );
+		}
 	}
 	
 	public void RecvSystemLanguageCode(string code)

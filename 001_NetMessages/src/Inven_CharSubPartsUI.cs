@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 public class Inven_CharSubPartsUI : MonoBehaviour {
 	// grid object

@@ -1,5 +1,4 @@
 using LitJson;
-using Renrilio.Protobuf.Data;
 using System;
 
 public class NetMessageCoder

@@ -1,12 +1,5 @@
 using System;
-using SaveFileHelper;
-using Facebook;
-using PBSerializer;
-using syscode;
 using RelayPacket;
-using Facebook.MiniJSON;
-using Tapjoy;
-using protocol;
 
 /// <summary>
 /// Static holder for server endpoints and web page links. Everything here is process-wide, so a

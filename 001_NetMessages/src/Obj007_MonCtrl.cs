@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Object that picks one weak point at random when its advent ends.

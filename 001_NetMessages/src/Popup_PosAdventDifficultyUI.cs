@@ -1,5 +1,4 @@
 using UnityEngine;
-using UITweenAction;
 using System;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UITweenAction;
 
 /// <summary>
 /// One difficulty entry in the popup, showing its name, image and description.

@@ -465,7 +465,7 @@ public class Raid001_Monster : _BaseMonster
 
 	#region Msg Func
 
-	public void OnMsg_NearAttack( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_NearAttack( BaseMsgData baseData )
 	{
 		NearAttack_MsgData msgData = ( NearAttack_MsgData )baseData;
 
@@ -490,7 +490,7 @@ public class Raid001_Monster : _BaseMonster
 		}
 	}
 
-	public void OnMsg_DropBulletAttack( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_DropBulletAttack( BaseMsgData baseData )
 	{
 		DropBulletAttack_MsgData msgData = ( DropBulletAttack_MsgData )baseData;
 
@@ -504,7 +504,7 @@ public class Raid001_Monster : _BaseMonster
 		ChangeState( (int)Raid001_Monster.eState.DropBulletAttack );
 	}
 
-	public void OnMsg_RushAttack( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_RushAttack( BaseMsgData baseData )
 	{
 		RushAttack_MsgData msgData = ( RushAttack_MsgData )baseData;
 
@@ -529,7 +529,7 @@ public class Raid001_Monster : _BaseMonster
 		ChangeState( (int)Raid001_Monster.eState.RushAttackReady );
 	}
 
-	public void OnMsg_ShootAttack( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_ShootAttack( BaseMsgData baseData )
 	{
 		ShootAttack_MsgData msgData = ( ShootAttack_MsgData )baseData;
 
@@ -543,7 +543,7 @@ public class Raid001_Monster : _BaseMonster
 		ChangeState( (int)Raid001_Monster.eState.ShootAttack );
 	}
 
-	public void OnMsg_MonSpawnStart( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_MonSpawnStart( BaseMsgData baseData )
 	{
 		MonSpawnStart_MsgData msgData = ( MonSpawnStart_MsgData )baseData;
 
@@ -555,7 +555,7 @@ public class Raid001_Monster : _BaseMonster
 		ChangeState( (int)Raid001_Monster.eState.MonSpawn );
 	}
 
-	public void OnMsg_JumpOut( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_JumpOut( BaseMsgData baseData )
 	{
 		JumpOut_MsgData msgData = ( JumpOut_MsgData )baseData;
 
@@ -567,7 +567,7 @@ public class Raid001_Monster : _BaseMonster
 		ChangeState( (int)Raid001_Monster.eState.JumpOut );
 	}
 
-	public void OnMsg_JumpIn( _BaseObject.BaseMsgData baseData )
+	public void OnMsg_JumpIn( BaseMsgData baseData )
 	{
 		JumpIn_MsgData msgData = ( JumpIn_MsgData )baseData;
 

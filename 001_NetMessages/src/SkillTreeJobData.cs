@@ -2,7 +2,7 @@ using UnityEngine;
 
 #region String convert
 //! 문자열 변환용 클래스
-public class SkillTreeJobData
+public class SkillTreeJobData : SkillTreeData
 {
     public int SkillTreeID;
     public EnumDefine.SkillT Type;

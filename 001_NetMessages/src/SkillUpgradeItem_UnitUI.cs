@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// List entry for one skill: icon, level label, gold-learnable mark and a lock when the hero's

@@ -16,6 +16,23 @@ public static class SndManager
 	
 	static bool m_bInitAssetBundle = false;
 	
+	// Sounds shared by the buff and debuff objects (ids into SndDefine.m_SndSrcPaths).
+	public static int m_DefBattleBuffEff	= 42;	// 전투 버프 걸림
+	public static int m_DefBuffAddSnd		= 159;	// 디버프 걸림
+	public static int m_DefBuffRemoveSnd	= 189;	// 봉인 풀림
+	public static int m_DefHit				= 46;	// 기본 타격
+	public static int m_DefBurnHit			= 51;	// 화상 타격
+	public static int m_ThunderHit			= 70;	// 전격 타격
+	
+	// Boss and challenge BGMs the cinema scenes play by name.
+	public static class eBGM
+	{
+		public const int boss_db_eromujinson	= 190;
+		public const int boss_omega_monster		= 191;
+		public const int boss_up_ninja			= 192;
+		public const int challenge_trial		= 193;
+	}
+	
 	////////////////////////////////////////////////////////////
 	//////////////                               ///////////////
 	////////////// Local Function                       ///////////////

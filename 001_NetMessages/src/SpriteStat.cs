@@ -2,6 +2,13 @@ using UnityEngine;
 
 public class StateParam
 {
+	// State ids given to ChangeState by objects that name them here (_BaseCharacter.eState).
+	public enum eState
+	{
+		Idle = 3,
+		Die = 13,
+	}
+
 	public int iValue1;
 	public float fValue1;
 	public Vector3 vValue1;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Static holder for the loaded stage: zone instances, their BaseZone scripts, the active zone

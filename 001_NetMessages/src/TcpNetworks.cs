@@ -11,8 +11,6 @@ using Logic_GetPacket;
 
 using Packet;
 
-using PBSerializer;
-
 
 class TcpNetworks {
 	// 客户端Socket

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
 using System.IO;
-using PBSerializer;
-using PBSerializer2;
 
 /// <summary>
 /// Dispatches party-room replies (Ans) and broadcasts (Bc) from the TCP game server. Every handler
@@ -12,8 +10,8 @@ using PBSerializer2;
 /// </summary>
 public class TcpPartyNetworkHandler
 {
-	private PBSerializer.PBSerializer serializer = new PBSerializer.PBSerializer ();
-	private PBSerializer2.PBSerializer2 serializer2 = new PBSerializer2.PBSerializer2 ();
+	private PBSerializer serializer = new PBSerializer ();
+	private PBSerializer2 serializer2 = new PBSerializer2 ();
 
 	public int ConnectGameServerHandler (object data)
 	{

@@ -850,7 +850,7 @@ public class TcpSendHelper
 
     public void sendMsg_RelayData(uint cmd, string data)
     {
-        RelayPacket.RelayDataBc msg;
+        RelayPacket.RelayDataBc msg = new RelayPacket.RelayDataBc();
         msg.cmd = cmd;
         msg.data = data;
 
@@ -1126,7 +1126,7 @@ public class TcpSendHelper
 
     public void sendMsg_Buff_MsgData(Buff_MsgData data)
     {
-        RelayPacket.BuffMsgDataBc msg; 
+        RelayPacket.BuffMsgDataBc msg = new RelayPacket.BuffMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1145,7 +1145,7 @@ public class TcpSendHelper
     
     public void sendMsg_DeBuff_MsgData(Debuff_MsgData data)
     {
-        RelayPacket.DebuffMsgDataBc msg;
+        RelayPacket.DebuffMsgDataBc msg = new RelayPacket.DebuffMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1161,7 +1161,7 @@ public class TcpSendHelper
 
     public void sendMsg_RemoveBuff_MsgData(RemoveBuff_MsgData data)
     {
-        RelayPacket.RemoveBuffMsgDataBc msg;
+        RelayPacket.RemoveBuffMsgDataBc msg = new RelayPacket.RemoveBuffMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1173,7 +1173,7 @@ public class TcpSendHelper
 
     public void sendMsg_RemoveDeBuff_MsgData(RemoveDebuff_MsgData data)
     {
-        RelayPacket.RemoveDebuffMsgDataBc msg;
+        RelayPacket.RemoveDebuffMsgDataBc msg = new RelayPacket.RemoveDebuffMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1185,7 +1185,7 @@ public class TcpSendHelper
 
     public void sendMsg_RemoveAllBuff_MsgData(RemoveAllBuff_MsgData data)
     {
-        RelayPacket.RemoveAllBuffMsgDataBc msg;
+        RelayPacket.RemoveAllBuffMsgDataBc msg = new RelayPacket.RemoveAllBuffMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1195,7 +1195,7 @@ public class TcpSendHelper
 
     public void sendMsg_RemoveAllDeBuff_MsgData(RemoveAllDebuff_MsgData data)
     {
-        RelayPacket.RemoveAllDebuffMsgDataBc msg;
+        RelayPacket.RemoveAllDebuffMsgDataBc msg = new RelayPacket.RemoveAllDebuffMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1205,7 +1205,7 @@ public class TcpSendHelper
 
     public void sendMsg_RemoveBuffList_MsgData(RemoveBuffList_MsgData data)
     {
-        RelayPacket.RemoveBuffListMsgDataBc msg;
+        RelayPacket.RemoveBuffListMsgDataBc msg = new RelayPacket.RemoveBuffListMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1223,7 +1223,7 @@ public class TcpSendHelper
 
     public void sendMsg_RemoveDebuffList_MsgData(RemoveDebuffList_MsgData data)
     {
-        RelayPacket.RemoveDebuffListMsgDataBc msg;
+        RelayPacket.RemoveDebuffListMsgDataBc msg = new RelayPacket.RemoveDebuffListMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1259,7 +1259,7 @@ public class TcpSendHelper
 
     public void sendMsg_ChangeAttributeType_MsgData(ChangeAttributeType_MsgData data)
     {
-        RelayPacket.ChangeAttributeTypeMsgDataBc msg;
+        RelayPacket.ChangeAttributeTypeMsgDataBc msg = new RelayPacket.ChangeAttributeTypeMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -1272,7 +1272,7 @@ public class TcpSendHelper
 
     public void sendMsg_ChangeWeakpoint_MsgData(ChangeWeakpoint_MsgData data)
     {
-        RelayPacket.ChangeWeakpointMsgDataBc msg;
+        RelayPacket.ChangeWeakpointMsgDataBc msg = new RelayPacket.ChangeWeakpointMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -2104,7 +2104,7 @@ public class TcpSendHelper
 
     public void sendMsg_SpellSkill_MsgData(SpellSkill_MsgData data)
     {
-        RelayPacket.SpellSkillMsgDataBc msg;
+        RelayPacket.SpellSkillMsgDataBc msg = new RelayPacket.SpellSkillMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;
@@ -2134,7 +2134,7 @@ public class TcpSendHelper
 
     public void sendMsg_TrigAction_MsgData(TrigAction_MsgData data)
     {
-        RelayPacket.TrigActionMsgDataBc msg;
+        RelayPacket.TrigActionMsgDataBc msg = new RelayPacket.TrigActionMsgDataBc();
         msg.cmd = data.cmd;
         msg.sender = data.sender;
         msg.receiver = data.receiver;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Protocol;
-using ProtocolHelper;
 using System.Text;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 public partial class TitleScene : MonoBehaviour {
 

@@ -1,4 +1,4 @@
-using EnumDefine;
+using static EnumDefine;
 using UnityEngine;
 public class TutorialTrig_002 : _BaseTrig
 {

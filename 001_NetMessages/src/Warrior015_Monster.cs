@@ -18,6 +18,14 @@ public class Warrior015_Monster : _BaseMonster
 		Max,
 	};
 	
+	// Skill index (m_CurSkillIdx): the two near attacks of m_Skills, then the summon.
+	public enum eSkill
+	{
+		NearAttack_001 = 0,
+		NearAttack_002,
+		MonSpawn,
+	};
+	
 	public float		m_AttackSight = 0f;
 	public float		m_ChaseSight = 0f;
 	
@@ -183,8 +191,8 @@ public class Warrior015_Monster : _BaseMonster
 	public void OnSkillOn()
 	{		
 		// Near Skill
-		if(m_CurSkillIdx == (int)(Warrior015_Mon.eSkill.NearAttack_001) ||
-			m_CurSkillIdx == (int)(Warrior015_Mon.eSkill.NearAttack_002))
+		if(m_CurSkillIdx == (int)(Warrior015_Monster.eSkill.NearAttack_001) ||
+			m_CurSkillIdx == (int)(Warrior015_Monster.eSkill.NearAttack_002))
 		{
 			ObjectManager.m_MainCamObj.SendMessage("PlayShakeAni", "Ani_CAM_ShakeZ");
 			
@@ -223,7 +231,7 @@ public class Warrior015_Monster : _BaseMonster
 			m_HitEnemys.Clear();
 		}
 		// MonSpawn Skill
-		else if(m_CurSkillIdx == (int)(Warrior015_Mon.eSkill.MonSpawn))
+		else if(m_CurSkillIdx == (int)(Warrior015_Monster.eSkill.MonSpawn))
 		{
 			ObjectManager.m_MainCamObj.SendMessage("PlayShakeAni", "Ani_CAM_ShakeZ");
 
@@ -273,7 +281,7 @@ public class Warrior015_Monster : _BaseMonster
 		Look(data.dir.Get());
 		
 		// Set before the state change so OnSkillOn takes the summon branch.
-		m_CurSkillIdx = (int)(Warrior015_Mon.eSkill.MonSpawn);
+		m_CurSkillIdx = (int)(Warrior015_Monster.eSkill.MonSpawn);
 		
 		ChangeState((int)eState.MonSpawn, null);
 	}

@@ -16,6 +16,14 @@ public class Warrior016_Monster : _BaseMonster
 		Max,
 	};
 	
+	// Skill index (m_CurSkillIdx): 0 melee, 1 bullets, 2 the rush (its ready animation first).
+	public enum eSkill
+	{
+		NearAttack = 0,
+		ShootAttack,
+		RngHome,
+	};
+	
 	public float		m_AttackSight = 0f;
 	public float		m_ChaseSight = 0f;
 		
@@ -177,7 +185,7 @@ public class Warrior016_Monster : _BaseMonster
 	{
 		// RngHome is only set by OnMsg_RushAttack, so this branch always means the ready animation
 		// has ended.
-		if(m_CurSkillIdx == (int)(Warrior016_Mon.eSkill.RngHome))
+		if(m_CurSkillIdx == (int)(Warrior016_Monster.eSkill.RngHome))
 		{
 			ChangeState((int)eState.RushAttack, null);
 		}
@@ -190,7 +198,7 @@ public class Warrior016_Monster : _BaseMonster
 	public void OnSkillOn()
 	{		
 		// Near Skill
-		if(m_CurSkillIdx == (int)(Warrior016_Mon.eSkill.NearAttack))
+		if(m_CurSkillIdx == (int)(Warrior016_Monster.eSkill.NearAttack))
 		{
 			ObjectManager.m_MainCamObj.SendMessage("PlayShakeAni", "Ani_CAM_ShakeZ");
 			
@@ -239,7 +247,7 @@ public class Warrior016_Monster : _BaseMonster
 			m_HitEnemys.Clear();
 		}
 		// Shoot Skill
-		else if(m_CurSkillIdx == (int)(Warrior016_Mon.eSkill.ShootAttack))
+		else if(m_CurSkillIdx == (int)(Warrior016_Monster.eSkill.ShootAttack))
 		{
 			ObjectManager.m_MainCamObj.SendMessage("PlayShakeAni", "Ani_CAM_ShakeZ");
 			
@@ -308,7 +316,7 @@ public class Warrior016_Monster : _BaseMonster
 			Look(data.dir.Get());		
 		}
 		
-		m_CurSkillIdx = (int)(Warrior016_Mon.eSkill.RngHome);
+		m_CurSkillIdx = (int)(Warrior016_Monster.eSkill.RngHome);
 		// Charge length in seconds, checked against m_StateTimer in RushAttack_Update.
 		m_RushTimeMax = data.timeMax;
 		

@@ -21,6 +21,8 @@ public class _BaseCharacter : _BaseActor
 		Stun = 12,
 		Die = 13,
 		Max = 14,
+
+		Walk = MoveTo,	// 걷기: 몬스터가 목표로 걸어가는 상태
 	}
 
 	protected Vector3				m_MoveDirection;

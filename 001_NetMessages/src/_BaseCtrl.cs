@@ -4,7 +4,7 @@
 
 using UnityEngine;
 using System.Collections.Generic;
-using EnumDefine;
+using static EnumDefine;
 
 
 
@@ -16,6 +16,15 @@ using EnumDefine;
 public class _BaseCtrl: MonoBehaviour {
 
 	public delegate void StateFunc(float delta);
+
+	// Owner states a controller keys its handlers on (_BaseCharacter.eState, _BaseHero.eState).
+	public enum CtrlState {
+		IDLE				= (int)_BaseCharacter.eState.Idle,
+		MOVE				= (int)_BaseCharacter.eState.Move,
+		MOVETO				= (int)_BaseCharacter.eState.MoveTo,
+		TOWN_SOCIAL			= (int)_BaseHero.eState.TownSocialReady,
+		TOWN_SOCIAL_LOOP	= (int)_BaseHero.eState.TownSocialLoop,
+	}
 
 
 

@@ -3,7 +3,6 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using AnimationOrTween;
 
 
 /// <summary>
@@ -156,7 +155,14 @@ public class _BaseHero : _BaseCharacter
 		TownSocialReady,
 		TownSocialLoop,
 		EnterTraining,
-		Max
+		Max,
+
+		// Names the triggers use for the states above.
+		Idle = (int)_BaseCharacter.eState.Idle,
+		Awake = Rebirth,				// 기상: "Wake" 애니메이션으로 일어남
+		Skill = Attack,
+		WIN = Win,
+		DEAD = Lose,					// 패배
 	}
 	/***** Public Methods ***************************************************************************/
 

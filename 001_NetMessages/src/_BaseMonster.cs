@@ -4,8 +4,19 @@ using System.Collections.Generic;
 public class _BaseMonster : _BaseCharacter
 {
 	public enum eState {
+        Spawn = (int)_BaseCharacter.eState.Advent,		// 등장
+        Idle = (int)_BaseCharacter.eState.Idle,
+        DeadAward = (int)_BaseCharacter.eState.Die,		// 죽음 (보상)
         SpellSkill = 14,
         Max,
+
+        // The first state of each monster's own list starts at Max (15).
+        NearAttack = Max,
+
+        // Ex skill phase given to RefreshExSkills: jumping out reloads the first table (the one
+        // loaded at spawn), jumping back in loads the second one.
+        JumpOut = 1,
+        JumpIn = 2,
 	}
 
 	protected int m_RefTbl;

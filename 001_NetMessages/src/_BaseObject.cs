@@ -4,6 +4,13 @@ using System.Collections.Generic;
 public class _BaseObject : MonoBehaviour
 {
 	public delegate void OnMsgFunc(BaseMsgData baseData);
+
+	// State ids every object kind shares (the values of _BaseCharacter.eState).
+	public enum eState
+	{
+		Idle = 3,
+		IDLE = Idle,
+	}
 		
 	protected int m_Uid ;
 	protected string m_Name;

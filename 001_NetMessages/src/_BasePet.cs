@@ -16,7 +16,9 @@ public class _BasePet : _BaseActor
     SpellSkill,
     LobbyIdle,
     LobbyAction, 
-    Max
+    Max,
+
+    Attack = SuperSkill, // 주인 영웅의 펫 스킬 공격
   }
   
   public class SkillInfo

@@ -1,5 +1,5 @@
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Controller for a monster owner; Init must run before any other member, since m_Monster is set

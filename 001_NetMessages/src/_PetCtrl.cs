@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EnumDefine;
+using static EnumDefine;
 
 /// <summary>
 /// Controller for a pet owner; registers the idle handler for owner state 2.

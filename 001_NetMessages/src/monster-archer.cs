@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using EnumDefine;
+using static EnumDefine;
 
 public class Archer001_MonCtrl :  _MonCtrl
 {

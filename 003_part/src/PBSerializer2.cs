@@ -152,7 +152,7 @@ public sealed partial class PBSerializer2 : TypeModel{
 			knownTypes.Add(typeof(CreateMultiBulletMsgDataBc), 13);
 			knownTypes.Add(typeof(CryOfWarriorMsgDataBc), 14);
 			knownTypes.Add(typeof(CurseMsgDataBc), 15);
-			knownTypes.Add(typeof(cVector3), 16);
+			knownTypes.Add(typeof(RelayPacket.cVector3), 16);
 			knownTypes.Add(typeof(DashAttackMsgDataBc), 17);
 			knownTypes.Add(typeof(DebuffMsgDataBc), 18);
 			knownTypes.Add(typeof(DieMsgDataBc), 19);

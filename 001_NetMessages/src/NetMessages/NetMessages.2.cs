@@ -469,14 +469,6 @@ namespace NetMessages {
 	    public int type;
     }
     
-    public struct SkillListReq {
-	    public int acctid;
-    }
-    
-    public struct StageListReq {
-	    public int acctid;
-    }
-    
     /// <summary>
     /// Same paired-array rule as RankUpItemReq, with an extra cid/ccnt pair. All three pairs must
     /// have matching lengths.
@@ -648,11 +640,6 @@ namespace NetMessages {
 	    public int bufftype;
 	    public int iid;
 	    public int sc;
-    }
-    
-    public struct UseBuffItemReq {
-	    public int acctid;
-	    public int itemid;
     }
     
     public struct VerifyBillingForTWReq {

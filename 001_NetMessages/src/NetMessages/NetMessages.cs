@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PBSerializer;
 
 namespace NetMessages
 {
@@ -2187,6 +2186,8 @@ namespace NetMessages
         public int pack;
         [PacketSerializable(5)]
         public int platform;
+        [PacketSerializable(6)]
+        public int itemid;
     }
     #endregion 
 
@@ -2660,6 +2661,14 @@ namespace NetMessages
         public byte[] id;
         [PacketSerializable(6)]
         public int[] ic;
+        [PacketSerializable(7)]
+        public bool autoretry;
+        [PacketSerializable(8)]
+        public int[] rc;
+        [PacketSerializable(9)]
+        public int[] bufflists;
+        [PacketSerializable(10)]
+        public int platform;
     }
     public struct AdventEndReq
     {
@@ -2689,6 +2698,20 @@ namespace NetMessages
         public int apt;
         [PacketSerializable(12)]
         public int dpt;
+        [PacketSerializable(13)]
+        public int gameresult;
+        [PacketSerializable(14)]
+        public int exp;
+        [PacketSerializable(15)]
+        public int iexp;
+        [PacketSerializable(16)]
+        public float itembuff;
+        [PacketSerializable(17)]
+        public int playerno;
+        [PacketSerializable(18)]
+        public int addcoin;
+        [PacketSerializable(19)]
+        public List<int> plist;
     }
     #endregion
     

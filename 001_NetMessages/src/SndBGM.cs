@@ -1,0 +1,7 @@
+/// <summary>
+/// Background music ids.
+/// </summary>
+public enum SndBGM
+{
+	OPENING = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Sound ids of the title screen.
+/// </summary>
+public enum SndEtc
+{
+	START = 994,
+}

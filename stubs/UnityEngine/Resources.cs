@@ -1,0 +1,206 @@
+// Stands in for the Unity engine: Resources, TextAsset and AssetBundle, read from a folder on disk.
+// Root: EngineHost.ResourcesFolder, default the "001_NetMessages/Resources" folder found by walking up from
+// the current directory or the program's directory.
+//   Text assets: <root>/<path>.txt, .bytes, .csv, .json or .xml -> TextAsset.
+//   Prefabs (GameObject): <root>/<path>.prefab if it exists, else a blank GameObject named after the last
+//   path segment. A .prefab file is plain text, one line per object:
+//       <path under the prefab root>: <ComponentType>, <ComponentType>, ...
+//   "." is the prefab's root object; parents are made as needed; "#" starts a comment line; a path
+//   starting with "-" makes that object inactive. Component types are found by name in the loaded
+//   assemblies. Example:
+//       .: PopupOkUI
+//       Panel/Label_Title: UILabel
+//       -Panel/Btn_Close: UIButton, BoxCollider
+//   Any other asset type (AudioClip, Texture2D...) comes back as a blank asset of that type.
+// Loaded prefabs are assets: not in the scene until Instantiate copies them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] m_Bytes = new byte[0];
+
+		internal TextAsset(byte[] bytes)
+		{
+			m_Bytes = bytes;
+		}
+
+		public TextAsset()
+		{
+		}
+
+		public byte[] bytes
+		{
+			get { return m_Bytes; }
+		}
+
+		public string text
+		{
+			get
+			{
+				int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+				return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+			}
+		}
+	}
+
+	public static class Resources
+	{
+		static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".csv", ".json", ".xml" };
+		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (path == null)
+				return null;
+			Type type = systemTypeInstance ?? typeof(Object);
+			string key = type.FullName + "|" + path;
+			Object found;
+			if (s_Loaded.TryGetValue(key, out found) && found != null)
+				return found;
+			found = LoadAsset(path, type);
+			if (found != null)
+				s_Loaded[key] = found;
+			return found;
+		}
+
+		public static void UnloadUnusedAssets()
+		{
+		}
+
+		internal static Object LoadAsset(string path, Type type)
+		{
+			string root = EngineHost.ResourcesFolder;
+			string file = root == null ? null : Path.Combine(root, path.Replace('\\', '/'));
+			if (type == typeof(GameObject) || (type == typeof(Object) && file != null && File.Exists(file + ".prefab")))
+				return LoadPrefab(path, file);
+			if (type == typeof(Object) || type == typeof(TextAsset))
+			{
+				if (file == null)
+					return null;
+				foreach (string extension in s_TextExtensions)
+				{
+					if (File.Exists(file + extension))
+					{
+						TextAsset asset = new TextAsset(File.ReadAllBytes(file + extension));
+						asset.name = Path.GetFileName(path);
+						return asset;
+					}
+				}
+				return null;
+			}
+			if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract || typeof(Component).IsAssignableFrom(type))
+				return null;
+			Object blank = (Object)Activator.CreateInstance(type, true);
+			blank.name = Path.GetFileName(path);
+			return blank;
+		}
+
+		static GameObject LoadPrefab(string path, string file)
+		{
+			string name = path.TrimEnd('/');
+			name = name.Substring(name.LastIndexOf('/') + 1);
+			GameObject root = new GameObject(name, false);
+			if (file == null || !File.Exists(file + ".prefab"))
+				return root;
+			foreach (string raw in File.ReadAllLines(file + ".prefab"))
+			{
+				string line = raw.Trim();
+				if (line.Length == 0 || line[0] == '#')
+					continue;
+				int colon = line.IndexOf(':');
+				string objectPath = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+				bool inactive = objectPath.StartsWith("-");
+				if (inactive)
+					objectPath = objectPath.Substring(1).Trim();
+				GameObject target = objectPath == "." || objectPath.Length == 0 ? root : MakePath(root, objectPath);
+				if (inactive)
+					target.m_ActiveSelf = false;
+				if (colon < 0)
+					continue;
+				foreach (string typeName in line.Substring(colon + 1).Split(','))
+				{
+					string n = typeName.Trim();
+					if (n.Length == 0)
+						continue;
+					Type componentType = FindComponentType(n);
+					if (componentType == null)
+						Debug.LogError("Prefab " + path + ": no component type named " + n);
+					else if (target.GetComponentOfExactType(componentType) == null)
+						Engine.AddComponent(target, componentType);
+				}
+			}
+			return root;
+		}
+
+		static GameObject MakePath(GameObject root, string objectPath)
+		{
+			Transform current = root.m_Transform;
+			foreach (string part in objectPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Transform next = current.Find(part);
+				if (next == null)
+				{
+					GameObject child = new GameObject(part, false);
+					child.m_Transform.AttachTo(current);
+					next = child.m_Transform;
+				}
+				current = next;
+			}
+			return current.m_GameObject;
+		}
+
+		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+
+		// A component type by its name (or full name) in any loaded assembly.
+		internal static Type FindComponentType(string name)
+		{
+			Type found;
+			if (s_Types.TryGetValue(name, out found))
+				return found;
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = assembly.GetTypes();
+				}
+				catch (ReflectionTypeLoadException e)
+				{
+					types = e.Types;
+				}
+				foreach (Type t in types)
+				{
+					if (t != null && (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+					{
+						found = t;
+						break;
+					}
+				}
+				if (found != null)
+					break;
+			}
+			s_Types[name] = found;
+			return found;
+		}
+	}
+
+	public class AssetBundle : Object
+	{
+		// The bundle's assets are looked up like Resources.Load ones, by name.
+		public Object Load(string name, Type type)
+		{
+			return Resources.Load(name, type);
+		}
+	}
+}
