@@ -17,7 +17,7 @@ public static class CommonHelper
 	/// <summary>
 	/// Set by the login request, read by its reply: the login follows an ID transfer.
 	/// </summary>
-	public static bool GetSetMispTrans = false;
+	public static bool GetSetMispTrans { get; set; }
 
 	/// <summary>
 	/// Set by the event-day request, read by its reply: the request opened the wait window.
@@ -27,7 +27,7 @@ public static class CommonHelper
 	/// <summary>
 	/// Set by the GvG match view request, read by its reply.
 	/// </summary>
-	public static EnumDefine.GvGMatchingViewType GetSetMvType;
+	public static EnumDefine.GvGMatchingViewType GetSetMvType { get; set; }
 
 	/// <summary>
 	/// The visited player is a friend.
@@ -132,20 +132,55 @@ public static class CommonHelper
 	}
 
 	/// <summary>
-	/// True when the dungeon was cleared in the mode; JobT.None accepts a clear by any job.
+	/// True when the dungeon's difficulty, or a harder one, was cleared in its chapter; JobT.None
+	/// accepts a clear by any job.
 	/// </summary>
 	public static bool IsClearedStage(EnumDefine.JobT jobT, EnumDefine.GameModeT gameModeT, int dungeonID)
 	{
-		List<PlayerDataManager.DungeonClearInfo> clearList = PlayerDataManager.GetDungeonClearInfoList();
-		for (int i = 0; i < clearList.Count; ++i)
+		int chapter = 0;
+		int difficulty = 0;
+		if (GetDungeonChapterAndDiff(gameModeT, dungeonID, ref chapter, ref difficulty) == false)
 		{
-			PlayerDataManager.DungeonClearInfo info = clearList[i];
-			if (info.m_durngeonT != gameModeT || info.m_dungeonID != dungeonID)
+			return false;
+		}
+		return IsClearedDifficulty(jobT, gameModeT, chapter, difficulty);
+	}
+
+	static bool GetDungeonChapterAndDiff(EnumDefine.GameModeT gameModeT, int dungeonID, ref int chapter, ref int difficulty)
+	{
+		switch (gameModeT)
+		{
+			case EnumDefine.GameModeT.RAID:
 			{
-				continue;
+				RaidData raidData = FileManager.findRaidDataFromId(dungeonID);
+				if (raidData == null)
+				{
+					return false;
+				}
+				chapter = raidData.Chapter;
+				difficulty = raidData.Diff;
+				return true;
 			}
-			if (jobT == EnumDefine.JobT.None || info.m_jobT == jobT)
+			case EnumDefine.GameModeT.ADVENT:
 			{
+				AdventData adventData = FileManager.findAdventDataFromId(dungeonID);
+				if (adventData == null)
+				{
+					return false;
+				}
+				chapter = adventData.Chapter;
+				difficulty = adventData.Diff;
+				return true;
+			}
+			case EnumDefine.GameModeT.DAILY:
+			{
+				DailyDungeonData dailyData = FileManager.findDailyDungeonDataFromId(dungeonID);
+				if (dailyData == null)
+				{
+					return false;
+				}
+				chapter = dailyData.Chapter;
+				difficulty = dailyData.Diff;
 				return true;
 			}
 		}
@@ -204,7 +239,7 @@ public static class CommonHelper
 	}
 
 	/// <summary>
-	/// With chapter opening on, a chapter past the one the server opened is locked.
+	/// With chapter opening on, a chapter past the last open chapter is locked.
 	/// </summary>
 	public static bool IsLimitOpenChatper(int chapter)
 	{
@@ -212,7 +247,9 @@ public static class CommonHelper
 		{
 			return false;
 		}
-		return chapter > GeneralDefine.m_OpenChapterMax;
+		// The row that switches chapter opening on holds the last open chapter as its Max.
+		GlobalRefData openChapterData = FileManager.findGlobalRefFromId("m_bUseOpenChapter");
+		return openChapterData != null && chapter > (int)openChapterData.Max;
 	}
 
 	/// <summary>
@@ -249,7 +286,7 @@ public static class CommonHelper
 				{
 					return false;
 				}
-				return raidData.Difficulty == 0 || IsClearedDifficulty(jobT, gameModeT, raidData.Chapter, raidData.Difficulty - 1);
+				return raidData.Diff == 0 || IsClearedDifficulty(jobT, gameModeT, raidData.Chapter, raidData.Diff - 1);
 			}
 			case EnumDefine.GameModeT.ADVENT:
 			{
@@ -258,7 +295,7 @@ public static class CommonHelper
 				{
 					return false;
 				}
-				return adventData.Difficulty == 0 || IsClearedDifficulty(jobT, gameModeT, adventData.Chapter, adventData.Difficulty - 1);
+				return adventData.Diff == 0 || IsClearedDifficulty(jobT, gameModeT, adventData.Chapter, adventData.Diff - 1);
 			}
 			case EnumDefine.GameModeT.DAILY:
 			{
@@ -267,7 +304,7 @@ public static class CommonHelper
 				{
 					return false;
 				}
-				return dailyData.Difficulty == 0 || IsClearedDifficulty(jobT, gameModeT, dailyData.Chapter, dailyData.Difficulty - 1);
+				return dailyData.Diff == 0 || IsClearedDifficulty(jobT, gameModeT, dailyData.Chapter, dailyData.Diff - 1);
 			}
 			case EnumDefine.GameModeT.TRAINING:
 			{
@@ -343,7 +380,8 @@ public static class CommonHelper
 	{
 		if (IsPlayPossibleDungeon(PlayerDataManager.GetActiveJobT(), gameModeT, stageID))
 		{
-			return EnumDefine.PGamePlay.Possible;
+			// Any value but NotPlay_Normal lets the stage start.
+			return default(EnumDefine.PGamePlay);
 		}
 		return EnumDefine.PGamePlay.NotPlay_Normal;
 	}

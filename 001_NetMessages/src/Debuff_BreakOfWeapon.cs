@@ -20,10 +20,10 @@ public class Debuff_BreakOfWeapon : BaseDebuff
 		SndManager.PlaySnd(159, m_Owner.gameObject);
 		
 		// refresh att & def
-		_BaseHero owner = m_Owner as _BaseHero;
+		_BaseHero hero = m_Owner as _BaseHero;
 		// Only heroes have the recalculation. Other owners just get the effect and sound.
-		if (owner != null) {
-			owner.RefreshATT_DEF();
+		if (hero != null) {
+			hero.RefreshATT_DEF();
 		}
 	}
 	

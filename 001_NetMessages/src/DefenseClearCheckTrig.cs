@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using static EnumDefine;
-using Util;
 
 /// <summary>
 /// Defense stage: spawns towers, then fails the stage once none of them has a positive status

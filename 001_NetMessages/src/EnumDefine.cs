@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Shared value types of the game: every enum that more than one class uses, and the lookup tables
 /// indexed by them (text ids, sprite and atlas names). Many of these numbers are also table cells
@@ -1250,9 +1248,12 @@ public static class EnumDefine
 	{
 	}
 
+	/// <summary>
+	/// Reward kind of the monthly siege rewards; COUNT is an amount, as gold is among MailT.
+	/// </summary>
 	public enum GVGSiegeMailT
 	{
-		COUNT = 1,
+		COUNT = (int)MailT.GOLD,
 	}
 
 	public enum DebuffLifeCycleType

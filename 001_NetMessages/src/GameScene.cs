@@ -1806,9 +1806,9 @@ public class GameScene : MonoBehaviour
 			
 			if(DebugForTestUI.IsLocalTest() == false && PlayerDataManager.GetRecvLoginPacket())
 			{
-				HttpSendHelper.Instance.SendMsg_EventDay();
+				HttpSendHelper.Instance.SendMsg_EventDay(false);
 			}
-			if(TcpChatNetworks.Instance.GetConnectState() == TcpNetworks.ConnectionState.Disconnected
+			if((int)TcpChatNetworks.Instance.GetConnectState() == (int)TcpNetworks.ConnectionState.Disconnected
 				&& PlayerDataManager.GetRecvLoginPacket())
 			{
 				SDebug.Log("tcp chat disconnect~~");
@@ -1922,7 +1922,7 @@ public class GameScene : MonoBehaviour
 			AutoRetryMacro script = AutoRetryMacro.Instance;
 			if(script.IsRunning() == true)
 			{
-	            script.MacroOFF();
+	            script.MacroOFF(null, null);
 			}
 		}
 

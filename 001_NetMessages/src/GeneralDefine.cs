@@ -214,6 +214,46 @@ public static class GeneralDefine
     
     public static EnumDefine.GuildCotentT m_GuildContentT = EnumDefine.GuildCotentT.LEVEL_MAX;
 
+    // Guild content types after LEVEL_MAX (1): the unit guild hides score and fund, the tower guild
+    // hides rank and score.
+    public enum GuildContentT
+    {
+        UNIT = 2,
+        Tower = 3,
+    }
+
+    // The general-user guild content hides score and fund in the entrust list.
+    public enum ContentT
+    {
+        GeneralUser = 4,
+    }
+
+    public enum JOB_T
+    {
+        MAX = (int)EnumDefine.JobT.Max,
+    }
+
+    // Text ids of the labels shared by the PvP screens.
+    public enum ConstStringTable
+    {
+        COMMMON_STATUS_MIN = 10,
+        COMMMON_STATUS_ATT = 11,
+        COMMMON_STATUS_DEF = 12,
+        COMMON_SCORE = 555,
+        COMMON_CANCEL_BTN = 621,
+        COMMON_PLACEMENTMATCH_REMAINDER_1 = 5469,
+        COMMON_COMEBACK = 5470,
+    }
+
+    // Sound ids (SndDefine.m_SndSrcPaths) of the PvP match screen.
+    public enum SoundData
+    {
+        PvP = 267,
+        COUNT1 = 274,
+        COUNT2 = 275,
+        PvPVICTORY = 276,
+    }
+
     public static bool m_bInsertSpaceInMailDesc = false;
     
     public static bool m_bShowPartsLvUpInResultUI = true;

@@ -314,7 +314,7 @@ public class CinemaTrig_005 : _BaseCinemaTrig
 		m_BossMonster.PlayAni("Idle", 0.2f, false);
 		if (PlayHelper.IsLobbyScene())
 		{
-			TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, isRecursively: true, 1f, 0f, 1f, null);
+			TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, true, 1f, 0f, 1f, null);
 		}
 	}
 
@@ -361,7 +361,7 @@ public class CinemaTrig_005 : _BaseCinemaTrig
 			base.gameObject.SetActive(false);
 			if (PlayHelper.IsLobbyScene())
 			{
-				TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, isRecursively: true, 0.5f, 1f, 0f, null);
+				TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, true, 0.5f, 1f, 0f, null);
 				ObjectManagerInUI.PayBackMon(m_BossMonster.GetId(), m_BossMonster.gameObject);
 				EtcStageManager.DisableCurCinemaZone();
 			}
@@ -538,7 +538,7 @@ public class CinemaTrig_006 : _BaseCinemaTrig
 
 	public void Cinema3_Enter(StateParam param)
 	{
-		StoryModeManager.Load(88, StoryModeUI.ePostActionType.None, 0, buse_box_effect: true);
+		StoryModeManager.Load(88, StoryModeUI.ePostActionType.None, 0, true);
 		StoryModeManager.SetEndHandler(base.gameObject, "OnEndStoryMode_1");
 		SndManager.PlayBGM(SndManager.eBGM.boss_up_ninja);
 	}
@@ -568,7 +568,7 @@ public class CinemaTrig_006 : _BaseCinemaTrig
 
 	public void Cinema5_Enter(StateParam param)
 	{
-		StoryModeManager.Load(89, StoryModeUI.ePostActionType.None, 0, buse_box_effect: true);
+		StoryModeManager.Load(89, StoryModeUI.ePostActionType.None, 0, true);
 		StoryModeManager.SetEndHandler(base.gameObject, "OnEndStoryMode_2");
 	}
 
@@ -596,7 +596,7 @@ public class CinemaTrig_006 : _BaseCinemaTrig
 
 	public void Cinema7_Enter(StateParam param)
 	{
-		StoryModeManager.Load(90, StoryModeUI.ePostActionType.None, 0, buse_box_effect: false);
+		StoryModeManager.Load(90, StoryModeUI.ePostActionType.None, 0, false);
 		StoryModeManager.SetEndHandler(base.gameObject, "OnEndStoryMode_3");
 		SndManager.PlayBGM(SndManager.eBGM.boss_omega_monster);
 	}
@@ -620,7 +620,7 @@ public class CinemaTrig_006 : _BaseCinemaTrig
 		PlayHelper.EndCinemaScene();
 		if (PlayHelper.IsLobbyScene())
 		{
-			TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, isRecursively: true, 0f, 0f, 1f, null);
+			TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, true, 0f, 0f, 1f, null);
 			ObjectManagerInUI.PayBackMon(m_BossMonster.GetId(), m_BossMonster.gameObject);
 		}
 		else
@@ -641,7 +641,7 @@ public class CinemaTrig_006 : _BaseCinemaTrig
 			base.gameObject.SetActive(false);
 			if (PlayHelper.IsLobbyScene())
 			{
-				TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, isRecursively: true, 1f, 1f, 0f, null);
+				TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, true, 1f, 1f, 0f, null);
 				EtcStageManager.DisableCurCinemaZone();
 			}
 			else
@@ -908,7 +908,7 @@ public class CinemaTrig_007 : _BaseCinemaTrig
 		m_BossMonster.PlayAni("Idle", 0.2f, false);
 		if (PlayHelper.IsLobbyScene())
 		{
-			TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, isRecursively: true, 1f, 0f, 1f, null);
+			TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, true, 1f, 0f, 1f, null);
 		}
 	}
 
@@ -955,7 +955,7 @@ public class CinemaTrig_007 : _BaseCinemaTrig
 			base.gameObject.SetActive(false);
 			if (PlayHelper.IsLobbyScene())
 			{
-				TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, isRecursively: true, 0.5f, 1f, 0f, null);
+				TweenHelper.PlayAlpha(EtcStageManager.GetLobbyScene().m_ScreenBG, true, 0.5f, 1f, 0f, null);
 				ObjectManagerInUI.PayBackMon(m_BossMonster.GetId(), m_BossMonster.gameObject);
 				EtcStageManager.DisableCurCinemaZone();
 			}

@@ -1978,8 +1978,8 @@ public class HttpHandler
 		}
 		TcpChatNetworkHandler.SetChatConnectingLogin(true);
 		
-		if(TcpChatNetworks.Instance.GetConnectState() == TcpNetworks.ConnectT.Min)
-			TcpChatNetworks.Instance.InitConnect((int)TcpChatNetworks.ConnectT.CHAT_1);
+		if((int)TcpChatNetworks.Instance.GetConnectState() == (int)TcpNetworks.ConnectionState.Disconnected)
+			TcpChatNetworks.Instance.InitConnect(1);
 		
 		return 1;
 	}
@@ -4118,7 +4118,7 @@ public class HttpHandler
 		if(strengthUI != null)
 		{
 			Pet_LvGrowthUI strength = strengthUI.GetComponent<Pet_LvGrowthUI> ();
-			strength.RecvLvGrowth(ans.srcpetid, ans.dpets, ans.diitems, ans.srcpetlvl, (ulong)ans.srcpetexp);
+			strength.RecvLvGrowth(ans.srcpetid, ans.dpets, ans.diitems, ans.srcpetlvl, (ulong)ans.srcpetexp, 0);
 		}
 		else
 		{

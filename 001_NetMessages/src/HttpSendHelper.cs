@@ -282,7 +282,7 @@ public class HttpSendHelper : MonoBehaviour
     }
 
 
-    public void SendMsg_Login(int acctid, string picspath, EnumDefine.JobT jobT, string cookie, bool bMispTrans)
+    public void SendMsg_Login(int acctid, string picspath, EnumDefine.JobT jobT, string cookie, bool bMispTrans = false)
     {
         // The wait window is shown before the acctid check. If no account is stored, nothing is
         // sent and the window is not closed here.
@@ -1020,7 +1020,7 @@ public class HttpSendHelper : MonoBehaviour
 	/// Stores the gacha flag and shop type before the guard, so they change even when no request is
 	/// sent. The response handler reads them.
 	/// </summary>
-	public void SendMsg_Shop(EnumDefine.ShopT shopT, int shopid, EnumDefine.JobT jobT, int priceType, bool tutorialGacha)
+	public void SendMsg_Shop(EnumDefine.ShopT shopT, int shopid, EnumDefine.JobT jobT, int priceType = 1, bool tutorialGacha = false)
 	{
         CommonHelper.GetTutorialGacha = tutorialGacha;
         CommonHelper.SetCurShopT(shopT);

@@ -639,11 +639,11 @@ public class InfinityTowerScene : MonoBehaviour {
             if (!DebugForTestUI.IsLocalTest())
             {
                 if (PlayerDataManager.GetRecvLoginPacket() == true)
-                    HttpSendHelper.Instance.SendMsg_EventDay();
+                    HttpSendHelper.Instance.SendMsg_EventDay(false);
             }
 
             // Tcp chat 재접속
-            if (TcpChatNetworks.Instance.GetConnectState() == TcpNetworks.ConnectState.CLOSED && PlayerDataManager.GetRecvLoginPacket() == true)
+            if ((int)TcpChatNetworks.Instance.GetConnectState() == (int)TcpNetworks.ConnectionState.Disconnected && PlayerDataManager.GetRecvLoginPacket() == true)
             {
                 SDebug.Log("tcp chat disconnect~~");
                 TcpChatNetworks.Instance.InitConnect(1);

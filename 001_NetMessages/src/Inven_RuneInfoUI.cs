@@ -242,7 +242,7 @@ public class Inven_RuneInfoUI : MonoBehaviour
 
 			// The level line is written only for parts, so other item types keep the previous
 			// text.
-			if (m_BaseItem.GetItemType() == EnumDefine.ItemGroupT.Parts)
+			if (m_BaseItem.GetItemType() == EnumDefine.ItemT.Parts)
 			{
 				GeneralDefine.m_SB.Length = 0;
 				GeneralDefine.m_SB.AppendFormat("Lv {0} / {1}", m_BaseItem.GetLevel(), m_BaseItem.GetMaxLevel());

@@ -633,7 +633,7 @@ public class LobbyScene : MonoBehaviour
 			
 			// Launch-argument handling runs only in live builds that are not in review mode and
 			// have MISP turned on.
-			if(!GeneralDefine.m_bReviewOn && GeneralDefine.m_bUseMISP && GeneralDefine.m_ServiceT != EnumDefine.eSERVICE_TYPE.LOCAL) 
+			if(!GeneralDefine.m_bReviewOn && GeneralDefine.m_bUseMISP && (int)GeneralDefine.m_ServiceT != (int)EnumDefine.eSERVICE_TYPE.LOCAL) 
 			{		
 				ReceiverForNative.Instance.CheckExecArgsMISP_InLobby_OptionIDTrans();				
 			}
@@ -4757,7 +4757,7 @@ public class LobbyScene : MonoBehaviour
 		/// </summary>
 		public void CheckWriteReview()
 		{
-			if ( GeneralDefine.m_bReviewOn || GeneralDefine.m_ServiceT == EnumDefine.eSERVICE_TYPE.LOCAL) return;
+			if ( GeneralDefine.m_bReviewOn || (int)GeneralDefine.m_ServiceT == (int)EnumDefine.eSERVICE_TYPE.LOCAL) return;
 			
 			if ( GeneralDefine.m_bUseReviewInAndroid == false ) return;
 			

@@ -454,7 +454,7 @@ public class MailBoxUI : MonoBehaviour {
 						{
 							partsResultUI.SetResultT(Popup_PartsResultUI.ResultT.BYMAIL);
 							partsResultUI.SetPartsNoticeStageT(noticeType);
-							partsResultUI.SetSingleItem(baseItem);
+							partsResultUI.SetSingleItem(baseItem, false);
 							partsResultUI.ShowDCPrice(false);
 						}
 					}

@@ -282,7 +282,7 @@ public static class ObjectManagerInUI
 	/// The id sent through SetId is the monster id. The pool is chosen by the model index it maps
 	/// to. A pool created here on demand holds one object.
 	/// </summary>
-	public static GameObject IssueMon(int id, string name, bool bObjMon)
+	public static GameObject IssueMon(int id, string name, bool bObjMon = false)
 	{
 		
 		// Search Cache
@@ -333,7 +333,7 @@ public static class ObjectManagerInUI
 	/// Resolves the same id-to-model mapping as IssueMon, so pbObj must have been issued from a
 	/// monster id that maps to the same model.
 	/// </summary>
-	public static void PayBackMon(int id, GameObject pbObj, bool bObjMon)
+	public static void PayBackMon(int id, GameObject pbObj, bool bObjMon = false)
 	{
 
 		

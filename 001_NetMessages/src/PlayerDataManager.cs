@@ -499,6 +499,28 @@ public static class PlayerDataManager
         m_PvP33_TierChangeFlag = tierState;
     }
 
+    /// <summary>
+    /// The player's state in a room, as SetUsrState stores it: waiting in the room, loading the
+    /// stage, own loading done, every member loaded, and the match ended.
+    /// </summary>
+    public enum UsrState
+    {
+        WAIT = 1,
+        LOAD = 2,
+        ENTER = 3,
+        READY = 4,
+        END = 5,
+    }
+
+    /// <summary>
+    /// Item slots of a room member below END are the fixed equipment slots; higher ones are sub
+    /// parts.
+    /// </summary>
+    public enum EquipItemIndex
+    {
+        END = (int)EnumDefine.ChEquipT.Max,
+    }
+
     public static int GetUsrState()
     {
         return m_userState;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ServerDataDefine;
 
 /// <summary>
 /// Promotion entry popup for two events; which one is chosen by SetEventType.

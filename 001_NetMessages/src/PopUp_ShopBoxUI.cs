@@ -1,7 +1,4 @@
 using UnityEngine;
-using ServerDataDefine;
-using Mission;
-using Daily;
 using System.Security.Cryptography;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ServerDataDefine;
 
 /// <summary>
 /// Item detail popup with a sell quantity list; SetParentObj should be called before PushBackBtn,

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ServerDataDefine;
-using Mission;
-using Daily;
 
 /// <summary>
 /// Menu popup with a friend button whose new mark follows pending friend requests.

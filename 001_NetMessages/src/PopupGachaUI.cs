@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ServerDataDefine;
-using Mission;
 
 /// <summary>
 /// Preview popup showing two offers: the given product and the product named by its PackageID.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ServerDataDefine;
 
 /// <summary>
 /// One pending group chat invitation as shown in a list row.

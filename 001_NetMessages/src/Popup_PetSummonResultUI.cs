@@ -329,7 +329,7 @@ public class Popup_PetSummonResultUI : MonoBehaviour {
 			m_PetItemObj.SetActive(false);
 
 			if(ObjectManager.IsLoadedPetSource(petData.ID, petData.Grade) == false)
-				ObjectManager.LoadPetSource(petData.ID, (int)petData.Grade);
+				ObjectManager.LoadPetSource(petData.ID, (int)petData.Grade, 1);
 
 			string petName = "UI_Pet_" + ObjectManager.GetMonUid().ToString();
 			m_PetObj = ObjectManager.IssuePet(petData.ID, petData.Grade, petName);

@@ -458,7 +458,7 @@ public class PvPMatchScene : MonoBehaviour
         m_ProcessNum = 0;
 
         m_ScreenBG.SetActive(true);
-        TweenHelper.PlayAlpha(m_ScreenBG, true, 1.0f);
+        TweenHelper.PlayAlpha(m_ScreenBG, true, 1.0f, 1.0f, 0.0f);
 
         // Reset here so that a step reserved during an earlier visit does not skip the connect
         // step.

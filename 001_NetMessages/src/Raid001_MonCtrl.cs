@@ -449,7 +449,7 @@ public class Raid001_MonCtrl : _MonCtrl
 				chkDot				= Vector3.Dot(toEnemy, rightDir);
 				var goRight			= false;
 				if(chkDot > 0.0f) goRight	= true;
-				SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goRight);
+				SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goRight, 0.5f);
 			}
 			else
 			{
@@ -495,7 +495,7 @@ public class Raid001_MonCtrl : _MonCtrl
 					chkDot				= Vector3.Dot(toEnemy, rightDir);
 					var goRight			= false;
 					if(chkDot > 0.0f) goRight	= true;
-					SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goRight);
+					SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goRight, 0.5f);
 				}
 				else
 				{

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SDefine;
 
 /// <summary>
 /// Result-screen slot for one item: icon, grade mark, element, rune marker, set bonus and level/exp

@@ -557,7 +557,7 @@ public class SelectStageExUI : MonoBehaviour
 				                             247, false,
 				                             370, false );
 				if( AutoRetryMacro.Instance.IsRunning() ) {
-					AutoRetryMacro.Instance.MacroOFF();
+					AutoRetryMacro.Instance.MacroOFF(null, null);
 					UIHelper.PopupUI_SmallOk( 5427 );
 				}
 				return;

@@ -1,8 +1,7 @@
 /// <summary>
-/// Service stages as the Zalmevia title screen names them; it compares them with
-/// GeneralDefine.m_ServiceT, so they are constants of EnumDefine.ServiceT.
+/// Service stages as the Zalmevia title screen names them, numbered like EnumDefine.ServiceT.
 /// </summary>
-public static class ServiceType
+public enum ServiceType
 {
-	public const EnumDefine.ServiceT CBT = EnumDefine.ServiceT.CBT;
+	CBT = (int)EnumDefine.ServiceT.CBT,
 }

@@ -61,7 +61,7 @@ public static class StoryModeManager
 		return true;
 	}
 	
-	public static bool Load(int id, StoryModeUI.ePostActionType pat, int param1,
+	public static bool Load(int id, StoryModeUI.ePostActionType pat = StoryModeUI.ePostActionType.None, int param1 = 0,
 			bool bgmHoldOn = false)
 	{
 		GameObject aScreenBG = null;

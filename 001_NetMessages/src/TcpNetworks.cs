@@ -6,9 +6,6 @@ using System.Threading;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Logic_SetPacket;
-using Logic_GetPacket;
-
 using Packet;
 
 

@@ -1101,7 +1101,7 @@ public class TcpPartyNetworkHandler
 		{
 			for ( int i = 0; i < r.timeevt.Count; ++i )
 			{
-				PlayerDataManager.AddTimeEvent( ( EnumDefine.TimeEventT )( int )r.timeevt[i].id, ( float )r.timeevt[i].sec  );
+				PlayerDataManager.AddTimeEvent( ( EnumDefine.TimeEventT )( int )r.timeevt[i].id, ( float )r.timeevt[i].sec, string.Empty );
 			}
 		}
 		

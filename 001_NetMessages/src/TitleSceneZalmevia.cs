@@ -676,7 +676,7 @@ public class TitleSceneZalmevia : MonoBehaviour {
 		} else if(m_CurProcess == TitleScene.eProcess.TOS) {
 			StartCoroutine(CheckTOS());
 		} else if(m_CurProcess == TitleScene.eProcess.ACCOUNT) {
-			if(GeneralDefine.m_ServiceT == ServiceType.CBT) {
+			if((int)GeneralDefine.m_ServiceT == (int)ServiceType.CBT) {
 				m_LoginUI.SetActive(false);
 				m_CBTLoginUI.SetActive(true);
 			} else {

@@ -577,7 +577,7 @@ public class TownScene : MonoBehaviour
         if (GeneralDefine.m_bPetSystem)
             PlayHelper.EquipPets_ForBattle_HeroInfo(script, info);
 
-        // The local hero controller uses index 0. Remote heroes use the overload without an index.
+        // The local hero controller uses index 0. Remote heroes use index 1 (TownUserHeroCtrl).
         GameObject CtrlObj                  = CtrlManager.IssueTownHeroCtrl(HeroObj, 0);
         CtrlObj.SendMessage("SetAwake", true);
         CtrlManager.m_MyHeroCtrl            = CtrlObj;
@@ -673,7 +673,7 @@ public class TownScene : MonoBehaviour
             {
                 if (m_TownPlayers.ContainsKey(mc.move[i].acctid) == true)
                 {
-                    m_TownPlayers[mc.move[i].acctid].m_Ctrl.ReserveTownAction(TownAction.eType.Move,
+                    m_TownPlayers[mc.move[i].acctid].m_Ctrl.ReserveTownAction(TownAction.eType.MoveTo,
                         PlayHelper.ConverTo(mc.move[i].pos),
                         PlayHelper.ConverTo(mc.move[i].dir));
                 }
@@ -803,7 +803,7 @@ public class TownScene : MonoBehaviour
 
         //Enter State 강제 진입 하여 WaitState에 진입
         script.ChangeState(EnumDefine.StateT.S_Enter);
-        GameObject CtrlObj          = CtrlManager.IssueTownHeroCtrl(HeroObj);   
+        GameObject CtrlObj          = CtrlManager.IssueTownHeroCtrl(HeroObj, 1);   
         CtrlObj.SendMessage("SetAwake", true);
         info.m_Hero                 = script;
         // The cast assumes IssueTownHeroCtrl attaches a TownUserHeroCtrl; m_Ctrl is what
@@ -1277,14 +1277,14 @@ public class TownScene : MonoBehaviour
             if(!DebugForTestUI.IsLocalTest() && PlayerDataManager.GetRecvLoginPacket())
                 HttpSendHelper.Instance.SendMsg_EventDay(false);
 
-            if(TcpChatNetworks.Instance.GetConnectState() == TcpChatNetworks.ConnectionState.DisConnected && 
+            if(TcpChatNetworks.Instance.GetConnectState() == TcpChatNetworks.ConnectionState.Disconnected && 
                 PlayerDataManager.GetRecvLoginPacket()==true)
             {
                 SDebug.Log("tcp chat disconnect~~");
                 TcpChatNetworks.Instance.InitConnect(1);
             }
 
-            if(TcpNetworks.Instance.GetConnectState() == TcpNetworks.ConnectionState.DisConnected && 
+            if(TcpNetworks.Instance.GetConnectState() == TcpNetworks.ConnectionState.Disconnected && 
                 PlayerDataManager.GetRecvLoginPacket()==true)
             {
                SDebug.Log("tcp chat disconnect~~");

@@ -57,7 +57,7 @@ public class TownUserHeroCtrl : _BaseCtrl
 		m_CurTownAction.Reset();
 	}
 	
-	public void ReserveTownAction(TownAction.eType type, Vector3 pos, Vector3 dir, int param1)
+	public void ReserveTownAction(TownAction.eType type, Vector3 pos, Vector3 dir, int param1 = 0)
 	{
 		// A new reservation overwrites any pending one, so only the latest action per update is
 		// applied.

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class TweenHelper
 {
-    public static void PlayAlpha(GameObject target, bool foward, float duration, float from, float to, GameObject eventTarget, string eventFunction, float delay = 0)
+    public static void PlayAlpha(GameObject target, bool foward, float duration, float from, float to, GameObject eventTarget = null, string eventFunction = "", float delay = 0)
     {
         // A null target is ignored silently, so callers need no check of their own.
         if (target == null) { return; }

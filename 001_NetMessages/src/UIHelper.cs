@@ -760,6 +760,27 @@ public static class UIHelper
 		}
 	}
 
+	public static void GameStateNotice(GameStateNoticeUI.NoticeT noticeT, string content, float remainTime = 0f)
+	{
+		GameObject noticeObj = GetGameStateNoticeUI(noticeT);
+		if (noticeObj == null)
+		{
+			return;
+		}
+		noticeObj.SetActive(true);
+
+		GameStateNoticeUI noticeUI = noticeObj.GetComponent<GameStateNoticeUI>();
+		if (noticeUI == null)
+		{
+			return;
+		}
+		noticeUI.PopUp(content);
+		if (remainTime != 0f)
+		{
+			noticeUI.SetRemainTime(remainTime);
+		}
+	}
+
 	public static void GameStateNoticeHide(GameStateNoticeUI.NoticeT noticeT)
 	{
 		GameObject noticeObj = GetGameStateNoticeUI(noticeT);

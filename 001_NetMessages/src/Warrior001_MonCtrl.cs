@@ -1,5 +1,4 @@
 using LitJson;
-using PBGameData;
 
 using UnityEngine;
 using System;

@@ -605,7 +605,7 @@ public class _BaseCharacter : _BaseActor
 		// USK-70238:버프 시간 거꾸로 도는 문제
 		for( int i=m_Buffs.Count-1; i>=0; i-- )
 		{
-			if( m_Buffs[i].GetLifeCycleType() == EnumDefine.LifeCycleT.TIME )
+			if( m_Buffs[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Timer )
 			{
 				m_Buffs[i].m_Time -= delta;
 				if( m_Buffs[i].m_Time <= 0.0f )
@@ -631,7 +631,7 @@ public class _BaseCharacter : _BaseActor
 		// USK-70238:버프 시간 거꾸로 도는 문제
 		for( int i=m_Debuffs.Count-1; i>=0; i-- )
 		{
-			if( m_Debuffs[i].GetLifeCycleType() == EnumDefine.LifeCycleT.TIME )
+			if( m_Debuffs[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer )
 			{
 				m_Debuffs[i].m_Time -= delta;
 				if( m_Debuffs[i].m_Time <= 0.0f )

@@ -4869,7 +4869,7 @@ public class _BaseHero : _BaseCharacter
 		}
 
 		// Play Hero, Check Item Passive Attack Rush
-		if (ObjectManager.GetEffectListT() == EnumDefine.MyControlT.Player)
+		if ((int)ObjectManager.GetEffectListT() == (int)EnumDefine.MyControlT.Player)
 		{
 			CheckRushAttack();
 		}

@@ -19,7 +19,7 @@ public class _BaseTrig : MonoBehaviour {
     protected Dictionary<int,StateFunc>     m_StateFunc = new Dictionary<int, StateFunc>(); 
 
     // --------------------------
-    protected void          RegistState( int state, StateFunc.EnterFunc enter, StateFunc.UpdateFunc update, StateFunc.ExitFunc exit )
+    protected void          RegistState( int state, StateFunc.EnterFunc enter, StateFunc.UpdateFunc update = null, StateFunc.ExitFunc exit = null )
     {
         StateFunc stateFunc   = new StateFunc();
         stateFunc.enterFunc    = enter;

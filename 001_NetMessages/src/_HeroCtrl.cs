@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Deploy;
 
 /// <summary>
 /// Player-side controller for one hero: turns joystick, attack-button and swipe input into
@@ -293,7 +292,7 @@ public class _HeroCtrl : _BaseCtrl
 			if(PlayHelper.IsTownMode())
 				effId = 8;
 
-			m_HeroDirMarker = FxManager.PlayEff(effId);
+			m_HeroDirMarker = FxManager.PlayEff(effId, Vector3.zero);
 			m_HeroDirMarker.transform.parent = m_Hero.gameObject.transform;
 			m_HeroDirMarker.transform.localPosition = Vector3.zero;
 			m_HeroDirMarker.transform.localRotation = Quaternion.identity;
@@ -595,7 +594,7 @@ public class _HeroCtrl : _BaseCtrl
 		if(T_HP < 0)
 			T_HP = 0;
 		
-		SendObjMsgHelper.SendMsg_AttackedMsg(target.GetName(), m_Hero.GetName(), target.transform.position, m_Hero.transform.position, Vector3.forward, rv_damage, 0, 0, 0, T_HP, 0, 0, false, false, 0, 0, 1);
+		SendObjMsgHelper.SendMsg_AttackedMsg(target.GetName(), m_Hero.GetName(), target.transform.position, m_Hero.transform.position, Vector3.forward, rv_damage, 0, 0, 0, T_HP, 0, 0, false, false, 0, 0, 1, false);
 	}
 
 	public void OnDead()
@@ -959,7 +958,7 @@ public class _HeroCtrl : _BaseCtrl
 			rv_base = 0;
 		
 		SendObjMsgHelper.SendMsg_AttackedMsg(enemy.GetName(), m_Hero.GetName(), enemy.transform.position, m_Hero.transform.position, forceOrigin, rv_bonus,
-		                                     0, 0, attEffT, rv_base, 0, 0, isDodged, false, 0, 0, 2);
+		                                     0, 0, attEffT, rv_base, 0, 0, isDodged, false, 0, 0, 2, false);
 
 		return true;
 	}

@@ -4,7 +4,7 @@
 // script is not in the build yet still loads (and says so).
 // Usage: dotnet run --project stubs/Player -- [--seconds N] [--prefs DIR] [--fast]
 //   --seconds N   game seconds to run (default 60)
-//   --prefs DIR   folder of PlayerPrefs.txt (default: the current directory)
+//   --prefs DIR   folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs)
 //   --fast        run frames back to back instead of at the frame rate
 using System;
 using System.Diagnostics;
@@ -65,19 +65,6 @@ static class Program
 			{
 				Console.Error.WriteLine("usage: Player [--seconds N] [--prefs DIR] [--fast]");
 				return 2;
-			}
-		}
-
-		// The game's scripts are only reached by name, so their assemblies are loaded here.
-		foreach (string assembly in new[] { "Assembly-CSharp", "ThirdParty" })
-		{
-			try
-			{
-				Assembly.Load(assembly);
-			}
-			catch (Exception e)
-			{
-				Console.Error.WriteLine("[Player] " + assembly + " not loaded: " + e.Message);
 			}
 		}
 

@@ -66,6 +66,12 @@ namespace UnityEngine
 		}
 	}
 
+	// The system clipboard: kept in the process.
+	public static class GUIUtility
+	{
+		public static string systemCopyBuffer { get; set; }
+	}
+
 	public static class Screen
 	{
 		public static int width { get { return 1280; } }

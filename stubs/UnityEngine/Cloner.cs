@@ -41,7 +41,7 @@ namespace UnityEngine
 			}
 			finally
 			{
-				Engine.Resume(null);
+				Engine.Resume();
 			}
 			Engine.RefreshActivation(root);
 			return go != null ? (Object)root : (Object)map[component];
@@ -64,7 +64,9 @@ namespace UnityEngine
 			{
 				if (c is Transform || c.m_Destroyed)
 					continue;
-				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+				Component cc = Engine.Create(c.GetType());
+				if (cc == null)
+					continue;
 				Engine.Attach(copy, cc);
 				map[c] = cc;
 				sources.Add(c);

@@ -39,9 +39,15 @@ namespace UnityEngine
 			get { return m_GameObject == null ? null : m_GameObject.rigidbody; }
 		}
 
+		// A particle system always comes with its renderer.
 		public Renderer renderer
 		{
-			get { return m_GameObject == null ? null : m_GameObject.GetComponent<Renderer>(); }
+			get
+			{
+				if (m_GameObject == null)
+					return null;
+				return this is ParticleSystem ? m_GameObject.GetOrAddComponent<Renderer>() : m_GameObject.GetComponent<Renderer>();
+			}
 		}
 
 		public T GetComponent<T>()

@@ -109,7 +109,9 @@ namespace UnityEngine
 				Debug.LogError("AddComponent failed: '" + type.Name + "' can't be added to '" + go.name + "'.");
 				return null;
 			}
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c = Create(type);
+			if (c == null)
+				return null;
 			Attach(go, c);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null)
@@ -121,6 +123,19 @@ namespace UnityEngine
 				RefreshBehaviour(mb);
 			}
 			return c;
+		}
+
+		internal static Component Create(Type type)
+		{
+			try
+			{
+				return (Component)Activator.CreateInstance(type, true);
+			}
+			catch (TargetInvocationException e)
+			{
+				LogException(e.InnerException ?? e);
+				return null;
+			}
 		}
 
 		internal static void Attach(GameObject go, Component c)
@@ -136,11 +151,9 @@ namespace UnityEngine
 			s_Suspend++;
 		}
 
-		internal static void Resume(GameObject root)
+		internal static void Resume()
 		{
 			EndSuspend();
-			if (root != null)
-				RefreshActivation(root);
 		}
 
 		// Components added while a scene was built get their placeholders once the build is over, so the
@@ -180,14 +193,14 @@ namespace UnityEngine
 			if (s_Suspend > 0 || mb.m_Destroyed || mb.m_GameObject == null)
 				return;
 			GameObject go = mb.m_GameObject;
-			if (go.activeInHierarchy && !mb.m_Awoken)
+			if (go.Live && !mb.m_Awoken)
 			{
 				mb.m_Awoken = true;
 				Call(mb, "Awake");
 				if (mb.m_Destroyed)
 					return;
 			}
-			bool active = go.activeInHierarchy;
+			bool active = go.Live;
 			bool enable = active && mb.enabled;
 			if (enable && !mb.m_OnEnableCalled)
 			{
@@ -199,7 +212,7 @@ namespace UnityEngine
 				mb.m_OnEnableCalled = false;
 				Call(mb, "OnDisable");
 			}
-			if (!go.activeInHierarchy)
+			if (!go.Live)
 				mb.StopAll();
 		}
 

@@ -15,7 +15,7 @@
 //                               false when no active object has that name or path.
 //   Quit()                      OnApplicationQuit to every script, PlayerPrefs written.
 //   QuitRequested               set when the game calls Application.Quit.
-//   PlayerPrefsFolder           folder of PlayerPrefs.txt (default: current directory).
+//   PlayerPrefsFolder           folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs).
 //   ResourcesFolder             Resources.Load root (default: 001_NetMessages/Resources found upwards).
 using System;
 using System.IO;

@@ -53,11 +53,12 @@ namespace UnityEngine
 			get { return m_ActiveSelf; }
 		}
 
+		// Also answered for prefab assets (their own active flags); only scene objects get messages (Live).
 		public bool activeInHierarchy
 		{
 			get
 			{
-				if (!m_InScene || m_Destroyed)
+				if (m_Destroyed)
 					return false;
 				for (Transform t = m_Transform; t != null; t = t.m_Parent)
 				{
@@ -66,6 +67,11 @@ namespace UnityEngine
 				}
 				return true;
 			}
+		}
+
+		internal bool Live
+		{
+			get { return m_InScene && activeInHierarchy; }
 		}
 
 		public void SetActive(bool value)

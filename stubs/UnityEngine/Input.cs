@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: mouse and touch input. The host delivers clicks as messages
-// (EngineHost.Click), so the pointer stays still and nothing is touched.
+// (EngineHost.Click), so the pointer stays still, nothing is touched and no key is pressed.
 namespace UnityEngine
 {
 	public enum TouchPhase
@@ -9,6 +9,11 @@ namespace UnityEngine
 		Stationary = 2,
 		Ended = 3,
 		Canceled = 4,
+	}
+
+	public enum KeyCode
+	{
+		Escape = 27,
 	}
 
 	public struct Touch
@@ -41,6 +46,12 @@ namespace UnityEngine
 		}
 
 		public static bool GetMouseButtonUp(int button)
+		{
+			return false;
+		}
+
+		// No keyboard (nor the phone's back key) on this player.
+		public static bool GetKeyDown(KeyCode key)
 		{
 			return false;
 		}

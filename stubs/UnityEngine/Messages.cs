@@ -48,7 +48,7 @@ namespace UnityEngine
 				if (one != null && (hasValue || none == null) && Accepts(one, value))
 				{
 					received = true;
-					Engine.Invoke(mb, one, new object[] { value });
+					Engine.Invoke(mb, one, new object[] { Argument(one, value) });
 				}
 				else if (none != null)
 				{
@@ -65,10 +65,28 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
+		// The value's own type, or a number for a number or enum parameter (converted as reflection would).
 		static bool Accepts(MethodInfo method, object value)
 		{
 			Type p = method.GetParameters()[0].ParameterType;
-			return value == null ? !p.IsValueType || Nullable.GetUnderlyingType(p) != null : p.IsInstanceOfType(value);
+			if (value == null)
+				return !p.IsValueType || Nullable.GetUnderlyingType(p) != null;
+			return p.IsInstanceOfType(value) || ((IsNumber(value.GetType()) || value is Enum) && (IsNumber(p) || p.IsEnum));
+		}
+
+		static bool IsNumber(Type t)
+		{
+			return t.IsPrimitive && t != typeof(bool) && t != typeof(char) && t != typeof(IntPtr) && t != typeof(UIntPtr);
+		}
+
+		static object Argument(MethodInfo method, object value)
+		{
+			Type p = method.GetParameters()[0].ParameterType;
+			if (value == null || p.IsInstanceOfType(value))
+				return value;
+			if (p.IsEnum)
+				return Enum.ToObject(p, value);
+			return Convert.ChangeType(value, p, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }

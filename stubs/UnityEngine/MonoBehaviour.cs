@@ -85,7 +85,7 @@ namespace UnityEngine
 		{
 			if (routine == null)
 				return null;
-			if (owner.m_GameObject == null || !owner.m_GameObject.activeInHierarchy)
+			if (owner.m_GameObject == null || !owner.m_GameObject.Live)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: PlayerPrefs, kept in the file PlayerPrefs.txt in the folder
-// EngineHost.PlayerPrefsFolder names (default: the current directory). One line per key:
+// EngineHost.PlayerPrefsFolder names (default: the user's local application data folder, "PlayerPrefs"). One line per key:
 // "i<TAB>key<TAB>value" for ints, "s<TAB>key<TAB>value" for strings (backslash, tab and newline escaped).
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,16 @@ namespace UnityEngine
 
 		static string FilePath
 		{
-			get { return Path.Combine(EngineHost.PlayerPrefsFolder ?? Directory.GetCurrentDirectory(), "PlayerPrefs.txt"); }
+			get
+			{
+				string folder = EngineHost.PlayerPrefsFolder;
+				if (string.IsNullOrEmpty(folder))
+				{
+					string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+					folder = Path.Combine(string.IsNullOrEmpty(local) ? Path.GetTempPath() : local, "PlayerPrefs");
+				}
+				return Path.Combine(folder, "PlayerPrefs.txt");
+			}
 		}
 
 		static Dictionary<string, object> Values

@@ -162,12 +162,35 @@ namespace UnityEngine
 
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 
-		// A component type by its name (or full name) in any loaded assembly.
+		// A component type by its name (or full name) in the loaded assemblies; the game's script assembly
+		// (Assembly-CSharp) and the library stand-ins (ThirdParty) are loaded for it when not loaded yet.
 		internal static Type FindComponentType(string name)
 		{
 			Type found;
 			if (s_Types.TryGetValue(name, out found))
 				return found;
+			found = SearchLoaded(name);
+			if (found == null)
+			{
+				foreach (string assembly in new[] { "Assembly-CSharp", "ThirdParty" })
+				{
+					try
+					{
+						Assembly.Load(assembly);
+					}
+					catch (Exception)
+					{
+						// Not beside this program: its types are not there to find.
+					}
+				}
+				found = SearchLoaded(name);
+			}
+			s_Types[name] = found;
+			return found;
+		}
+
+		static Type SearchLoaded(string name)
+		{
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] types;
@@ -182,16 +205,10 @@ namespace UnityEngine
 				foreach (Type t in types)
 				{
 					if (t != null && (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
-					{
-						found = t;
-						break;
-					}
+						return t;
 				}
-				if (found != null)
-					break;
 			}
-			s_Types[name] = found;
-			return found;
+			return null;
 		}
 	}
 

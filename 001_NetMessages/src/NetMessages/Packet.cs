@@ -246,7 +246,8 @@ namespace Packet
     /// <summary>
     /// Result codes of the game server answers. The error values follow the popups the handlers
     /// show: JoinRoom shows 463, 464 and 465 for E_UNKNOWN_INVITE, E_DAILY and E_ADVENT, the same
-    /// popups PvPJoinRoom shows for results 358, 504 and 503.
+    /// popups PvPJoinRoom shows for results 358, 504 and 503. E_SEASON has no such counterpart;
+    /// it takes 505, the code beside them that no handler reads.
     /// </summary>
     public enum Error
     {
@@ -281,7 +282,9 @@ namespace Packet
 
     /// <summary>
     /// Equipped item or rune of a player, with the fields of the HTTP item (tItemData).
-    /// Carried in StartGamePlayerData.items, StartGamePlayerData.runes, PvPPlayerData.items, PvPPlayerData.runes, PlayerDetail.items, PvPPrivatePlayerDataBc.items, PvPPrivatePlayerDataBc.runes.
+    /// Carried in StartGamePlayerData.items, StartGamePlayerData.runes, PvPPlayerData.items,
+    /// PvPPlayerData.runes, PlayerDetail.items, PvPPrivatePlayerDataBc.items,
+    /// PvPPrivatePlayerDataBc.runes.
     /// </summary>
     public class EquipItem
     {
@@ -311,7 +314,8 @@ namespace Packet
 
     /// <summary>
     /// Equipped costume of a player, with the fields of the HTTP costume (tCostumeItemData).
-    /// Carried in StartGamePlayerData.citems, PvPPlayerData.citems, PlayerDetail.citems, PvPPrivatePlayerDataBc.citems.
+    /// Carried in StartGamePlayerData.citems, PvPPlayerData.citems, PlayerDetail.citems,
+    /// PvPPrivatePlayerDataBc.citems.
     /// </summary>
     public class EquipCostumeItem
     {
@@ -329,7 +333,8 @@ namespace Packet
 
     /// <summary>
     /// Equipped pet of a player, with the fields of the HTTP pet (tPetData).
-    /// Carried in StartGamePlayerData.pets, PvPPlayerData.pets, PlayerDetail.pets, PvPPrivatePlayerDataBc.pets.
+    /// Carried in StartGamePlayerData.pets, PvPPlayerData.pets, PlayerDetail.pets,
+    /// PvPPrivatePlayerDataBc.pets.
     /// </summary>
     public class EquipPet
     {
@@ -345,7 +350,8 @@ namespace Packet
     }
 
     /// <summary>
-    /// Carried in StartGamePlayerData.skills, StartGamePlayerData.guildskills, PvPPlayerData.skills, PvPPlayerData.guildskills, PvPPrivatePlayerDataBc.skills, PvPPrivatePlayerDataBc.guildskills.
+    /// Carried in StartGamePlayerData.skills, StartGamePlayerData.guildskills, PvPPlayerData.skills,
+    /// PvPPlayerData.guildskills, PvPPrivatePlayerDataBc.skills, PvPPrivatePlayerDataBc.guildskills.
     /// </summary>
     public class SkillList
     {
@@ -383,7 +389,8 @@ namespace Packet
     }
 
     /// <summary>
-    /// Carried in JoinRoomAns.players, ChangeCharacterBc.player, PvPJoinRoomAns.players, GvGJoinAns.players.
+    /// Carried in JoinRoomAns.players, ChangeCharacterBc.player, PvPJoinRoomAns.players,
+    /// GvGJoinAns.players.
     /// </summary>
     public class RoomPlayerData
     {
@@ -1186,7 +1193,8 @@ namespace Packet
     }
 
     /// <summary>
-    /// Read by TcpPvPNetworkHandler.PvPPrivatePlayerDataBcHandler under CMD.S_PVP_PRIVATE_PLAYER_DATA_BC.
+    /// Read by TcpPvPNetworkHandler.PvPPrivatePlayerDataBcHandler under
+    /// CMD.S_PVP_PRIVATE_PLAYER_DATA_BC.
     /// </summary>
     public class PvPPrivatePlayerDataBc
     {
@@ -1285,7 +1293,8 @@ namespace Packet
     }
 
     /// <summary>
-    /// Read by TcpPvPNetworkHandler.PvPPrivateMatchingStopHandler under CMD.C_PVP_PRIVATE_MATCHING_STOP.
+    /// Read by TcpPvPNetworkHandler.PvPPrivateMatchingStopHandler under
+    /// CMD.C_PVP_PRIVATE_MATCHING_STOP.
     /// </summary>
     public class PvPPrivateMatchingStopAns
     {
@@ -1879,7 +1888,8 @@ namespace Packet
     }
 
     /// <summary>
-    /// Read by TcpChatNetworkHandler.ChangeCountryInChatHandler under CMD.C_MESSENGER_COUNTRY_CHANGE_REQ.
+    /// Read by TcpChatNetworkHandler.ChangeCountryInChatHandler under
+    /// CMD.C_MESSENGER_COUNTRY_CHANGE_REQ.
     /// </summary>
     public class ChangeCountryInChatAns
     {
@@ -1930,7 +1940,8 @@ namespace Packet
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_GameModeRejectCallReq under CMD.C_PARTY_REJECT_CALL.
     /// Sent by TcpSendHelper.sendMsg_GameModeInviteCancelCallReq under CMD.C_PARTY_INVITE_CANCEL_CALL.
-    /// Read by TcpChatNetworkHandler.GameModeInviteCancelCallHandler under CMD.C_PARTY_INVITE_CANCEL_CALL.
+    /// Read by TcpChatNetworkHandler.GameModeInviteCancelCallHandler under
+    /// CMD.C_PARTY_INVITE_CANCEL_CALL.
     /// </summary>
     public struct GameModeRejectCallReq
     {

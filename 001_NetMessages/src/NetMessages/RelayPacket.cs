@@ -149,7 +149,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_CreateBullet_MsgData under CMD.C_GAME_RELAY_CREATEBULLET.
-    /// Read by TcpRelayNetworkHandler.CreateBullet_MsgDataBcHandler under CMD.C_GAME_RELAY_CREATEBULLET.
+    /// Read by TcpRelayNetworkHandler.CreateBullet_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_CREATEBULLET.
     /// </summary>
     public class CreateBulletMsgDataBc
     {
@@ -174,7 +175,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_CreateBullets_MsgData under CMD.C_GAME_RELAY_CREATEBULLETS.
-    /// Read by TcpRelayNetworkHandler.CreateBullets_MsgDataBcHandler under CMD.C_GAME_RELAY_CREATEBULLETS.
+    /// Read by TcpRelayNetworkHandler.CreateBullets_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_CREATEBULLETS.
     /// </summary>
     public class CreateBulletsMsgDataBc
     {
@@ -197,7 +199,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_CreateMultiBullet_MsgData under CMD.C_GAME_RELAY_MULTIBULLET.
-    /// Read by TcpRelayNetworkHandler.CreateMultiBullet_MsgDataBcHandler under CMD.C_GAME_RELAY_MULTIBULLET.
+    /// Read by TcpRelayNetworkHandler.CreateMultiBullet_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_MULTIBULLET.
     /// </summary>
     public class CreateMultiBulletMsgDataBc
     {
@@ -267,7 +270,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RemoveDeBuff_MsgData under CMD.C_GAME_RELAY_REMOVEDEBUFF.
-    /// Read by TcpRelayNetworkHandler.RemoveDebuff_MsgDataBcHandler under CMD.C_GAME_RELAY_REMOVEDEBUFF.
+    /// Read by TcpRelayNetworkHandler.RemoveDebuff_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_REMOVEDEBUFF.
     /// </summary>
     public class RemoveDebuffMsgDataBc
     {
@@ -279,7 +283,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RemoveAllBuff_MsgData under CMD.C_GAME_RELAY_REMOVEALLBUFF.
-    /// Read by TcpRelayNetworkHandler.RemoveAllBuff_MsgDataBcHandler under CMD.C_GAME_RELAY_REMOVEALLBUFF.
+    /// Read by TcpRelayNetworkHandler.RemoveAllBuff_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_REMOVEALLBUFF.
     /// </summary>
     public class RemoveAllBuffMsgDataBc
     {
@@ -290,7 +295,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RemoveAllDeBuff_MsgData under CMD.C_GAME_RELAY_REMOVEALLDEBUFF.
-    /// Read by TcpRelayNetworkHandler.RemoveAllDebuff_MsgDataBcHandler under CMD.C_GAME_RELAY_REMOVEALLDEBUFF.
+    /// Read by TcpRelayNetworkHandler.RemoveAllDebuff_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_REMOVEALLDEBUFF.
     /// </summary>
     public class RemoveAllDebuffMsgDataBc
     {
@@ -301,7 +307,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RemoveBuffList_MsgData under CMD.C_GAME_RELAY_REMOVEBUFFLIST.
-    /// Read by TcpRelayNetworkHandler.RemoveBuffList_MsgDataBcHandler under CMD.C_GAME_RELAY_REMOVEBUFFLIST.
+    /// Read by TcpRelayNetworkHandler.RemoveBuffList_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_REMOVEBUFFLIST.
     /// </summary>
     public class RemoveBuffListMsgDataBc
     {
@@ -313,7 +320,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RemoveDebuffList_MsgData under CMD.C_GAME_RELAY_REMOVEDEBUFFLIST.
-    /// Read by TcpRelayNetworkHandler.RemoveDebuffList_MsgDataBcHandler under CMD.C_GAME_RELAY_REMOVEDEBUFFLIST.
+    /// Read by TcpRelayNetworkHandler.RemoveDebuffList_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_REMOVEDEBUFFLIST.
     /// </summary>
     public class RemoveDebuffListMsgDataBc
     {
@@ -339,7 +347,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_ChangeAttributeType_MsgData under CMD.C_GAME_RELAY_CHANGE_ATTT.
-    /// Read by TcpRelayNetworkHandler.ChangeAttributeType_MsgDataBcHandler under CMD.C_GAME_RELAY_CHANGE_ATTT.
+    /// Read by TcpRelayNetworkHandler.ChangeAttributeType_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_CHANGE_ATTT.
     /// </summary>
     public class ChangeAttributeTypeMsgDataBc
     {
@@ -352,7 +361,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_ChangeWeakpoint_MsgData under CMD.C_GAME_RELAY_CHANGE_WEAKPOINT.
-    /// Read by TcpRelayNetworkHandler.ChangeWeakpoint_MsgDataBcHandler under CMD.C_GAME_RELAY_CHANGE_WEAKPOINT.
+    /// Read by TcpRelayNetworkHandler.ChangeWeakpoint_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_CHANGE_WEAKPOINT.
     /// </summary>
     public class ChangeWeakpointMsgDataBc
     {
@@ -488,7 +498,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_WhirlWindMove_MsgData under CMD.C_GAME_RELAY_WHIRL_WIND_MOVE.
-    /// Read by TcpRelayNetworkHandler.WhirlWindMove_MsgDataBcHandler under CMD.C_GAME_RELAY_WHIRL_WIND_MOVE.
+    /// Read by TcpRelayNetworkHandler.WhirlWindMove_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_WHIRL_WIND_MOVE.
     /// </summary>
     public class WhirlWindMoveMsgDataBc
     {
@@ -516,7 +527,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_CryOfWarrior_MsgData under CMD.C_GAME_RELAY_CRY_OF_WARRIOR.
-    /// Read by TcpRelayNetworkHandler.CryOfWarrior_MsgDataBcHandler under CMD.C_GAME_RELAY_CRY_OF_WARRIOR.
+    /// Read by TcpRelayNetworkHandler.CryOfWarrior_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_CRY_OF_WARRIOR.
     /// </summary>
     public class CryOfWarriorMsgDataBc
     {
@@ -542,7 +554,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_ElectricWind_MsgData under CMD.C_GAME_RELAY_ELECTRIC_WIND.
-    /// Read by TcpRelayNetworkHandler.ElectricWind_MsgDataBcHandler under CMD.C_GAME_RELAY_ELECTRIC_WIND.
+    /// Read by TcpRelayNetworkHandler.ElectricWind_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_ELECTRIC_WIND.
     /// </summary>
     public class ElectricWindMsgDataBc
     {
@@ -555,8 +568,10 @@ namespace RelayPacket
     }
 
     /// <summary>
-    /// Sent by TcpSendHelper.sendMsg_ElectricWindMove_MsgData under CMD.C_GAME_RELAY_ELECTRIC_WIND_MOVE.
-    /// Read by TcpRelayNetworkHandler.ElectricWindMove_MsgDataBcHandler under CMD.C_GAME_RELAY_ELECTRIC_WIND_MOVE.
+    /// Sent by TcpSendHelper.sendMsg_ElectricWindMove_MsgData under
+    /// CMD.C_GAME_RELAY_ELECTRIC_WIND_MOVE.
+    /// Read by TcpRelayNetworkHandler.ElectricWindMove_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_ELECTRIC_WIND_MOVE.
     /// </summary>
     public class ElectricWindMoveMsgDataBc
     {
@@ -597,7 +612,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_ArrowShowerTurn_MsgData under CMD.C_GAME_RELAY_ARROW_SHOWER_TURN.
-    /// Read by TcpRelayNetworkHandler.ArrowShowerTurn_MsgDataBcHandler under CMD.C_GAME_RELAY_ARROW_SHOWER_TURN.
+    /// Read by TcpRelayNetworkHandler.ArrowShowerTurn_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_ARROW_SHOWER_TURN.
     /// </summary>
     public class ArrowShowerTurnMsgDataBc
     {
@@ -678,7 +694,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_HailShowerTurn_MsgData under CMD.C_GAME_RELAY_HAIL_SHOWER_TURN.
-    /// Read by TcpRelayNetworkHandler.HailShowerTurn_MsgDataBcHandler under CMD.C_GAME_RELAY_HAIL_SHOWER_TURN.
+    /// Read by TcpRelayNetworkHandler.HailShowerTurn_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_HAIL_SHOWER_TURN.
     /// </summary>
     public class HailShowerTurnMsgDataBc
     {
@@ -744,7 +761,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_ThunderStorm_MsgData under CMD.C_GAME_RELAY_THUNDER_STOTM.
-    /// Read by TcpRelayNetworkHandler.ThunderStorm_MsgDataBcHandler under CMD.C_GAME_RELAY_THUNDER_STOTM.
+    /// Read by TcpRelayNetworkHandler.ThunderStorm_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_THUNDER_STOTM.
     /// </summary>
     public class ThunderStormMsgDataBc
     {
@@ -854,7 +872,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_WhirlWindAttack_MsgData under CMD.C_GAME_RELAY_WHIRLWIND_ATTACK.
-    /// Read by TcpRelayNetworkHandler.WhirlWindAttack_MsgDataBcHandler under CMD.C_GAME_RELAY_WHIRLWIND_ATTACK.
+    /// Read by TcpRelayNetworkHandler.WhirlWindAttack_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_WHIRLWIND_ATTACK.
     /// </summary>
     public class WhirlWindAttackMsgDataBc
     {
@@ -868,7 +887,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RepeatAttack_MsgData under CMD.C_GAME_RELAY_REPEAT_ATTACK.
-    /// Read by TcpRelayNetworkHandler.RepeatAttack_MsgDataBcHandler under CMD.C_GAME_RELAY_REPEAT_ATTACK.
+    /// Read by TcpRelayNetworkHandler.RepeatAttack_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_REPEAT_ATTACK.
     /// </summary>
     public class RepeatAttackMsgDataBc
     {
@@ -883,7 +903,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_RotRepeatAttack_MsgData under CMD.C_GAME_RELAY_ROT_REPEAT_ATTACK.
-    /// Read by TcpRelayNetworkHandler.RotRepeatAttack_MsgDataBcHandler under CMD.C_GAME_RELAY_ROT_REPEAT_ATTACK.
+    /// Read by TcpRelayNetworkHandler.RotRepeatAttack_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_ROT_REPEAT_ATTACK.
     /// </summary>
     public class RotRepeatAttackMsgDataBc
     {
@@ -898,8 +919,10 @@ namespace RelayPacket
     }
 
     /// <summary>
-    /// Sent by TcpSendHelper.sendMsg_DropBulletAttack_MsgData under CMD.C_GAME_RELAY_DROP_BULLET_ATTACK.
-    /// Read by TcpRelayNetworkHandler.DropBulletAttack_MsgDataBcHandler under CMD.C_GAME_RELAY_DROP_BULLET_ATTACK.
+    /// Sent by TcpSendHelper.sendMsg_DropBulletAttack_MsgData under
+    /// CMD.C_GAME_RELAY_DROP_BULLET_ATTACK.
+    /// Read by TcpRelayNetworkHandler.DropBulletAttack_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_DROP_BULLET_ATTACK.
     /// </summary>
     public class DropBulletAttackMsgDataBc
     {
@@ -913,7 +936,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_MonSpawnStart_MsgData under CMD.C_GAME_RELAY_MON_SPAWN_START.
-    /// Read by TcpRelayNetworkHandler.MonSpawnStart_MsgDataBcHandler under CMD.C_GAME_RELAY_MON_SPAWN_START.
+    /// Read by TcpRelayNetworkHandler.MonSpawnStart_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_MON_SPAWN_START.
     /// </summary>
     public class MonSpawnStartMsgDataBc
     {
@@ -926,7 +950,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_MonSpawnEnd_MsgData under CMD.C_GAME_RELAY_MON_SPAWN_END.
-    /// Read by TcpRelayNetworkHandler.MonSpawnEnd_MsgDataBcHandler under CMD.C_GAME_RELAY_MON_SPAWN_END.
+    /// Read by TcpRelayNetworkHandler.MonSpawnEnd_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_MON_SPAWN_END.
     /// </summary>
     public class MonSpawnEndMsgDataBc
     {
@@ -939,7 +964,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_CreateMonsters_MsgData under CMD.C_GAME_RELAY_CREATE_MONSTER.
-    /// Read by TcpRelayNetworkHandler.CreateMonsters_MsgDataBcHandler under CMD.C_GAME_RELAY_CREATE_MONSTER.
+    /// Read by TcpRelayNetworkHandler.CreateMonsters_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_CREATE_MONSTER.
     /// </summary>
     public class CreateMonstersMsgDataBc
     {
@@ -1036,7 +1062,8 @@ namespace RelayPacket
 
     /// <summary>
     /// Sent by TcpSendHelper.sendMsg_PowerUpAdvent_MsgData under CMD.C_GAME_RELAY_POWERUP_ADVENT.
-    /// Read by TcpRelayNetworkHandler.PowerUpAdvent_MsgDataBcHandler under CMD.C_GAME_RELAY_POWERUP_ADVENT.
+    /// Read by TcpRelayNetworkHandler.PowerUpAdvent_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_POWERUP_ADVENT.
     /// </summary>
     public class PowerUpAdventMsgDataBc
     {
@@ -1048,8 +1075,10 @@ namespace RelayPacket
     }
 
     /// <summary>
-    /// Sent by TcpSendHelper.sendMsg_FloorTypeMonSpawn_MsgData under CMD.C_GAME_RELAY_FLOORTYPEMONSPAWN.
-    /// Read by TcpRelayNetworkHandler.FloorTypeMonSpawn_MsgDataBcHandler under CMD.C_GAME_RELAY_FLOORTYPEMONSPAWN.
+    /// Sent by TcpSendHelper.sendMsg_FloorTypeMonSpawn_MsgData under
+    /// CMD.C_GAME_RELAY_FLOORTYPEMONSPAWN.
+    /// Read by TcpRelayNetworkHandler.FloorTypeMonSpawn_MsgDataBcHandler under
+    /// CMD.C_GAME_RELAY_FLOORTYPEMONSPAWN.
     /// </summary>
     public class FloorTypeMonSpawnMsgDataBc
     {

@@ -1,0 +1,1 @@
+class Program { static void Main() { System.Console.WriteLine(typeof(NetMessages.LoinAns).FullName + " " + typeof(PBSerializer).FullName + " " + typeof(Crypto).FullName + typeof(ServerAddressData)); } }
