@@ -118,6 +118,48 @@ public static class CommonHelper
 		return clearInfo.m_bNClear || clearInfo.m_bTClear;
 	}
 
+	public static bool IsClearStage(int stageID, EnumDefine.JobT jobT)
+	{
+		return IsClearStage(jobT, stageID);
+	}
+
+	/// <summary>
+	/// Cleared in that clear type (normal or time attack) by any hero of the account.
+	/// </summary>
+	public static bool IsClearStage(EnumDefine.StageClearT stageClearT, int stageID)
+	{
+		for (int i = (int)EnumDefine.JobT.Min; i < (int)EnumDefine.JobT.Max; ++i)
+		{
+			if (IsClearStage(stageClearT, (EnumDefine.JobT)i, stageID))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Cleared in that clear type (normal or time attack) by the hero of jobT; other clear types
+	/// count as not cleared.
+	/// </summary>
+	public static bool IsClearStage(EnumDefine.StageClearT stageClearT, EnumDefine.JobT jobT, int stageID)
+	{
+		PlayerDataManager.StageClearInfo clearInfo = PlayerDataManager.GetStageClearInfo(jobT, stageID);
+		if (clearInfo == null)
+		{
+			return false;
+		}
+		if (stageClearT == EnumDefine.StageClearT.NORMAL)
+		{
+			return clearInfo.m_bNClear;
+		}
+		if (stageClearT == EnumDefine.StageClearT.TIMEATTACK)
+		{
+			return clearInfo.m_bTClear;
+		}
+		return false;
+	}
+
 	/// <summary>
 	/// Dungeons of every job (advent, daily, raid).
 	/// </summary>

@@ -106,7 +106,7 @@ public class EntrustGuildMaster_UnitUI : cUIScrollListBase
     /// </summary>
     private void Start()
     {
-        if (GeneralDefine.m_GuildContentT == GeneralDefine.ContentT.GeneralUser)
+        if ((int)GeneralDefine.m_GuildContentT == (int)GeneralDefine.ContentT.GeneralUser)
         {
             this.m_LabelScore.gameObject.SetActive(false);
             this.m_LabelFundNum.gameObject.SetActive(false);

@@ -1140,6 +1140,8 @@ public static class EnumDefine
 		RAREPARTS,
 		COLLABOGACHA,
 		PET,
+		GOLD,
+		ETC,
 	}
 
 	/// <summary>
@@ -1272,11 +1274,6 @@ public static class EnumDefine
 		EndTime,
 		Count,
 		Eternal,
-	}
-
-	public enum LifeCycleT
-	{
-		TIME,
 	}
 
 	public enum DebuffStyle
@@ -2154,6 +2151,7 @@ public static class EnumDefine
 		SpellSkill = 14,
 		RepeatAttack = 16,
 		MultiRepeatAttack = 17,
+		die = 13,
 	}
 
 	/// <summary>

@@ -72,6 +72,9 @@ public static class FileManager
 	static BaseTraits<PartsUpGrowthPriceData>	m_PartsUpGrowthPriceTraits	= new BaseTraits<PartsUpGrowthPriceData>();
 	static BaseTraits<PartsRankUpAddExpData>	m_PartsRankUpAddExpTraits	= new BaseTraits<PartsRankUpAddExpData>();
 	static BaseTraits<PartsRankUpPriceData>	m_PartsRankUpPriceTraits	= new BaseTraits<PartsRankUpPriceData>();
+	static BaseTraits<PartsRankUpExpData>	m_PartsRankUpExpTraits		= new BaseTraits<PartsRankUpExpData>();
+	static EquipExpTraits					m_EquipExpTraits			= new EquipExpTraits();
+	static PartsSellPriceTraits				m_PartsSellPriceTraits		= new PartsSellPriceTraits();
 	static BaseTraits<PartsSetEffectData>	m_PartsSetEffectTraits		= new BaseTraits<PartsSetEffectData>();
 	static BaseTraits<OptListData>			m_OptListTraits				= new BaseTraits<OptListData>();
 	static BaseTraits<OptMainOptAttData>	m_OptMainOptAttTraits		= new BaseTraits<OptMainOptAttData>();
@@ -254,6 +257,9 @@ public static class FileManager
 		m_PartsUpGrowthPriceTraits.LoadFile(m_DataPath + "PartsUpGrowthPriceData");
 		m_PartsRankUpAddExpTraits.LoadFile(m_DataPath + "PartsRankUpAddExpData");
 		m_PartsRankUpPriceTraits.LoadFile(m_DataPath + "PartsRankUpPriceData");
+		m_PartsRankUpExpTraits.LoadFile(m_DataPath + "PartsRankUpExpData");
+		m_EquipExpTraits.LoadFile(m_DataPath + "EquipExpData");
+		m_PartsSellPriceTraits.LoadFile(m_DataPath + "PartsSellPriceData");
 		m_PartsSetEffectTraits.LoadFile(m_DataPath + "PartsSetEffectData");
 		m_OptListTraits.LoadFile(m_DataPath + "OptListData");
 		m_OptMainOptAttTraits.LoadFile(m_DataPath + "OptMainOptAttData");
@@ -1107,6 +1113,31 @@ public static class FileManager
 	{
 		PartsRankUpAddExpData data = m_PartsRankUpAddExpTraits.m_List.Find(x => x.Quality == quality);
 		return data == null ? 0 : data.AddExp;
+	}
+
+	/// <summary>
+	/// Rank (quality) exp curve of parts; null without a row.
+	/// </summary>
+	public static PartsRankUpExpData findPartsRankUpExpFromId(EnumDefine.QualityT quality)
+	{
+		return m_PartsRankUpExpTraits.m_List.Find(x => x.Quality == quality);
+	}
+
+	/// <summary>
+	/// Level exp curve of parts and pets; null past the last level.
+	/// </summary>
+	public static EquipExpData findEquipExpFromId(int lv)
+	{
+		return m_EquipExpTraits.m_List.Find(x => x.Lv == lv);
+	}
+
+	/// <summary>
+	/// Gold a part of that grade and quality sells for; 0 without a value.
+	/// </summary>
+	public static int findPartsSellPrice(int grade, EnumDefine.QualityT quality)
+	{
+		PartsSellPriceData data = m_PartsSellPriceTraits.m_List.Find(x => x.grade == grade);
+		return data == null ? 0 : GetValueByQuality(data.sellPrice, quality);
 	}
 
 	/// <summary>

@@ -76,7 +76,7 @@ public class FloorTypeMonSpawnSkill : MonsterSkill
                 // Picks from m_Heros but checks m_HeroScripts, so both lists must share order and
                 // length.
                 int heroIdx = Random.Range(0, ObjectManager.m_Heros.Count);
-                if ( ObjectManager.m_HeroScripts[heroIdx].GetCurState() != ObjectState.die )
+                if ( ObjectManager.m_HeroScripts[heroIdx].GetCurState() != (int)EnumDefine.ObjectState.die )
                     m_MonSpawnPosQueue[i].transform.position = ObjectManager.m_Heros[heroIdx].transform.position;
                 else
                     m_MonSpawnPosQueue[i].transform.position = gameObject.transform.position;

@@ -321,7 +321,7 @@ public class GameScene : MonoBehaviour
 		
 		// ui & game processing...
 		GameSceneManager.Init();
-		GameSceneManager.ChangeProcess(GameSceneManager.eProcess.e_Json);
+		GameSceneManager.ChangeProcess(GameSceneManager.eProcess.Game);
 
 
 		//--------------------------------

@@ -104,7 +104,7 @@ public class GuildMember_UnitUI : cUIScrollListBase {
 	
 	private void Start() {
 		
-		if (GeneralDefine.m_GuildContentT == GeneralDefine.GuildContentT.UNIT) {
+		if ((int)GeneralDefine.m_GuildContentT == (int)GeneralDefine.GuildContentT.UNIT) {
 			m_LabelScore.gameObject.SetActive(false);
 			m_LabelFundNum.gameObject.SetActive(false);
 		}else {

@@ -27,7 +27,7 @@ public class GuildRanking_UnitUI : cUIScrollListBase
     void Start()
     {
         // The tower content hides rank and score.
-        if (GeneralDefine.m_GuildContentT == GeneralDefine.GuildContentT.Tower)
+        if ((int)GeneralDefine.m_GuildContentT == (int)GeneralDefine.GuildContentT.Tower)
         {
             m_LabelRank.gameObject.SetActive(false);
             m_LabelScore.gameObject.SetActive(false);

@@ -219,7 +219,7 @@ public class GvGSiegeFormationInfoUI : MonoBehaviour
                             GvGSiegeFormationFaceUI FaceUI = m_FaceIcon[j].GetComponent<GvGSiegeFormationFaceUI>();
                             // A face is lit when the defender's class matches the formation's
                             // JobT. Empty defender slots keep whatever icon state they had before.
-                            FaceUI.SetIcon(squad.GetDefender(j), (int)defender.m_JobT == formdata.JobT ? true : false);
+                            FaceUI.SetIcon(squad.GetDefender(j), (int)defender.m_JobT == (int)formdata.JobT ? true : false);
                         }
                     }
                 }

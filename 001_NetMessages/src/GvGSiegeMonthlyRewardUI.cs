@@ -79,7 +79,7 @@ public class GvGSiegeMonthlyRewardUI : MonoBehaviour {
                 UIHelper.SetContentArgs(m_LabelRankDesc[i], (int)StringHelper.BASIC_MESSAGE.GVGSIEGE_REWARD_DESC_PERCENT, true, a_RewardList[i].Min, a_RewardList[i].Max);
             }
             
-            if(a_RewardList[i].MailT == EnumDefine.GVGSiegeMailT.COUNT)
+            if((int)a_RewardList[i].MailT == (int)EnumDefine.GVGSiegeMailT.COUNT)
             {
                 // The shared builder is reset before use. "n0" adds group separators, so 1234567
                 // becomes "1,234,567".

@@ -37,16 +37,19 @@ public static class HeroDefine
 		"Heros/_Ctrls/PF_HeroCtrl_Wizard",
 	};
 
+	/// <summary>
+	/// Town controllers by kind, not by job: [0] drives the local hero (TownHeroCtrl), [1] the other
+	/// players' heroes (TownUserHeroCtrl).
+	/// </summary>
 	public static string[] m_TownHeroCtrlSrcPaths = {
-		"Heros/_Ctrls/PF_TownHeroCtrl_Warrior",
-		"Heros/_Ctrls/PF_TownHeroCtrl_Archer",
-		"Heros/_Ctrls/PF_TownHeroCtrl_Wizard",
+		"Heros/_Ctrls/PF_TownHeroCtrl",
+		"Heros/_Ctrls/PF_TownUserHeroCtrl",
 	};
 
 	/// <summary>
 	/// Accumulated attacked rate the hero must reach before auto play starts using skills.
 	/// </summary>
-	public const float m_AutoSkillSensitive = 20.0f;
+	public static float m_AutoSkillSensitive = 20.0f;
 
 	//--------------------------------------------------------------------------------
 	// Normal attack (combo)

@@ -300,6 +300,9 @@ public static class SndDefine
 		"Etc/Door_Chapter3",
 		"Etc/Door_Chapter4",
 		"Etc/Door_Chapter5",
+		"Etc/PvP_Count1",	// the 3-2-1 tick before a PvP round
+		"Etc/PvP_Count2",	// 275, the start tick
+		"Etc/PvP_Victory",
 	};
 
 	/// <summary>
@@ -333,6 +336,6 @@ public static class SndDefine
 		false, false, false, false, false, false, false, false, false, false,
 		false, false, false, false, false, false, false, false, false, false,
 		false, false, false, false, false, false, false, true, true, false,
-		false, false, false, false
+		false, false, false, false, false, false, false
 	};
 }

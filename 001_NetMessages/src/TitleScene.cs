@@ -842,7 +842,7 @@ public void CheckSelectServer()
 		{
 			// On Android a promotion value of exactly 200 shows the ad and does not reserve
 			// CHECKCHNUM here.
-			if( GeneralDefine.m_bUsePRIVILIXCrossPromotion &&  GetPromotionValue() == 200 )
+			if( GeneralDefine.m_bUseNHNCrossPromotion &&  GetPromotionValue() == 200 )
 			{
 				TnkAd.Plugin.Instance.prepareInterstitialAd("cross_promotion", "PRIVILIXQueryPointhandler" );
 				TnkAd.Plugin.Instance.showInterstitialAd();

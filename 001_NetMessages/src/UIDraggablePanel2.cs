@@ -73,7 +73,7 @@ public class UIDraggablePanel2 : MonoBehaviour
 	void MakeItems()
 	{
 		Transform root = (m_ItemRoot != null) ? m_ItemRoot : transform;
-		int needNum = Mathf.Min(m_Count, m_PoolSize);
+		int needNum = System.Math.Min(m_Count, m_PoolSize);
 		while (m_Items.Count < needNum && m_ItemSrc != null)
 		{
 			GameObject itemObj = (GameObject)Object.Instantiate(m_ItemSrc);

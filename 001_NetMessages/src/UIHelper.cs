@@ -157,6 +157,11 @@ public static class UIHelper
 		SetContent(label, System.Convert.ToInt32(textID), bDesc);
 	}
 
+	public static void SetContent(UILabel label, uint textID, bool bDesc = false)
+	{
+		SetContent(label, (int)textID, bDesc);
+	}
+
 	public static void SetContent(UILabel label, string content)
 	{
 		if (label == null)
@@ -507,7 +512,7 @@ public static class UIHelper
 		PopupUI_SmallOk(System.Convert.ToInt32(textID), funcOK, args);
 	}
 
-	public static void PopupUI_SmallOk(string title, string content, PopUpSmallOkUI.FuncOK funcOK)
+	public static void PopupUI_SmallOk(string title, string content, PopUpSmallOkUI.FuncOK funcOK = null)
 	{
 		PopUpSmallOkUI popup = ShowCommonPopup<PopUpSmallOkUI>(UIManager.CommonUI.PopUpSmallOk);
 		if (popup != null)

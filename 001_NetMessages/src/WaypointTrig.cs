@@ -31,7 +31,7 @@ public class WaypointTrig : _BaseTrig {
     {
         // The cheap layer check runs before GetComponent so hits from other layers cost nothing
         // more.
-        if( collision.gameObject.layer != (int)eLayer.Hero )
+        if( collision.gameObject.layer != (int)EnumDefine.eLayer.Hero )
         {
             return;
         }

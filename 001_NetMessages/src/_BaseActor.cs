@@ -225,7 +225,7 @@ public class _BaseActor : _BaseObject
 	//--------------------------------------------------------------------------------
 	// State
 	//--------------------------------------------------------------------------------
-	protected void RegistState(int state, StateFunc.EnterFunc enter, StateFunc.UpdateFunc update, StateFunc.ExitFunc exit)
+	protected void RegistState(int state, StateFunc.EnterFunc enter, StateFunc.UpdateFunc update = null, StateFunc.ExitFunc exit = null)
 	{
 		StateFunc stateFunc = new StateFunc();
 		stateFunc.enterFunc = enter;
@@ -291,8 +291,9 @@ public class _BaseActor : _BaseObject
 
 	/// <summary>
 	/// Turns to face targetPos (on the ground plane) over turnTime seconds; 0 or less turns at once.
+	/// The default is the 0.2 seconds nearly all callers pass.
 	/// </summary>
-	public void Turn(Vector3 targetPos, float turnTime)
+	public void Turn(Vector3 targetPos, float turnTime = 0.2f)
 	{
 		Vector3 destDir = targetPos - gameObject.transform.position;
 		destDir.y = 0f;

@@ -1,1 +1,181 @@
-class Program { static void Main() { System.Console.WriteLine(typeof(NetMessages.LoinAns).FullName + " " + typeof(PBSerializer).FullName + " " + typeof(Crypto).FullName + typeof(ServerAddressData)); } }
+// Stands in for the game server: one console program that listens where the client's
+// ServerAddressData row points (HTTP for the commands of HttpSendHelper, TCP for the chat, town,
+// PvP and party sockets) and answers each request from a small in-memory state. It prints one line
+// per request and per answer.
+// Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
+//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]
+//   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
+//                  the level table ChExpData.txt is read from the same folder
+//   --row ID       the row of the table to serve (default 1, the row the title scene uses)
+//   --*-port N     listen on N instead of the table's port
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+
+namespace GameServer
+{
+	public static class Program
+	{
+		/// <summary>
+		/// Held around every read and change of the accounts and rooms; HTTP and each TCP
+		/// connection run on their own threads.
+		/// </summary>
+		public static readonly object Sync = new object();
+
+		public static readonly AccountStore Store = new AccountStore();
+
+		/// <summary>
+		/// Rows of ChExpData (level, accumulated exp at its start), used for level-ups.
+		/// </summary>
+		public static readonly List<ChExpData> Levels = new List<ChExpData>();
+
+		static readonly object s_LogSync = new object();
+
+		static int Main(string[] args)
+		{
+			string tablePath = null;
+			int row = 1;
+			Dictionary<string, int> ports = new Dictionary<string, int>();
+			for (int i = 0; i < args.Length; ++i)
+			{
+				if (args[i] == "--table" && i + 1 < args.Length)
+					tablePath = args[++i];
+				else if (args[i] == "--row" && i + 1 < args.Length)
+					row = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i].StartsWith("--") && args[i].EndsWith("-port") && i + 1 < args.Length)
+					ports[args[i].Substring(2, args[i].Length - 7)] = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else
+				{
+					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]");
+					return 2;
+				}
+			}
+
+			if (tablePath == null)
+				tablePath = FindDefaultTable();
+			ServerAddressData address = ReadAddressRow(tablePath, row);
+			if (address == null)
+			{
+				Console.Error.WriteLine("no row " + row + " in " + tablePath);
+				return 1;
+			}
+			ReadLevels(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(tablePath)), "ChExpData.txt"));
+
+			string httpPrefix = address.Http;
+			if (ports.ContainsKey("http"))
+			{
+				UriBuilder uri = new UriBuilder(address.Http);
+				uri.Port = ports["http"];
+				httpPrefix = uri.Uri.ToString();
+			}
+			if (!httpPrefix.EndsWith("/"))
+				httpPrefix += "/";
+
+			TcpGameServer tcp = new TcpGameServer();
+			HttpGameServer http = new HttpGameServer(httpPrefix);
+			try
+			{
+				http.Start();
+				tcp.Listen("chat", address.ChatIP, Port(ports, "chat", address.ChatPort));
+				tcp.Listen("town", address.TownIP, Port(ports, "town", address.TownPort));
+				tcp.Listen("pvp", address.PvPIP, Port(ports, "pvp", address.PvPPort));
+				tcp.Listen("party", address.PartyIP, Port(ports, "party", address.PartyPort));
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("cannot listen: " + e.Message);
+				return 1;
+			}
+
+			Log("server row " + address.ID + " (" + address.Key + ") of " + tablePath + ", http " + httpPrefix);
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+
+		public static void Log(string line)
+		{
+			lock (s_LogSync)
+			{
+				Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture) + " " + line);
+			}
+		}
+
+		/// <summary>
+		/// Long JSON is cut for the log line.
+		/// </summary>
+		public static string Short(string text)
+		{
+			const int MaxLength = 240;
+			if (text == null || text.Length <= MaxLength)
+				return text;
+			return text.Substring(0, MaxLength) + "...";
+		}
+
+		static int Port(Dictionary<string, int> ports, string name, int tablePort)
+		{
+			int port;
+			return ports.TryGetValue(name, out port) ? port : tablePort;
+		}
+
+		/// <summary>
+		/// The shipped table, looked for from the working folder and from the program's folder up.
+		/// </summary>
+		static string FindDefaultTable()
+		{
+			string relative = Path.Combine("001_NetMessages", "Resources", "data", "ServerAddressData.txt");
+			string folder = Directory.GetCurrentDirectory();
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+			{
+				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					string candidate = Path.Combine(dir.FullName, relative);
+					if (File.Exists(candidate))
+						return candidate;
+				}
+			}
+			return Path.Combine(folder, relative);
+		}
+
+		/// <summary>
+		/// Reads the table as the client's BaseTraits does: a header line, then one comma-separated
+		/// row per line, each made into a ServerAddressData by its own setData.
+		/// </summary>
+		static ServerAddressData ReadAddressRow(string path, int id)
+		{
+			foreach (string[] cells in ReadRows(path))
+			{
+				ServerAddressData data = new ServerAddressData().setData(cells);
+				if (data.ID == id)
+					return data;
+			}
+			return null;
+		}
+
+		static void ReadLevels(string path)
+		{
+			if (!File.Exists(path))
+			{
+				Log("no level table " + path + ": characters keep level 1");
+				return;
+			}
+			foreach (string[] cells in ReadRows(path))
+			{
+				Levels.Add(new ChExpData().setData(cells));
+			}
+		}
+
+		static List<string[]> ReadRows(string path)
+		{
+			List<string[]> rows = new List<string[]>();
+			string[] lines = File.ReadAllLines(path);
+			for (int i = 1; i < lines.Length; ++i)
+			{
+				if (lines[i].Trim().Length > 0)
+					rows.Add(lines[i].Split(','));
+			}
+			return rows;
+		}
+	}
+}

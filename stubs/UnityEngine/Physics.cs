@@ -72,6 +72,11 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// No simulation, so there is no contact to ignore.
+		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
+		{
+		}
+
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();

@@ -1,6 +1,6 @@
 // Stands in for the NGUI-style UI library's UITextList: a scrolling list of text lines (chat).
-// Add keeps the newest lines and Rebuild (sent by name) writes them, one per line, into the UILabel
-// on the same object, if there is one. Nothing is drawn.
+// Add keeps the newest lines, Clear drops them all, and Rebuild (also sent by name) writes them,
+// one per line, into the UILabel on the same object, if there is one. Nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,8 +14,14 @@ public class UITextList : MonoBehaviour
 	public void Add(string text)
 	{
 		m_Lines.Add(text ?? string.Empty);
-		while (m_Lines.Count > MAX_LINES && m_Lines.Count > 0)
+		while (m_Lines.Count > MAX_LINES)
 			m_Lines.RemoveAt(0);
+		Rebuild();
+	}
+
+	public void Clear()
+	{
+		m_Lines.Clear();
 		Rebuild();
 	}
 

@@ -1,0 +1,718 @@
+// Stands in for the game server's command logic: answers each HTTP command of HttpSendHelper. The
+// account commands (login chain, characters, stage records, gold, items, tutorial step) read and
+// change the AccountStore; every other command gets HttpAnswers' plain answer of its type. Payments
+// are never taken: a purchase answers as not paid.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using NetMessages;
+
+namespace GameServer
+{
+	public class HttpReply
+	{
+		public int Status;
+		public object Data;
+
+		public static HttpReply Ok(object data)
+		{
+			HttpReply reply = new HttpReply();
+			reply.Status = HttpCommands.StatusOk;
+			reply.Data = data;
+			return reply;
+		}
+
+		public static HttpReply Error(int status)
+		{
+			HttpReply reply = new HttpReply();
+			reply.Status = status;
+			return reply;
+		}
+	}
+
+	public class HttpCommands
+	{
+		public const int StatusOk = 200;
+		public const int StatusBadRequest = 400;
+		// HttpHandler.ResultCode.NOT_FOUND_ACCOUNT.
+		public const int StatusNoAccount = 359;
+		// HttpDispatcher shows text 132 for CreateNickName 408.
+		public const int StatusNicknameTaken = 408;
+		// HttpHandler.ResultCode.AOS_PAY_ERROR: the purchase was not paid.
+		const int ResultNotPaid = 214;
+		// WaitFor_Coupon shows text 478 for 368.
+		const int ResultNoCoupon = 368;
+
+		delegate HttpReply Handler(JsonData request);
+
+		readonly Dictionary<Command, Handler> m_Handlers;
+
+		AccountStore Store
+		{
+			get { return Program.Store; }
+		}
+
+		public HttpCommands()
+		{
+			m_Handlers = new Dictionary<Command, Handler>
+			{
+				{ Command.PromotionCheck, PromotionCheck },
+				{ Command.AuthJalvaZa, r => Auth(r, typeof(AuthJalvaZaAns)) },
+				{ Command.AuthZalmeVia, r => Auth(r, typeof(ZalmeViaAuthAns)) },
+				{ Command.AuthPlayPark, r => Auth(r, typeof(AuthPlayParkAns)) },
+				{ Command.CreateAccount, CreateAccount },
+				{ Command.CreateNickName, CreateNickName },
+				{ Command.CountCharacter, CountCharacter },
+				{ Command.ChoiceCharacter, ChoiceCharacter },
+				{ Command.BuyCharacter, BuyCharacter },
+				{ Command.Login, Login },
+				{ Command.LeaveGame, r => Leave(r, true) },
+				{ Command.ReturnGame, r => Leave(r, false) },
+				{ Command.StageList, StageList },
+				{ Command.ItemList, ItemList },
+				{ Command.TutorialStep, TutorialStep },
+				{ Command.GameStart, GameStart },
+				{ Command.GameEnd, GameEnd },
+				{ Command.GameResultFail, GameResultFail },
+				{ Command.EquipItem, EquipItem },
+				{ Command.UnEquipItem, UnEquipItem },
+				{ Command.LockItem, LockItem },
+				{ Command.SellItem, SellItem },
+				{ Command.SellItemCnt, SellItemCnt },
+				{ Command.BuyCash, r => NotPaid(r, Command.BuyCash) },
+				{ Command.ShopPackage, r => NotPaid(r, Command.ShopPackage) },
+				{ Command.PresentRuby, r => NotPaid(r, Command.PresentRuby) },
+				{ Command.Verify_Billing_ForTW, r => NotPaid(r, Command.Verify_Billing_ForTW) },
+				{ Command.Coupon, Coupon },
+				{ Command.PvPPrivateGameEnd, PvPPrivateGameEnd },
+				{ Command.PvPVictoryMsg, PvPVictoryMsg },
+			};
+		}
+
+		/// <summary>
+		/// The reply to one command; a command no handler of the client knows gets status 400, a
+		/// request for an account that does not exist 359.
+		/// </summary>
+		public HttpReply Answer(int cmd, JsonData request)
+		{
+			lock (Program.Sync)
+			{
+				Command command = (Command)cmd;
+				Handler handler;
+				if (m_Handlers.TryGetValue(command, out handler))
+					return handler(request);
+
+				if (!HttpAnswers.IsKnown(command))
+					return HttpReply.Error(StatusBadRequest);
+
+				Account account = AccountOf(request);
+				if (account == null && Int(request, "acctid") > 0)
+					return HttpReply.Error(StatusNoAccount);
+				return HttpReply.Ok(HttpAnswers.Generic(command, request, account));
+			}
+		}
+
+		// ---- title: version, promotion, accounts ------------------------------------------------
+
+		HttpReply PromotionCheck(JsonData request)
+		{
+			PromotionCheckReq req = Read<PromotionCheckReq>(request);
+			PromotionCheckAns ans = HttpAnswers.Blank<PromotionCheckAns>();
+			// The promotion value the client asks about comes back as it is (0: no promotion).
+			ans.result = req.promotion;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// Platform sign-in by master id: the account made with that id, or acctid 0 while it has
+		/// no nickname yet (the client then asks for one).
+		/// </summary>
+		HttpReply Auth(JsonData request, Type answerType)
+		{
+			string masterid = Str(request, "masterid");
+			Account account = Store.FindByKey(masterid);
+
+			object ans = HttpAnswers.Blank(answerType);
+			HttpAnswers.SetMember(ans, "result", 0);
+			HttpAnswers.SetText(ans, "masterid", masterid);
+			if (account != null && account.Nickname.Length > 0)
+			{
+				Store.LastActive = account;
+				HttpAnswers.SetMember(ans, "acctid", account.Id);
+				HttpAnswers.SetText(ans, "nicknm", account.Nickname);
+			}
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// Guest and account-name sign-up: the account of that id, made on first use. Result 1
+		/// asks the client for a nickname.
+		/// </summary>
+		HttpReply CreateAccount(JsonData request)
+		{
+			CreateAccountReq req = Read<CreateAccountReq>(request);
+			Account account = Store.FindByKey(req.kakaoid);
+			if (account == null)
+				account = Store.Create(req.kakaoid);
+			Store.LastActive = account;
+
+			CreateAccountAns ans = HttpAnswers.Blank<CreateAccountAns>();
+			ans.acctid = account.Id;
+			ans.kakaoid = account.Key;
+			ans.nicknm = account.Nickname;
+			ans.result = account.Nickname.Length == 0 ? 1 : 0;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply CreateNickName(JsonData request)
+		{
+			CreateNickNameReq req = Read<CreateNickNameReq>(request);
+			string nickname = (req.nickname ?? string.Empty).Trim();
+			if (nickname.Length == 0)
+				return HttpReply.Error(StatusBadRequest);
+
+			Account account = Store.FindById(req.acctid);
+			if (account == null)
+				account = Store.FindByKey(req.masterid);
+			if (account == null && string.IsNullOrEmpty(req.masterid))
+				return HttpReply.Error(StatusNoAccount);
+
+			Account holder = Store.FindByNickname(nickname);
+			if (holder != null && holder != account)
+				return HttpReply.Error(StatusNicknameTaken);
+			// A platform sign-in without an account yet (AuthJalvaZa answered acctid 0) makes it here.
+			if (account == null)
+				account = Store.Create(req.masterid);
+
+			account.Nickname = nickname;
+			if (account.Key.Length == 0 && !string.IsNullOrEmpty(req.masterid))
+				account.Key = req.masterid;
+			Store.LastActive = account;
+
+			CreateNickNameAns ans = HttpAnswers.Blank<CreateNickNameAns>();
+			ans.acctid = account.Id;
+			ans.nickname = account.Nickname;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply Leave(JsonData request, bool leaving)
+		{
+			Account account = Store.FindByKey(Str(request, "kakaoid"));
+			if (account == null)
+				account = Store.LastActive;
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			account.Leaving = leaving;
+			object ans = HttpAnswers.Blank(leaving ? typeof(LeaveGameAns) : typeof(ReturnGameAns));
+			HttpAnswers.SetMember(ans, "result", 1);
+			return HttpReply.Ok(ans);
+		}
+
+		// ---- characters and login ---------------------------------------------------------------
+
+		HttpReply CountCharacter(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			CountCharacterAns ans = HttpAnswers.Blank<CountCharacterAns>();
+			ans.count = account.Characters.Count;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The first character, chosen after the tutorial; it becomes the active one.
+		/// </summary>
+		HttpReply ChoiceCharacter(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			ChoiceCharacterReq req = Read<ChoiceCharacterReq>(request);
+			Character character = AddCharacter(account, req.charjobcd, req.headcd, req.facecd);
+			account.ActiveJob = character.Job;
+
+			ChoiceCharacterAns ans = HttpAnswers.Blank<ChoiceCharacterAns>();
+			ans.charjobcd = character.Job;
+			ans.headcd = character.Hair;
+			ans.facecd = character.Face;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply BuyCharacter(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			BuyCharacterReq req = Read<BuyCharacterReq>(request);
+			Character character = AddCharacter(account, req.charjobcd, req.headcd, req.facecd);
+
+			BuyCharacterAns ans = HttpAnswers.Blank<BuyCharacterAns>();
+			ans.coin = account.Gold;
+			ans.charinfo = CharData(character);
+			return HttpReply.Ok(ans);
+		}
+
+		static Character AddCharacter(Account account, int job, int hair, int face)
+		{
+			Character character = account.FindCharacter(job);
+			if (character == null)
+			{
+				character = new Character();
+				character.Job = job;
+				account.Characters.Add(character);
+			}
+			character.Hair = hair;
+			character.Face = face;
+			return character;
+		}
+
+		HttpReply Login(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			LoginReq req = Read<LoginReq>(request);
+			if (account.FindCharacter(req.job) != null)
+				account.ActiveJob = req.job;
+			if (account.FindCharacter(account.ActiveJob) == null && account.Characters.Count > 0)
+				account.ActiveJob = account.Characters[0].Job;
+
+			LoinAns ans = HttpAnswers.Blank<LoinAns>();
+			foreach (Character character in account.Characters)
+			{
+				ans.charlist.Add(CharData(character));
+			}
+
+			tAcctData info = ans.acctinfo;
+			info.job = account.ActiveJob;
+			info.nm = account.Nickname;
+			info.coin = account.Gold;
+			info.ruby = account.Ruby;
+			info.fp = account.FriendPoint;
+			info.iic = account.InstanceSlots;
+			info.ric = account.RuneSlots;
+			info.eic = account.PartsSlots;
+			info.pic = account.PetSlots;
+			info.torch = account.Torch;
+			info.horn = account.Horn;
+			info.ur = account.Leaving ? 1 : 0;
+			// One count per step-up gacha kind, each followed by ';' (WaitFor_Login reads Max of them).
+			info.sug = string.Empty;
+			for (int i = 0; i < (int)EnumDefine.StepUpGachaT.Max; ++i)
+			{
+				info.sug += "0;";
+			}
+
+			ans.pvpinfo.msg = account.VictoryMessage;
+			ans.iftinfo.playercnt = 1;
+			ans.uuid = account.Key;
+			ans.skey = account.SessionKey;
+			ans.ts = account.TutorialStep;
+			return HttpReply.Ok(ans);
+		}
+
+		static tCharData CharData(Character character)
+		{
+			tCharData data = HttpAnswers.Blank<tCharData>();
+			data.job = character.Job;
+			data.lvl = character.Level;
+			data.exp = character.Exp;
+			data.plvl = character.PvpLevel;
+			data.pexp = character.PvpExp;
+			data.hc = character.Hair;
+			data.fc = character.Face;
+			return data;
+		}
+
+		// ---- lists of the login chain -----------------------------------------------------------
+
+		HttpReply StageList(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			StageListAns ans = HttpAnswers.Blank<StageListAns>();
+			foreach (StageRecord record in account.Stages)
+			{
+				tStageData data = HttpAnswers.Blank<tStageData>();
+				data.jcd = record.Job;
+				data.scd = record.Stage;
+				data.nr = record.NormalRank;
+				data.ntm = record.NormalTime;
+				data.tr = record.TimeAttackRank;
+				data.ttm = record.TimeAttackTime;
+				ans.lists.Add(data);
+			}
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply ItemList(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			ItemListAns ans = HttpAnswers.Blank<ItemListAns>();
+			foreach (Item item in account.Items)
+			{
+				ans.lists.Add(ItemData(item));
+			}
+			return HttpReply.Ok(ans);
+		}
+
+		static tItemData ItemData(Item item)
+		{
+			tItemData data = HttpAnswers.Blank<tItemData>();
+			data.iid = item.Id;
+			data.icd = item.Code;
+			data.cjcd = item.Job;
+			data.job = item.Job;
+			data.slot = item.Slot;
+			data.parts = item.Parts;
+			data.g = item.Grade;
+			data.qcd = item.Quality;
+			data.lvl = item.Level;
+			data.exp = item.Exp;
+			data.sc = item.Count;
+			data.lf = item.Locked ? 1 : 0;
+			return data;
+		}
+
+		HttpReply TutorialStep(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			TutorialStepReq req = Read<TutorialStepReq>(request);
+			account.TutorialStep = req.step;
+
+			TutorialStepAns ans = HttpAnswers.Blank<TutorialStepAns>();
+			ans.result = StatusOk;
+			ans.step = account.TutorialStep;
+			return HttpReply.Ok(ans);
+		}
+
+		// ---- stages ------------------------------------------------------------------------------
+
+		HttpReply GameStart(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			GameStartReq req = Read<GameStartReq>(request);
+			GameStartAns ans = HttpAnswers.Blank<GameStartAns>();
+			ans.result = HttpAnswers.SuccessResult(Command.GameStart);
+			ans.charjobcd = req.charjobcd;
+			ans.stagecd = req.stagecd;
+			ans.coin = account.Gold;
+			ans.ruby = account.Ruby;
+			ans.torchamt = account.Torch;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// A cleared stage: the gold and exp the client counted are added, the rank is kept when
+		/// it is the best so far, and the level follows the ChExpData table.
+		/// </summary>
+		HttpReply GameEnd(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			GameEndReq req = Read<GameEndReq>(request);
+			account.Gold += Math.Max(0, req.coin) + Math.Max(0, req.addcoin);
+			Character character = CharacterOrNew(account, req.charjobcd);
+			bool levelUp = AddExp(character, req.exp);
+
+			StageRecord record = account.GetStage(req.charjobcd, req.stagecd);
+			if (req.gametype == (int)EnumDefine.StageClearT.TimeAttack)
+			{
+				record.TimeAttackRank = Math.Max(record.TimeAttackRank, req.rank);
+				record.TimeAttackTime = record.TimeAttackTime == 0 ? req.cleartm : Math.Min(record.TimeAttackTime, req.cleartm);
+			}
+			else
+			{
+				record.NormalRank = Math.Max(record.NormalRank, req.rank);
+				record.NormalTime = record.NormalTime == 0 ? req.cleartm : Math.Min(record.NormalTime, req.cleartm);
+			}
+
+			GameEndAns ans = HttpAnswers.Blank<GameEndAns>();
+			ans.stagecd = req.stagecd;
+			ans.gametype = req.gametype;
+			ans.charjobcd = req.charjobcd;
+			ans.charlvl = character.Level;
+			ans.charexp = character.Exp;
+			ans.levelupflg = levelUp ? 1 : 0;
+			ans.coin = req.coin;
+			ans.addcoin = req.addcoin;
+			ans.totalcoin = account.Gold;
+			ans.rank = req.rank;
+			ans.TorchNHornInfo.torch = account.Torch;
+			ans.TorchNHornInfo.horn = account.Horn;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply GameResultFail(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			GameResultFailReq req = Read<GameResultFailReq>(request);
+			account.Gold += Math.Max(0, req.coin);
+			Character character = CharacterOrNew(account, req.charjobcd);
+			bool levelUp = AddExp(character, req.exp);
+
+			GameResultFailAns ans = HttpAnswers.Blank<GameResultFailAns>();
+			ans.stagecd = req.stagecd;
+			ans.gametype = req.gametype;
+			ans.charjobcd = req.charjobcd;
+			ans.charlvl = character.Level;
+			ans.charexp = character.Exp;
+			ans.levelupflg = levelUp ? 1 : 0;
+			// WaitFor_GameResultFail takes coin as the gold total.
+			ans.coin = account.Gold;
+			ans.TorchNHornInfo.torch = account.Torch;
+			ans.TorchNHornInfo.horn = account.Horn;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The account's character of that job; a job the account has no character of (the
+		/// tutorial's battle comes before the first character) is answered as a new one, not kept.
+		/// </summary>
+		static Character CharacterOrNew(Account account, int job)
+		{
+			Character character = account.FindCharacter(job);
+			if (character == null)
+			{
+				character = new Character();
+				character.Job = job;
+			}
+			return character;
+		}
+
+		static bool AddExp(Character character, int exp)
+		{
+			int before = character.Level;
+			character.Exp += Math.Max(0, exp);
+			foreach (ChExpData row in Program.Levels)
+			{
+				if ((ulong)character.Exp >= row.AcumExp && row.Lv > character.Level)
+					character.Level = row.Lv;
+			}
+			return character.Level > before;
+		}
+
+		// ---- items -------------------------------------------------------------------------------
+
+		HttpReply EquipItem(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			EquipItemReq req = Read<EquipItemReq>(request);
+			Item off = account.FindItem(req.unequipitemid);
+			if (off != null)
+				off.Slot = -1;
+			Item on = account.FindItem(req.equipitemid);
+			if (on != null)
+			{
+				on.Slot = req.slot;
+				on.Job = req.charjobcd;
+			}
+
+			EquipItemAns ans = HttpAnswers.Blank<EquipItemAns>();
+			ans.equipitemid = req.equipitemid;
+			ans.unequipitemid = req.unequipitemid;
+			ans.slot = req.slot;
+			ans.charjobcd = req.charjobcd;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply UnEquipItem(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			UnEquipItemReq req = Read<UnEquipItemReq>(request);
+			Item item = account.FindItem(req.equipitemid);
+			if (item != null)
+				item.Slot = -1;
+
+			UnEquipItemAns ans = HttpAnswers.Blank<UnEquipItemAns>();
+			ans.equipitemid = req.equipitemid;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply LockItem(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			LockItemReq req = Read<LockItemReq>(request);
+			Item item = account.FindItem(req.itemid);
+			if (item != null)
+				item.Locked = req.lockflag == 1;
+
+			LockItemAns ans = HttpAnswers.Blank<LockItemAns>();
+			ans.itemid = req.itemid;
+			ans.lockflag = req.lockflag;
+			ans.itemtype = req.itemtype;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// Sold items leave the account. The stand-in has no price sheet, so the gold total
+		/// (money) stays as it was.
+		/// </summary>
+		HttpReply SellItem(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			SellItemReq req = Read<SellItemReq>(request);
+			int[] sold = req.itemlist ?? new int[0];
+			account.Items.RemoveAll(item => Array.IndexOf(sold, item.Id) >= 0);
+
+			SellItemAns ans = HttpAnswers.Blank<SellItemAns>();
+			ans.acctid = account.Id;
+			ans.itemtype = req.itemtype;
+			ans.itemlist = sold;
+			ans.money = account.Gold;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply SellItemCnt(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			SellItemCntReq req = Read<SellItemCntReq>(request);
+			Item item = account.FindItem(req.itemid);
+			if (item != null)
+			{
+				item.Count -= Math.Max(0, req.itemcnt);
+				if (item.Count <= 0)
+					account.Items.Remove(item);
+			}
+
+			SellItemCntAns ans = HttpAnswers.Blank<SellItemCntAns>();
+			ans.itemid = req.itemid;
+			ans.itemcnt = req.itemcnt;
+			ans.money = account.Gold;
+			return HttpReply.Ok(ans);
+		}
+
+		// ---- purchases, coupons, PvP ---------------------------------------------------------------
+
+		/// <summary>
+		/// Real-money purchases are not taken here: the answer says not paid and carries the
+		/// receipt's signature back so the client can drop it. Nothing is credited.
+		/// </summary>
+		HttpReply NotPaid(JsonData request, Command command)
+		{
+			Account account = AccountOf(request);
+			object ans = HttpAnswers.Generic(command, request, account);
+			// WaitFor_Verify_Billing_ForTW credits only on result 1; the others show the pay error.
+			HttpAnswers.SetMember(ans, "result", command == Command.Verify_Billing_ForTW ? 0 : ResultNotPaid);
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply Coupon(JsonData request)
+		{
+			CouponAns ans = HttpAnswers.Blank<CouponAns>();
+			ans.result = ResultNoCoupon;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The result of a 1:1 PvP game is the one the client reports (win or lose).
+		/// </summary>
+		HttpReply PvPPrivateGameEnd(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			PvPPrivateGameEndReq req = Read<PvPPrivateGameEndReq>(request);
+			object ans = HttpAnswers.Generic(Command.PvPPrivateGameEnd, request, account);
+			HttpAnswers.SetMember(ans, "result", req.result);
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply PvPVictoryMsg(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			account.VictoryMessage = Read<PvPVictoryMsgReq>(request).msg ?? string.Empty;
+			PvPVictoryMsgAns ans = HttpAnswers.Blank<PvPVictoryMsgAns>();
+			ans.msg = account.VictoryMessage;
+			return HttpReply.Ok(ans);
+		}
+
+		// ---- request reading -----------------------------------------------------------------------
+
+		/// <summary>
+		/// The account the request names by acctid; a request without one is taken to come from the
+		/// last account that named itself.
+		/// </summary>
+		Account AccountOf(JsonData request)
+		{
+			int id = Int(request, "acctid");
+			if (id <= 0)
+				return Store.LastActive;
+			Account account = Store.FindById(id);
+			if (account != null)
+				Store.LastActive = account;
+			return account;
+		}
+
+		static T Read<T>(JsonData request)
+		{
+			if (request == null || !request.IsObject)
+				return HttpAnswers.Blank<T>();
+			return JsonMapper.ToObject<T>(request.ToJson());
+		}
+
+		static int Int(JsonData request, string name)
+		{
+			if (request == null || !request.IsObject || !((IDictionary)request).Contains(name))
+				return 0;
+			JsonData field = request[name];
+			if (field == null)
+				return 0;
+			if (field.IsInt)
+				return (int)field;
+			if (field.IsLong)
+				return (int)(long)field;
+			return 0;
+		}
+
+		static string Str(JsonData request, string name)
+		{
+			if (request == null || !request.IsObject || !((IDictionary)request).Contains(name))
+				return string.Empty;
+			JsonData field = request[name];
+			return field != null && field.IsString ? (string)field : string.Empty;
+		}
+	}
+}
