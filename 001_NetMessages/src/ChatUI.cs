@@ -33,6 +33,12 @@ public class ChatUI : MonoBehaviour
 	const string NOTICE_COLOR = "[ffff00]";
 	const string COLOR_END = "[-]";
 
+	void Awake()
+	{
+		// Kept across scene loads with the other shared panels, so one instance serves every scene.
+		DontDestroyOnLoad(gameObject);
+	}
+
 	void OnDestroy()
 	{
 		m_TextListChatChannel = null;

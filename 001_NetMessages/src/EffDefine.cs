@@ -399,6 +399,8 @@ public static class EffDefine
 		"Effs/Story/PF_StoryEff_Strength_WZ_Thunder",
 		"Effs/Story/PF_StoryEff_PetBody_Grade5",
 		"Effs/Story/PF_StoryEff_PetBody_Grade6",
+		"Effs/Story/PF_StoryEff_MathiasLastSkill",	// 75 (EnumDefine.eStoryFxDefine)
+		"Effs/Story/PF_StoryEff_ArcherLastSkill",
 	};
 
 	public static int[] m_StoryEffPoolSizes = {
@@ -409,7 +411,7 @@ public static class EffDefine
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
-		3, 3, 3, 3, 3
+		3, 3, 3, 3, 3, 3, 3
 	};
 
 	/// <summary>

@@ -469,18 +469,20 @@ public static class EnumDefine
 	}
 
 	/// <summary>
-	/// Inventory groups; one inventory size is kept per group.
+	/// Inventory groups; one inventory size is kept per group. Min is the instance (material)
+	/// group: the login's instance slot count, the instance item list and the inventory's instance
+	/// tab name it so (HttpHandler.WaitFor_Login/WaitFor_InstanceItemList, Inven_InventoryUI).
 	/// </summary>
 	public enum ItemGroupT
 	{
 		None = -1,
 		Min = 0,
-		Parts = Min,
+		Instance = Min,
+		Parts,
 		ITEM_GENERAL = Parts,
 		Weapon = Parts,
 		Costume,
 		ITEM_COSTUME = Costume,
-		Instance,
 		Rune,
 		Pet,
 		Max,
@@ -1100,15 +1102,16 @@ public static class EnumDefine
 	}
 
 	/// <summary>
-	/// Mail box tabs; MailBoxUI walks Min to Max - 1.
+	/// Mail box tabs; MailBoxUI walks Min to Max - 1. The values are the tab indexes of MailBoxUI's
+	/// arrays: torch/horn (Min), friend points, gacha, gift (MailBoxUI.RefreshNewMark).
 	/// </summary>
 	public enum MailCategoryT
 	{
 		None = -1,
 		Min = 0,
-		GIFT,
-		GACHA,
 		FSPOINT,
+		GACHA,
+		GIFT,
 		Max,
 	}
 
@@ -1163,23 +1166,29 @@ public static class EnumDefine
 		SIEGE_MNAGEMENT,
 	}
 
+	/// <summary>
+	/// A higher value is more authority: the guild screens allow an action when the authority
+	/// table's MemberLevel is at most the player's (GuildUI.SetLeftGuild, GuildMenuUI,
+	/// GuildManager.AuthorityCheck).
+	/// </summary>
 	public enum GuildMemberT
 	{
 		None = 0,
-		GUILDMASTER,
-		SUB_GUILDMASTER,
 		NORMAL,
+		SUB_GUILDMASTER,
+		GUILDMASTER,
 	}
 
 	/// <summary>
 	/// Login route of the global build, kept in the "GL_LoginType" pref; -1 (None) when unset.
+	/// Popup_LoginSelectUI stores 0 for Facebook, 1 for Google and 2 for guest.
 	/// </summary>
 	public enum GLLoginT
 	{
 		None = -1,
-		Guest,
 		Facebook,
 		GooglePlus,
+		Guest,
 		ReFacebook,
 	}
 
@@ -1298,15 +1307,17 @@ public static class EnumDefine
 	/// <summary>
 	/// Mission list kind, the MissionT column of the mission table. EVENT up to NORMAL_MISSION_MAX
 	/// are the event missions shown with a new mark.
+	/// The values are MissionUI's tab indexes (weekly, today, growth, event labels) and the
+	/// missiontype of MissionAllRewardReq (1 daily, 2 growth); Min is the daily tab it opens on.
 	/// </summary>
 	public enum MissionT
 	{
 		None = -1,
-		Min = 0,
+		WEEKLY = 0,
+		Min = 1,
 		DAILY = Min,
-		WEEKLY,
-		CONTINUE,
-		EVENT,
+		CONTINUE = 2,
+		EVENT = 3,
 		NORMAL_MISSION_MAX,
 	}
 
@@ -1589,12 +1600,13 @@ public static class EnumDefine
 	}
 
 	/// <summary>
-	/// Shop request kinds; Min is a package purchase.
+	/// Shop request kinds: which screen a Shop reply goes to. Min is the shop: Shop_UnitUI sends it
+	/// for a tile of the shop screen, which WaitFor_Shop hands to ShopUI as Shop.
 	/// </summary>
 	public enum ShopT
 	{
 		Min = 0,
-		Shop,
+		Shop = Min,
 		Gacha,
 	}
 
@@ -1727,9 +1739,12 @@ public static class EnumDefine
 	{
 	}
 
+	/// <summary>
+	/// How a skill is paid for, as LearnSkillReq/Ans carry it (WaitFor_LearnSkill reads 2 as ruby).
+	/// </summary>
 	public enum BuyT
 	{
-		Gold,
+		Gold = 1,
 		Ruby,
 	}
 
@@ -1914,7 +1929,8 @@ public static class EnumDefine
 
 	public enum eStoryFxDefine
 	{
-		STORY_MATHIASLASTSKILL = 921,
+		// Ids of EffDefine.m_StoryEffSrcPaths (FxManager.PlayStoryEff/PlayStoryEff2D); 921 was past its end.
+		STORY_MATHIASLASTSKILL = 75,
 		STORY_ARCHERLASTSKILL,
 	}
 

@@ -292,6 +292,8 @@ public static class FileManager
 		m_ChFaceTraits.LoadFile(m_DataPath + "ChFaceData");
 		m_ChHairFaceUITraits.LoadFile(m_DataPath + "ChHairFaceUIData");
 		m_SkillBaseTraits.LoadFile(m_DataPath + "SkillBaseData");
+		// The active skills' level settings are built from the skill table just loaded.
+		SkillDefine.Init();
 
 		m_MobListTraits.LoadFile(m_DataPath + "MobListData");
 		m_MobRefTraits.LoadFile(m_DataPath + "MobRefData");
@@ -344,6 +346,8 @@ public static class FileManager
 			m_OptPartsListTraits[jobT] = new BaseTraits<OptPartsListData>();
 			m_OptPartsListTraits[jobT].LoadFile(m_DataPath + "OptPartsListData_" + jobT);
 		}
+		// The parts source slots are sized from the parts tables just loaded.
+		PartsManager.Init();
 
 		m_NorNorMonExSkillTraits.LoadFile(m_DataPath + "MonExSkillData_NorNor");
 		m_NorEliteMonExSkillTraits.LoadFile(m_DataPath + "MonExSkillData_NorElite");
@@ -1366,6 +1370,11 @@ public static class FileManager
 	public static ChallengeModeData findChallengeModeData(int id)
 	{
 		return m_ChallengeModeTraits.m_List.Find(x => x.ID == id);
+	}
+
+	public static List<ChallengeModeData> GetChallengeModeDataList()
+	{
+		return m_ChallengeModeTraits.m_List;
 	}
 
 	//==========================================================================================

@@ -44,6 +44,7 @@ public class IABManager
 		if( m_bInitBilling == false )
 		{
 			SDebug.Log( "IAB : billing is not available" );
+			ContinueLogin();
 			return;
 		}
 
@@ -56,6 +57,30 @@ public class IABManager
 			m_bIsInventoryConsume = true;
 			m_IABSlots.Add( owned[i] );
 			SendReceipt( owned[i], 0 );
+		}
+		ContinueLogin();
+	}
+
+	/// <summary>
+	/// The login list chain waits for the store setup (WaitFor_PostBoxList calls Init); once it is
+	/// over, billing or not, the chain goes on with the friend lists: the platform's friends, else
+	/// the guild, else the game friends (whose answer connects the chat server).
+	/// </summary>
+	private void ContinueLogin()
+	{
+		CommonHelper.RefreshLoginStatusLabel( 366, false );
+
+		if( GeneralDefine.m_UseKakao || GeneralDefine.m_UseFaceBook )
+		{
+			HttpSendHelper.Instance.SendMsg_KakaoFriendList();
+		}
+		else if( GuildManager.GetGuildState() == GuildManager.GuildState.JOIN )
+		{
+			HttpSendHelper.Instance.SendMsg_GuildInfo();
+		}
+		else
+		{
+			HttpSendHelper.Instance.SendMsg_FriendList();
 		}
 	}
 

@@ -176,6 +176,9 @@ public class InitScene : MonoBehaviour
 	{
 		UIHelper.InitShopInfo();
 		FileManager.init();
+		// The player data (a hero per job with its stage records) is built from the tables; the
+		// network replies (WaitFor_Version's reset, WaitFor_StageList...) fill it in.
+		PlayerDataManager.Init();
 		UIManager.Init_BaseUI();
 		FxManager.Init();
 		SndManager.Init();

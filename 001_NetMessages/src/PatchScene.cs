@@ -27,6 +27,14 @@ public class PatchScene : MonoBehaviour
 		// One frame so the scene is up before the title loads.
 		yield return null;
 
+		// With the bundles in place, the shared panels that come from them are made (under this
+		// scene's UI camera, as Init_BundleUI needs).
+		UIManager.Init_BundleUI();
+		// ... and the battle effects, which the battles take from the loaded sources (ObjectManager.InitBattleEff).
+		ObjectManager.LoadBattleEffSources();
+		// ... and the inventory slot that the item screens copy (UIManager.LoadOriginalPrefab).
+		UIManager.LoadGeneralPrefabRes();
+
 		ResetScene.LoadLevel("02_TitleScene", false);
 	}
 }

@@ -25,6 +25,9 @@ public class PopUpSmallOkUI : MonoBehaviour
 		UIHelper.ResetUILabelContent(m_LabelTitle);
 		UIHelper.ResetUILabelContent(m_LabelContent);
 		UIHelper.ResetUILabelContent(m_LabelOkBtn);
+
+		// Kept across scene loads, so one instance serves every scene.
+		DontDestroyOnLoad(gameObject);
 	}
 
 	void Start()

@@ -28,6 +28,9 @@ public class PopUpSmallSelEXUI : MonoBehaviour
 	{
 		UIHelper.ResetUILabelContent(m_LabelTitle);
 		UIHelper.ResetUILabelContent(m_LabelContent);
+
+		// Kept across scene loads, so one instance serves every scene (as the other shared popups).
+		DontDestroyOnLoad(gameObject);
 	}
 
 	void Start()

@@ -36,6 +36,9 @@ public class PopUpSmallSelUI : MonoBehaviour
 		UIHelper.ResetUILabelContent(m_LabelContent);
 		UIHelper.ResetUILabelContent(m_LabelOkBtn);
 		UIHelper.ResetUILabelContent(m_LabelCancelBtn);
+
+		// Kept across scene loads, so one instance serves every scene.
+		DontDestroyOnLoad(gameObject);
 	}
 
 	void Start()

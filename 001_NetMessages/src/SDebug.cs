@@ -7,5 +7,6 @@ public static class SDebug
 {
 	public static void Log( System.Object message )
 	{
+		System.Console.Error.WriteLine("[SDebug] " + message); // LOGIN-TEMP
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Collections.Generic;
 
 /// <summary>
 /// Handlers of the chat (messenger) socket, registered in TcpDispatcher. What the chat server passes
@@ -217,6 +218,39 @@ public class TcpChatNetworkHandler
 	}
 
 	/// <summary>
+	/// Another player asked this one to be friends (sent once its InviteFriend answer came): the
+	/// request waits in the ready-accept list that Friend_GameMakeFriendUI shows, as the friend
+	/// list answer's READYACCEPT entries do.
+	/// </summary>
+	public int FriendInviteCallHandler(object data)
+	{
+		Packet.FriendInviteCallReq invite = (Packet.FriendInviteCallReq)serializer.Deserialize((MemoryStream)data, null, typeof(Packet.FriendInviteCallReq));
+
+		List<PlayerDataManager.GameFriendInfo> readyAccept = PlayerDataManager.GetGameReadyAcceptInfoList();
+		readyAccept.RemoveAll(x => x.m_Id == (int)invite.info.id);
+		readyAccept.Add(MakeFriendInfo(invite.info, EnumDefine.FriendStateT.READYACCEPT, 0));
+		Friend_GameMakeFriendUI.SetRefreshAcceptInfo();
+
+		return 1;
+	}
+
+	/// <summary>
+	/// A player this one asked accepted (sent once its AcceptFriend answer came): a new friend, with
+	/// the friend point cool time that answer gave for this side.
+	/// </summary>
+	public int FriendAcceptCallHandler(object data)
+	{
+		Packet.FriendAcceptCallReq accept = (Packet.FriendAcceptCallReq)serializer.Deserialize((MemoryStream)data, null, typeof(Packet.FriendAcceptCallReq));
+
+		List<PlayerDataManager.GameFriendInfo> gameFriends = PlayerDataManager.GetGameFriendInfoList();
+		gameFriends.RemoveAll(x => x.m_Id == (int)accept.info.id);
+		gameFriends.Add(MakeFriendInfo(accept.info, EnumDefine.FriendStateT.FRIEND, (int)accept.expiredtm));
+		Friend_GameListUI.SetRefreshAcceptInfo();
+
+		return 1;
+	}
+
+	/// <summary>
 	/// Guild chat; the sender builds the whole line, so no name is shown beside it.
 	/// </summary>
 	public int GuildChatHandler(object data)
@@ -235,7 +269,7 @@ public class TcpChatNetworkHandler
 	{
 		Packet.CreateGroupAns ans = serializer.Deserialize((MemoryStream)data, null, typeof(Packet.CreateGroupAns)) as Packet.CreateGroupAns;
 
-		PlayerDataManager.AddGroupChatList(MakeGroupInfo(ans.roomid, ans.roomname, (uint)PlayerDataManager.GetAccountID()));
+		AddGroup(MakeGroupInfo(ans.roomid, ans.roomname, (uint)PlayerDataManager.GetAccountID()));
 
 		return 1;
 	}
@@ -269,7 +303,7 @@ public class TcpChatNetworkHandler
 		Packet.AcceptGroupAns ans = serializer.Deserialize((MemoryStream)data, null, typeof(Packet.AcceptGroupAns)) as Packet.AcceptGroupAns;
 
 		PlayerDataManager.RemoveGroupChatInviteInfo((int)ans.roomid);
-		PlayerDataManager.AddGroupChatList(MakeGroupInfo(ans.roomid, ans.roomname, ans.hostid));
+		AddGroup(MakeGroupInfo(ans.roomid, ans.roomname, ans.hostid));
 
 		return 1;
 	}
@@ -293,7 +327,7 @@ public class TcpChatNetworkHandler
 	{
 		Packet.LeaveGroupReq leave = (Packet.LeaveGroupReq)serializer.Deserialize((MemoryStream)data, null, typeof(Packet.LeaveGroupReq));
 
-		PlayerDataManager.RemoveGroupChatInfo((int)leave.roomid);
+		RemoveGroup("recvLeave", (int)leave.roomid);
 
 		return 1;
 	}
@@ -302,7 +336,7 @@ public class TcpChatNetworkHandler
 	{
 		Packet.DisbandGroupReq disband = (Packet.DisbandGroupReq)serializer.Deserialize((MemoryStream)data, null, typeof(Packet.DisbandGroupReq));
 
-		PlayerDataManager.RemoveGroupChatInfo((int)disband.roomid);
+		RemoveGroup("recvDisband", (int)disband.roomid);
 
 		return 1;
 	}
@@ -356,6 +390,71 @@ public class TcpChatNetworkHandler
 		if (lineChat != null)
 		{
 			lineChat.PrintTalk(chatT, nickName, strMsg, strValue);
+		}
+	}
+
+	/// <summary>
+	/// A friend list entry from the player data the chat call carries, read as WaitFor_FriendList
+	/// reads the server's (pf 1 shows the profile, mf 0 blocks messages).
+	/// </summary>
+	private PlayerDataManager.GameFriendInfo MakeFriendInfo(Packet.tRFriendData info, EnumDefine.FriendStateT state, int coolTime)
+	{
+		PlayerDataManager.GameFriendInfo friendInfo = new PlayerDataManager.GameFriendInfo();
+		friendInfo.m_FriendState = (int)state;
+		friendInfo.m_Id = (int)info.id;
+		friendInfo.m_JobT = (EnumDefine.JobT)(int)info.jcd;
+		friendInfo.m_Name = info.nm;
+		friendInfo.m_Level = (int)info.lvl;
+		friendInfo.m_PvpLevel = (int)info.plvl;
+		friendInfo.m_LastConnectSec = (int)info.tm;
+		friendInfo.m_OnOff = (int)info.of;
+		friendInfo.m_FriendShipCoolTime = coolTime;
+		friendInfo.m_ProfilePath = info.pp;
+		friendInfo.m_strGuildName = info.guildname;
+		friendInfo.m_EmblemLayer1 = (int)info.guildmark1;
+		friendInfo.m_EmblemLayer2 = (int)info.guildmark2;
+		friendInfo.m_ShowProfile = info.pf == 1;
+		friendInfo.m_MessageBlocked = info.mf == 0;
+		return friendInfo;
+	}
+
+	/// <summary>
+	/// A new group of this player; the chat window's group panel, when there is one, shows it in
+	/// the next slot (ChatGroupUI.RecvMakeGroup, as Popup_MakeGroupUI's local test does).
+	/// </summary>
+	private void AddGroup(ChatGroupInfo group)
+	{
+		PlayerDataManager.AddGroupChatList(group);
+
+		GameObject chatGroupObj = GameObject.Find("05_Chat_Group");
+		if (chatGroupObj != null)
+		{
+			chatGroupObj.SendMessage("RecvMakeGroup", group);
+		}
+	}
+
+	/// <summary>
+	/// A group this player left or that was disbanded. The open group info window closes itself and
+	/// takes the slot away (GroupInfoUI.recvLeave / recvDisband); otherwise the group panel drops
+	/// the slot.
+	/// </summary>
+	private void RemoveGroup(string groupInfoMessage, int roomid)
+	{
+		PlayerDataManager.RemoveGroupChatInfo(roomid);
+
+		GameObject chatGroupObj = GameObject.Find("05_Chat_Group");
+		if (chatGroupObj == null)
+		{
+			return;
+		}
+		ChatGroupUI chatGroup = chatGroupObj.GetComponent<ChatGroupUI>();
+		if (chatGroup.m_GroupChatUI != null && chatGroup.m_GroupChatUI.activeSelf)
+		{
+			chatGroup.m_GroupChatUI.SendMessage(groupInfoMessage, roomid);
+		}
+		else
+		{
+			chatGroup.DeleteGroupSlot(roomid);
 		}
 	}
 

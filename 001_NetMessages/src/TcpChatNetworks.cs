@@ -259,7 +259,9 @@ public class TcpChatNetworks
                 // anyway.
                 disconnectDone.WaitOne(10000);//10초동안 기다림.
             }
-            catch (SocketException e)
+            // Not only SocketException: the shutdown ends the pending receive with 0 bytes, whose
+            // callback may close the socket before BeginDisconnect (ObjectDisposedException).
+            catch (Exception e)
             {
 
                 disconnectDone.Set();
@@ -282,7 +284,8 @@ public class TcpChatNetworks
             disconnectDone.Set();
 
 
-            if (_clientSocket.Connected)
+            // The socket of this disconnect: the receive callback may have dropped _clientSocket.
+            if (socket.Connected)
             {
                 SDebug.Log("still tcp chat server connected");
             }
@@ -299,7 +302,8 @@ public class TcpChatNetworks
             }
 
         }
-        catch (SocketException e)
+        // Also the ObjectDisposedException of a socket the receive callback closed first.
+        catch (Exception e)
         {
             disconnectDone.Set();
             SDebug.Log("disconnect socketexception:" + e.ToString());

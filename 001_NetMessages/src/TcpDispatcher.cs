@@ -189,6 +189,8 @@ public class TcpDispatcher
 		handler.Add((int)Packet.CMD.C_WHISPER_CHATTING_REQ, new Func<object, int>( (msg) => chatH.WhisperChattingHandler(msg) ));
 		handler.Add((int)Packet.CMD.C_CHANNEL_CHANGE_REQ, new Func<object, int>( (msg) => chatH.ChangeChannelHandler(msg) ));
 		handler.Add((int)Packet.CMD.C_MESSENGER_COUNTRY_CHANGE_REQ, new Func<object, int>( (msg) => chatH.ChangeCountryInChatHandler(msg) ));
+		handler.Add((int)Packet.CMD.C_MESSENGER_INVITE_CALL, new Func<object, int>( (msg) => chatH.FriendInviteCallHandler(msg) ));
+		handler.Add((int)Packet.CMD.C_MESSENGER_ACCEPT_CALL, new Func<object, int>( (msg) => chatH.FriendAcceptCallHandler(msg) ));
 		handler.Add((int)Packet.CMD.C_PARTY_INVITE_CALL, new Func<object, int>( (msg) => chatH.GameModeInviteCallHandler(msg) ));
 		handler.Add((int)Packet.CMD.C_PARTY_INVITE_CANCEL_CALL, new Func<object, int>( (msg) => chatH.GameModeInviteCancelCallHandler(msg) ));
 		handler.Add((int)Packet.CMD.C_GUILD_CHAT_REQ, new Func<object, int>( (msg) => chatH.GuildChatHandler(msg) ));

@@ -349,8 +349,11 @@ class TcpNetworks {
 				// The step stored here decides in OnDisconnect whether to reconnect.
 				callback_step = step;
 				
-				_clientSocket.Shutdown(SocketShutdown.Both);
+				// Disconnecting is set before the shutdown: the shutdown ends the pending read at
+				// once, and OnReceived, seeing the state still connected, would close the socket
+				// under the BeginDisconnect below.
 				_connectionState = ConnectionState.Disconnecting;
+				_clientSocket.Shutdown(SocketShutdown.Both);
 				
 				_clientSocket.BeginDisconnect(true, OnDisconnect, _clientSocket);
 				// Waits at most 10 seconds for OnDisconnect to signal.

@@ -240,10 +240,17 @@ public class _BaseActor : _BaseObject
 	/// <summary>
 	/// Leaves the current state and enters the new one. The new state, the previous state and a
 	/// zero timer are set before its enter func runs, so the enter func sees them and may itself
-	/// change state again. A state with no registered funcs is still taken.
+	/// change state again. A state with no registered funcs is still taken. Without a param the
+	/// enter func gets a blank one (zero force...), as callers such as TutorialTrig_003 enter Die
+	/// that way and Die_Enter reads it.
 	/// </summary>
 	public void ChangeState(int state, StateParam param = null)
 	{
+		if (param == null)
+		{
+			param = new StateParam();
+		}
+
 		if (m_StateFuncs.ContainsKey(m_CurState) && m_StateFuncs[m_CurState].exitFunc != null)
 		{
 			m_StateFuncs[m_CurState].exitFunc();

@@ -106,6 +106,8 @@ namespace GameServer
 		// What a new account starts with.
 		const int StartGold = 1000;
 		const int StartTorch = 10;
+		// The horns of the tower modes, as many as the client holds at most (GlobalRefData MNTH).
+		const int StartHorn = 5;
 		const int StartSlots = 30;
 		// ExTutorialManager's first step; the client reports each later one (TutorialStep).
 		const int FirstTutorialStep = 1;
@@ -128,6 +130,7 @@ namespace GameServer
 			account.Key = key ?? string.Empty;
 			account.Gold = StartGold;
 			account.Torch = StartTorch;
+			account.Horn = StartHorn;
 			account.InstanceSlots = StartSlots;
 			account.RuneSlots = StartSlots;
 			account.PartsSlots = StartSlots;

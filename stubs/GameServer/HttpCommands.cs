@@ -31,7 +31,7 @@ namespace GameServer
 		}
 	}
 
-	public class HttpCommands
+	public partial class HttpCommands
 	{
 		public const int StatusOk = 200;
 		public const int StatusBadRequest = 400;
@@ -88,6 +88,13 @@ namespace GameServer
 				{ Command.PvPPrivateGameEnd, PvPPrivateGameEnd },
 				{ Command.PvPVictoryMsg, PvPVictoryMsg },
 			};
+			AddGuildHandlers();
+			AddPvpHandlers();
+			AddGvGHandlers();
+			AddSocialHandlers();
+			AddModeHandlers();
+			AddItemHandlers();
+			AddLobbyHandlers();
 		}
 
 		/// <summary>
@@ -250,6 +257,14 @@ namespace GameServer
 				return HttpReply.Error(StatusNoAccount);
 
 			BuyCharacterReq req = Read<BuyCharacterReq>(request);
+			// A new character costs the hero price of the GlobalRef table (HBPR), as the client shows it.
+			if (account.FindCharacter(req.charjobcd) == null)
+			{
+				int price = HeroPrice();
+				if (account.Gold < price)
+					return HttpReply.Error(StatusBadRequest);
+				account.Gold -= price;
+			}
 			Character character = AddCharacter(account, req.charjobcd, req.headcd, req.facecd);
 
 			BuyCharacterAns ans = HttpAnswers.Blank<BuyCharacterAns>();
@@ -279,6 +294,7 @@ namespace GameServer
 				return HttpReply.Error(StatusNoAccount);
 
 			LoginReq req = Read<LoginReq>(request);
+			Social.CountMission(account, EnumDefine.MissionCategoryT.LOGIN, 1);
 			if (account.FindCharacter(req.job) != null)
 				account.ActiveJob = req.job;
 			if (account.FindCharacter(account.ActiveJob) == null && account.Characters.Count > 0)
@@ -303,6 +319,7 @@ namespace GameServer
 			info.torch = account.Torch;
 			info.horn = account.Horn;
 			info.ur = account.Leaving ? 1 : 0;
+			info.rc = Social.FreeSpins(account);
 			// One count per step-up gacha kind, each followed by ';' (WaitFor_Login reads Max of them).
 			info.sug = string.Empty;
 			for (int i = 0; i < (int)EnumDefine.StepUpGachaT.Max; ++i)
@@ -311,7 +328,10 @@ namespace GameServer
 			}
 
 			ans.pvpinfo.msg = account.VictoryMessage;
-			ans.iftinfo.playercnt = 1;
+			PvpRecord pvp = Program.Pvp.Get(account.Id);
+			ans.pvpinfo.pcnt = pvp.Tickets;
+			ans.pvpinfo.ptm = Program.Pvp.SecondsToNextTicket(pvp);
+			FillModeLogin(account, ans);
 			ans.uuid = account.Key;
 			ans.skey = account.SessionKey;
 			ans.ts = account.TutorialStep;
@@ -360,8 +380,9 @@ namespace GameServer
 			if (account == null)
 				return HttpReply.Error(StatusNoAccount);
 
+			// The parts; the other groups have their own lists (HttpCommands.Items.cs).
 			ItemListAns ans = HttpAnswers.Blank<ItemListAns>();
-			foreach (Item item in account.Items)
+			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Parts))
 			{
 				ans.lists.Add(ItemData(item));
 			}
@@ -411,6 +432,7 @@ namespace GameServer
 
 			GameStartReq req = Read<GameStartReq>(request);
 			GameStartAns ans = HttpAnswers.Blank<GameStartAns>();
+			ans.seasonevt = SeasonEvents();
 			ans.result = HttpAnswers.SuccessResult(Command.GameStart);
 			ans.charjobcd = req.charjobcd;
 			ans.stagecd = req.stagecd;
@@ -643,7 +665,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The result of a 1:1 PvP game is the one the client reports (win or lose).
+		/// The result of a 1:1 PvP game is the one the client reports (win or lose); it counts in
+		/// the account's PvP record (PvpStore.AddResult), whose new totals and rank come back.
 		/// </summary>
 		HttpReply PvPPrivateGameEnd(JsonData request)
 		{
@@ -652,8 +675,17 @@ namespace GameServer
 				return HttpReply.Error(StatusNoAccount);
 
 			PvPPrivateGameEndReq req = Read<PvPPrivateGameEndReq>(request);
+			PvpRecord record = Program.Pvp.Get(account.Id);
+			Program.Pvp.AddResult(record, req.result == 1);
 			object ans = HttpAnswers.Generic(Command.PvPPrivateGameEnd, request, account);
 			HttpAnswers.SetMember(ans, "result", req.result);
+			HttpAnswers.SetMember(ans, "battlept", record.BattlePoints);
+			HttpAnswers.SetMember(ans, "rank", Program.Pvp.RankOf(record));
+			HttpAnswers.SetMember(ans, "pcs", record.Score);
+			HttpAnswers.SetMember(ans, "pwc", record.Wins);
+			HttpAnswers.SetMember(ans, "ptc", record.Plays);
+			HttpAnswers.SetMember(ans, "ws", record.WinStreak);
+			HttpAnswers.SetMember(ans, "ls", record.LoseStreak);
 			return HttpReply.Ok(ans);
 		}
 

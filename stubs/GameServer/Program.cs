@@ -5,9 +5,12 @@
 // Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
 //            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]
 //   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
-//                  the level table ChExpData.txt is read from the same folder
+//                  the level table ChExpData.txt, the price table GlobalRefData.txt, the mission
+//                  tables MissionTreeData.txt/MissionBaseData.txt and the roulette table
+//                  RouletteRewardData.txt are read from the same folder
 //   --row ID       the row of the table to serve (default 1, the row the title scene uses)
 //   --*-port N     listen on N instead of the table's port
+// Tests run it inside their own process through Program.Start.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,10 +29,28 @@ namespace GameServer
 
 		public static readonly AccountStore Store = new AccountStore();
 
+		public static readonly GuildStore Guilds = new GuildStore();
+
+		public static readonly PvpStore Pvp = new PvpStore();
+
+		public static readonly GvGStore GvG = new GvGStore();
+
+		public static readonly SocialStore Social = new SocialStore();
+
 		/// <summary>
 		/// Rows of ChExpData (level, accumulated exp at its start), used for level-ups.
 		/// </summary>
 		public static readonly List<ChExpData> Levels = new List<ChExpData>();
+
+		/// <summary>
+		/// The folder of the served ServerAddressData table, where the other tables are read.
+		/// </summary>
+		public static string DataFolder;
+
+		/// <summary>
+		/// Rows of GlobalRefData (prices and limits by name: guild creation gold, member count...).
+		/// </summary>
+		public static readonly List<GlobalRefData> GlobalRefs = new List<GlobalRefData>();
 
 		static readonly object s_LogSync = new object();
 
@@ -53,15 +74,35 @@ namespace GameServer
 				}
 			}
 
+			try
+			{
+				Start(tablePath, row, ports);
+			}
+			catch (InvalidOperationException e)
+			{
+				Console.Error.WriteLine(e.Message);
+				return 1;
+			}
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+
+		/// <summary>
+		/// Serves the row of the table (null: the shipped table) on background threads and returns;
+		/// ports holds the sockets ("http", "chat", ...) moved off the table's ports. Throws
+		/// InvalidOperationException when the row is missing or a port cannot be listened on.
+		/// </summary>
+		public static void Start(string tablePath, int row, Dictionary<string, int> ports)
+		{
 			if (tablePath == null)
 				tablePath = FindDefaultTable();
 			ServerAddressData address = ReadAddressRow(tablePath, row);
 			if (address == null)
-			{
-				Console.Error.WriteLine("no row " + row + " in " + tablePath);
-				return 1;
-			}
+				throw new InvalidOperationException("no row " + row + " in " + tablePath);
+			DataFolder = Path.GetDirectoryName(Path.GetFullPath(tablePath));
 			ReadLevels(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(tablePath)), "ChExpData.txt"));
+			ReadGlobalRefs(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(tablePath)), "GlobalRefData.txt"));
+			Social.ReadTables(Path.GetDirectoryName(Path.GetFullPath(tablePath)));
 
 			string httpPrefix = address.Http;
 			if (ports.ContainsKey("http"))
@@ -85,13 +126,10 @@ namespace GameServer
 			}
 			catch (Exception e)
 			{
-				Console.Error.WriteLine("cannot listen: " + e.Message);
-				return 1;
+				throw new InvalidOperationException("cannot listen: " + e.Message, e);
 			}
 
 			Log("server row " + address.ID + " (" + address.Key + ") of " + tablePath + ", http " + httpPrefix);
-			Thread.Sleep(Timeout.Infinite);
-			return 0;
 		}
 
 		public static void Log(string line)
@@ -164,6 +202,35 @@ namespace GameServer
 			{
 				Levels.Add(new ChExpData().setData(cells));
 			}
+		}
+
+		static void ReadGlobalRefs(string path)
+		{
+			if (!File.Exists(path))
+			{
+				Log("no table " + path + ": prices and limits are 0");
+				return;
+			}
+			foreach (string[] cells in ReadRows(path))
+			{
+				GlobalRefs.Add(new GlobalRefData().setData(cells));
+			}
+		}
+
+		/// <summary>
+		/// The GlobalRefData row of that name (all values 0 when there is none).
+		/// </summary>
+		public static GlobalRefData GlobalRef(string name)
+		{
+			return GlobalRefs.Find(r => r.Name == name) ?? new GlobalRefData();
+		}
+
+		/// <summary>
+		/// The Min value of the GlobalRefData row of that name (0 when there is none).
+		/// </summary>
+		public static int GlobalRefMin(string name)
+		{
+			return (int)GlobalRef(name).Min;
 		}
 
 		static List<string[]> ReadRows(string path)

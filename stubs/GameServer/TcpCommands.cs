@@ -28,6 +28,8 @@ namespace GameServer
 		// Sub heroes a host added (C_AI_ADD_ROOM): owner's account and the hero's job.
 		public readonly List<RoomPlayerData> Ais = new List<RoomPlayerData>();
 		public readonly HashSet<uint> Loaded = new HashSet<uint>();
+		// Members that asked to start a PvP game (C_PVP_GAME_START).
+		public readonly HashSet<uint> StartAsked = new HashSet<uint>();
 		public readonly HashSet<uint> Ended = new HashSet<uint>();
 
 		public TcpSession Host
@@ -547,10 +549,16 @@ namespace GameServer
 				}
 				case CMD.C_PVP_GAME_START:
 				{
+					// Both players of a 1:1 match ask once their count-down is over; the game
+					// starts when every member of the room has asked, each paying a 1:1 ticket.
 					PvPGameStartReq req = Request<PvPGameStartReq>(session, command, body);
 					TcpRoom room = session.Room;
-					if (room == null)
+					if (room == null || room.Started)
 						break;
+					room.StartAsked.Add(session.AcctId);
+					if (!AllIn(room, room.StartAsked))
+						break;
+					room.StartAsked.Clear();
 					room.Started = true;
 					room.Matching = false;
 					room.GameType = req.gametype;
@@ -564,7 +572,15 @@ namespace GameServer
 					bc.superpeerid = room.Host.AcctId;
 					for (int i = 0; i < room.Members.Count; ++i)
 					{
-						bc.players.Add(PvPData(room.Members[i], room, i));
+						PvPPlayerData player = PvPData(room.Members[i], room, i);
+						if (room.GameType == (uint)EnumDefine.GameModeT.PVP_PRIVATE)
+						{
+							PvpRecord record = Program.Pvp.Get((int)player.id);
+							Program.Pvp.UseTicket(record);
+							player.amt = (uint)record.Tickets;
+							player.tm = (uint)Program.Pvp.SecondsToNextTicket(record);
+						}
+						bc.players.Add(player);
 					}
 					ToRoom(room, null, CMD.S_PVP_GAME_START_BC, bc);
 					break;

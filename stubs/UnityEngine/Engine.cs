@@ -13,6 +13,8 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		static readonly List<Object> s_DestroyQueue = new List<Object>();
 		internal static readonly Dictionary<string, Action> s_SceneLoaders = new Dictionary<string, Action>();
+		// The project's script execution order by script name (lower first, 0 for any other script).
+		internal static readonly Dictionary<string, int> s_ExecutionOrder = new Dictionary<string, int>();
 		internal static string s_PendingLevel;
 		internal static event Action<string> s_SceneLoaded;
 		// While above zero (a scene or a copy being built) Awake/OnEnable wait until the build is done.
@@ -160,6 +162,27 @@ namespace UnityEngine
 		// builder can set their references first.
 		static readonly List<MonoBehaviour> s_PendingFill = new List<MonoBehaviour>();
 
+		// The placeholders of the components of one tree that wait for the end of a scene build.
+		internal static void FillPending(GameObject root)
+		{
+			for (int i = 0; i < s_PendingFill.Count; )
+			{
+				MonoBehaviour mb = s_PendingFill[i];
+				Transform t = mb.m_GameObject == null ? null : mb.m_GameObject.m_Transform;
+				while (t != null && t != root.m_Transform)
+					t = t.parent;
+				if (t == null)
+				{
+					++i;
+					continue;
+				}
+				// Placeholder scripts made here join the list behind it and are filled in turn.
+				s_PendingFill.RemoveAt(i);
+				if (!mb.m_Destroyed)
+					FillPlaceholders(mb);
+			}
+		}
+
 		static void EndSuspend()
 		{
 			s_Suspend--;
@@ -247,7 +270,7 @@ namespace UnityEngine
 
 		// A component's unset serialized references (public or [SerializeField] fields of Object types)
 		// get blank objects, as a scene would hold them: a child GameObject, a component on a blank child,
-		// or a blank asset; unset arrays and lists of them become empty. A field of the type of a component
+		// or a blank asset; unset serialized arrays and lists become empty. A field of the type of a component
 		// being filled further up gets that component (a back reference); scripts are made up to
 		// MaxPlaceholderDepth levels deep, further down such fields stay null.
 		const int MaxPlaceholderDepth = 4;
@@ -302,9 +325,10 @@ namespace UnityEngine
 				asset.name = name;
 				return asset;
 			}
-			if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+			// Unity's serialized arrays and lists are never null: empty when the file has none.
+			if (type.IsArray && Cloner.IsSerializable(type))
 				return Array.CreateInstance(type.GetElementType(), 0);
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(type.GetGenericArguments()[0]))
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && Cloner.IsSerializable(type))
 				return Activator.CreateInstance(type);
 			return null;
 		}
@@ -419,6 +443,8 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 
 			MonoBehaviour[] behaviours = s_Behaviours.ToArray();
+			if (s_ExecutionOrder.Count > 0)
+				behaviours = SortByExecutionOrder(behaviours);
 			foreach (MonoBehaviour mb in behaviours)
 			{
 				if (!mb.m_Started && IsLive(mb))
@@ -432,6 +458,7 @@ namespace UnityEngine
 				if (mb.m_Started && IsLive(mb))
 					Call(mb, "FixedUpdate");
 			}
+			Physics.Step(s_Roots.ToArray(), Time.deltaTime);
 			foreach (MonoBehaviour mb in behaviours)
 			{
 				if (mb.m_Started && IsLive(mb))
@@ -444,6 +471,29 @@ namespace UnityEngine
 					Call(mb, "LateUpdate");
 			}
 			EndOfFrame();
+		}
+
+		// Scripts of a lower execution order first; the same order keeps the order they were added in.
+		static MonoBehaviour[] SortByExecutionOrder(MonoBehaviour[] behaviours)
+		{
+			List<KeyValuePair<int, MonoBehaviour>> ordered = new List<KeyValuePair<int, MonoBehaviour>>();
+			for (int i = 0; i < behaviours.Length; ++i)
+			{
+				int order;
+				s_ExecutionOrder.TryGetValue(behaviours[i].GetType().Name, out order);
+				ordered.Add(new KeyValuePair<int, MonoBehaviour>(order, behaviours[i]));
+			}
+			MonoBehaviour[] sorted = new MonoBehaviour[behaviours.Length];
+			int next = 0;
+			foreach (int order in new SortedSet<int>(ordered.ConvertAll(p => p.Key)))
+			{
+				foreach (KeyValuePair<int, MonoBehaviour> p in ordered)
+				{
+					if (p.Key == order)
+						sorted[next++] = p.Value;
+				}
+			}
+			return sorted;
 		}
 
 		static void EndOfFrame()

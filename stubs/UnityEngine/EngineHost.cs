@@ -4,6 +4,8 @@
 //   LoadScene(name)             switch scenes now (Application.LoadLevel does it at the end of the frame):
 //                               objects not DontDestroyOnLoad are destroyed, then the scene is built.
 //   SceneLoaded                 event with the name of each scene loaded.
+//   SetExecutionOrder(script, n) the project's script execution order: scripts of a lower n run their
+//                               Start, Update... before the others in each frame (default 0).
 //   AddComponent(go, typeName)  adds the component type of that name (any loaded assembly); null when no
 //                               such type is built. Inside a scene build, the component's unset serialized
 //                               references get their blank placeholders after `build` returns, so the
@@ -13,12 +15,21 @@
 //   Find(nameOrPath)            GameObject.Find: an active scene object by name or "A/B/C" path.
 //   Click(nameOrPath)           what the UI camera does on a click: SendMessage("OnClick") to the object;
 //                               false when no active object has that name or path.
+//   SetField(c, field, text, objectAt)  sets a serialized field of a component from its text, as a
+//                               scene or prefab file holds it: an Object field takes the object at the
+//                               path `text` (objectAt finds it; a component field takes that object's
+//                               component of the field's type), an array of them "path, path, ...", other
+//                               fields (or an engine component's settable property, or the object's:
+//                               layer, tag) the text read as their type ("1, 2" for an array, "(x y z)"
+//                               for a Vector3). False when the component has no such field.
 //   Quit()                      OnApplicationQuit to every script, PlayerPrefs written.
 //   QuitRequested               set when the game calls Application.Quit.
 //   PlayerPrefsFolder           folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs).
 //   ResourcesFolder             Resources.Load root (default: 001_NetMessages/Resources found upwards).
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -63,6 +74,11 @@ namespace UnityEngine
 			Engine.s_SceneLoaders[name] = build;
 		}
 
+		public static void SetExecutionOrder(string scriptName, int order)
+		{
+			Engine.s_ExecutionOrder[scriptName] = order;
+		}
+
 		public static Component AddComponent(GameObject go, string typeName)
 		{
 			Type type = Resources.FindComponentType(typeName);
@@ -91,6 +107,84 @@ namespace UnityEngine
 				return false;
 			Messages.Send(target, "OnClick", null, false, false);
 			return true;
+		}
+
+		public static bool SetField(Component component, string field, string text, Func<string, GameObject> objectAt)
+		{
+			FieldInfo f = null;
+			for (Type t = component.GetType(); t != null && f == null; t = t.BaseType)
+				f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			// The engine's own components keep their inspector values in properties (BoxCollider.size...),
+			// and the object its own (layer, tag).
+			object owner = component;
+			PropertyInfo p = f == null ? component.GetType().GetProperty(field, BindingFlags.Instance | BindingFlags.Public) : null;
+			if (f == null && (p == null || !p.CanWrite))
+			{
+				owner = component.gameObject;
+				f = typeof(GameObject).GetField(field, BindingFlags.Instance | BindingFlags.Public);
+				p = f == null ? typeof(GameObject).GetProperty(field, BindingFlags.Instance | BindingFlags.Public) : null;
+			}
+			if (f == null && (p == null || !p.CanWrite))
+				return false;
+			Type type = f != null ? f.FieldType : p.PropertyType;
+			object value;
+			if (type == typeof(string))
+				value = text;
+			else if (typeof(Object).IsAssignableFrom(type))
+			{
+				GameObject go = objectAt(text);
+				value = go;
+				if (go != null && type != typeof(GameObject))
+					value = go.m_Components.Find(c => type.IsInstanceOfType(c) && !c.m_Destroyed);
+			}
+			else if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+			{
+				// "A, B, C": the objects at those paths (a component array: their component of that
+				// type, added when the object has none yet).
+				Type element = type.GetElementType();
+				string[] paths = text.Length == 0 ? new string[0] : text.Split(',');
+				Array array = Array.CreateInstance(element, paths.Length);
+				for (int i = 0; i < paths.Length; ++i)
+				{
+					GameObject go = objectAt(paths[i].Trim());
+					if (go != null && element != typeof(GameObject))
+						array.SetValue(go.m_Components.Find(c => element.IsInstanceOfType(c) && !c.m_Destroyed) ?? Engine.AddComponent(go, element), i);
+					else
+						array.SetValue(go, i);
+				}
+				value = array;
+			}
+			else if (type.IsArray)
+			{
+				// "1, 2.5, 3": numbers, enum names or texts.
+				string[] items = text.Length == 0 ? new string[0] : text.Split(',');
+				Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+				for (int i = 0; i < items.Length; ++i)
+					array.SetValue(Read(items[i].Trim(), type.GetElementType()), i);
+				value = array;
+			}
+			else
+				value = Read(text, type);
+			if (f != null)
+				f.SetValue(owner, value);
+			else
+				p.SetValue(owner, value);
+			return true;
+		}
+
+		// A number, enum name, text or vector "(x, y, z)" as the type asks.
+		static object Read(string text, Type type)
+		{
+			if (type == typeof(string))
+				return text;
+			if (type.IsEnum)
+				return Enum.Parse(type, text);
+			if (type == typeof(Vector3))
+			{
+				string[] xyz = text.Trim('(', ')').Split(' ');
+				return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
+			}
+			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 		}
 
 		public static void Quit()

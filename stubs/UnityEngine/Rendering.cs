@@ -281,7 +281,9 @@ namespace UnityEngine
 
 	public static class LightmapSettings
 	{
-		static LightmapData[] s_Lightmaps = new LightmapData[0];
+		// The scenes' baked lighting: one blank lightmap, as a scene with its lighting baked holds at
+		// least one (EtcStageManager keeps slot 0 while a gacha or cinema zone shows).
+		static LightmapData[] s_Lightmaps = { new LightmapData() };
 
 		public static LightmapData[] lightmaps
 		{

@@ -7,10 +7,15 @@
 //       <path under the prefab root>: <ComponentType>, <ComponentType>, ...
 //   "." is the prefab's root object; parents are made as needed; "#" starts a comment line; a path
 //   starting with "-" makes that object inactive. Component types are found by name in the loaded
-//   assemblies. Example:
+//   assemblies. An indented line "field = value" sets a serialized field of a component named on the
+//   line above it (the first that has the field; EngineHost.SetField; object paths are under the prefab
+//   root, "." the root). Example:
 //       .: PopupOkUI
+//           m_LabelTitle = Panel/Label_Title
 //       Panel/Label_Title: UILabel
-//       -Panel/Btn_Close: UIButton, BoxCollider
+//       -Panel/Btn_Close: UIButton, BoxCollider, UIButtonMessage
+//           target = .
+//           functionName = PushClose
 //   Any other asset type (AudioClip, Texture2D...) comes back as a blank asset of that type.
 // Loaded prefabs are assets: not in the scene until Instantiate copies them.
 using System;
@@ -113,11 +118,38 @@ namespace UnityEngine
 			GameObject root = new GameObject(name, false);
 			if (file == null || !File.Exists(file + ".prefab"))
 				return root;
+			// Field lines are set before the components get their placeholders.
+			Engine.Suspend();
+			try
+			{
+				ReadPrefab(root, path, file);
+			}
+			finally
+			{
+				Engine.Resume();
+			}
+			// An asset loaded while a scene is being built gets its placeholders now, before the
+			// scene can copy it.
+			Engine.FillPending(root);
+			return root;
+		}
+
+		static void ReadPrefab(GameObject root, string path, string file)
+		{
+			List<Component> named = new List<Component>();
+			// Field lines are set once all objects and components are there, so they can name any of them.
+			List<KeyValuePair<List<Component>, string>> fields = new List<KeyValuePair<List<Component>, string>>();
 			foreach (string raw in File.ReadAllLines(file + ".prefab"))
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line[0] == '#')
 					continue;
+				if (raw[0] == ' ' || raw[0] == '\t')
+				{
+					fields.Add(new KeyValuePair<List<Component>, string>(named, line));
+					continue;
+				}
+				named = new List<Component>();
 				int colon = line.IndexOf(':');
 				string objectPath = (colon < 0 ? line : line.Substring(0, colon)).Trim();
 				bool inactive = objectPath.StartsWith("-");
@@ -136,11 +168,18 @@ namespace UnityEngine
 					Type componentType = FindComponentType(n);
 					if (componentType == null)
 						Debug.LogError("Prefab " + path + ": no component type named " + n);
-					else if (target.GetComponentOfExactType(componentType) == null)
-						Engine.AddComponent(target, componentType);
+					else
+						named.Add(target.GetComponentOfExactType(componentType) ?? Engine.AddComponent(target, componentType));
 				}
 			}
-			return root;
+			foreach (KeyValuePair<List<Component>, string> setting in fields)
+			{
+				int equals = setting.Value.IndexOf('=');
+				string field = equals < 0 ? setting.Value : setting.Value.Substring(0, equals).Trim();
+				string text = equals < 0 ? string.Empty : setting.Value.Substring(equals + 1).Trim();
+				if (!setting.Key.Exists(c => c != null && EngineHost.SetField(c, field, text, p => p == "." ? root : MakePath(root, p))))
+					Debug.LogError("Prefab " + path + ": no field " + field + " to set");
+			}
 		}
 
 		static GameObject MakePath(GameObject root, string objectPath)
@@ -214,10 +253,29 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		// The bundle's assets are looked up like Resources.Load ones, by name.
+		static Dictionary<string, string> s_PrefabPaths;
+
+		// The bundle's assets are looked up like Resources.Load ones, by name; a prefab file of that
+		// name in any folder under the root is the bundle's prefab.
 		public Object Load(string name, Type type)
 		{
-			return Resources.Load(name, type);
+			if (s_PrefabPaths == null)
+			{
+				s_PrefabPaths = new Dictionary<string, string>();
+				string root = EngineHost.ResourcesFolder;
+				if (root != null)
+				{
+					foreach (string file in Directory.GetFiles(root, "*.prefab", SearchOption.AllDirectories))
+					{
+						string relative = Path.GetRelativePath(root, file).Replace('\\', '/');
+						s_PrefabPaths[Path.GetFileNameWithoutExtension(file)] = relative.Substring(0, relative.Length - ".prefab".Length);
+					}
+				}
+			}
+			// An asset is named by its file name; a name with folders ("Story/PF_StoryEff_013") by its last part.
+			string path;
+			string assetName = name == null ? null : name.Substring(name.LastIndexOf('/') + 1);
+			return Resources.Load(assetName != null && s_PrefabPaths.TryGetValue(assetName, out path) ? path : name, type);
 		}
 	}
 }

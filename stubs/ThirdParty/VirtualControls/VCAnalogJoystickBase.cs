@@ -1,5 +1,6 @@
 // Stands in for the virtual-controls library's on-screen analog joystick. Joysticks are found by
-// their vcName; a joystick reports the axes it was last given (-1 to 1), as there is no touch input.
+// their vcName; a joystick reports the axes it was last given (-1 to 1), as there is no touch input,
+// until it is hidden.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,6 +31,13 @@ public class VCAnalogJoystickBase : MonoBehaviour
 	void Awake()
 	{
 		s_Joysticks.Add(this);
+	}
+
+	// A stick that is hidden lets go of the thumb: its axes go back to the centre.
+	void OnDisable()
+	{
+		AxisX = 0f;
+		AxisY = 0f;
 	}
 
 	void OnDestroy()

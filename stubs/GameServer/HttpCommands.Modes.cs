@@ -1,0 +1,757 @@
+// Stands in for the game server's weekly and tower modes: the post-advent week (PosAdvent* 1101-1107),
+// the infinity tower (InfiniteTower* 370-375), the training tower (Training* 610-613) and the challenge
+// event (ChallengeList 321, ChallengeComplete 322). Each account's records of these modes live in the
+// ModeStore; the rankings are made over the accounts that have played. The stages, chapters and
+// challenges come from the client's tables in the data folder (PosAdventData, IfTowerData,
+// IfTowerWeekRewardData, TrainingTowerStageData, ChallengeModeData).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using LitJson;
+using NetMessages;
+
+namespace GameServer
+{
+	/// <summary>
+	/// One account's records of the weekly and tower modes.
+	/// </summary>
+	public class ModeRecord
+	{
+		public Account Account;
+
+		// Post-advent: the week the record is of, the difficulty chosen (-1: none yet), the best
+		// score, the entry tickets and the previous week's reward (0 none, 1 waiting, 2 taken).
+		public int PosAdventWeek;
+		public int PosAdventDiff = -1;
+		public int PosAdventScore;
+		public int PosAdventTickets;
+		public int PosAdventPrevReward;
+
+		// Infinity tower: the best score and the tries of the week, the week reward
+		// (EnumDefine.WeekRewardT) and the instant clear tickets.
+		public int TowerScore;
+		public int TowerTries;
+		public int TowerReward = (int)EnumDefine.WeekRewardT.None;
+		public int InstantClearTickets;
+
+		// Training tower: the best rank per stage.
+		public Dictionary<int, int> TrainingRanks = new Dictionary<int, int>();
+
+		// Challenge event: the current challenge (0: not given yet, -1: all done) and its count.
+		public int ChallengeId;
+		public int ChallengeCount;
+	}
+
+	public static class ModeStore
+	{
+		// Post-advent entry tickets of a week.
+		public const int PosAdventWeekTickets = 5;
+		public const int WeekSeconds = 7 * 24 * 60 * 60;
+
+		static readonly Dictionary<int, ModeRecord> s_Records = new Dictionary<int, ModeRecord>();
+
+		public static ModeRecord Of(Account account)
+		{
+			ModeRecord record;
+			if (!s_Records.TryGetValue(account.Id, out record))
+			{
+				record = new ModeRecord();
+				record.Account = account;
+				s_Records[account.Id] = record;
+			}
+			return record;
+		}
+
+		public static IEnumerable<ModeRecord> All
+		{
+			get { return s_Records.Values; }
+		}
+
+		/// <summary>
+		/// The records with a score above 0, best first (the earlier account first on a tie).
+		/// </summary>
+		public static List<ModeRecord> Ranking(Func<ModeRecord, int> score)
+		{
+			List<ModeRecord> ranked = new List<ModeRecord>();
+			foreach (ModeRecord record in s_Records.Values)
+			{
+				if (score(record) > 0)
+					ranked.Add(record);
+			}
+			ranked.Sort((a, b) => score(b) != score(a) ? score(b).CompareTo(score(a)) : a.Account.Id.CompareTo(b.Account.Id));
+			return ranked;
+		}
+
+		/// <summary>
+		/// The week number since 1970-01-05 (a Monday) and the seconds left in it.
+		/// </summary>
+		public static int Week(out int secondsLeft)
+		{
+			long seconds = (long)(DateTime.UtcNow - new DateTime(1970, 1, 5, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+			secondsLeft = WeekSeconds - (int)(seconds % WeekSeconds);
+			return (int)(seconds / WeekSeconds);
+		}
+	}
+
+	/// <summary>
+	/// The client's tables the modes read, from the data folder beside ServerAddressData.
+	/// </summary>
+	public static class ModeTables
+	{
+		static List<PosAdventData> s_PosAdvent;
+		static List<IfTowerData> s_Tower;
+		static List<IfTowerWeekRewardData> s_TowerReward;
+		static List<TrainingTowerStageData> s_Training;
+		static List<ChallengeModeData> s_Challenge;
+
+		public static List<PosAdventData> PosAdvent
+		{
+			get { return s_PosAdvent ?? (s_PosAdvent = Read("PosAdventData", c => new PosAdventData().setData(c))); }
+		}
+
+		public static List<IfTowerData> Tower
+		{
+			get { return s_Tower ?? (s_Tower = Read("IfTowerData", c => new IfTowerData().setData(c))); }
+		}
+
+		public static List<IfTowerWeekRewardData> TowerReward
+		{
+			get { return s_TowerReward ?? (s_TowerReward = Read("IfTowerWeekRewardData", c => new IfTowerWeekRewardData().setData(c))); }
+		}
+
+		public static List<TrainingTowerStageData> Training
+		{
+			get { return s_Training ?? (s_Training = Read("TrainingTowerStageData", c => new TrainingTowerStageData().setData(c))); }
+		}
+
+		public static List<ChallengeModeData> Challenge
+		{
+			get { return s_Challenge ?? (s_Challenge = Read("ChallengeModeData", c => new ChallengeModeData().setData(c))); }
+		}
+
+		/// <summary>
+		/// The chapters of the post-advent table in order of first appearance.
+		/// </summary>
+		public static List<int> PosAdventChapters()
+		{
+			List<int> chapters = new List<int>();
+			foreach (PosAdventData row in PosAdvent)
+			{
+				if (!chapters.Contains(row.Chapter))
+					chapters.Add(row.Chapter);
+			}
+			return chapters;
+		}
+
+		static List<T> Read<T>(string table, Func<string[], T> make)
+		{
+			List<T> rows = new List<T>();
+			string path = Path.Combine(Program.DataFolder ?? string.Empty, table + ".txt");
+			if (!File.Exists(path))
+				return rows;
+			string[] lines = File.ReadAllLines(path);
+			for (int i = 1; i < lines.Length; ++i)
+			{
+				if (lines[i].Trim().Length > 0)
+					rows.Add(make(lines[i].Split(',')));
+			}
+			return rows;
+		}
+	}
+
+	public partial class HttpCommands
+	{
+		// HttpDispatcher shows text 5503 (the post-advent time is over) for PosAdventStart 476.
+		const int StatusPosAdventClosed = 476;
+		// Entries of one ranking page.
+		const int RankPageSize = 20;
+
+		void AddModeHandlers()
+		{
+			m_Handlers[Command.PosAdventInfo] = PosAdventInfo;
+			m_Handlers[Command.PosAdventSelect] = PosAdventSelect;
+			m_Handlers[Command.PosAdventStart] = PosAdventStart;
+			m_Handlers[Command.PosAdventEnd] = PosAdventEnd;
+			m_Handlers[Command.PosAdventRank] = r => PosAdventRanking(r, false);
+			m_Handlers[Command.PosAdventFriendRank] = r => PosAdventRanking(r, true);
+			m_Handlers[Command.PosAdventReward] = PosAdventReward;
+			m_Handlers[Command.InfiniteTowerStart] = InfiniteTowerStart;
+			m_Handlers[Command.InfiniteTowerEnd] = InfiniteTowerEnd;
+			m_Handlers[Command.InfiniteTowerInstance] = InfiniteTowerInstance;
+			m_Handlers[Command.InfiniteTowerReward] = InfiniteTowerReward;
+			m_Handlers[Command.InfiniteTowerTotalRank] = r => InfiniteTowerRanking(r, false);
+			m_Handlers[Command.InfiniteTowerKaKaoRank] = r => InfiniteTowerRanking(r, true);
+			m_Handlers[Command.TrainingList] = TrainingList;
+			m_Handlers[Command.TrainingStart] = TrainingStart;
+			m_Handlers[Command.TrainingEnd] = r => TrainingEnd(r, false);
+			m_Handlers[Command.TrainingInstance] = r => TrainingEnd(r, true);
+			m_Handlers[Command.ChallengeList] = ChallengeList;
+			m_Handlers[Command.ChallengeComplete] = ChallengeComplete;
+		}
+
+		/// <summary>
+		/// The infinity tower's part of the login answer: the week's best score, rank, tries and
+		/// reward state, and the instant clear tickets.
+		/// </summary>
+		static void FillModeLogin(Account account, LoinAns ans)
+		{
+			ModeRecord record = ModeStore.Of(account);
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.TowerScore);
+			ans.iftinfo.score = record.TowerScore;
+			ans.iftinfo.trycnt = record.TowerTries;
+			ans.iftinfo.rank = ranking.IndexOf(record) + 1;
+			ans.iftinfo.playercnt = ranking.Count;
+			ans.iftinfo.ifrf = record.TowerReward;
+			ans.acctinfo.it = record.InstantClearTickets;
+		}
+
+		/// <summary>
+		/// The season events running, with their seconds left: the challenge event
+		/// (EVENT_CHALLENGEMODE_01) while the challenge table has challenges, to the end of the week.
+		/// Every answer that carries seasonevt replaces the client's list with it.
+		/// </summary>
+		public static List<tEventData> SeasonEvents()
+		{
+			List<tEventData> events = new List<tEventData>();
+			if (ModeTables.Challenge.Count > 0)
+			{
+				tEventData challenge = HttpAnswers.Blank<tEventData>();
+				challenge.id = (int)EnumDefine.SeasonEventT.EVENT_CHALLENGEMODE_01;
+				ModeStore.Week(out challenge.sec);
+				events.Add(challenge);
+			}
+			return events;
+		}
+
+		// ---- post-advent -------------------------------------------------------------------------
+
+		/// <summary>
+		/// The week's record of the account: a new week keeps whether the last one earned a reward,
+		/// then starts with no difficulty, no score and full tickets.
+		/// </summary>
+		static ModeRecord PosAdventRecord(Account account, int week)
+		{
+			ModeRecord record = ModeStore.Of(account);
+			if (record.PosAdventWeek != week)
+			{
+				record.PosAdventPrevReward = record.PosAdventScore > 0 ? 1 : 0;
+				record.PosAdventWeek = week;
+				record.PosAdventDiff = -1;
+				record.PosAdventScore = 0;
+				record.PosAdventTickets = ModeStore.PosAdventWeekTickets;
+			}
+			return record;
+		}
+
+		/// <summary>
+		/// The chapter of a week: the table's chapters take turns week by week (0 when there is none).
+		/// </summary>
+		static int PosAdventChapter(int week)
+		{
+			List<int> chapters = ModeTables.PosAdventChapters();
+			if (chapters.Count == 0)
+				return 0;
+			return chapters[((week % chapters.Count) + chapters.Count) % chapters.Count];
+		}
+
+		HttpReply PosAdventInfo(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			int secondsLeft;
+			int week = ModeStore.Week(out secondsLeft);
+			ModeRecord record = PosAdventRecord(account, week);
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : 0);
+
+			PosAdventInfoAns ans = HttpAnswers.Blank<PosAdventInfoAns>();
+			ans.chapter = PosAdventChapter(week);
+			ans.pchapter = PosAdventChapter(week - 1);
+			ans.diff = record.PosAdventDiff;
+			ans.ltm = secondsLeft;
+			ans.mltm = ModeStore.WeekSeconds;
+			ans.score = record.PosAdventScore;
+			ans.rank = ranking.IndexOf(record) + 1;
+			ans.maxuser = ranking.Count;
+			ans.ticket = record.PosAdventTickets;
+			// WaitFor_PosAdventInfo takes rw 0 as a reward waiting to be taken.
+			ans.rw = record.PosAdventPrevReward == 1 ? 0 : 1;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply PosAdventSelect(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			PosAdventSelectReq req = Read<PosAdventSelectReq>(request);
+			int secondsLeft;
+			int week = ModeStore.Week(out secondsLeft);
+			if (req.diff < (int)EnumDefine.PosAdventDiffT.Easy || req.diff > (int)EnumDefine.PosAdventDiffT.Hard
+				|| FindPosAdvent(PosAdventChapter(week), req.diff) == null)
+				return HttpReply.Error(StatusBadRequest);
+
+			ModeRecord record = PosAdventRecord(account, week);
+			record.PosAdventDiff = req.diff;
+
+			PosAdventSelectAns ans = HttpAnswers.Blank<PosAdventSelectAns>();
+			ans.diff = record.PosAdventDiff;
+			return HttpReply.Ok(ans);
+		}
+
+		static PosAdventData FindPosAdvent(int chapter, int diff)
+		{
+			return ModeTables.PosAdvent.Find(d => d.Chapter == chapter && (int)d.Diff == diff);
+		}
+
+		/// <summary>
+		/// A run of the week's chapter at the chosen difficulty takes one ticket; the week's key
+		/// (weekid) comes back with the end.
+		/// </summary>
+		HttpReply PosAdventStart(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			PosAdventStartReq req = Read<PosAdventStartReq>(request);
+			int secondsLeft;
+			int week = ModeStore.Week(out secondsLeft);
+			ModeRecord record = PosAdventRecord(account, week);
+			if (req.chapter != PosAdventChapter(week))
+				return HttpReply.Error(StatusPosAdventClosed);
+			if (record.PosAdventDiff < 0 || record.PosAdventTickets <= 0)
+				return HttpReply.Error(StatusBadRequest);
+			record.PosAdventTickets--;
+
+			PosAdventStartAns ans = HttpAnswers.Blank<PosAdventStartAns>();
+			ans.seasonevt = SeasonEvents();
+			ans.weekid = week;
+			ans.paticket = record.PosAdventTickets;
+			ans.chapter = req.chapter;
+			ans.diff = record.PosAdventDiff;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The end of a run: a clear keeps the score when it is the week's best and sends the
+		/// score band's rewards (PosAdventUnitRewardData) to the mailbox; a give-up keeps nothing.
+		/// </summary>
+		HttpReply PosAdventEnd(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			PosAdventEndReq req = Read<PosAdventEndReq>(request);
+			int secondsLeft;
+			int week = ModeStore.Week(out secondsLeft);
+			if (req.weekid != week)
+				return HttpReply.Error(StatusPosAdventClosed);
+			ModeRecord record = PosAdventRecord(account, week);
+
+			PosAdventEndAns ans = HttpAnswers.Blank<PosAdventEndAns>();
+			ans.clear = req.clear;
+			ans.score = req.score;
+			if (req.clear == 1)
+			{
+				record.PosAdventScore = Math.Max(record.PosAdventScore, req.score);
+				List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : 0);
+				ans.rankno = ranking.IndexOf(record) + 1;
+				ans.rwitemn = PosAdventUnitRewards(req.chapter, record.PosAdventDiff, req.score);
+			}
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The number of reward rows of the chapter and difficulty whose score band holds the score.
+		/// </summary>
+		static int PosAdventUnitRewards(int chapter, int diff, int score)
+		{
+			string path = Path.Combine(Program.DataFolder ?? string.Empty, "PosAdventUnitRewardData.txt");
+			if (!File.Exists(path))
+				return 0;
+			int count = 0;
+			string[] lines = File.ReadAllLines(path);
+			for (int i = 1; i < lines.Length; ++i)
+			{
+				if (lines[i].Trim().Length == 0)
+					continue;
+				PosAdventUnitRewardData row = new PosAdventUnitRewardData().setData(lines[i].Split(','));
+				if (row.Chapter == chapter && (int)row.Diff == diff && score >= row.ScoreMin && score <= row.ScoreMax)
+					count++;
+			}
+			return count;
+		}
+
+		/// <summary>
+		/// A page of the week's ranking from rank rankno (empty past the end); the friend ranking
+		/// holds the account itself, the accounts it knows as friends being kept elsewhere.
+		/// </summary>
+		HttpReply PosAdventRanking(JsonData request, bool friends)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			int secondsLeft;
+			int week = ModeStore.Week(out secondsLeft);
+			PosAdventRecord(account, week);
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : 0);
+			List<tRankingData> lists = RankPage(ranking, r => r.PosAdventScore, friends ? account : null, Int(request, "rankno"));
+			if (friends)
+			{
+				PosAdventFriendRankAns friendAns = HttpAnswers.Blank<PosAdventFriendRankAns>();
+				friendAns.lists = lists;
+				return HttpReply.Ok(friendAns);
+			}
+			PosAdventRankAns ans = HttpAnswers.Blank<PosAdventRankAns>();
+			ans.lists = lists;
+			return HttpReply.Ok(ans);
+		}
+
+		static List<tRankingData> RankPage(List<ModeRecord> ranking, Func<ModeRecord, int> score, Account only, int from)
+		{
+			List<tRankingData> lists = new List<tRankingData>();
+			for (int i = Math.Max(0, from - 1); i < ranking.Count && (only != null || lists.Count < RankPageSize); ++i)
+			{
+				ModeRecord record = ranking[i];
+				if (only != null && record.Account != only)
+					continue;
+				Character character = record.Account.FindCharacter(record.Account.ActiveJob);
+				tRankingData row = HttpAnswers.Blank<tRankingData>();
+				row.i = record.Account.Id;
+				row.r = i + 1;
+				row.s = score(record);
+				row.n = record.Account.Nickname;
+				row.c = record.Account.ActiveJob;
+				row.lvl = character != null ? character.Level : 1;
+				row.plvl = character != null ? character.PvpLevel : 1;
+				row.pf = (int)EnumDefine.ShowProfileT.SHOW;
+				lists.Add(row);
+			}
+			return lists;
+		}
+
+		/// <summary>
+		/// The last week's reward goes to the mailbox once.
+		/// </summary>
+		HttpReply PosAdventReward(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			int secondsLeft;
+			ModeRecord record = PosAdventRecord(account, ModeStore.Week(out secondsLeft));
+			if (record.PosAdventPrevReward != 1)
+				return HttpReply.Error(StatusBadRequest);
+			record.PosAdventPrevReward = 2;
+			return HttpReply.Ok(HttpAnswers.Blank<PosAdventRewardAns>());
+		}
+
+		// ---- infinity tower ----------------------------------------------------------------------
+
+		/// <summary>
+		/// A climb takes one horn; the tower's first floor must be in the table.
+		/// </summary>
+		HttpReply InfiniteTowerStart(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			InfiniteTowerStartReq req = Read<InfiniteTowerStartReq>(request);
+			if (account.Horn < 1 || ModeTables.Tower.Find(t => t.StageID == req.stagecd) == null)
+				return HttpReply.Error(StatusBadRequest);
+			account.Horn--;
+
+			InfiniteTowerStartAns ans = HttpAnswers.Blank<InfiniteTowerStartAns>();
+			ans.seasonevt = SeasonEvents();
+			ans.charjobcd = req.charjobcd;
+			ans.stagecd = req.stagecd;
+			ans.hornamt = account.Horn;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The end of a climb: the gold won is added, the try counted and the score kept when it is
+		/// the week's best; coin answers the gold total.
+		/// </summary>
+		HttpReply InfiniteTowerEnd(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			InfiniteTowerEndReq req = Read<InfiniteTowerEndReq>(request);
+			ModeRecord record = ModeStore.Of(account);
+			account.Gold += Math.Max(0, req.coin);
+			record.TowerTries++;
+			record.TowerScore = Math.Max(record.TowerScore, req.score);
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.TowerScore);
+
+			InfiniteTowerEndAns ans = HttpAnswers.Blank<InfiniteTowerEndAns>();
+			ans.coin = account.Gold;
+			ans.score = record.TowerScore;
+			ans.rank = ranking.IndexOf(record) + 1;
+			ans.playernum = ranking.Count;
+			ans.trycnt = record.TowerTries;
+			ans.playtm = req.playtm;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// An instant clear up to the floor asked: one instant clear ticket and one horn, the
+		/// gold the client counted for the floors.
+		/// </summary>
+		HttpReply InfiniteTowerInstance(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			InfiniteTowerInstanceReq req = Read<InfiniteTowerInstanceReq>(request);
+			ModeRecord record = ModeStore.Of(account);
+			if (record.InstantClearTickets < 1 || account.Horn < 1)
+				return HttpReply.Error(StatusBadRequest);
+			record.InstantClearTickets--;
+			account.Horn--;
+			account.Gold += Math.Max(0, req.coin);
+
+			InfiniteTowerInstanceAns ans = HttpAnswers.Blank<InfiniteTowerInstanceAns>();
+			ans.seasonevt = SeasonEvents();
+			ans.charjobcd = req.charjobcd;
+			ans.stagecd = req.stagecd;
+			ans.hornamt = account.Horn;
+			ans.coin = account.Gold;
+			ans.it = record.InstantClearTickets;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The week reward waiting (WeekRewardT.NOTRECV): the rubies of the reward row of the
+		/// account's rank (or rank percent).
+		/// </summary>
+		HttpReply InfiniteTowerReward(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			ModeRecord record = ModeStore.Of(account);
+			InfiniteTowerRewardAns ans = HttpAnswers.Blank<InfiniteTowerRewardAns>();
+			if (record.TowerReward != (int)EnumDefine.WeekRewardT.NOTRECV)
+			{
+				ans.result = StatusBadRequest;
+				ans.rubyamt = account.Ruby;
+				return HttpReply.Ok(ans);
+			}
+
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.TowerScore);
+			int rank = ranking.IndexOf(record) + 1;
+			int percent = ranking.Count > 0 ? rank * 100 / ranking.Count : 100;
+			foreach (IfTowerWeekRewardData row in ModeTables.TowerReward)
+			{
+				int value = row.RankingT == EnumDefine.IFTowerRankingT.PERCENT ? percent : rank;
+				if (rank > 0 && value >= row.Min && value <= row.Max)
+				{
+					account.Ruby += row.RewardNum;
+					break;
+				}
+			}
+			record.TowerReward = (int)EnumDefine.WeekRewardT.RECV;
+			ans.result = (int)FenroNia.HttpErrorCode.SUCCEEDED;
+			ans.rubyamt = account.Ruby;
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply InfiniteTowerRanking(JsonData request, bool friends)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.TowerScore);
+			List<tRankingData> lists = RankPage(ranking, r => r.TowerScore, friends ? account : null, Int(request, "rankno"));
+			if (friends)
+			{
+				InfiniteTowerKaKaoRankAns friendAns = HttpAnswers.Blank<InfiniteTowerKaKaoRankAns>();
+				friendAns.lists = lists;
+				return HttpReply.Ok(friendAns);
+			}
+			InfiniteTowerTotalRankAns ans = HttpAnswers.Blank<InfiniteTowerTotalRankAns>();
+			ans.lists = lists;
+			return HttpReply.Ok(ans);
+		}
+
+		// ---- training tower ----------------------------------------------------------------------
+
+		HttpReply TrainingList(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			TrainingListAns ans = HttpAnswers.Blank<TrainingListAns>();
+			foreach (KeyValuePair<int, int> stage in ModeStore.Of(account).TrainingRanks)
+			{
+				TrainingListData data = new TrainingListData();
+				data.scd = stage.Key;
+				data.rk = stage.Value;
+				ans.lists.Add(data);
+			}
+			ans.lists.Sort((a, b) => a.scd.CompareTo(b.scd));
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The stages open one after another: a stage can be entered when the one before it is
+		/// cleared; it takes the stage's horns (NeedTorch). The result in the answer says which.
+		/// </summary>
+		HttpReply TrainingStart(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			TrainingStartReq req = Read<TrainingStartReq>(request);
+			ModeRecord record = ModeStore.Of(account);
+			TrainingTowerStageData stage = ModeTables.Training.Find(s => s.ID == req.stagecd);
+
+			TrainingStartAns ans = HttpAnswers.Blank<TrainingStartAns>();
+			ans.seasonevt = SeasonEvents();
+			ans.charjobcd = req.charjobcd;
+			ans.stagecd = req.stagecd;
+			if (stage == null || (req.stagecd > 1 && !record.TrainingRanks.ContainsKey(req.stagecd - 1)))
+				ans.result = StatusBadRequest;
+			else if (account.Horn < stage.NeedTorch)
+				ans.result = StatusBadRequest;
+			else
+			{
+				account.Horn -= stage.NeedTorch;
+				ans.result = (int)FenroNia.HttpErrorCode.SUCCEEDED;
+			}
+			ans.hornamt = account.Horn;
+			ans.coin = account.Gold;
+			ans.ruby = account.Ruby;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The end of a training stage (or its instant clear): the gold and exp the client counted
+		/// are added and a clear keeps the best rank of the stage.
+		/// </summary>
+		HttpReply TrainingEnd(JsonData request, bool instant)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			int job = Int(request, "charjobcd");
+			int stagecd = Int(request, "stagecd");
+			int rank = Int(request, "rank");
+			int coin = Int(request, "coin");
+			int addcoin = Int(request, "addcoin");
+			// The instant clear always clears; a played stage tells it by its game result (1).
+			int gameresult = instant ? 1 : Int(request, "gameresult");
+			ModeRecord record = ModeStore.Of(account);
+			if (instant)
+			{
+				// Only a cleared stage is cleared at once, for a ticket and the stage's horns.
+				TrainingTowerStageData stage = ModeTables.Training.Find(s => s.ID == stagecd);
+				if (stage == null || !record.TrainingRanks.ContainsKey(stagecd) || record.InstantClearTickets < 1 || account.Horn < stage.NeedTorch)
+					return HttpReply.Error(StatusBadRequest);
+				record.InstantClearTickets--;
+				account.Horn -= stage.NeedTorch;
+			}
+
+			account.Gold += Math.Max(0, coin) + Math.Max(0, addcoin);
+			Character character = CharacterOrNew(account, job);
+			bool levelUp = AddExp(character, Int(request, "exp"));
+			if (gameresult == 1 && rank > (int)EnumDefine.StageRankT.NONE)
+			{
+				int best;
+				record.TrainingRanks.TryGetValue(stagecd, out best);
+				record.TrainingRanks[stagecd] = Math.Max(best, rank);
+			}
+
+			if (instant)
+			{
+				TrainingInstanceAns instantAns = HttpAnswers.Blank<TrainingInstanceAns>();
+				instantAns.stagecd = stagecd;
+				instantAns.gameresult = gameresult;
+				instantAns.charjobcd = job;
+				instantAns.charlvl = character.Level;
+				instantAns.charexp = character.Exp;
+				instantAns.levelupflg = levelUp ? 1 : 0;
+				instantAns.coin = coin;
+				instantAns.addcoin = addcoin;
+				instantAns.totalcoin = account.Gold;
+				instantAns.rank = rank;
+				return HttpReply.Ok(instantAns);
+			}
+			TrainingEndAns ans = HttpAnswers.Blank<TrainingEndAns>();
+			ans.stagecd = stagecd;
+			ans.gameresult = gameresult;
+			ans.charjobcd = job;
+			ans.charlvl = character.Level;
+			ans.charexp = character.Exp;
+			ans.levelupflg = levelUp ? 1 : 0;
+			ans.coin = coin;
+			ans.addcoin = addcoin;
+			ans.totalcoin = account.Gold;
+			ans.rank = rank;
+			ans.TorchNHornInfo.torch = account.Torch;
+			ans.TorchNHornInfo.horn = account.Horn;
+			return HttpReply.Ok(ans);
+		}
+
+		// ---- challenge event ---------------------------------------------------------------------
+
+		/// <summary>
+		/// The account's current challenge: the table's first one until one is completed.
+		/// </summary>
+		HttpReply ChallengeList(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			ModeRecord record = ModeStore.Of(account);
+			if (record.ChallengeId == 0 && ModeTables.Challenge.Count > 0)
+				record.ChallengeId = ModeTables.Challenge[0].ID;
+
+			ChallengeListAns ans = HttpAnswers.Blank<ChallengeListAns>();
+			ans.cd = record.ChallengeId;
+			ans.cnt = record.ChallengeCount;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// Completing the current challenge gives the next one of the table, -1 after the last
+		/// (ChallengeModeManager.EventStatT.ChallengeComplete).
+		/// </summary>
+		HttpReply ChallengeComplete(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			ChallengeCompleteReq req = Read<ChallengeCompleteReq>(request);
+			ModeRecord record = ModeStore.Of(account);
+			if (req.chcd <= 0 || req.chcd != record.ChallengeId)
+				return HttpReply.Error(StatusBadRequest);
+
+			int index = ModeTables.Challenge.FindIndex(c => c.ID == record.ChallengeId);
+			record.ChallengeId = index >= 0 && index + 1 < ModeTables.Challenge.Count ? ModeTables.Challenge[index + 1].ID : -1;
+			record.ChallengeCount = 0;
+
+			ChallengeCompleteAns ans = HttpAnswers.Blank<ChallengeCompleteAns>();
+			ans.nextchcd = record.ChallengeId;
+			return HttpReply.Ok(ans);
+		}
+	}
+}

@@ -1,0 +1,212 @@
+// Stands in for the game server's mail, friend and mission records of each account: the mailbox
+// (rewards wait there until the player takes them), friends and friend requests, the friend-point
+// cool times, and each mission track's level and progress. Kept in memory while the server runs;
+// every access happens under Program.Sync.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace GameServer
+{
+	/// <summary>
+	/// One mail: Type is an EnumDefine.MailT (gold, ruby, torch... or an item, then Value is the
+	/// item code and Count the number), Category the mailbox tab (EnumDefine.MailCategoryT).
+	/// </summary>
+	public class Mail
+	{
+		public int Id;
+		public int Category;
+		public int Type;
+		public int Value;
+		public int Count = 1;
+		public int FromJob;
+		public string FromName = string.Empty;
+		public DateTime Expires;
+	}
+
+	/// <summary>
+	/// One mission track (a MissionTreeData row): its level, the progress the server counted at
+	/// that level, and whether the last level's reward was taken.
+	/// </summary>
+	public class MissionRecord
+	{
+		public int Tree;
+		public int Level = 1;
+		public int Count;
+		public bool Rewarded;
+	}
+
+	public class SocialData
+	{
+		public List<Mail> Mails = new List<Mail>();
+		// Account ids of the friends.
+		public List<int> Friends = new List<int>();
+		// Account ids that asked this account to be friends and wait for its answer.
+		public List<int> Requests = new List<int>();
+		// When this account may send friend points to a friend again, by friend id.
+		public Dictionary<int, DateTime> PointCoolTimes = new Dictionary<int, DateTime>();
+		public List<MissionRecord> Missions = new List<MissionRecord>();
+		public int InstantClearTickets;
+		// The day of the last free roulette spin.
+		public DateTime FreeSpinDay;
+	}
+
+	public class SocialStore
+	{
+		// A mail waits a week before it goes.
+		static readonly TimeSpan MailLifetime = TimeSpan.FromDays(7);
+		// Friend points go to the same friend once a day.
+		public static readonly TimeSpan FriendPointCoolTime = TimeSpan.FromDays(1);
+
+		readonly Dictionary<int, SocialData> m_Data = new Dictionary<int, SocialData>();
+		int m_NextMailId = 1;
+
+		public readonly List<MissionTreeData> MissionTrees = new List<MissionTreeData>();
+		public readonly List<MissionBaseData> MissionBases = new List<MissionBaseData>();
+		public readonly List<RouletteRewardData> RouletteRewards = new List<RouletteRewardData>();
+		readonly Random m_Random = new Random();
+
+		public SocialData Of(Account account)
+		{
+			SocialData data;
+			if (!m_Data.TryGetValue(account.Id, out data))
+			{
+				data = new SocialData();
+				m_Data[account.Id] = data;
+			}
+			return data;
+		}
+
+		public Mail SendMail(Account to, EnumDefine.MailCategoryT category, EnumDefine.MailT type, int value, int count, int fromJob, string fromName)
+		{
+			Mail mail = new Mail();
+			mail.Id = m_NextMailId++;
+			mail.Category = (int)category;
+			mail.Type = (int)type;
+			mail.Value = value;
+			mail.Count = count;
+			mail.FromJob = fromJob;
+			mail.FromName = fromName ?? string.Empty;
+			mail.Expires = DateTime.UtcNow + MailLifetime;
+			Of(to).Mails.Add(mail);
+			return mail;
+		}
+
+		/// <summary>
+		/// The mails still in time; expired ones leave the box.
+		/// </summary>
+		public List<Mail> Mails(Account account)
+		{
+			List<Mail> mails = Of(account).Mails;
+			mails.RemoveAll(m => m.Expires <= DateTime.UtcNow);
+			return mails;
+		}
+
+		/// <summary>
+		/// The base mission of a track's level (null past its last level), as the client's
+		/// FileManager.findMissionBaseDataFromId finds it.
+		/// </summary>
+		public MissionBaseData MissionBase(int tree, int level)
+		{
+			MissionTreeData treeData = MissionTrees.Find(t => t.ID == tree);
+			if (treeData == null || level < 1 || level > treeData.MissionBaseID.Length)
+				return null;
+			int baseId = treeData.MissionBaseID[level - 1];
+			return MissionBases.Find(b => b.ID == baseId);
+		}
+
+		/// <summary>
+		/// The account's record of a track, made at level 1 on first use.
+		/// </summary>
+		public MissionRecord Mission(Account account, int tree)
+		{
+			List<MissionRecord> missions = Of(account).Missions;
+			MissionRecord record = missions.Find(m => m.Tree == tree);
+			if (record == null)
+			{
+				record = new MissionRecord();
+				record.Tree = tree;
+				missions.Add(record);
+			}
+			return record;
+		}
+
+		/// <summary>
+		/// Counts what the server sees happen (a login, friend points sent...) toward every
+		/// unfinished track whose current level is of that category.
+		/// </summary>
+		public void CountMission(Account account, EnumDefine.MissionCategoryT category, int add)
+		{
+			foreach (MissionTreeData tree in MissionTrees)
+			{
+				MissionRecord record = Mission(account, tree.ID);
+				MissionBaseData baseData = MissionBase(tree.ID, record.Level);
+				if (record.Rewarded || baseData == null || baseData.MissionCategoryT != category)
+					continue;
+				record.Count = Math.Min(baseData.GoalCount, record.Count + add);
+			}
+		}
+
+		/// <summary>
+		/// Free roulette spins left today: the GlobalRefData RTINFO row's Min a day (its Max is the
+		/// ruby price of a spin, RouletteUI.SetRubyPrice).
+		/// </summary>
+		public int FreeSpins(Account account)
+		{
+			return Of(account).FreeSpinDay == DateTime.UtcNow.Date ? 0 : Program.GlobalRefMin("RTINFO");
+		}
+
+		/// <summary>
+		/// A roulette reward drawn by the Percent weights of the RouletteRewardData table.
+		/// </summary>
+		public RouletteRewardData DrawRouletteReward()
+		{
+			float total = 0f;
+			foreach (RouletteRewardData reward in RouletteRewards)
+			{
+				total += reward.Percent;
+			}
+			double draw = m_Random.NextDouble() * total;
+			foreach (RouletteRewardData reward in RouletteRewards)
+			{
+				draw -= reward.Percent;
+				if (draw < 0)
+					return reward;
+			}
+			return RouletteRewards.Count > 0 ? RouletteRewards[RouletteRewards.Count - 1] : null;
+		}
+
+		/// <summary>
+		/// Reads the mission and roulette tables from the client's table folder, as BaseTraits does.
+		/// </summary>
+		public void ReadTables(string folder)
+		{
+			foreach (string[] cells in ReadRows(Path.Combine(folder, "RouletteRewardData.txt")))
+			{
+				RouletteRewards.Add(new RouletteRewardData().setData(cells));
+			}
+			foreach (string[] cells in ReadRows(Path.Combine(folder, "MissionTreeData.txt")))
+			{
+				MissionTrees.Add(new MissionTreeData().setData(cells));
+			}
+			foreach (string[] cells in ReadRows(Path.Combine(folder, "MissionBaseData.txt")))
+			{
+				MissionBases.Add(new MissionBaseData().setData(cells));
+			}
+		}
+
+		static List<string[]> ReadRows(string path)
+		{
+			List<string[]> rows = new List<string[]>();
+			if (!File.Exists(path))
+				return rows;
+			string[] lines = File.ReadAllLines(path);
+			for (int i = 1; i < lines.Length; ++i)
+			{
+				if (lines[i].Trim().Length > 0)
+					rows.Add(lines[i].Split(','));
+			}
+			return rows;
+		}
+	}
+}

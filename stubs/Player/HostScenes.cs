@@ -1,0 +1,430 @@
+// Stands in for the Unity player's scene files: what each scene of the game holds (there are no scene
+// files). Register() makes every scene loadable by name (EngineHost.RegisterScene); the host program
+// and the tests load them through the game's own scene switches or EngineHost.LoadScene.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static class HostScenes
+{
+	// Scene name, the object holding the entry script (path), the entry script's type name.
+	static readonly string[][] s_Scenes =
+	{
+		new[] { "00_InitScene", "_InitScene", "InitScene" },
+		new[] { "01_LogoScene", "_LogoScene", "LogoScene" },
+		new[] { "01_PatchScene", "_PatchScene", "PatchScene" },
+		new[] { "02_TitleScene", "TitleSceneMain", "TitleSceneMain" },
+		new[] { "03_LobbyScene", "_LobbyScene", "LobbyScene" },
+		new[] { "04_GameScene", "_GameScene", "GameScene" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene", "InfinityTowerScene" },
+		new[] { "06_PvPScene", "_PvPScene", "PvPScene" },
+		new[] { "07_PvPMatchScene", "_PvPMatchScene", "PvPMatchScene" },
+		new[] { "08_TownScene", "_TownScene", "TownScene" },
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene", "CharacterSelectScene" },
+		new[] { "10_GVGReadyScene", "_GVGReadyScene", "GVGReadyScene" },
+	};
+
+	// Further objects of a scene that its scripts look up by name: "path: ComponentType, ..." and the
+	// field of the entry script that points at it ("" for none); then "field = value" settings of a
+	// component of the row (the first that has the field; a row naming no type: a component the
+	// object already has, such as the entry script), as the scene file holds them: an object
+	// field takes the object at that path, see EngineHost.SetField. They are made once all rows are
+	// built. A path starting with "-" makes the object inactive. A row "path < Resources path" is an
+	// instance of that prefab (description) at the path, as a scene holds prefab instances.
+	static readonly string[][] s_Extras =
+	{
+		new[] { "02_TitleScene", "TitleSceneMain/_TitleScene: TitleScene", "m_TitleScene",
+			"m_PushStartRectObj = UI Root/Camera/PushStartRect", "m_NickNameUI = UI Root/Camera/NickNameUI" },
+		new[] { "02_TitleScene", "UI Root/Camera/NickNameUI: NickNameUI", "",
+			"m_InputNickName = UI Root/Camera/NickNameUI/Input_NickName" },
+		new[] { "02_TitleScene", "UI Root/Camera/NickNameUI/Input_NickName: UIInput", "" },
+		new[] { "02_TitleScene", "UI Root/Camera/NickNameUI/Btn_OK: UIButtonMessage", "",
+			"target = UI Root/Camera/NickNameUI", "functionName = PushOKBtn" },
+		new[] { "02_TitleScene", "-UI Root/Camera/PushStartRect: UIButtonMessage", "",
+			"target = TitleSceneMain/_TitleScene", "functionName = PushStartBtn" },
+		new[] { "02_TitleScene", "-TitleSceneMain/_TitleSceneZalmevia: TitleSceneZalmevia", "m_TitleSceneZalmevia" },
+		new[] { "04_GameScene", "_GameScene/_GameScene_Game: GameScene_Game", "" },
+		new[] { "04_GameScene", "_GameScene/_GameScene_Result: GameScene_Result", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ShopUIRoot", "" },
+		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadPartyRoot", "" },
+		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadSingleRoot", "" },
+		// The battle: the camera rig GameScene sends its offsets to, the heroes' AI controllers it
+		// instantiates (active objects under an inactive holder, as prefabs), the player name plates
+		// and the battle UI that UIManager.InitGameScene and the heroes find by name.
+		new[] { "04_GameScene", "MainCamObj: GameCamera", "" },
+		new[] { "04_GameScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
+		new[] { "04_GameScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
+		new[] { "04_GameScene", "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
+		new[] { "04_GameScene", "-_GameScene/_Prefabs", "" },
+		new[] { "04_GameScene", "_GameScene/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
+		new[] { "04_GameScene", "_GameScene/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
+		new[] { "04_GameScene", "_GameScene/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
+		new[] { "04_GameScene", "_GameScene/_Prefabs/SpawnWarriorAiCtrl: SpawnWarriorAiCtrl", "m_SpawnWarriorAiCtrl" },
+		new[] { "04_GameScene", "_GameScene/_Prefabs/SpawnArcherAiCtrl: SpawnArcherAiCtrl", "m_SpawnArcherAiCtrl" },
+		new[] { "04_GameScene", "_GameScene/_Prefabs/SpawnWizardAiCtrl: SpawnWizardAiCtrl", "m_SpawnWizardAiCtrl" },
+		new[] { "04_GameScene", "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
+			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_2",
+			"m_MiniShopBuffObjs = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3",
+			"m_SprMiniShopBuffImg = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3/Img",
+			"m_BuffDebuffObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5",
+			"m_SprBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Img",
+			"m_SprVariationBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Variation",
+			"m_LabelBuffCoolTime = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/CoolTime" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ComboUI", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_Skip: CinemaSkipBtn", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0", "functionName = OnPressBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1", "functionName = OnPressBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2", "functionName = OnPressBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3", "functionName = OnPressBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
+		// The scene's opening fade (an NGUI tween held in the scene): when it ends the buttons are
+		// unblocked (GameScene.OnAlphaReady).
+		new[] { "04_GameScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
+			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = _GameScene", "callWhenFinished = OnAlphaReady" },
+		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl by their
+		// names "A" and "stick"), and the rush cool-time display the tutorial points at.
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
+		// The character screen: per job (EnumDefine.JobT order) the hero's UI root with its create
+		// panel (free on first login, for gold otherwise), description, stats and customizing; the
+		// three cutscene places the heroes stand on and the intro cutscene (slot 3). The free create
+		// buttons call the scene's Push*CreateBtn.
+		new[] { "09_CharacterSelectScene", "MainCamObj: SelectHeroCamera", "" },
+		// The camera's skill, hit and flash effects (FxManager.Reset; a hero's intro plays the skill one).
+		new[] { "09_CharacterSelectScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
+		new[] { "09_CharacterSelectScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
+		new[] { "09_CharacterSelectScene", "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene", "",
+			"m_HeroUIRoots = UI Root/Camera/HeroUI_WR, UI Root/Camera/HeroUI_AC, UI Root/Camera/HeroUI_WZ",
+			"m_HeroRotRects = UI Root/Camera/HeroUI_WR/RotRect, UI Root/Camera/HeroUI_AC/RotRect, UI Root/Camera/HeroUI_WZ/RotRect",
+			"m_CreateJobObj = UI Root/Camera/HeroUI_WR/Create, UI Root/Camera/HeroUI_AC/Create, UI Root/Camera/HeroUI_WZ/Create",
+			"m_CreateNewJobObj = UI Root/Camera/HeroUI_WR/Create/New, UI Root/Camera/HeroUI_AC/Create/New, UI Root/Camera/HeroUI_WZ/Create/New",
+			"m_CreatebyGoldJobObj = UI Root/Camera/HeroUI_WR/Create/Gold, UI Root/Camera/HeroUI_AC/Create/Gold, UI Root/Camera/HeroUI_WZ/Create/Gold",
+			"m_LabelCreateGoldAmount = UI Root/Camera/HeroUI_WR/Create/Gold/Label_Amount, UI Root/Camera/HeroUI_AC/Create/Gold/Label_Amount, UI Root/Camera/HeroUI_WZ/Create/Gold/Label_Amount",
+			"m_LabelCreateCharacterGold = UI Root/Camera/HeroUI_WR/Create/Gold/Label, UI Root/Camera/HeroUI_AC/Create/Gold/Label, UI Root/Camera/HeroUI_WZ/Create/Gold/Label",
+			"m_LabelCreateCharacterNew = UI Root/Camera/HeroUI_WR/Create/New/Label, UI Root/Camera/HeroUI_AC/Create/New/Label, UI Root/Camera/HeroUI_WZ/Create/New/Label",
+			"m_JobDescObj = UI Root/Camera/HeroUI_WR/Desc, UI Root/Camera/HeroUI_AC/Desc, UI Root/Camera/HeroUI_WZ/Desc",
+			"m_LabelJobNames = UI Root/Camera/HeroUI_WR/Desc/Label_Name, UI Root/Camera/HeroUI_AC/Desc/Label_Name, UI Root/Camera/HeroUI_WZ/Desc/Label_Name",
+			"m_LabelJobDesc = UI Root/Camera/HeroUI_WR/Desc/Label_Desc, UI Root/Camera/HeroUI_AC/Desc/Label_Desc, UI Root/Camera/HeroUI_WZ/Desc/Label_Desc",
+			"m_LabelWRStats = UI Root/Camera/HeroUI_WR/Desc/Label_Stat_0, UI Root/Camera/HeroUI_WR/Desc/Label_Stat_1, UI Root/Camera/HeroUI_WR/Desc/Label_Stat_2",
+			"m_LabelACStats = UI Root/Camera/HeroUI_AC/Desc/Label_Stat_0, UI Root/Camera/HeroUI_AC/Desc/Label_Stat_1, UI Root/Camera/HeroUI_AC/Desc/Label_Stat_2",
+			"m_LabelWZStats = UI Root/Camera/HeroUI_WZ/Desc/Label_Stat_0, UI Root/Camera/HeroUI_WZ/Desc/Label_Stat_1, UI Root/Camera/HeroUI_WZ/Desc/Label_Stat_2",
+			"m_HeroCustmizeUI = UI Root/Camera/HeroUI_WR/Customize, UI Root/Camera/HeroUI_AC/Customize, UI Root/Camera/HeroUI_WZ/Customize",
+			"m_CutsceneChars = _CharacterSelectScene/Cutscene/Char_WR, _CharacterSelectScene/Cutscene/Char_AC, _CharacterSelectScene/Cutscene/Char_WZ, _CharacterSelectScene/Cutscene/Intro" },
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Char_WR: CutSceneCharacter", "" },
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Char_AC: CutSceneCharacter", "" },
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Char_WZ: CutSceneCharacter", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Create/New/Btn_Create: UIButtonMessage", "",
+			"target = _CharacterSelectScene", "functionName = PushWRCreateBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Create/New/Btn_Create: UIButtonMessage", "",
+			"target = _CharacterSelectScene", "functionName = PushACCreateBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Create/New/Btn_Create: UIButtonMessage", "",
+			"target = _CharacterSelectScene", "functionName = PushWZCreateBtn" },
+		// The bottom buttons (back to the lobby), the hero buttons (SelectHeroBtn; JobT None is the back
+		// button), the buy-for-gold buttons and each job's hair and face lists (Hero_CustomizeUI).
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene", "", "m_BottmBtns = UI Root/Camera/BottomBtns", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "m_BackBtn = UI Root/Camera/Btn_Back" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/BottomBtns/Btn_GoLobby: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushGoLobbyBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Select_WR: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = WR", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Select_WR", "functionName = OnPressBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Select_AC: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = AC", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Select_AC", "functionName = OnPressBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Select_WZ: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = WZ", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Select_WZ", "functionName = OnPressBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Back: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = None", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Back", "functionName = OnPressBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Create/Gold/Btn_Buy: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBuyWRBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Create/Gold/Btn_Buy: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBuyACBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Create/Gold/Btn_Buy: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBuyWZBtn" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Customize: Hero_CustomizeUI", "", "m_JobT = WR", "m_GridObj_LayerHair = UI Root/Camera/HeroUI_WR/Customize/Hair/Grid", "m_ScrollView_LayerHair = UI Root/Camera/HeroUI_WR/Customize/Hair", "m_GridObj_LayerFace = UI Root/Camera/HeroUI_WR/Customize/Face/Grid", "m_ScrollView_LayerFace = UI Root/Camera/HeroUI_WR/Customize/Face" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Customize/Hair: UIScrollView", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Customize/Hair/Grid: UIGrid", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Customize/Face: UIScrollView", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Customize/Face/Grid: UIGrid", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Customize: Hero_CustomizeUI", "", "m_JobT = AC", "m_GridObj_LayerHair = UI Root/Camera/HeroUI_AC/Customize/Hair/Grid", "m_ScrollView_LayerHair = UI Root/Camera/HeroUI_AC/Customize/Hair", "m_GridObj_LayerFace = UI Root/Camera/HeroUI_AC/Customize/Face/Grid", "m_ScrollView_LayerFace = UI Root/Camera/HeroUI_AC/Customize/Face" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Customize/Hair: UIScrollView", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Customize/Hair/Grid: UIGrid", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Customize/Face: UIScrollView", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Customize/Face/Grid: UIGrid", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize: Hero_CustomizeUI", "", "m_JobT = WZ", "m_GridObj_LayerHair = UI Root/Camera/HeroUI_WZ/Customize/Hair/Grid", "m_ScrollView_LayerHair = UI Root/Camera/HeroUI_WZ/Customize/Hair", "m_GridObj_LayerFace = UI Root/Camera/HeroUI_WZ/Customize/Face/Grid", "m_ScrollView_LayerFace = UI Root/Camera/HeroUI_WZ/Customize/Face" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Hair: UIScrollView", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Hair/Grid: UIGrid", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Face: UIScrollView", "" },
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Face/Grid: UIGrid", "" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Game: InfinityTowerScene_Game", "" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Result: InfinityTowerScene_Result", "" },
+		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
+		// The PvP battle: the same camera rig, AI controllers, name plates and battle UI as 04_GameScene.
+		new[] { "06_PvPScene", "MainCamObj: GameCamera", "" },
+		new[] { "06_PvPScene", "-_PvPScene/_Prefabs", "" },
+		new[] { "06_PvPScene", "_PvPScene/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
+		new[] { "06_PvPScene", "_PvPScene/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
+		new[] { "06_PvPScene", "_PvPScene/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
+		new[] { "06_PvPScene", "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
+			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WR, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_AC, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WZ" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(Center)/ComboUI", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_Skip: CinemaSkipBtn", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
+		// The match screen's camera moves (PvPMatchCamera on the camera group) and both sides' job
+		// portraits, one per job (EnumDefine.JobT order).
+		new[] { "07_PvPMatchScene", "MainCamObj: PvPMatchCamera", "" },
+		// The flash played when the challenger appears (FxManager.Reset finds it by name).
+		new[] { "07_PvPMatchScene", "MainCamObj/Main Camera/PF_Eff_FlashBack: ParticleSystem", "" },
+		new[] { "07_PvPMatchScene", "_PvPMatchScene", "",
+			"m_MyJobProfileParentObj = UI Root/Camera/MyInfo/JobProfile",
+			"m_MyJobProfileObj = UI Root/Camera/MyInfo/JobProfile/WR, UI Root/Camera/MyInfo/JobProfile/AC, UI Root/Camera/MyInfo/JobProfile/WZ",
+			"m_EnemyJobProfileParentObj = UI Root/Camera/EnemyInfo/JobProfile",
+			"m_EnemyJobProfileObj = UI Root/Camera/EnemyInfo/JobProfile/WR, UI Root/Camera/EnemyInfo/JobProfile/AC, UI Root/Camera/EnemyInfo/JobProfile/WZ" },
+		// The post-advent difficulty popup that PosAdventUI.PushEnterBtn finds under the UI camera.
+		new[] { "03_LobbyScene", "-UI Root/Camera/PF_Popup_PosAdventDifficultyUI: Popup_PosAdventDifficultyUI", "",
+			"m_DiffListScript = UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_0, UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_1, UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_2",
+			"m_AdventRewardItemUIScript = UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Reward" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Reward: AdventRewardItemUI", "",
+			"m_NormalRewardGridObj = UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Reward/Grid" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Reward/Grid: UIGrid", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Btn_Easy: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_PosAdventDifficultyUI", "functionName = PushEasy" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Btn_Normal: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_PosAdventDifficultyUI", "functionName = PushNormal" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Btn_Hard: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_PosAdventDifficultyUI", "functionName = PushHard" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Btn_OK: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_PosAdventDifficultyUI", "functionName = PushOKBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Btn_Back: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_PosAdventDifficultyUI", "functionName = PushBackBtn" },
+		// The lobby's menu and inventory panels, which the mail, mission and friend answers tell of
+		// a change (HttpHandler.WaitFor_PostBoxReward finds them under the UI camera).
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu: BaseBottomMenuUI", "",
+			"m_JobProfileObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/WR, UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/AC, UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/WZ" },
+		// The bottom menu's guild button, its battle button and the battle sub-menu it opens, with the
+		// arena (1:1 and team PvP: LobbyScene.PushArenaBtn puts its popup under it) and the guild
+		// siege buttons (GvGSiegeLobbyBtn shows the siege state on its icon).
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu", "",
+			"m_GuildBtnObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Guild",
+			"m_SubBattleBtnObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle",
+			"m_ArenaBtnObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_Arena" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Guild: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_UI_02_BaseBottomMenu", "functionName = PushGuildBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Battle: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_UI_02_BaseBottomMenu", "functionName = PushBattleBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_Arena: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushArenaBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege: GvGSiegeLobbyBtn, UIButtonMessage", "",
+			"m_SprBtnIcon = UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege/Icon",
+			"target = _LobbyScene", "functionName = PushGvGSiegeBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
+		// The camera's skill, hit and flash effects (FxManager.Reset; the roulette's prize plays the flash).
+		new[] { "03_LobbyScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
+		new[] { "03_LobbyScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
+		new[] { "03_LobbyScene", "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
+		// The inventory screens (LobbyScene.GetInven_*) are loaded under its center anchor.
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)", "" },
+		// The item list is preloaded there (GeneralDefine.m_UsePreLoadUIInLobby: LobbyScene.GetInven_GeneralInvenUI
+		// returns the scene's own).
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI < UIs/__Basic/__LobbySceneUI/InventoryUI/PF_Inven_GeneralIvenUI", "m_Inven_GeneralInvenUI" },
+		// The lobby's top menu (LobbyScene.Start finds the three panels under the UI camera by name;
+		// BaseTopMenuUI.Awake finds its counters by path) and the cinema skip button
+		// (UIManager.InitLobbyScene).
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu: BaseTopMenuUI", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_PlayKey/Label: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_PlayKey/Label_PlayKeyChargeTime: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Horn/Label: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Horn/Label_HornChargeTime: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Gold/Label: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Ruby/Label: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_FSPoint/Label: UILabel", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Anchor(TopRight2)/Panel_BG/Button_Skip: CinemaSkipBtn, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight2)/Panel_BG/Button_Skip", "functionName = PushSkipBtn" },
+		// The lobby's world: the aura nodes beside the two waiting heroes (FxManager.PlayLeft/RightCharSlotEff),
+		// the camera framing of each of the five chapters (SetChapterCamRef) and the pet places (InitMyPets:
+		// up to two pets for each of the three heroes).
+		new[] { "03_LobbyScene", "_LobbyScene", "",
+			"m_HeroAuraNodes = _LobbyScene/LobbyMap/AuraNode_L, _LobbyScene/LobbyMap/AuraNode_R",
+			"m_LobbyMap = _LobbyScene/LobbyMap",
+			"m_RefChapterCamObjs = _LobbyScene/CamRefs/Chapter_1, _LobbyScene/CamRefs/Chapter_2, _LobbyScene/CamRefs/Chapter_3, _LobbyScene/CamRefs/Chapter_4, _LobbyScene/CamRefs/Chapter_5",
+			"m_PetDummys = _LobbyScene/LobbyMap/PetDummy_0, _LobbyScene/LobbyMap/PetDummy_1, _LobbyScene/LobbyMap/PetDummy_2, _LobbyScene/LobbyMap/PetDummy_3, _LobbyScene/LobbyMap/PetDummy_4, _LobbyScene/LobbyMap/PetDummy_5" },
+	};
+
+	// The project's script execution order (Unity keeps it in the scripts' .meta files): scripts that
+	// must start before the scene's entry script reads what their Start sets up.
+	static readonly KeyValuePair<string, int>[] s_ExecutionOrder =
+	{
+		// PvPMatchScene.Start plays the camera moves through PvPMatchCamera (its m_Cam is set in Start).
+		new KeyValuePair<string, int>("PvPMatchCamera", -100),
+	};
+
+	public static void Register()
+	{
+		foreach (string[] scene in s_Scenes)
+		{
+			string[] s = scene;
+			EngineHost.RegisterScene(s[0], () => BuildScene(s[0], s[1], s[2]));
+		}
+		foreach (KeyValuePair<string, int> order in s_ExecutionOrder)
+			EngineHost.SetExecutionOrder(order.Key, order.Value);
+	}
+
+	// What every scene of the game has: the UI root with its camera, the world camera and its target,
+	// the music source ("BGM", SndManager.InitBGM), then the entry object with its script.
+	static void BuildScene(string scene, string entryPath, string entryScript)
+	{
+		GameObject uiCamera = Make("UI Root/Camera", "Camera", "UICamera");
+		Make("UI Root", "UIRoot");
+		GameObject camObj = Make("MainCamObj");
+		camObj.tag = "MainCamObj";
+		GameObject worldCamera = Make("MainCamObj/Main Camera", "Camera");
+		worldCamera.tag = "MainCamera";
+		Make("MainCamTarget").tag = "MainCamTarget";
+		Make("BGM", "AudioSource");
+
+		GameObject entry = Make(entryPath);
+		Component script = EngineHost.AddComponent(entry, entryScript);
+		if (script == null)
+		{
+			Console.WriteLine("[Player] " + scene + ": its script " + entryScript + " is not built");
+			return;
+		}
+		SetField(script, "m_UICam", uiCamera.GetComponent<Camera>());
+		SetField(script, "m_WorldCam", worldCamera.GetComponent<Camera>());
+
+		// Field settings are made once all objects are there, so they can name any of them.
+		List<KeyValuePair<List<Component>, string>> settings = new List<KeyValuePair<List<Component>, string>>();
+		foreach (string[] extra in s_Extras)
+		{
+			if (extra[0] != scene)
+				continue;
+			string line = extra[1];
+			int prefab = line.IndexOf(" < ");
+			if (prefab >= 0)
+			{
+				string at = line.Substring(0, prefab).TrimStart('-');
+				int slash = at.LastIndexOf('/');
+				GameObject instance = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(line.Substring(prefab + 3).Trim(), typeof(GameObject)));
+				instance.name = at.Substring(slash + 1);
+				if (slash >= 0)
+					instance.transform.parent = Make(at.Substring(0, slash)).transform;
+				line = line.Substring(0, prefab);
+			}
+			int colon = line.IndexOf(':');
+			string path = colon < 0 ? line : line.Substring(0, colon);
+			bool inactive = path.StartsWith("-");
+			GameObject go = Make(inactive ? path.Substring(1) : path);
+			List<Component> added = new List<Component>();
+			// A row that names no component type sets fields of the components the object has
+			// (the entry script's, on the entry object).
+			if (colon < 0)
+				added.AddRange(go.GetComponents<Component>());
+			else
+			{
+				foreach (string typeName in line.Substring(colon + 1).Split(','))
+				{
+					Component component = EngineHost.AddComponent(go, typeName.Trim());
+					if (component == null)
+						Console.WriteLine("[Player] " + scene + ": " + typeName.Trim() + " is not built");
+					else
+					{
+						added.Add(component);
+						SetField(component, "m_UICam", uiCamera.GetComponent<Camera>());
+						SetField(component, "m_WorldCam", worldCamera.GetComponent<Camera>());
+					}
+				}
+			}
+			if (extra[2].Length > 0)
+				SetField(script, extra[2], go);
+			for (int i = 3; i < extra.Length; ++i)
+				settings.Add(new KeyValuePair<List<Component>, string>(added, extra[i]));
+			if (inactive)
+				go.SetActive(false);
+		}
+		foreach (KeyValuePair<List<Component>, string> setting in settings)
+		{
+			int equals = setting.Value.IndexOf('=');
+			string field = setting.Value.Substring(0, equals).Trim();
+			string text = setting.Value.Substring(equals + 1).Trim();
+			if (!setting.Key.Exists(c => EngineHost.SetField(c, field, text, p => Make(p))))
+				Console.WriteLine("[Player] " + scene + ": no field " + field + " to set");
+		}
+	}
+
+	// The object at "A/B/C" (made with its parents when missing), with the named components added.
+	static GameObject Make(string path, params string[] components)
+	{
+		string[] parts = path.Split('/');
+		GameObject current = EngineHost.Find("/" + parts[0]);
+		if (current == null)
+			current = new GameObject(parts[0]);
+		for (int i = 1; i < parts.Length; ++i)
+		{
+			Transform child = current.transform.Find(parts[i]);
+			if (child == null)
+			{
+				GameObject made = new GameObject(parts[i]);
+				made.transform.parent = current.transform;
+				child = made.transform;
+			}
+			current = child.gameObject;
+		}
+		foreach (string component in components)
+			EngineHost.AddComponent(current, component);
+		return current;
+	}
+
+	// Points a serialized reference of a script at a scene object, when the script has that field.
+	static void SetField(Component script, string field, object value)
+	{
+		FieldInfo f = null;
+		for (Type t = script.GetType(); t != null && f == null; t = t.BaseType)
+			f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+		if (f != null && f.FieldType.IsInstanceOfType(value))
+			f.SetValue(script, value);
+	}
+}

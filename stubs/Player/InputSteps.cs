@@ -1,0 +1,157 @@
+// Stands in for the person at the phone: the host's input, a list of steps as taps and typing would
+// come, one step a line (from --input FILE and --step "STEP", in the order given; "#" starts a comment):
+//   wait N            let N seconds of frames pass (the host's clock, whatever Time.timeScale is)
+//   scene NAME        wait until the scene NAME is loaded
+//   object PATH       wait until the object PATH (name or "A/B/C") is active
+//   click PATH        wait until the object PATH (name or "A/B/C") is active, then click it: what the
+//                     UI camera sends a clicked button (EngineHost.Click)
+//   type PATH TEXT    wait until the object PATH is active, then put TEXT (may be empty) into its UIInput
+//   stick X Y         hold the on-screen joystick "stick" at X, Y (-1 to 1; "stick 0 0" lets it go), as
+//                     the thumb would; it stays there through the next steps
+//   press NAME N      hold the on-screen button NAME ("A": attack) for N seconds, then let it go
+//   quit              end the run
+// Each step is printed when it is done.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+static class InputSteps
+{
+	static readonly Queue<string> s_Steps = new Queue<string>();
+	static double s_WaitEnd = -1;
+
+	public static bool QuitStep { get; private set; }
+
+	public static int Pending
+	{
+		get { return s_Steps.Count; }
+	}
+
+	public static string Next
+	{
+		get { return s_Steps.Count > 0 ? s_Steps.Peek() : null; }
+	}
+
+	public static void AddFile(string file)
+	{
+		foreach (string line in File.ReadAllLines(file))
+			Add(line);
+	}
+
+	public static void Add(string line)
+	{
+		string step = line.Trim();
+		if (step.Length > 0 && step[0] != '#')
+			s_Steps.Enqueue(step);
+	}
+
+	// Runs the steps that can run now (`played`: seconds of frames run); stops at the first one that has
+	// to wait.
+	static string s_DevLast; // LOGIN-TEMP
+	static void DevShow() // LOGIN-TEMP
+	{
+		if (Application.loadedLevelName != "04_GameScene" || ObjectManager.m_MyHeroScript == null) return;
+		string t = "zone " + StageManager.GetCurZoneIdx();
+		foreach (string z in new[] { "PF_Zone_1_0_0/Tutorial", "PF_Zone_1_0_1/Tutorial", "PF_Zone_1_0_2/Tutorial" })
+		{ GameObject g = EngineHost.Find(z); _BaseTrig trig = g == null ? null : g.GetComponent<_BaseTrig>(); if (trig != null) t += " " + trig.GetType().Name + ":" + trig.GetCurState(); }
+		t += " hero:" + ObjectManager.m_MyHeroScript.GetCurState() + " pos:" + ObjectManager.m_MyHero.transform.position.ToString().Replace("-0.0","0.0") + " mons:" + ObjectManager.m_Monsters.Count;
+		if (t != s_DevLast) Console.WriteLine("[dev] " + t);
+		s_DevLast = t;
+	}
+
+	public static void Run(double played)
+	{
+		DevShow();
+		while (s_Steps.Count > 0 && !QuitStep && Try(s_Steps.Peek(), played))
+		{
+			Console.WriteLine("[Player] step " + s_Steps.Dequeue());
+			s_WaitEnd = -1;
+		}
+	}
+
+	static bool Try(string step, double played)
+	{
+		int space = step.IndexOf(' ');
+		string verb = space < 0 ? step : step.Substring(0, space);
+		string rest = space < 0 ? string.Empty : step.Substring(space + 1).Trim();
+		switch (verb)
+		{
+		case "wait":
+			if (s_WaitEnd < 0)
+				s_WaitEnd = played + double.Parse(rest, CultureInfo.InvariantCulture);
+			return played >= s_WaitEnd;
+		case "scene":
+			return Application.loadedLevelName == rest;
+		case "object":
+			return EngineHost.Find(rest) != null;
+		case "click":
+			return EngineHost.Click(rest);
+		case "type":
+			return Type(rest);
+		case "devload": // LOGIN-TEMP
+			EngineHost.LoadScene(rest);
+			return true;
+		case "stick":
+			return Stick(rest);
+		case "press":
+			return Press(rest, played);
+		case "quit":
+			QuitStep = true;
+			return true;
+		default:
+			throw new FormatException("unknown input step: " + step);
+		}
+	}
+
+	// "X Y": waits until the joystick is there (its scene's control pad shown); letting it go ("0 0")
+	// only needs the joystick to exist.
+	static bool Stick(string rest)
+	{
+		string[] axes = rest.Split(' ');
+		float x = float.Parse(axes[0], CultureInfo.InvariantCulture);
+		float y = float.Parse(axes[1], CultureInfo.InvariantCulture);
+		VCAnalogJoystickBase joystick = VCAnalogJoystickBase.GetInstance("stick");
+		if (joystick == null || (!joystick.gameObject.activeInHierarchy && (x != 0f || y != 0f)))
+			return false;
+		joystick.AxisX = x;
+		joystick.AxisY = y;
+		return true;
+	}
+
+	// "NAME N": the button counts its hold time up while held, as the library does, and is back to 0
+	// when the step is done.
+	static bool Press(string rest, double played)
+	{
+		string[] parts = rest.Split(' ');
+		VCButtonBase button = VCButtonBase.GetInstance(parts[0]);
+		if (button == null || !button.gameObject.activeInHierarchy)
+			return false;
+		if (s_WaitEnd < 0)
+			s_WaitEnd = played + double.Parse(parts[1], CultureInfo.InvariantCulture);
+		if (played >= s_WaitEnd)
+		{
+			button.HoldTime = 0f;
+			return true;
+		}
+		button.HoldTime += Time.deltaTime;
+		return false;
+	}
+
+	// "PATH TEXT": the path is the longest leading part that names an active object with a UIInput.
+	static bool Type(string rest)
+	{
+		for (int end = rest.Length; end > 0; end = rest.LastIndexOf(' ', end - 1))
+		{
+			GameObject go = EngineHost.Find(rest.Substring(0, end));
+			UIInput input = go == null ? null : go.GetComponent<UIInput>();
+			if (input != null)
+			{
+				input.value = end < rest.Length ? rest.Substring(end + 1) : string.Empty;
+				return true;
+			}
+		}
+		return false;
+	}
+}

@@ -1,0 +1,379 @@
+// Jobs 20-23 and 30 (chat and groups, friends, mail, missions, events) through the game's own code:
+// each screen's button method -> HttpSendHelper/TcpSendHelper -> the server stand-in -> the
+// WaitFor_/chat handler -> the screen and PlayerDataManager, in the host's lobby scene.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using GameServer;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+public class Job20To30Tests
+{
+	// A new guest account logged in (Game.LogIn), in the lobby scene of the host.
+	static Account LogInToLobby()
+	{
+		return InLobby(Game.LogIn());
+	}
+
+	static Account InLobby(int acctid)
+	{
+		Game.LoadScene("03_LobbyScene");
+		Game.RunUntil(() => false, 0.1f);
+		lock (Program.Sync)
+		{
+			return Program.Store.FindById(acctid);
+		}
+	}
+
+	// As LogInToLobby, with the chat socket connected under this account: a logged-out player's
+	// chat socket is closed (OptionUI's logout), so the login's friend list answer connects it
+	// again; the lobby passes on the connect answer, which clears the missed heartbeat count.
+	static Account LogInToLobbyWithChat()
+	{
+		TcpChatNetworks.Instance.Disconnect();
+		int acctid = Game.LogIn();
+		Assert.True(Game.RunUntil(() => TcpChatNetworks.Instance.GetConnectState() == TcpChatNetworks.ConnectionState.Connected));
+		TcpChatNetworks.Instance.heartbeatCount_ = -1;
+		Account account = InLobby(acctid);
+		Assert.True(Game.RunUntil(() => TcpChatNetworks.Instance.heartbeatCount_ == 0));
+		return account;
+	}
+
+	// Another player with a warrior, made on the server as its own login would.
+	static Account OtherPlayer(string nickname)
+	{
+		lock (Program.Sync)
+		{
+			Account other = Program.Store.Create("tests-" + nickname);
+			other.Nickname = nickname;
+			Character hero = new Character();
+			other.Characters.Add(hero);
+			other.ActiveJob = hero.Job;
+			return other;
+		}
+	}
+
+	// What another player's client asks the server over HTTP.
+	static JsonData AskServer(Command command, object request)
+	{
+		HttpReply reply = new HttpCommands().Answer((int)command, JsonMapper.ToObject(JsonMapper.ToJson(request)));
+		Assert.Equal(HttpCommands.StatusOk, reply.Status);
+		return JsonMapper.ToObject(JsonMapper.ToJson(reply.Data));
+	}
+
+	// Another player's chat client: a socket to the chat server in the game's frames
+	// (TcpSendHelper.Serialize, PBSerializer), connected under its own name.
+	sealed class ChatPeer : IDisposable
+	{
+		readonly TcpClient m_Client;
+		readonly NetworkStream m_Stream;
+
+		public ChatPeer(Account account)
+		{
+			m_Client = new TcpClient(NetworkHelper.tcpipchat_, NetworkHelper.tcpchatport_);
+			m_Stream = m_Client.GetStream();
+			Packet.ConnectChatServerReq req = new Packet.ConnectChatServerReq();
+			req.acctid = (uint)account.Id;
+			req.nickname = account.Nickname;
+			Send(Packet.CMD.C_MESSENGER_SERVER, req);
+			Receive<Packet.ConnectChatServerAns>(Packet.CMD.C_MESSENGER_SERVER);
+		}
+
+		public void Send<T>(Packet.CMD cmd, T message)
+		{
+			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
+			m_Stream.Write(frame, 0, frame.Length);
+		}
+
+		// The next message of that command (others are passed over); the game runs its frames
+		// meanwhile, up to 5 s.
+		public T Receive<T>(Packet.CMD cmd)
+		{
+			byte[] body = null;
+			Assert.True(Game.RunUntil(() =>
+			{
+				while (body == null && m_Client.Available >= 8)
+				{
+					byte[] header = Read(8);
+					byte[] read = Read(BitConverter.ToInt32(header, 4));
+					if (BitConverter.ToInt32(header, 0) == (int)cmd)
+						body = read;
+				}
+				return body != null;
+			}));
+			return (T)new PBSerializer().Deserialize(new MemoryStream(body), null, typeof(T));
+		}
+
+		byte[] Read(int count)
+		{
+			byte[] bytes = new byte[count];
+			for (int read = 0; read < count; )
+			{
+				int n = m_Stream.Read(bytes, read, count - read);
+				if (n == 0)
+					throw new IOException("the chat server closed the socket");
+				read += n;
+			}
+			return bytes;
+		}
+
+		public void Dispose()
+		{
+			m_Client.Close();
+		}
+	}
+
+	static LobbyScene Lobby()
+	{
+		return EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>();
+	}
+
+	// An object under the screen, active or not (GameObject.Find sees active ones only).
+	static GameObject Child(string screen, string path)
+	{
+		return EngineHost.Find("UI Root/Camera/" + screen).transform.Find(path).gameObject;
+	}
+
+	static List<GameObject> ActiveRows(GameObject grid)
+	{
+		List<GameObject> rows = new List<GameObject>();
+		for (int i = 0; i < grid.transform.childCount; ++i)
+		{
+			if (grid.transform.GetChild(i).gameObject.activeSelf)
+				rows.Add(grid.transform.GetChild(i).gameObject);
+		}
+		return rows;
+	}
+
+	// Job 22: the mailbox lists the server's mail (LobbyScene.PushMailBoxBtn asks for it first),
+	// opens on the first tab holding mail, and taking a mail or a whole tab adds it to the totals.
+	[Fact]
+	public void MailboxListsAndTakesTheServersMail()
+	{
+		Account account = LogInToLobby();
+		int gold;
+		lock (Program.Sync)
+		{
+			gold = account.Gold;
+			Program.Social.SendMail(account, EnumDefine.MailCategoryT.GIFT, EnumDefine.MailT.GOLD, 500, 1, 0, "event");
+			Program.Social.SendMail(account, EnumDefine.MailCategoryT.FSPOINT, EnumDefine.MailT.FSPOINT, 10, 1, 1, "friend1");
+			Program.Social.SendMail(account, EnumDefine.MailCategoryT.FSPOINT, EnumDefine.MailT.FSPOINT, 20, 1, 2, "friend2");
+		}
+
+		Lobby().PushMailBoxBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MailBox/Scroll/Grid/Item") != null));
+		Assert.Equal(3, MailBoxUI.GetMailListNum());
+		GameObject grid = EngineHost.Find("UI Root/Camera/PF_MailBox/Scroll/Grid");
+		// Tabs in MailCategoryT order: torch/horn has none, so the friend point tab opens.
+		Assert.True(Child("PF_MailBox", "Tab_FSPoint/Check").activeSelf);
+		Assert.True(Child("PF_MailBox", "Tab_Gift/New").activeSelf);
+		Assert.Equal(2, ActiveRows(grid).Count);
+
+		EngineHost.Click("UI Root/Camera/PF_MailBox/Btn_AllRecv");
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetFSPoint() == 30));
+		Assert.Empty(ActiveRows(grid));
+		Assert.False(Child("PF_MailBox", "Tab_FSPoint/New").activeSelf);
+
+		EngineHost.Click("UI Root/Camera/PF_MailBox/Tab_Gift");
+		Assert.Single(ActiveRows(grid));
+		EngineHost.Click("UI Root/Camera/PF_MailBox/Scroll/Grid/Item/Btn_Accept");
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGold() == gold + 500));
+		Assert.Empty(ActiveRows(grid));
+		Assert.Equal(0, MailBoxUI.GetMailListNum());
+		lock (Program.Sync)
+		{
+			Assert.Equal(gold + 500, account.Gold);
+			Assert.Equal(30, account.FriendPoint);
+			Assert.Empty(Program.Social.Mails(account));
+		}
+	}
+
+	// Job 23: the login counts the daily login mission (MissionList at login); the mission screen
+	// (LobbyScene.PushMissionBtn) opens on the daily tab, whose take-all asks for the daily
+	// missions' rewards: they go to the mailbox and the mission is marked rewarded.
+	[Fact]
+	public void DailyMissionRewardGoesToTheMailbox()
+	{
+		Account account = LogInToLobby();
+		Lobby().PushMissionBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MissionUI/Scroll/Grid/Item") != null));
+		Assert.True(Child("PF_MissionUI", "Tab_Daily/Check").activeSelf);
+		Assert.True(Child("PF_MissionUI", "Tab_Daily/New").activeSelf);
+		Assert.False(Child("PF_MissionUI", "Tab_Weekly/New").activeSelf);
+		Assert.True(Child("PF_MissionUI", "Btn_GetAllReward").GetComponent<UIButton>().isEnabled);
+
+		EngineHost.Click("UI Root/Camera/PF_MissionUI/Btn_GetAllReward");
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetMissionInfo(1).bGetReward));
+		Assert.False(PlayerDataManager.GetMissionInfo(2).bGetReward);
+		Assert.False(Child("PF_MissionUI", "Tab_Daily/New").activeSelf);
+		Assert.True(MailBoxUI.IsForceNewMark());
+		lock (Program.Sync)
+		{
+			Mail reward = Assert.Single(Program.Social.Mails(account));
+			Assert.Equal((int)EnumDefine.MailT.GOLD, reward.Type);
+			Assert.Equal(100, reward.Value);
+		}
+	}
+
+	// Job 21: the friend screen finds a player by nickname and asks it to be friends (InviteFriend,
+	// then the chat server passes the request on); the other player's acceptance comes back over the
+	// chat server and lists it as a friend, to whom friend points go as mail.
+	[Fact]
+	public void FriendRequestAcceptanceAndFriendPoints()
+	{
+		Account account = LogInToLobbyWithChat();
+		Account other = OtherPlayer("FriendB");
+		using (ChatPeer otherChat = new ChatPeer(other))
+		{
+			GameObject friendUI = Lobby().GetFriendUI();
+			friendUI.SetActive(true);
+			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_MakeFriend");
+			Game.RunUntil(() => false, 0.1f);
+			Child("PF_FriendUI_SE", "MakeFriend/Input_NickName").GetComponent<UIInput>().value = "FriendB";
+			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/MakeFriend/Btn_Find");
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/MakeFriend/FoundScroll/Grid/FoundItem") != null));
+
+			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/MakeFriend/FoundScroll/Grid/FoundItem/Btn_Request");
+			UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+			Packet.FriendInviteCallReq invite = otherChat.Receive<Packet.FriendInviteCallReq>(Packet.CMD.C_MESSENGER_INVITE_CALL);
+			Assert.Equal(account.Nickname, invite.info.nm);
+			Assert.Equal((uint)account.Id, invite.info.id);
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/MakeFriend/FoundScroll/Grid/FoundItem") == null));
+
+			// The other player accepts, and its client tells this one over the chat server.
+			JsonData accepted = AskServer(Command.AcceptFriend, new { acctid = other.Id, acceptid = account.Id });
+			Assert.Equal(1, (int)accepted["result"]);
+			Packet.FriendAcceptCallReq accept = new Packet.FriendAcceptCallReq();
+			accept.nickname = account.Nickname;
+			accept.expiredtm = (uint)(int)accepted["expiretm2"];
+			accept.info = new Packet.tRFriendData();
+			accept.info.id = (uint)other.Id;
+			accept.info.nm = other.Nickname;
+			accept.info.pp = string.Empty;
+			accept.info.guildname = string.Empty;
+			otherChat.Send(Packet.CMD.C_MESSENGER_ACCEPT_CALL, accept);
+		}
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGameFriendInfoList().Exists(f => f.m_Id == other.Id)));
+
+		EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_GameList");
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/GameList/Scroll/Grid/Item") != null));
+		GameObject give = EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/GameList/Scroll/Grid/Item/Btn_GiveFSPoint");
+		Assert.True(give.GetComponent<UIButton>().isEnabled);
+		EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/GameList/Scroll/Grid/Item/Btn_GiveFSPoint");
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGameFriendInfoList().Find(f => f.m_Id == other.Id).m_FriendShipCoolTime > 0));
+		// Sending friend points finishes the daily friendship mission: its banner shows.
+		GameObject banner = UIManager.GetCommonUI(UIManager.CommonUI.MissionCompleteUI);
+		Assert.True(banner.activeSelf);
+		Assert.Equal("Friendship", banner.transform.Find("Label_Name").GetComponent<UILabel>().text);
+		lock (Program.Sync)
+		{
+			Mail points = Assert.Single(Program.Social.Mails(other));
+			Assert.Equal((int)EnumDefine.MailT.FSPOINT, points.Type);
+			Assert.Equal(account.Nickname, points.FromName);
+		}
+	}
+
+	// Job 20: the lobby's line chat opens the chat window; its group panel makes a group on the chat
+	// server (Popup_MakeGroupUI), which takes the next slot, the group's lines go between its
+	// members both ways, and its host disbands it from the group info; channel lines reach all.
+	[Fact]
+	public void ChatGroupIsMadeAndCarriesItsMembersLines()
+	{
+		Account account = LogInToLobbyWithChat();
+		Account other = OtherPlayer("GroupB");
+		int groups = PlayerDataManager.GetGroupChatList().Count;
+		using (ChatPeer otherChat = new ChatPeer(other))
+		{
+			Lobby().m_LineChatUIScript.PushChat_FullBtn();
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group") != null));
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Btn_MakeGroup");
+			Game.RunUntil(() => false, 0.1f);
+			Child("PF_ChatUI_TownFull", "05_Chat_Group/Popup_MakeGroup/Input_Name").GetComponent<UIInput>().value = "Raiders";
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Popup_MakeGroup/Btn_Confirm");
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGroupChatList().Count == groups + 1));
+			ChatGroupInfo group = PlayerDataManager.GetGroupChatList()[groups];
+			Assert.Equal("Raiders", group.m_strGroupName);
+			Assert.Equal(account.Id, group.m_iHostAccountID);
+			string slot = "05_Chat_Group/Slot_" + groups;
+			Assert.True(Child("PF_ChatUI_TownFull", slot).activeSelf);
+			Assert.Equal("Raiders", Child("PF_ChatUI_TownFull", slot + "/Label_Name").GetComponent<UILabel>().text);
+
+			// The other player joins the group; this player picks its slot and talks.
+			Packet.AcceptGroupReq join = new Packet.AcceptGroupReq();
+			join.roomid = (uint)group.m_iGroupID;
+			otherChat.Send(Packet.CMD.C_GROUP_ACCEPT_REQ, join);
+			otherChat.Receive<Packet.AcceptGroupAns>(Packet.CMD.C_GROUP_ACCEPT_REQ);
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/" + slot);
+			Child("PF_ChatUI_TownFull", "05_Chat_Group/Input_Talk").GetComponent<UIInput>().value = "hello";
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Btn_Talk");
+			Packet.GroupChatReq line = otherChat.Receive<Packet.GroupChatReq>(Packet.CMD.C_GROUP_CHAT_REQ);
+			Assert.Equal(account.Nickname, line.nickname);
+			Assert.Equal("hello", line.message);
+
+			Packet.GroupChatReq answer = new Packet.GroupChatReq();
+			answer.roomid = (uint)group.m_iGroupID;
+			answer.nickname = other.Nickname;
+			answer.message = "hi";
+			otherChat.Send(Packet.CMD.C_GROUP_CHAT_REQ, answer);
+			UILabel groupLines = Child("PF_ChatUI_TownFull", "05_Chat_Group/TextList_" + groups).GetComponent<UILabel>();
+			Assert.True(Game.RunUntil(() => groupLines.text.Contains("GroupB : hi")));
+			Assert.Contains(account.Nickname + " : hello", groupLines.text);
+
+			// The host opens the group's info (its slot again) and disbands it: gone for both.
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/" + slot);
+			Assert.True(Child("PF_ChatUI_TownFull", "05_Chat_Group/GroupInfo/Btn_Dissolve").activeSelf);
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/GroupInfo/Btn_Dissolve");
+			UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+			Assert.Equal(join.roomid, otherChat.Receive<Packet.DisbandGroupReq>(Packet.CMD.C_GROUP_DISBAND_REQ).roomid);
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGroupChatList().Count == groups));
+			Assert.False(Child("PF_ChatUI_TownFull", slot).activeSelf);
+			Assert.False(Child("PF_ChatUI_TownFull", "05_Chat_Group/GroupInfo").activeSelf);
+
+			// Channel lines go to everyone on the channel, the sender too.
+			Child("PF_ChatUI_TownFull", "01_Chat_Channel/Input_Talk").GetComponent<UIInput>().value = "anyone";
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/01_Chat_Channel/Btn_Talk");
+			Assert.Equal("anyone", otherChat.Receive<Packet.ChannelChattingReq>(Packet.CMD.C_CHANNEL_CHATTING_REQ).message);
+			UILabel channelLines = Child("PF_ChatUI_TownFull", "01_Chat_Channel/TextList").GetComponent<UILabel>();
+			Assert.True(Game.RunUntil(() => channelLines.text.Contains(account.Nickname + " : anyone")));
+		}
+	}
+
+	// Job 30: the lobby's roulette has the day's free spin the login gave; its prize goes to the
+	// mailbox and shows once the wheel's stop animation ends. A ruby spin the player cannot pay for
+	// (RTINFO price) is not sent.
+	[Fact]
+	public void RouletteFreeSpinPrizeGoesToTheMailboxAndRubySpinNeedsRubies()
+	{
+		Account account = LogInToLobby();
+		Assert.Equal(1, PlayerDataManager.GetRouletteCount());
+		Lobby().PushRouletteBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinFree") != null));
+		Assert.False(Child("PF_PopUp_Roulette", "Btn_SpinRuby").activeSelf);
+
+		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinFree");
+		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetRouletteCount() == 0));
+		// The end of the wheel's stop animation (its animation event).
+		EngineHost.Find("UI Root/Camera/PF_PopUp_Roulette").SendMessage("AnimationNoti");
+		Assert.True(Child("PF_PopUp_Roulette", "WinPopup").activeSelf);
+		Assert.True(Child("PF_PopUp_Roulette", "Btn_SpinRuby").activeSelf);
+		string prize = Child("PF_PopUp_Roulette", "WinPopup/Reward/Label_Name").GetComponent<UILabel>().text;
+		lock (Program.Sync)
+		{
+			Assert.Equal(prize, Assert.Single(Program.Social.Mails(account)).FromName);
+		}
+
+		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/WinPopup/Btn_Confirm");
+		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinRuby");
+		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+		Game.RunUntil(() => false, 0.3f);
+		lock (Program.Sync)
+		{
+			Assert.Single(Program.Social.Mails(account));
+			Assert.Equal(0, account.Ruby);
+		}
+	}
+}
