@@ -1,7 +1,6 @@
 // Jobs 24-28 (shop and gacha, inventory and item growth, skills, costumes, pets) through the game's
 // own code: the lobby's button method -> the screen -> HttpSendHelper -> the server stand-in -> the
 // WaitFor_ handler -> the screen and PlayerDataManager, in the host's lobby scene.
-using System;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -35,6 +34,9 @@ public class Job24To28Tests
 		HttpSendHelper.Instance.SendMsg_Login(account.Id, string.Empty, EnumDefine.JobT.None, string.Empty);
 		Assert.True(Game.RunUntil(() => !MailBoxUI.GetMailList().Contains(mark), 10f));
 	}
+
+	// The lobby's item list (Inven_InventoryUI), in its inventory panel.
+	const string InventoryList = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI";
 
 	static LobbyScene Lobby
 	{
@@ -99,18 +101,27 @@ public class Job24To28Tests
 			Assert.Equal(900, account.Ruby);
 			Assert.Single(account.Items, i => i.Code == 5001);
 		}
+
+		// The gacha stage's summon plays, then the pet's reveal shows it with its OK button.
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_Popup_PetSummonResultUI/Btn_OK") != null, 5f));
+		GameObject result = EngineHost.Find("UI Root/Camera/PF_Popup_PetSummonResultUI");
+		Assert.Equal(5001, result.GetComponent<Popup_PetSummonResultUI>().GetCurBaseItem().GetId());
 	}
 
-	// Gives the account one item of that code on the server, as a reward would, and logs in again
-	// so the game lists it.
+	// Gives the account one item of that code of the item table on the server, as a reward would,
+	// and logs in again so the game lists it.
 	static void GiveItem(Account account, int code)
 	{
+		ItemData row = FileManager.findItemFromId(code);
 		lock (Program.Sync)
 		{
 			Item item = new Item();
 			item.Id = account.NextItemId++;
 			item.Code = code;
-			item.Grade = 1;
+			item.Job = row.Job;
+			item.Parts = row.Parts;
+			item.Grade = row.Grade;
+			item.Quality = row.Quality;
 			account.Items.Add(item);
 		}
 		LogInAgain(account);
@@ -128,8 +139,7 @@ public class Job24To28Tests
 
 		Lobby.PushInventoryBtn();
 		Game.RunUntil(() => false, 0.1f);
-		{ GameObject g = UIHelper.GetInven_GeneralInvenUI(); System.Console.WriteLine("DBG gen " + (g == null ? "null" : g.name + " active " + g.activeInHierarchy + " comps " + string.Join(",", System.Array.ConvertAll(g.GetComponents<Component>(), c => c.GetType().Name)))); }
-		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI/ScrollView/Grid/PF_Inven_Item"));
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Decomp"));
 		ConfirmPopup();
@@ -141,6 +151,94 @@ public class Job24To28Tests
 		lock (Program.Sync)
 		{
 			Assert.DoesNotContain(account.Items, i => i.Code == 1011);
+		}
+
+		// The next login lists the powder among the instance items once (WaitFor_InstanceItemList
+		// empties that list, ItemGroupT.Min, before filling it).
+		LogInAgain(account);
+		Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance), i => i.GetId() == 8001);
+		Assert.Empty(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
+	}
+
+	// Job 27: a costume put on from the costume tab of the arranging inventory (which the shop
+	// opens when the costume inventory is full, Shop_UnitUI.GoInvenUIFunc): its pop-up's equip
+	// button sends EquipCostumeItem for the slot of its part (ItemData 2011: the warrior's top),
+	// and the reply puts it in the hero's costume slot.
+	[Fact]
+	public void CostumePutOnFromInventoryFillsTheHerosSlot()
+	{
+		Account account = LogInToLobby();
+		GiveItem(account, 2011);
+		_BaseItem costume = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Costume)[0];
+
+		UIHelper.ShowInvenArrangeUI(EnumDefine.ItemGroupT.Costume);
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("UI Root/Camera/Anchor(Center)/PF_Inven_GeneralIvenUI/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Equip"));
+
+		PlayerDataManager.HeroInfo hero = PlayerDataManager.GetHeroInfo(EnumDefine.JobT.WR);
+		Assert.True(Game.RunUntil(() => hero.m_CostumeEquip[(int)EnumDefine.ChEquipT.UP] == costume.GetUid()));
+		lock (Program.Sync)
+		{
+			Assert.Equal((int)EnumDefine.ChEquipT.UP, account.FindItem(costume.GetUid()).Slot);
+		}
+	}
+
+	// Job 28: a pet put on from the pet screen: the pet list's pet opens its info pop-up, whose
+	// equip button asks the pet screen for a slot; the first slot sends EquipPet, and the reply
+	// puts the pet in the hero's first pet slot (the lobby then shows it beside the hero).
+	[Fact]
+	public void PetPutOnFromPetScreenFillsTheHerosSlot()
+	{
+		Account account = LogInToLobby();
+		GiveItem(account, 5001);
+		_BaseItem pet = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet)[0];
+
+		Lobby.PushPetBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_Popup_PetInfoUI/RightDetail/Btn_Equip"));
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Pet_MainUI/SelectPetSlot/Slot_01"));
+
+		PlayerDataManager.HeroInfo hero = PlayerDataManager.GetHeroInfo(EnumDefine.JobT.WR);
+		Assert.True(Game.RunUntil(() => hero.m_PetEquip[0] == pet.GetUid()));
+		lock (Program.Sync)
+		{
+			Item worn = account.FindItem(pet.GetUid());
+			Assert.Equal(0, worn.Slot);
+			Assert.Equal((int)EnumDefine.JobT.WR, worn.Job);
+		}
+	}
+
+	// Job 24: gold bought for rubies in the general shop's gold tab (the lobby's shop button, then
+	// the shop box's general shop): the tile asks and buys (Shop), and the reply reaches the shop
+	// screen (ShopT.Shop, the kind Shop_UnitUI sends for a shop tile), which sets the rubies and
+	// gold the server has (ShopData 7001: 1000 gold for 10 rubies).
+	[Fact]
+	public void GoldBoughtForRubiesInShopReachesTheShopScreen()
+	{
+		Account account = LogInToLobby();
+		lock (Program.Sync)
+		{
+			account.Ruby = 100;
+		}
+		LogInAgain(account);
+
+		Lobby.PushShopBtn();
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_NormalShop"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_ShopUI_InLobby/Tabs/Gold/Deactive"));
+		Assert.True(EngineHost.Click("PF_ShopUI_InLobby/ScrollView/Grid/Item/Btn_Purchase"));
+		ConfirmPopup();
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetRuby() == 90));
+		Assert.Equal(2000, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Assert.Equal(90, account.Ruby);
+			Assert.Equal(2000, account.Gold);
 		}
 	}
 }

@@ -1488,6 +1488,32 @@ public static class FileManager
 	}
 
 	/// <summary>
+	/// The face sprite of a job for a 1-based customize index; string.Empty without a row.
+	/// </summary>
+	public static string findChFaceUIData(int index, EnumDefine.JobT jobT)
+	{
+		ChHairFaceUIData data = m_ChHairFaceUITraits.m_List.Find(x => x.ID == index);
+		if (data == null)
+		{
+			return string.Empty;
+		}
+
+		if (jobT == EnumDefine.JobT.WR)
+		{
+			return data.WR_Face;
+		}
+		if (jobT == EnumDefine.JobT.AC)
+		{
+			return data.AC_Face;
+		}
+		if (jobT == EnumDefine.JobT.WZ)
+		{
+			return data.WZ_Face;
+		}
+		return string.Empty;
+	}
+
+	/// <summary>
 	/// Number of customize rows that have a hair sprite.
 	/// </summary>
 	public static int GetChHairUIDataNum()

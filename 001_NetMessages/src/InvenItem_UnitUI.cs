@@ -304,6 +304,21 @@ public class InvenItem_UnitUI : MonoBehaviour
 			}
 		}
 
+		// A pet of the pet list opens its info with the actions (equip, growth...); the pet view of
+		// StrengthItem_UnitUI hides them (SetHideActionBtn), which leaves no way to put a pet on.
+		if (m_InvenDspT == Inven_InventoryUI.DisplayT.PET && m_BaseItem.GetItemType() == EnumDefine.ItemT.Pet)
+		{
+			GameObject petInfoUI = UIHelper.GetPopUpPetInfoUI();
+			if (petInfoUI != null)
+			{
+				SndManager.PlaySnd(33);
+				petInfoUI.SetActive(true);
+				petInfoUI.SendMessage("SetInfo", m_BaseItem);
+				petInfoUI.SendMessage("SetRightViewT", Popup_PetInfoUI.RightViewT.DetailInfo);
+			}
+			return;
+		}
+
 		if (m_StrengthItem != null)
 		{
 			m_StrengthItem.PushSelf();

@@ -7,6 +7,5 @@ public static class SDebug
 {
 	public static void Log( System.Object message )
 	{
-		System.Console.Error.WriteLine("[SDebug] " + message); // LOGIN-TEMP
 	}
 }

@@ -39,7 +39,8 @@ public static class UIHelper
 	public static Color m_ShopRouletteTitleColorU;
 	public static Color m_ShopRouletteTitleColorD;
 
-	const int SHOP_PRODUCT_COLOR_NUM = 8;
+	// Shop_UnitUI indexes the product colour tables by ShopProductT value.
+	const int SHOP_PRODUCT_COLOR_NUM = (int)EnumDefine.ShopProductT.Max;
 	const int SHOP_PRICE_COLOR_NUM = 8;
 	#endregion
 
@@ -384,7 +385,7 @@ public static class UIHelper
 
 		for (int i = 0; i < SHOP_PRODUCT_COLOR_NUM; ++i)
 		{
-			Color c = baseColors[i];
+			Color c = baseColors[i % baseColors.Length];
 			m_ShopBGColor[i] = c;
 			m_ShopTopLineColor[i] = new Color(Mathf.Min(c.r + 0.3f, 1f), Mathf.Min(c.g + 0.3f, 1f), Mathf.Min(c.b + 0.3f, 1f));
 			m_ShopTitleBGColor[i] = new Color(c.r * 0.6f, c.g * 0.6f, c.b * 0.6f);

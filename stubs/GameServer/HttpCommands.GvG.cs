@@ -257,8 +257,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The day's event answer with the guild match step and the siege state and their time
-		/// left.
+		/// The day's event answer with the running season events (SeasonEvents), the guild match
+		/// step and the siege state and their time left.
 		/// </summary>
 		HttpReply EventDay(JsonData request)
 		{
@@ -267,6 +267,13 @@ namespace GameServer
 				return HttpReply.Error(StatusNoAccount);
 
 			EventDayAns ans = (EventDayAns)HttpAnswers.Generic(Command.EventDay, request, account);
+			foreach (tEventData running in SeasonEvents())
+			{
+				tEventData2 seasonEvent = HttpAnswers.Blank<tEventData2>();
+				seasonEvent.id = running.id;
+				seasonEvent.sec = running.sec;
+				ans.seasonevt.Add(seasonEvent);
+			}
 			ans.gs = (int)GvG.Step;
 			ans.gt = GvG.StepSecondsLeft;
 			ans.ss = (int)GvG.SiegeState;

@@ -1,7 +1,8 @@
-// Stands in for the game server's skill, shop, item growth, costume and pet commands: learning
-// skills (LearnSkill 390, SkillList 314), buying from the shop and the gacha (Shop 330), and the
-// equipment of costumes and pets, over each account's ItemRecord and items. Prices, products and
-// skill levels come from the client's tables in the data folder (SkillTreeJobData_<job>,
+// Stands in for the game server's skill, shop, item, costume and pet commands: learning skills
+// (LearnSkill 390, SkillList 314), buying from the shop and the gacha (Shop 330), the login chain's
+// item list of each inventory group (instance, rune, costume, pet), salvaging parts (SalvageItem)
+// and putting costumes and pets on and off, over each account's ItemRecord and items. Prices,
+// products and skill levels come from the client's tables in the data folder (SkillTreeJobData_<job>,
 // SkillBaseData, ShopData, ItemData), as the real server reads the same sheets.
 using System;
 using System.Collections.Generic;
@@ -240,8 +241,8 @@ namespace GameServer
 
 		/// <summary>
 		/// One purchase of a ShopData row: its price is taken in the row's currency (gold, ruby,
-		/// friend points, or a stack of the row's price item); currency products add to the
-		/// account's total, the others give ProductNum of the row's item. Real-money rows are not
+		/// friend points, or a stack of the row's price item); currency products (gold, ruby, torches,
+		/// horns) add to the account's total, the others give ProductNum of the row's item. Real-money rows are not
 		/// sold here (not paid). The answer carries the new total of the price currency (inmoney),
 		/// of the product currency (outmoney) and the items given.
 		/// </summary>
@@ -288,6 +289,10 @@ namespace GameServer
 			ShopAns ans = HttpAnswers.Blank<ShopAns>();
 			switch (row.ProductT)
 			{
+				case EnumDefine.ShopProductT.Min:
+					account.Gold += row.ProductNum + row.BonusNum;
+					ans.outmoney = account.Gold;
+					break;
 				case EnumDefine.ShopProductT.RUBY:
 					account.Ruby += row.ProductNum + row.BonusNum;
 					ans.outmoney = account.Ruby;
@@ -304,9 +309,10 @@ namespace GameServer
 					global::ItemData product = ItemRow(row.ItemID);
 					if (product == null)
 						return HttpReply.Error(StatusNotInSheet);
-					foreach (Item item in GiveItems(account, product, Math.Max(1, row.ProductNum)))
+					int count = Math.Max(1, row.ProductNum);
+					foreach (Item item in GiveItems(account, product, count))
 					{
-						ans.outitem.Add(ItemData(item));
+						ans.outitem.Add(Given(item, product.StackC > 1 ? count : 1));
 					}
 					break;
 			}
@@ -351,7 +357,7 @@ namespace GameServer
 			ans.itemid = part.Id;
 			foreach (Item item in GiveItems(account, powder, Math.Max(1, part.Grade)))
 			{
-				ans.ritems.Add(ItemData(item));
+				ans.ritems.Add(Given(item, Math.Max(1, part.Grade)));
 			}
 			return HttpReply.Ok(ans);
 		}
@@ -500,6 +506,16 @@ namespace GameServer
 				given.Add(NewItem(account, row));
 			}
 			return given;
+		}
+
+		/// <summary>
+		/// An item as an answer lists what was given: dsc is how many of it came now.
+		/// </summary>
+		static tItemData Given(Item item, int count)
+		{
+			tItemData data = ItemData(item);
+			data.dsc = count;
+			return data;
 		}
 
 		static Item NewItem(Account account, global::ItemData row)

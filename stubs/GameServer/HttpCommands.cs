@@ -95,6 +95,7 @@ namespace GameServer
 			AddModeHandlers();
 			AddItemHandlers();
 			AddLobbyHandlers();
+			AddOptionHandlers();
 		}
 
 		/// <summary>
@@ -319,6 +320,7 @@ namespace GameServer
 			info.torch = account.Torch;
 			info.horn = account.Horn;
 			info.ur = account.Leaving ? 1 : 0;
+			info.pf = AccountOptions.ProfileImageOf(account);
 			info.rc = Social.FreeSpins(account);
 			// One count per step-up gacha kind, each followed by ';' (WaitFor_Login reads Max of them).
 			info.sug = string.Empty;

@@ -57,6 +57,8 @@ namespace GameServer
 		const uint TownCount = 5;
 		// The chat server's and town server's answer for success (TcpChatNetworkHandler.RESULT_SUCCESS).
 		const uint ChatSuccess = 200;
+		// The team battle's entry type the team PvP screen creates its room with (PvpTeamUI).
+		const uint TeamEntryType = 5;
 
 		readonly List<TcpSession> m_Sessions = new List<TcpSession>();
 		readonly List<TcpRoom> m_Rooms = new List<TcpRoom>();
@@ -456,8 +458,11 @@ namespace GameServer
 				}
 				case CMD.C_PVP_CREATE_ROOM:
 				{
+					// PvpTeamUI asks with the team battle's entry type (5, as PvPBuyTicket's); the
+					// room is a team battle room (TcpPvPNetworkHandler.PvPCreateRoomHandler opens
+					// the team wait room for GameModeT.PVP_TEAM).
 					PvPCreateRoomReq req = Request<PvPCreateRoomReq>(session, command, body);
-					TcpRoom room = NewRoom(session, true, req.gametype);
+					TcpRoom room = NewRoom(session, true, req.gametype == TeamEntryType ? (uint)EnumDefine.GameModeT.PVP_TEAM : req.gametype);
 					PvPCreateRoomAns ans = new PvPCreateRoomAns();
 					ans.roomid = room.Id;
 					ans.gametype = room.GameType;

@@ -23,6 +23,12 @@ public static class HostScenes
 		new[] { "08_TownScene", "_TownScene", "TownScene" },
 		new[] { "09_CharacterSelectScene", "_CharacterSelectScene", "CharacterSelectScene" },
 		new[] { "10_GVGReadyScene", "_GVGReadyScene", "GVGReadyScene" },
+		// The map designers' scene (not in the game's build; named after its script): a hero to walk the
+		// map with, offline.
+		new[] { "MapDesignScene", "_MapDesignScene", "MapDesignScene" },
+		// The developers' test scenes, each with the two buttons that switch between them.
+		new[] { "03_LobbyScene_Test", "_LobbyScene_Test", "LobbyScene_Test" },
+		new[] { "GameScene_Test", "_LobbyScene_Test", "LobbyScene_Test" },
 	};
 
 	// Further objects of a scene that its scripts look up by name: "path: ComponentType, ..." and the
@@ -177,7 +183,75 @@ public static class HostScenes
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Face: UIScrollView", "" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Face/Grid: UIGrid", "" },
 		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Game: InfinityTowerScene_Game", "" },
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Result: InfinityTowerScene_Result", "" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Result: InfinityTowerScene_Result", "",
+			"m_ResultUIObj = UI Root/Camera/Panel_InfinityTowerResult" },
+		// The tower's result (InfinityTowerScene_Result.RecvGameEnd; InfinityTowerScene hides it in
+		// Awake): the run's score, best score, gold and floor, retry and OK.
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene", "", "m_ResultUI = UI Root/Camera/Panel_InfinityTowerResult" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult: InfinityTowerResultUI", "",
+			"m_ResultUI = UI Root/Camera/Panel_InfinityTowerResult/Result", "m_PlayEndUI = UI Root/Camera/Panel_InfinityTowerResult/PlayEnd" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_OK: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushOKBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_Retry: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushRetryBtn" },
+		// The battle, as in 04_GameScene: the camera rig, the heroes' AI controllers (active objects
+		// under an inactive holder, as prefabs), the name plates and the battle UI that
+		// UIManager.InitInfinityTowerScene and the heroes find by name.
+		new[] { "05_InfinityTowerScene", "MainCamObj: GameCamera", "" },
+		new[] { "05_InfinityTowerScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
+		new[] { "05_InfinityTowerScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
+		new[] { "05_InfinityTowerScene", "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
+		new[] { "05_InfinityTowerScene", "-_InfinityTowerScene/_Prefabs", "" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
+			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_2",
+			"m_MiniShopBuffObjs = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3",
+			"m_SprMiniShopBuffImg = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3/Img",
+			"m_BuffDebuffObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5",
+			"m_SprBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Img",
+			"m_SprVariationBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Variation",
+			"m_LabelBuffCoolTime = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/CoolTime" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(Center)/ComboUI", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0", "functionName = OnPressBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1", "functionName = OnPressBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2", "functionName = OnPressBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3", "functionName = OnPressBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
+			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = _InfinityTowerScene", "callWhenFinished = OnAlphaReady" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
+		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
 		// The PvP battle: the same camera rig, AI controllers, name plates and battle UI as 04_GameScene.
 		new[] { "06_PvPScene", "MainCamObj: GameCamera", "" },
@@ -214,6 +288,17 @@ public static class HostScenes
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn", "" },
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
+		// The guild match ready screen: three places per guild, each with one job portrait per job
+		// (EnumDefine.JobT order).
+		new[] { "10_GVGReadyScene", "_GVGReadyScene", "",
+			"m_MyInfoObjs = UI Root/Camera/Mine/Member_1, UI Root/Camera/Mine/Member_2, UI Root/Camera/Mine/Member_3",
+			"m_EnemyInfoObjs = UI Root/Camera/Enemy/Member_1, UI Root/Camera/Enemy/Member_2, UI Root/Camera/Enemy/Member_3",
+			"m_MyJobProfileObj_1 = UI Root/Camera/Mine/Member_1/Job_WR, UI Root/Camera/Mine/Member_1/Job_AC, UI Root/Camera/Mine/Member_1/Job_WZ",
+			"m_MyJobProfileObj_2 = UI Root/Camera/Mine/Member_2/Job_WR, UI Root/Camera/Mine/Member_2/Job_AC, UI Root/Camera/Mine/Member_2/Job_WZ",
+			"m_MyJobProfileObj_3 = UI Root/Camera/Mine/Member_3/Job_WR, UI Root/Camera/Mine/Member_3/Job_AC, UI Root/Camera/Mine/Member_3/Job_WZ",
+			"m_EnemyJobProfileObj_1 = UI Root/Camera/Enemy/Member_1/Job_WR, UI Root/Camera/Enemy/Member_1/Job_AC, UI Root/Camera/Enemy/Member_1/Job_WZ",
+			"m_EnemyJobProfileObj_2 = UI Root/Camera/Enemy/Member_2/Job_WR, UI Root/Camera/Enemy/Member_2/Job_AC, UI Root/Camera/Enemy/Member_2/Job_WZ",
+			"m_EnemyJobProfileObj_3 = UI Root/Camera/Enemy/Member_3/Job_WR, UI Root/Camera/Enemy/Member_3/Job_AC, UI Root/Camera/Enemy/Member_3/Job_WZ" },
 		// The match screen's camera moves (PvPMatchCamera on the camera group) and both sides' job
 		// portraits, one per job (EnumDefine.JobT order).
 		new[] { "07_PvPMatchScene", "MainCamObj: PvPMatchCamera", "" },
@@ -244,7 +329,15 @@ public static class HostScenes
 		// The lobby's menu and inventory panels, which the mail, mission and friend answers tell of
 		// a change (HttpHandler.WaitFor_PostBoxReward finds them under the UI camera).
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu: BaseBottomMenuUI", "",
-			"m_JobProfileObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/WR, UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/AC, UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/WZ" },
+			"m_JobProfileObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/WR, UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/AC, UI Root/Camera/Panel_UI_02_BaseBottomMenu/JobProfile/WZ",
+			"m_TownBtnObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town" },
+		// The lobby's own buttons: town, character screen (bottom menu) and options (top menu).
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushTownBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Character: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushCharacterBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Setting: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushOptionBtn" },
 		// The bottom menu's guild button, its battle button and the battle sub-menu it opens, with the
 		// arena (1:1 and team PvP: LobbyScene.PushArenaBtn puts its popup under it) and the guild
 		// siege buttons (GvGSiegeLobbyBtn shows the siege state on its icon).
@@ -271,6 +364,16 @@ public static class HostScenes
 		// The item list is preloaded there (GeneralDefine.m_UsePreLoadUIInLobby: LobbyScene.GetInven_GeneralInvenUI
 		// returns the scene's own).
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI < UIs/__Basic/__LobbySceneUI/InventoryUI/PF_Inven_GeneralIvenUI", "m_Inven_GeneralInvenUI" },
+		// The center anchor the item list moves to as the arranging inventory (Inven_InventoryUI.SetArrangeInvenT).
+		new[] { "03_LobbyScene", "UI Root/Camera/Anchor(Center)", "" },
+		// The shop button's choice of the general and the event shop (PopUp_ShopBoxUI).
+		new[] { "03_LobbyScene", "-UI Root/Camera/PF_PopUp_ShopBoxUI: PopUp_ShopBoxUI", "m_PopUpShopBoxUI" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_NormalShop: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushGeneralShopBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_EventShop: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushEventShopBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_Close: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_PopUp_ShopBoxUI", "functionName = PushCloseBtn" },
 		// The lobby's top menu (LobbyScene.Start finds the three panels under the UI camera by name;
 		// BaseTopMenuUI.Awake finds its counters by path) and the cinema skip button
 		// (UIManager.InitLobbyScene).
@@ -292,6 +395,30 @@ public static class HostScenes
 			"m_LobbyMap = _LobbyScene/LobbyMap",
 			"m_RefChapterCamObjs = _LobbyScene/CamRefs/Chapter_1, _LobbyScene/CamRefs/Chapter_2, _LobbyScene/CamRefs/Chapter_3, _LobbyScene/CamRefs/Chapter_4, _LobbyScene/CamRefs/Chapter_5",
 			"m_PetDummys = _LobbyScene/LobbyMap/PetDummy_0, _LobbyScene/LobbyMap/PetDummy_1, _LobbyScene/LobbyMap/PetDummy_2, _LobbyScene/LobbyMap/PetDummy_3, _LobbyScene/LobbyMap/PetDummy_4, _LobbyScene/LobbyMap/PetDummy_5" },
+		// The town: the inventory panel (TownScene.Start hides it; GetInven_GeneralInvenUI loads the item
+		// list under its center anchor).
+		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
+		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)", "" },
+		// The map design scene: the job its hero plays offline (MapDesignScene.m_JobType, set in the
+		// scene) and the battle camera that follows the hero.
+		new[] { "MapDesignScene", "_MapDesignScene", "", "m_JobType = AC" },
+		new[] { "MapDesignScene", "MainCamObj: GameCamera", "" },
+		// The test scenes' buttons (LobbyScene_Test).
+		new[] { "03_LobbyScene_Test", "UI Root/Camera/Btn_GameSceneTest: UIButtonMessage", "",
+			"target = _LobbyScene_Test", "functionName = PushGameSceneTest" },
+		new[] { "03_LobbyScene_Test", "UI Root/Camera/Btn_LobbySceneTest: UIButtonMessage", "",
+			"target = _LobbyScene_Test", "functionName = PushLobbySceneTest" },
+		new[] { "GameScene_Test", "UI Root/Camera/Btn_GameSceneTest: UIButtonMessage", "",
+			"target = _LobbyScene_Test", "functionName = PushGameSceneTest" },
+		new[] { "GameScene_Test", "UI Root/Camera/Btn_LobbySceneTest: UIButtonMessage", "",
+			"target = _LobbyScene_Test", "functionName = PushLobbySceneTest" },
+		// The battle's debug panel: its buttons dump the heroes' or the bosses' buffs, debuffs and
+		// passives into the chat and pause the game (BattleDebugUI).
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/BattleDebugUI: BattleDebugUI", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/BattleDebugUI/Btn_HeroState: UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopLeft)/BattleDebugUI", "functionName = OnPressHeroStateBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/BattleDebugUI/Btn_BossState: UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopLeft)/BattleDebugUI", "functionName = OnPressBossStateBtn" },
 	};
 
 	// The project's script execution order (Unity keeps it in the scripts' .meta files): scripts that

@@ -1,7 +1,7 @@
 // Stands in for the person at the phone: the host's input, a list of steps as taps and typing would
 // come, one step a line (from --input FILE and --step "STEP", in the order given; "#" starts a comment):
 //   wait N            let N seconds of frames pass (the host's clock, whatever Time.timeScale is)
-//   scene NAME        wait until the scene NAME is loaded
+//   scene NAME        wait until the scene NAME is loaded (and has run a frame)
 //   object PATH       wait until the object PATH (name or "A/B/C") is active
 //   click PATH        wait until the object PATH (name or "A/B/C") is active, then click it: what the
 //                     UI camera sends a clicked button (EngineHost.Click)
@@ -17,10 +17,14 @@ using System.Globalization;
 using System.IO;
 using UnityEngine;
 
-static class InputSteps
+public static class InputSteps
 {
 	static readonly Queue<string> s_Steps = new Queue<string>();
 	static double s_WaitEnd = -1;
+	// The scene the last frame ran in and how many frames it has run: a scene is on the screen once
+	// it has run one.
+	static string s_Scene;
+	static int s_SceneFrames;
 
 	public static bool QuitStep { get; private set; }
 
@@ -48,26 +52,23 @@ static class InputSteps
 	}
 
 	// Runs the steps that can run now (`played`: seconds of frames run); stops at the first one that has
-	// to wait.
-	static string s_DevLast; // LOGIN-TEMP
-	static void DevShow() // LOGIN-TEMP
-	{
-		if (Application.loadedLevelName != "04_GameScene" || ObjectManager.m_MyHeroScript == null) return;
-		string t = "zone " + StageManager.GetCurZoneIdx();
-		foreach (string z in new[] { "PF_Zone_1_0_0/Tutorial", "PF_Zone_1_0_1/Tutorial", "PF_Zone_1_0_2/Tutorial" })
-		{ GameObject g = EngineHost.Find(z); _BaseTrig trig = g == null ? null : g.GetComponent<_BaseTrig>(); if (trig != null) t += " " + trig.GetType().Name + ":" + trig.GetCurState(); }
-		t += " hero:" + ObjectManager.m_MyHeroScript.GetCurState() + " pos:" + ObjectManager.m_MyHero.transform.position.ToString().Replace("-0.0","0.0") + " mons:" + ObjectManager.m_Monsters.Count;
-		if (t != s_DevLast) Console.WriteLine("[dev] " + t);
-		s_DevLast = t;
-	}
-
+	// to wait, and after a tap, typing or thumb move (one a frame, as a hand gives them).
 	public static void Run(double played)
 	{
-		DevShow();
+		if (Application.loadedLevelName != s_Scene)
+		{
+			s_Scene = Application.loadedLevelName;
+			s_SceneFrames = 0;
+		}
+		else
+			s_SceneFrames++;
 		while (s_Steps.Count > 0 && !QuitStep && Try(s_Steps.Peek(), played))
 		{
-			Console.WriteLine("[Player] step " + s_Steps.Dequeue());
+			string step = s_Steps.Dequeue();
+			Console.WriteLine("[Player] step " + step);
 			s_WaitEnd = -1;
+			if (step.StartsWith("click ") || step.StartsWith("type ") || step.StartsWith("stick "))
+				break;
 		}
 	}
 
@@ -83,16 +84,13 @@ static class InputSteps
 				s_WaitEnd = played + double.Parse(rest, CultureInfo.InvariantCulture);
 			return played >= s_WaitEnd;
 		case "scene":
-			return Application.loadedLevelName == rest;
+			return Application.loadedLevelName == rest && s_SceneFrames > 0;
 		case "object":
 			return EngineHost.Find(rest) != null;
 		case "click":
 			return EngineHost.Click(rest);
 		case "type":
 			return Type(rest);
-		case "devload": // LOGIN-TEMP
-			EngineHost.LoadScene(rest);
-			return true;
 		case "stick":
 			return Stick(rest);
 		case "press":

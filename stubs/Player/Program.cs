@@ -1,7 +1,8 @@
 // Stands in for the Unity player: the host that runs the game's scripts. It knows which objects and
 // entry script each scene holds (HostScenes.cs; there are no scene files), loads 00_InitScene and runs
 // frames; the game's own code moves from scene to scene. Entry scripts are found by type name, so a scene whose
-// script is not in the build yet still loads (and says so).
+// script is not in the build yet still loads (and says so). It prints each scene it loads and each
+// HTTP request the game sends.
 // Usage: dotnet run --project stubs/Player -- [--seconds N] [--prefs DIR] [--fast] [--input FILE] [--step STEP]
 //   --seconds N   game seconds to run (default 60)
 //   --prefs DIR   folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs)
@@ -13,6 +14,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -49,6 +52,7 @@ static class Program
 
 		HostScenes.Register();
 		EngineHost.SceneLoaded += name => Console.WriteLine("[Player] scene " + name);
+		EngineHost.RequestSent += ShowRequest;
 
 		EngineHost.LoadScene("00_InitScene");
 		Stopwatch clock = Stopwatch.StartNew();
@@ -75,6 +79,14 @@ static class Program
 			return 1;
 		}
 		return 0;
+	}
+
+	// Each HTTP request the game sends: the command number of its PPJDT envelope (JSON).
+	static void ShowRequest(string url, byte[] body)
+	{
+		Match cmd = body == null ? Match.Empty : Regex.Match(Encoding.UTF8.GetString(body), "\"cmd\"\\s*:\\s*(\\d+)");
+		if (cmd.Success)
+			Console.WriteLine("[Player] http " + cmd.Groups[1].Value + " " + (Command)int.Parse(cmd.Groups[1].Value));
 	}
 
 	static string s_LastShown;

@@ -162,6 +162,20 @@ namespace UnityEngine
 		// builder can set their references first.
 		static readonly List<MonoBehaviour> s_PendingFill = new List<MonoBehaviour>();
 
+		// References a scene or prefab leaves empty on purpose (EngineHost.SetField with no value).
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, List<FieldInfo>> s_LeftEmpty = new System.Runtime.CompilerServices.ConditionalWeakTable<Component, List<FieldInfo>>();
+
+		internal static void LeaveEmpty(Component component, FieldInfo field)
+		{
+			s_LeftEmpty.GetOrCreateValue(component).Add(field);
+		}
+
+		static bool IsLeftEmpty(Component component, FieldInfo field)
+		{
+			List<FieldInfo> fields;
+			return s_LeftEmpty.TryGetValue(component, out fields) && fields.Contains(field);
+		}
+
 		// The placeholders of the components of one tree that wait for the end of a scene build.
 		internal static void FillPending(GameObject root)
 		{
@@ -285,7 +299,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (!Cloner.IsSerialized(f) || f.GetValue(mb) != null)
+						if (!Cloner.IsSerialized(f) || f.GetValue(mb) != null || IsLeftEmpty(mb, f))
 							continue;
 						object value = Placeholder(f.FieldType, f.Name, mb.m_GameObject);
 						if (value != null)

@@ -4,6 +4,7 @@
 //   LoadScene(name)             switch scenes now (Application.LoadLevel does it at the end of the frame):
 //                               objects not DontDestroyOnLoad are destroyed, then the scene is built.
 //   SceneLoaded                 event with the name of each scene loaded.
+//   RequestSent                 event with the url and body (null for a GET) of each WWW request made.
 //   SetExecutionOrder(script, n) the project's script execution order: scripts of a lower n run their
 //                               Start, Update... before the others in each frame (default 0).
 //   AddComponent(go, typeName)  adds the component type of that name (any loaded assembly); null when no
@@ -18,7 +19,8 @@
 //   SetField(c, field, text, objectAt)  sets a serialized field of a component from its text, as a
 //                               scene or prefab file holds it: an Object field takes the object at the
 //                               path `text` (objectAt finds it; a component field takes that object's
-//                               component of the field's type), an array of them "path, path, ...", other
+//                               component of the field's type; no text leaves it empty, with no
+//                               placeholder), an array of them "path, path, ...", other
 //                               fields (or an engine component's settable property, or the object's:
 //                               layer, tag) the text read as their type ("1, 2" for an array, "(x y z)"
 //                               for a Vector3). False when the component has no such field.
@@ -62,6 +64,14 @@ namespace UnityEngine
 		}
 
 		public static bool QuitRequested { get; internal set; }
+
+		public static event Action<string, byte[]> RequestSent;
+
+		internal static void OnRequestSent(string url, byte[] body)
+		{
+			if (RequestSent != null)
+				RequestSent(url, body);
+		}
 
 		public static event Action<string> SceneLoaded
 		{
@@ -130,6 +140,14 @@ namespace UnityEngine
 			object value;
 			if (type == typeof(string))
 				value = text;
+			else if (typeof(Object).IsAssignableFrom(type) && text.Length == 0)
+			{
+				// "field =" with nothing: the reference is left empty (None in the inspector), so it
+				// gets no placeholder.
+				value = null;
+				if (f != null)
+					Engine.LeaveEmpty(component, f);
+			}
 			else if (typeof(Object).IsAssignableFrom(type))
 			{
 				GameObject go = objectAt(text);

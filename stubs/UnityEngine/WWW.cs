@@ -27,6 +27,7 @@ namespace UnityEngine
 
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
+			EngineHost.OnRequestSent(url, postData);
 			m_Request = Run(url, postData, headers);
 		}
 
