@@ -1,7 +1,8 @@
 // What every test shares. The engine stand-in is one per process (static), so the tests run one at a
 // time. Game.Start() starts the game as the host does: the host's scenes (stubs/Player HostScenes),
 // 00_InitScene with its InitScene script, whose start-up loads the tables (FileManager.init in
-// InitSystem_Next) and the managers; then what the patch scene does (UIManager.Init_BundleUI) in the
+// InitSystem_Next) and the managers; then what the patch scene does (PatchScene: the patch address,
+// UIManager.Init_BundleUI, ObjectManager.LoadBattleEffSources, UIManager.LoadGeneralPrefabRes) in the
 // tests' own scene (the UI camera only), so the init scene does not move on to the logo.
 using System;
 using System.Collections.Generic;
@@ -9,6 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
@@ -27,6 +29,7 @@ public static class Game
 	static bool s_ServerStarted;
 	static Action s_SceneBuild;
 	static int s_Accounts;
+	static float s_SceneLoadedAt = -1f;
 
 	/// <summary>
 	/// Starts the game once per test run, with PlayerPrefs in a new temporary folder and the
@@ -53,6 +56,8 @@ public static class Game
 				s_SceneBuild();
 		});
 
+		EngineHost.SceneLoaded += delegate { s_SceneLoadedAt = Time.time; };
+
 		TextWriter error = Console.Error;
 		StringWriter captured = new StringWriter();
 		Console.SetError(captured);
@@ -65,7 +70,10 @@ public static class Game
 			throw new InvalidOperationException("the init scene did not finish its start-up");
 
 		LoadScene((Action)null);
+		NetworkHelper.patchUrl = NetworkHelper.cdnUrlStr;
 		UIManager.Init_BundleUI();
+		ObjectManager.LoadBattleEffSources();
+		UIManager.LoadGeneralPrefabRes();
 	}
 
 	/// <summary>
@@ -75,6 +83,13 @@ public static class Game
 	public static void LoadScene(string name)
 	{
 		Start();
+		// A scene loaded at the end of the last frame (by the game or by LoadScene) gets its first
+		// frame before it is left, as every scene does in the game: its scripts' Start would
+		// otherwise run in the frame that ends with the switch, and one that attaches the shared
+		// panels to its UI camera (UIManager.AttachCommonUIAll, after ResetScene's MoveRoot) would
+		// take them down with it.
+		for (int i = 0; i < 10 && Time.time == s_SceneLoadedAt; ++i)
+			EngineHost.RunFrame(1f / 30f);
 		ResetScene.LoadLevel(name, false);
 		EngineHost.RunFrame(1f / 30f);
 	}
@@ -95,8 +110,8 @@ public static class Game
 	/// <summary>
 	/// Starts the game and the game-server stand-in in this process on the ports of the shipped
 	/// ServerAddressData row 1 (each one that another run's server holds is moved to a free port),
-	/// and points the game at it as the title screen does with server select off
-	/// (TitleScene.CheckSelectServer).
+	/// points row 1 at where it listens (the title screen reads the row: TitleScene.CheckSelectServer)
+	/// and the game at it as the title screen does with server select off.
 	/// </summary>
 	public static void StartServer()
 	{
@@ -126,17 +141,29 @@ public static class Game
 		NetworkHelper.tcppvpport_ = ports["pvp"];
 		NetworkHelper.tcpiptown_ = address.TownIP;
 		NetworkHelper.tcpporttown_ = ports["town"];
+
+		address.Http = NetworkHelper.httpip_;
+		address.ChatPort = ports["chat"];
+		address.TownPort = ports["town"];
+		address.PvPPort = ports["pvp"];
+		address.PartyPort = ports["party"];
 	}
 
 	/// <summary>
-	/// Makes a new guest account with a hero of that job and logs it in, as the title screen's
-	/// guest path does: version check, CreateAccount, CreateNickName, ChoiceCharacter, whose reply
-	/// sends Login, whose reply starts the login list chain (StageList ... PostBoxList). Returns the
-	/// account id once the chain's last reply is handled, with PlayerDataManager holding the account.
+	/// Makes a new guest account with a hero of that job and logs it in, as a new start of the game
+	/// and the title screen's guest path do: in the tests' own scene (so no scene of an earlier test
+	/// takes part), with the chat socket closed and no login yet, then version check, CreateAccount,
+	/// CreateNickName, ChoiceCharacter, whose reply sends Login, whose reply starts the login list
+	/// chain (StageList ... PostBoxList, FriendList, which connects the chat socket). Returns the
+	/// account id once the chat server's connect answer is handled (the end of the login), with
+	/// PlayerDataManager holding the account.
 	/// </summary>
 	public static int LogIn(EnumDefine.JobT job = EnumDefine.JobT.WR)
 	{
 		StartServer();
+		LoadScene((Action)null);
+		CloseChat();
+		PlayerDataManager.SetRecvLoginPacket(false);
 		int number = ++s_Accounts;
 
 		TitleScene.ReserveProcess(TitleScene.eProcess.VERSIONCHECK);
@@ -148,11 +175,22 @@ public static class Game
 		HttpSendHelper.Instance.SendMsg_CreateNickName(acctid, "Tester" + number, GeneralDefine.m_PlatformT, GeneralDefine.m_MarketT, string.Empty);
 		Expect(() => TitleScene.GetReserveProcess() == TitleScene.eProcess.ANNOUNCE, "CreateNickName");
 
-		// The chain's last reply (WaitFor_PostBoxList) rebuilds the mail list, which drops this mark.
-		MailBoxUI.GetMailList().Add(null);
 		HttpSendHelper.Instance.SendMsg_ChoiceCharacter(acctid, (int)job, 1, 1);
-		Expect(() => !MailBoxUI.GetMailList().Contains(null), "the login list chain");
+		ExpectLoginEnd();
 		return acctid;
+	}
+
+	/// <summary>
+	/// Logs the account in again, as the title screen does for a player who logged out (the chat
+	/// socket closed: OptionUI's logout), so the game reads what the test gave the account on the
+	/// server; stays in the loaded scene. Returns, as LogIn does, once the login list chain is done
+	/// and the chat server's connect answer handled.
+	/// </summary>
+	public static void LogInAgain(int acctid)
+	{
+		CloseChat();
+		HttpSendHelper.Instance.SendMsg_Login(acctid, string.Empty, EnumDefine.JobT.None, string.Empty);
+		ExpectLoginEnd();
 	}
 
 	/// <summary>
@@ -176,6 +214,36 @@ public static class Game
 	{
 		if (!RunUntil(done, 10f))
 			throw new InvalidOperationException("LogIn: no answer to " + step);
+	}
+
+	// Set by WaitFor_FriendList, the login list chain's last step, when it connects the chat socket;
+	// cleared by the chat server's connect answer (TcpChatNetworkHandler.ConnectChatServerHandler).
+	static readonly FieldInfo s_ChatConnectingLogin = typeof(TcpChatNetworkHandler).GetField("m_bChatConnectingLogin", BindingFlags.NonPublic | BindingFlags.Static);
+
+	// The chat socket closed as a logout closes it. A loaded scene's network check reconnects a
+	// closed socket once more than one missed heartbeat is counted (NetworkCheckManager.NetworkCheck,
+	// every 10 s of game time); the count starts far below that, so only the login connects it
+	// (its connect answer sets the count back to 0).
+	static void CloseChat()
+	{
+		TcpChatNetworks.Instance.Disconnect();
+		TcpChatNetworks.Instance.SetConnectState(TcpChatNetworks.ConnectionState.Disconnected);
+		TcpChatNetworks.Instance.heartbeatCount_ = -1000;
+		TcpChatNetworkHandler.SetChatConnectingLogin(false);
+	}
+
+	// With the chat socket closed before the login, only the chain's last step connects it, so a
+	// connected socket with the login mark cleared means that step ran and the connect answer was
+	// handled. A scene's Update passes the answer on (FlushQueue); the tests' own scene has none,
+	// so this does too.
+	static void ExpectLoginEnd()
+	{
+		Expect(() =>
+		{
+			TcpChatNetworks.Instance.FlushQueue();
+			return TcpChatNetworks.Instance.GetConnectState() == TcpChatNetworks.ConnectionState.Connected
+				&& !(bool)s_ChatConnectingLogin.GetValue(null);
+		}, "the login list chain and the chat connect");
 	}
 
 	static int FreeOrOther(string host, int port)

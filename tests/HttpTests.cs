@@ -9,6 +9,8 @@ public class HttpTests
 	public void CreateAccountReplyKeepsTheNewAccount()
 	{
 		Game.StartServer();
+		// The tests' own scene, so no scene script of an earlier test takes part.
+		Game.LoadScene((System.Action)null);
 		TitleScene.ReserveProcess(TitleScene.eProcess.ACCOUNT);
 		HttpSendHelper.Instance.SendMsg_CreateAccount("tests-create-account");
 
@@ -19,11 +21,15 @@ public class HttpTests
 	}
 
 	// HttpDispatcher hands a reply to its handler only when its status is 200: a nickname in use
-	// (408) leaves the player without it and the title screen where it was; a free one is taken.
+	// (408) shows its message (text 132) and leaves the player without it and the title screen
+	// where it was; a free one is taken.
 	[Fact]
 	public void FailureStatusReachesNoHandler()
 	{
 		Game.StartServer();
+		// The tests' own scene: no scene script of an earlier test takes part, the shared popups
+		// are hidden.
+		Game.LoadScene((System.Action)null);
 		lock (Program.Sync)
 			Program.Store.Create("tests-nickname-holder").Nickname = "TakenName";
 		TitleScene.ReserveProcess(TitleScene.eProcess.ACCOUNT);
@@ -32,8 +38,12 @@ public class HttpTests
 		int acctid = SPlayerPrefs.GetInt("acctid");
 
 		HttpSendHelper.Instance.SendMsg_CreateNickName(acctid, "TakenName", GeneralDefine.m_PlatformT, GeneralDefine.m_MarketT, string.Empty);
-		NetMessageCoder reply = NetMessageCoder.Instance;
-		Assert.True(Game.RunUntil(() => reply.cmd == (int)Command.CreateNickName && reply.status == 408));
+		// The failure's popup, not the handler (the reply singleton NetMessageCoder.Instance is
+		// overwritten by any later reply, so it is not what is waited on).
+		PopUpSmallOkUI popup = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk).GetComponent<PopUpSmallOkUI>();
+		Assert.True(Game.RunUntil(() => popup.gameObject.activeSelf));
+		TextData taken = FileManager.findTextDataFromId(132);
+		Assert.Equal(taken == null ? "132" : string.Format(taken.desc, 408), popup.m_LabelContent.text);
 		Assert.Equal(TitleScene.eProcess.NICKNAME, TitleScene.GetReserveProcess());
 		Assert.NotEqual("TakenName", PlayerDataManager.GetNickName());
 

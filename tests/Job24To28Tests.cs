@@ -106,6 +106,9 @@ public class Job24To28Tests
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_Popup_PetSummonResultUI/Btn_OK") != null, 5f));
 		GameObject result = EngineHost.Find("UI Root/Camera/PF_Popup_PetSummonResultUI");
 		Assert.Equal(5001, result.GetComponent<Popup_PetSummonResultUI>().GetCurBaseItem().GetId());
+		// OK closes the reveal and leaves the gacha stage.
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_Popup_PetSummonResultUI/Btn_OK"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_Zone_Gacha_2") == null));
 	}
 
 	// Gives the account one item of that code of the item table on the server, as a reward would,

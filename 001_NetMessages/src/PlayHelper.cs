@@ -247,6 +247,22 @@ public static class PlayHelper
 
 	public static WaypointTrig SearchNextWaypoint(GameObject src)
 	{
+		// The infinity tower's floors are IFStageManager's zones (StageManager holds none there):
+		// the same pick, the unblocked waypoint of the highest index.
+		if (m_InfinityTowerScene != null)
+		{
+			BaseZone zone = IFStageManager.GetCurZoneScript();
+			WaypointTrig nextWaypoint = null;
+			WaypointTrig[] waypoints = zone != null ? zone.GetWaypoints() : new WaypointTrig[0];
+			for (int i = 0; i < waypoints.Length; i++)
+			{
+				if (!IsWallInSight(src.transform.position, waypoints[i].transform.position) && (nextWaypoint == null || waypoints[i].m_Index > nextWaypoint.m_Index))
+				{
+					nextWaypoint = waypoints[i];
+				}
+			}
+			return nextWaypoint;
+		}
 		return StageManager.SearchNextWaypoint(src);
 	}
 

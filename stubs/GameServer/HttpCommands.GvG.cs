@@ -278,6 +278,7 @@ namespace GameServer
 			ans.gt = GvG.StepSecondsLeft;
 			ans.ss = (int)GvG.SiegeState;
 			ans.sl = GvG.SiegeSecondsLeft;
+			AddDungeonEvents(ans);
 			return HttpReply.Ok(ans);
 		}
 	}

@@ -336,8 +336,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of a run: a clear keeps the score when it is the week's best and sends the
-		/// score band's rewards (PosAdventUnitRewardData) to the mailbox; a give-up keeps nothing.
+		/// The end of a run: its score is kept when it is the week's best (a run also ends when the
+		/// hero falls to the boss's finishing attack or gives up: clear 0); a clear also sends the
+		/// score band's rewards (PosAdventUnitRewardData) to the mailbox.
 		/// </summary>
 		HttpReply PosAdventEnd(JsonData request)
 		{
@@ -355,13 +356,11 @@ namespace GameServer
 			PosAdventEndAns ans = HttpAnswers.Blank<PosAdventEndAns>();
 			ans.clear = req.clear;
 			ans.score = req.score;
+			record.PosAdventScore = Math.Max(record.PosAdventScore, req.score);
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : 0);
+			ans.rankno = ranking.IndexOf(record) + 1;
 			if (req.clear == 1)
-			{
-				record.PosAdventScore = Math.Max(record.PosAdventScore, req.score);
-				List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : 0);
-				ans.rankno = ranking.IndexOf(record) + 1;
 				ans.rwitemn = PosAdventUnitRewards(req.chapter, record.PosAdventDiff, req.score);
-			}
 			return HttpReply.Ok(ans);
 		}
 

@@ -96,6 +96,7 @@ namespace GameServer
 			AddItemHandlers();
 			AddLobbyHandlers();
 			AddOptionHandlers();
+			AddDungeonHandlers();
 		}
 
 		/// <summary>

@@ -253,6 +253,12 @@ public static class HostScenes
 		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
+		// The result windows the result step opens (1:1 and siege; team and guild match).
+		new[] { "06_PvPScene", "-UI Root/Camera/PvpPrivateResultUI: PvpPrivateResultUI", "",
+			"m_JobProfileObj = UI Root/Camera/PvpPrivateResultUI/Job_WR, UI Root/Camera/PvpPrivateResultUI/Job_AC, UI Root/Camera/PvpPrivateResultUI/Job_WZ" },
+		new[] { "06_PvPScene", "-UI Root/Camera/PvpTeamResultUI: PvpTeamResultUI", "" },
+		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result", "",
+			"m_PrivateResultUIObj = UI Root/Camera/PvpPrivateResultUI", "m_TeamResultUIObj = UI Root/Camera/PvpTeamResultUI" },
 		// The PvP battle: the same camera rig, AI controllers, name plates and battle UI as 04_GameScene.
 		new[] { "06_PvPScene", "MainCamObj: GameCamera", "" },
 		new[] { "06_PvPScene", "-_PvPScene/_Prefabs", "" },
@@ -351,6 +357,10 @@ public static class HostScenes
 			"target = UI Root/Camera/Panel_UI_02_BaseBottomMenu", "functionName = PushBattleBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_Arena: UIButtonMessage", "",
 			"target = _LobbyScene", "functionName = PushArenaBtn" },
+		// The battle sub-menu's special dungeon button: its popup (LobbyScene.GetEventBattleUI, put under
+		// it) chooses the advent, the daily dungeon, the infinity tower or the post-advent.
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_SpecialDungeon: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushEventBattleBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege: GvGSiegeLobbyBtn, UIButtonMessage", "",
 			"m_SprBtnIcon = UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege/Icon",
 			"target = _LobbyScene", "functionName = PushGvGSiegeBtn" },
@@ -390,6 +400,14 @@ public static class HostScenes
 		// The lobby's world: the aura nodes beside the two waiting heroes (FxManager.PlayLeft/RightCharSlotEff),
 		// the camera framing of each of the five chapters (SetChapterCamRef) and the pet places (InitMyPets:
 		// up to two pets for each of the three heroes).
+		// The raid screen's sky per raid chapter (LobbyScene.RefreshMon), and the preloaded
+		// (GeneralDefine.m_UsePreLoadUIInLobby) stage select screen and world map with its chapter
+		// root, which LobbyScene.GetSelectStageUI / GetStageMap / GetStageMap_ChapterRoot return.
+		new[] { "03_LobbyScene", "_LobbyScene", "",
+			"m_RaidBossSkyMaterials = Skies/PF_Sky_Raid_1, Skies/PF_Sky_Raid_2, Skies/PF_Sky_Raid_3, Skies/PF_Sky_Raid_4, Skies/PF_Sky_Raid_5",
+			"m_StageMap_ChapterRootObj = StageMapRoot/PF_StageMap/ChapterRoot" },
+		new[] { "03_LobbyScene", "-StageMapRoot/PF_StageMap < StageMap/PF_StageMap", "m_StageMap" },
+		new[] { "03_LobbyScene", "-UI Root/Camera/PF_SelectStageExUI < UIs/__Basic/__LobbySceneUI/PF_SelectStageExUI", "m_SelectStageUI" },
 		new[] { "03_LobbyScene", "_LobbyScene", "",
 			"m_HeroAuraNodes = _LobbyScene/LobbyMap/AuraNode_L, _LobbyScene/LobbyMap/AuraNode_R",
 			"m_LobbyMap = _LobbyScene/LobbyMap",
@@ -399,6 +417,9 @@ public static class HostScenes
 		// list under its center anchor).
 		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
 		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)", "" },
+		// The camera that follows the player's hero (PlayHelper.SetCameraChaseTarget; TownScene.OnEnterMyHero
+		// stops its animations).
+		new[] { "08_TownScene", "MainCamObj: GameCamera", "" },
 		// The map design scene: the job its hero plays offline (MapDesignScene.m_JobType, set in the
 		// scene) and the battle camera that follows the hero.
 		new[] { "MapDesignScene", "_MapDesignScene", "", "m_JobType = AC" },

@@ -20,7 +20,8 @@
 //                               scene or prefab file holds it: an Object field takes the object at the
 //                               path `text` (objectAt finds it; a component field takes that object's
 //                               component of the field's type; no text leaves it empty, with no
-//                               placeholder), an array of them "path, path, ...", other
+//                               placeholder; an asset field the asset at that Resources path), an array
+//                               of them "path, path, ...", other
 //                               fields (or an engine component's settable property, or the object's:
 //                               layer, tag) the text read as their type ("1, 2" for an array, "(x y z)"
 //                               for a Vector3). False when the component has no such field.
@@ -148,6 +149,8 @@ namespace UnityEngine
 				if (f != null)
 					Engine.LeaveEmpty(component, f);
 			}
+			else if (IsAsset(type))
+				value = Resources.Load(text, type);
 			else if (typeof(Object).IsAssignableFrom(type))
 			{
 				GameObject go = objectAt(text);
@@ -164,6 +167,11 @@ namespace UnityEngine
 				Array array = Array.CreateInstance(element, paths.Length);
 				for (int i = 0; i < paths.Length; ++i)
 				{
+					if (IsAsset(element))
+					{
+						array.SetValue(Resources.Load(paths[i].Trim(), element), i);
+						continue;
+					}
 					GameObject go = objectAt(paths[i].Trim());
 					if (go != null && element != typeof(GameObject))
 						array.SetValue(go.m_Components.Find(c => element.IsInstanceOfType(c) && !c.m_Destroyed) ?? Engine.AddComponent(go, element), i);
@@ -190,6 +198,13 @@ namespace UnityEngine
 			return true;
 		}
 
+		// An asset (Material, AnimationClip, Texture2D...) is named by its Resources path, not found in
+		// the scene; Resources.Load gives a blank one of that type where no file holds it.
+		static bool IsAsset(Type type)
+		{
+			return typeof(Object).IsAssignableFrom(type) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type);
+		}
+
 		// A number, enum name, text or vector "(x, y, z)" as the type asks.
 		static object Read(string text, Type type)
 		{
@@ -199,7 +214,7 @@ namespace UnityEngine
 				return Enum.Parse(type, text);
 			if (type == typeof(Vector3))
 			{
-				string[] xyz = text.Trim('(', ')').Split(' ');
+				string[] xyz = text.Trim('(', ')').Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
 				return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
 			}
 			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);

@@ -1,0 +1,125 @@
+// Stands in for the game server's raid, daily dungeon and advent battles: RaidStart 376 / RaidEnd 377,
+// DailyStart 378 / DailyEnd 379, AdventStart 502 / AdventEnd 503. A start answers the hero and stage
+// asked for with the account's money, play keys and horns; an end adds the gold and exp the client
+// counted to the account and its character and, for a cleared battle (gameresult 1; 2 is given up),
+// records the stage in DungeonClears, which the lobby lists (RaidList, DailyList, AdventList) answer.
+// The server keeps no event calendar: every daily dungeon and advent chapter of the client's tables
+// (DailyDungeonData, AdventData) runs every day, the daily ones until midnight (EventDay 319).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using LitJson;
+using NetMessages;
+
+namespace GameServer
+{
+	public partial class HttpCommands
+	{
+		// RaidEndReq.gameresult of a cleared battle (GameScene_Result sends 1, GameScene.GiveupGame 2).
+		const int DungeonCleared = 1;
+
+		void AddDungeonHandlers()
+		{
+			m_Handlers[Command.RaidStart] = r => DungeonStart(r, Command.RaidStart, typeof(RaidStartAns));
+			m_Handlers[Command.DailyStart] = r => DungeonStart(r, Command.DailyStart, typeof(DailyStartAns));
+			m_Handlers[Command.AdventStart] = r => DungeonStart(r, Command.AdventStart, typeof(AdventStartAns));
+			m_Handlers[Command.RaidEnd] = r => DungeonEnd(r, typeof(RaidEndAns), EnumDefine.GameModeT.RAID);
+			m_Handlers[Command.DailyEnd] = r => DungeonEnd(r, typeof(DailyEndAns), EnumDefine.GameModeT.DAILY);
+			m_Handlers[Command.AdventEnd] = r => DungeonEnd(r, typeof(AdventEndAns), EnumDefine.GameModeT.ADVENT);
+		}
+
+		/// <summary>
+		/// Today's daily dungeons (id: chapter, sec: seconds left of the day) and advents (id:
+		/// chapter) in the lobby's EventDay answer.
+		/// </summary>
+		static void AddDungeonEvents(EventDayAns ans)
+		{
+			int secondsLeft = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+			foreach (int chapter in TableChapters("DailyDungeonData.txt"))
+			{
+				tEventData daily = HttpAnswers.Blank<tEventData>();
+				daily.id = chapter;
+				daily.sec = secondsLeft;
+				ans.dailyevt.Add(daily);
+			}
+			foreach (int chapter in TableChapters("AdventData.txt"))
+			{
+				tEventData advent = HttpAnswers.Blank<tEventData>();
+				advent.id = chapter;
+				ans.adventevt.Add(advent);
+			}
+		}
+
+		// The distinct values of a table's Chapter column, in the order of its rows.
+		static List<int> TableChapters(string table)
+		{
+			List<int> chapters = new List<int>();
+			string path = Path.Combine(Program.DataFolder ?? string.Empty, table);
+			if (!File.Exists(path))
+				return chapters;
+			string[] lines = File.ReadAllLines(path);
+			int column = Array.IndexOf(lines[0].Trim().Split(','), "Chapter");
+			for (int i = 1; i < lines.Length && column >= 0; ++i)
+			{
+				string[] cells = lines[i].Trim().Split(',');
+				int chapter;
+				if (cells.Length > column && int.TryParse(cells[column], out chapter) && !chapters.Contains(chapter))
+					chapters.Add(chapter);
+			}
+			return chapters;
+		}
+
+		HttpReply DungeonStart(JsonData request, Command command, Type answerType)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			object ans = HttpAnswers.Blank(answerType);
+			HttpAnswers.SetMember(ans, "result", HttpAnswers.SuccessResult(command));
+			HttpAnswers.SetMember(ans, "charjobcd", Int(request, "charjobcd"));
+			HttpAnswers.SetMember(ans, "stagecd", Int(request, "stagecd"));
+			HttpAnswers.SetMember(ans, "coin", account.Gold);
+			HttpAnswers.SetMember(ans, "ruby", account.Ruby);
+			// The raid answers its horns, the daily dungeon and the advent their play keys.
+			HttpAnswers.SetMember(ans, "hornamt", account.Horn);
+			HttpAnswers.SetMember(ans, "torchamt", account.Torch);
+			return HttpReply.Ok(ans);
+		}
+
+		HttpReply DungeonEnd(JsonData request, Type answerType, EnumDefine.GameModeT gameMode)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			int job = Int(request, "charjobcd");
+			int stage = Int(request, "stagecd");
+			int gameResult = Int(request, "gameresult");
+			account.Gold += Math.Max(0, Int(request, "coin")) + Math.Max(0, Int(request, "addcoin"));
+			Character character = CharacterOrNew(account, job);
+			bool levelUp = AddExp(character, Int(request, "exp"));
+			if (gameResult == DungeonCleared)
+				DungeonClears.Record(account, job, gameMode, stage, Int(request, "playtm"));
+
+			object ans = HttpAnswers.Blank(answerType);
+			HttpAnswers.SetMember(ans, "stagecd", stage);
+			HttpAnswers.SetMember(ans, "gameresult", gameResult);
+			HttpAnswers.SetMember(ans, "charjobcd", job);
+			HttpAnswers.SetMember(ans, "charlvl", character.Level);
+			HttpAnswers.SetMember(ans, "charexp", character.Exp);
+			HttpAnswers.SetMember(ans, "levelupflg", levelUp ? 1 : 0);
+			HttpAnswers.SetMember(ans, "coin", Int(request, "coin"));
+			HttpAnswers.SetMember(ans, "addcoin", Int(request, "addcoin"));
+			HttpAnswers.SetMember(ans, "totalcoin", account.Gold);
+			HttpAnswers.SetMember(ans, "rank", Int(request, "rank"));
+			FieldInfo keysField = answerType.GetField("TorchNHornInfo");
+			tTorchNHornInfo keys = (tTorchNHornInfo)keysField.GetValue(ans);
+			keys.torch = account.Torch;
+			keys.horn = account.Horn;
+			keysField.SetValue(ans, keys);
+			return HttpReply.Ok(ans);
+		}
+	}
+}

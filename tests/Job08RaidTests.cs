@@ -1,0 +1,58 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// Job 8: raid (RaidModeUI, Raid00x bosses; RaidStart 376, RaidEnd 377, RaidList 383).
+public class Job08RaidTests
+{
+	// The lobby's raid button opens the raid screen on the first raid; entering it alone makes a
+	// room played alone, whose start (RaidStart) loads the raid zone with its boss; the hero on auto
+	// play beats the boss (and the rabbits it summons), the closing cinema ends the raid, RaidEnd
+	// records the clear on the server and the result screen shows.
+	[Fact]
+	public void RaidPlayedAloneBeatsTheBoss()
+	{
+		int acctid = EnterLobby();
+		GameObject.Find("_LobbyScene").GetComponent<LobbyScene>().PushRaidBtn();
+		PlayAloneToTheResultScreen(EnumDefine.GameModeT.RAID);
+		Assert.True(ClearedOnServer(acctid, EnumDefine.GameModeT.RAID, 1));
+	}
+
+	// A new warrior account in the lobby.
+	internal static int EnterLobby()
+	{
+		Game.StartServer();
+		int acctid = Game.LogIn();
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		Game.LoadScene("03_LobbyScene");
+		// Its Start done (the three heroes stand in it) and the answers to what it asks on entry
+		// (EventDay, AdventList, RaidList, DailyList) in.
+		Assert.True(Game.RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3));
+		Game.RunUntil(() => false, 0.5f);
+		return acctid;
+	}
+
+	// From the raid screen (RaidModeUI, raid, daily or advent) on: the room played alone, its start,
+	// the battle on auto play with the zone's boss, and the result screen.
+	internal static void PlayAloneToTheResultScreen(EnumDefine.GameModeT gameMode)
+	{
+		Assert.True(EngineHost.Click("PF_RaidUI/Btn_Single"));
+		Assert.True(EngineHost.Click("PF_WaitRoom_PartyUI/Btn_GameStart"));
+
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count > 0, 10f));
+		Assert.Equal(gameMode, PlayerDataManager.GetGameModeT());
+		Assert.Contains(ObjectManager.m_Monsters, m => m.GetComponent<_BaseMonster>().GetGrade() == EnumDefine.MonGrade.BOSS);
+		// The auto play setting is kept between battles (UIManager's pref): turned on when it is off.
+		if (!UIManager.IsActiveAutoPlay())
+			Assert.True(EngineHost.Click("Button_AutoPlay"));
+		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
+		Assert.Empty(ObjectManager.m_Monsters);
+	}
+
+	internal static bool ClearedOnServer(int acctid, EnumDefine.GameModeT gameMode, int stageId)
+	{
+		lock (Program.Sync)
+			return DungeonClears.Of(Program.Store.FindById(acctid)).Exists(c => c.GameMode == (int)gameMode && c.Stage == stageId && c.Job == (int)EnumDefine.JobT.WR);
+	}
+}

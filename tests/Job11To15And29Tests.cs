@@ -1,0 +1,306 @@
+// Jobs 11-15 and 29 (post-advent, infinity tower, training tower, challenge event, story mode, lobby
+// tutorials) through the game's own code: the lobby's (or the town popup's) button methods -> the
+// screens -> HttpSendHelper -> the server stand-in -> the WaitFor_ handlers -> the screens, the
+// managers and the scene the mode plays in.
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class Job11To15And29Tests
+{
+	// The lobby as the game enters it after the login (LobbyScene.Start and its first frames).
+	static LobbyScene EnterLobby()
+	{
+		Game.LoadScene("03_LobbyScene");
+		Game.RunUntil(() => false, 0.5f);
+		return GameObject.Find("_LobbyScene").GetComponent<LobbyScene>();
+	}
+
+	// What the UI camera does when the player taps a button.
+	static void Tap(GameObject button)
+	{
+		Assert.True(Game.RunUntil(() => button.activeInHierarchy, 5f), button.name + " is not shown");
+		button.SendMessage("OnClick");
+	}
+
+	static ModeRecord ServerRecord(int acctid)
+	{
+		lock (Program.Sync)
+			return ModeStore.Of(Program.Store.FindById(acctid));
+	}
+
+	// Job 11: the lobby's post-advent button shows this week's state (PosAdventInfo 1101, the
+	// ranking 1105), entering picks a difficulty (PosAdventSelect 1102) and opens the ready screen,
+	// whose start (PosAdventStart 1103) takes a ticket and loads the battle of the week's chapter at
+	// that difficulty, keeping the week's key. Hits on the boss score; when the player gives up the
+	// run's end (PosAdventEnd 1104, with the key) keeps the score as the week's best, and back in the
+	// lobby the post-advent screen shows it and the rank.
+	[Fact]
+	public void PostAdventRunGoesFromTheLobbyThroughTheBattleToTheWeeksRanking()
+	{
+		int acctid = Game.LogIn();
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		LobbyScene lobby = EnterLobby();
+
+		lobby.PushPosAdventBtn();
+		PosAdventUI posAdventUI = lobby.GetPosAdventUI().GetComponent<PosAdventUI>();
+		Assert.True(Game.RunUntil(() => posAdventUI.m_LabelTicket.text == ModeStore.PosAdventWeekTickets.ToString()));
+		Assert.Equal("0", posAdventUI.m_LabelMyScore.text);
+		Assert.True(PosAdventUI.GetRemainTime() > 0f);
+
+		Tap(posAdventUI.transform.Find("Btn_Enter").gameObject);
+		GameObject difficulty = GameObject.Find("UI Root/Camera/PF_Popup_PosAdventDifficultyUI");
+		Tap(difficulty.transform.Find("Btn_Normal").gameObject);
+		Tap(difficulty.transform.Find("Btn_OK").gameObject);
+		// "Really take on this difficulty?": yes.
+		Tap(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).transform.Find("Btn_Right").gameObject);
+		Assert.True(Game.RunUntil(() => !posAdventUI.gameObject.activeSelf && !difficulty.activeSelf));
+		GameObject ready = lobby.GetPosAdventReadyUI();
+		Assert.True(ready.activeSelf);
+
+		UIManager.SetAutoPlayEnable(true);
+		Tap(ready.transform.Find("Btn_Start").gameObject);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene"));
+		Assert.Equal(EnumDefine.GameModeT.POSADVENT, PlayerDataManager.GetGameModeT());
+		Assert.Equal(FileManager.findPosAdventData(PosAdventManager.GetChapter(), EnumDefine.PosAdventDiffT.Normal).ID, PlayerDataManager.GetStageID());
+		int secondsLeft;
+		Assert.Equal(ModeStore.Week(out secondsLeft), PosAdventManager.GetPosAdventKey());
+		ModeRecord record = ServerRecord(acctid);
+		Assert.Equal((int)EnumDefine.PosAdventDiffT.Normal, record.PosAdventDiff);
+		Assert.Equal(ModeStore.PosAdventWeekTickets - 1, record.PosAdventTickets);
+
+		Assert.True(Game.RunUntil(() => PosAdventManager.GetScore() >= 1f, 10f));
+		// What the fallen hero's popup does on "give up" (PopUpInDeadUISingle).
+		GameObject.Find("_GameScene").SendMessage("GiveupGame");
+		int score = (int)PosAdventManager.GetScore();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene"));
+		Assert.Equal(score, ServerRecord(acctid).PosAdventScore);
+
+		// The lobby opens the post-advent screen again for a run of that mode.
+		lobby = GameObject.Find("_LobbyScene").GetComponent<LobbyScene>();
+		posAdventUI = lobby.GetPosAdventUI().GetComponent<PosAdventUI>();
+		Assert.True(Game.RunUntil(() => posAdventUI.m_LabelMyScore.text == score.ToString("n0")));
+		Assert.Equal("1/1", posAdventUI.m_LabelMyRank.text);
+		Assert.True(Game.RunUntil(() => PosAdventUI.GetAllRankList().Count == 1));
+		Assert.Equal(score, PosAdventUI.GetAllRankList()[0].m_Score);
+	}
+
+	// Job 12: the lobby's infinity tower button shows the week's record from the login; the start
+	// (InfiniteTowerStart 370) takes a horn and loads the tower, whose floors the hero on auto play
+	// clears one after another; after the last the climb's score goes to the server
+	// (InfiniteTowerEnd 371) and the result shows it as the week's best; OK goes back to the
+	// lobby's tower screen.
+	[Fact]
+	public void InfinityTowerClimbGoesFromTheLobbyUpTheFloorsToTheResult()
+	{
+		int acctid = Game.LogIn();
+		int horns = PlayerDataManager.GetHorn();
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		LobbyScene lobby = EnterLobby();
+
+		lobby.PushInfinityTowerBtn();
+		GameObject tower = GameObject.Find("UI Root/Camera/PF_InfinityTower");
+		Game.RunUntil(() => false, 0.2f);
+		Assert.Equal("0", tower.GetComponent<InfinityTowerUI>().m_LabelPlayCount.text);
+
+		UIManager.SetAutoPlayEnable(true);
+		Tap(tower.transform.Find("Btn_Start").gameObject);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "05_InfinityTowerScene"));
+		Assert.Equal(EnumDefine.GameModeT.INFINITY_TOWER, PlayerDataManager.GetGameModeT());
+		Assert.Equal(horns - 1, PlayerDataManager.GetHorn());
+
+		Assert.True(Game.RunUntil(() => GameObject.Find("UI Root/Camera/Panel_InfinityTowerResult") != null, 30f));
+		Assert.Equal(FileManager.GetIfTowerDataCount(), PlayerDataManager.GetStageID());
+		ModeRecord record = ServerRecord(acctid);
+		Assert.Equal(1, record.TowerTries);
+		Assert.True(record.TowerScore > 0);
+		Assert.Equal(record.TowerScore, PlayerDataManager.GetIFTowerMyScore());
+		Assert.Equal(1, PlayerDataManager.GetIFTowerMyRank());
+		lock (Program.Sync)
+			Assert.Equal(horns - 1, Program.Store.FindById(acctid).Horn);
+
+		// OK shows once the end banner has played.
+		Assert.True(Game.RunUntil(() => GameObject.Find("UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_OK") != null));
+		Tap(GameObject.Find("UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_OK"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && GameObject.Find("UI Root/Camera/PF_InfinityTower") != null));
+		Game.RunUntil(() => false, 0.2f);
+		Assert.Equal(record.TowerScore.ToString("n0"), GameObject.Find("UI Root/Camera/PF_InfinityTower").GetComponent<InfinityTowerUI>().m_LabelMaxScore.text);
+	}
+
+	// Job 13: the town's training tower (TownScene.PushGoTrainingTowerBtn, the tower NPC's button)
+	// shows the floor's stages; a tapped stage's popup (as TrainingTowerManager.ShowStageInfo opens
+	// it) opens the first stage and keeps the next one shut; its single play (TrainingStart 610)
+	// takes the stage's horns and loads the training battle, which the hero on auto play clears; the
+	// end (TrainingEnd 611) records the rank on the server, and back in the town the tower shows the
+	// rank on that stage and the next stage is open.
+	[Fact]
+	public void TrainingTowerStageIsPlayedFromTheTownAndOpensTheNext()
+	{
+		int acctid = Game.LogIn();
+		Assert.Equal(0, PlayerDataManager.GetTrainingClearStageID());
+		int horns = PlayerDataManager.GetHorn();
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		TownScene town = EnterTrainingTower();
+		TrainingTowerSelectStageUI select = town.GetTrainingTowerSelectStageUI().GetComponent<TrainingTowerSelectStageUI>();
+		Assert.Equal("1", select.m_ObjStageNodeName[0].GetComponent<UILabel>().text);
+		Assert.False(select.m_ObjStageNodeRank[0].activeSelf);
+
+		GameObject popup = town.GetTrainingTowerStageInfoUI();
+		popup.SetActive(true);
+		popup.SendMessage("Init", 2);
+		Assert.False(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
+		popup.SendMessage("Init", 1);
+		Assert.True(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
+
+		UIManager.SetAutoPlayEnable(true);
+		Tap(popup.transform.Find("Btn_SinglePlay").gameObject);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene"));
+		Assert.Equal(EnumDefine.GameModeT.TRAINING, PlayerDataManager.GetGameModeT());
+		Assert.Equal(1, PlayerDataManager.GetStageID());
+		Assert.Equal(horns - FileManager.findTrainingTowerStageDataFromId(1, true).NeedTorch, PlayerDataManager.GetHorn());
+
+		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 30f));
+		Assert.Equal(1, PlayerDataManager.GetTrainingClearStageID());
+		int rank = ServerRecord(acctid).TrainingRanks[1];
+		Assert.True(rank > (int)EnumDefine.StageRankT.NONE);
+
+		GameObject.Find("Panel_UI_12_Result").GetComponent<ResultUI>().PushExitBtn();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene"));
+		town = EnterTrainingTower();
+		select = town.GetTrainingTowerSelectStageUI().GetComponent<TrainingTowerSelectStageUI>();
+		Assert.True(select.m_ObjStageNodeRank[0].activeSelf);
+		Assert.Equal(EnumDefine.m_StageRankTSprNames[rank], select.m_NodeAllDestroyRanks[0].spriteName);
+		popup = town.GetTrainingTowerStageInfoUI();
+		popup.SetActive(true);
+		popup.SendMessage("Init", 2);
+		Assert.True(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
+	}
+
+	// The town (from the lobby's town button, or the town the battle went back to) and its tower.
+	static TownScene EnterTrainingTower()
+	{
+		if (Application.loadedLevelName != "08_TownScene")
+		{
+			EnterLobby();
+			Tap(GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
+		}
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
+		Game.RunUntil(() => false, 0.5f);
+		TownScene town = GameObject.Find("_TownScene").GetComponent<TownScene>();
+		town.PushGoTrainingTowerBtn();
+		Game.RunUntil(() => false, 0.5f);
+		return town;
+	}
+
+	// Job 14: the login's ChallengeList (321) gives the first challenge (clear stage 1); the lobby's
+	// challenge list shows it open and the later ones locked. Clearing stage 1 fulfils it
+	// (GameScene_Result -> ChallengeModeManager.OnGameEnd), and back in the lobby the game reports it
+	// (ChallengeComplete 322): the completed challenge pops up and the next one is current.
+	[Fact]
+	public void ChallengeIsFulfilledByAStageClearAndReportedInTheLobby()
+	{
+		int acctid = Game.LogIn();
+		Assert.Equal(1, ChallengeModeManager.GetCurChallengeID());
+		// Stage 1 was cleared before, so its closing cinema ends it at once.
+		lock (Program.Sync)
+			Program.Store.FindById(acctid).GetStage((int)EnumDefine.JobT.WR, 1).NormalRank = (int)EnumDefine.StageRankT.A;
+		// WaitFor_StageList goes on through the login list chain to PostBoxList again.
+		MailBoxUI.GetMailList().Add(null);
+		HttpSendHelper.Instance.SendMsg_StageList();
+		Assert.True(Game.RunUntil(() => !MailBoxUI.GetMailList().Contains(null)));
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		LobbyScene lobby = EnterLobby();
+		GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu").SendMessage("PushChallengeModeTooltipBtn");
+		Transform rows = lobby.GetChallengeModeUI().transform.Find("List/Grid");
+		Assert.Equal(FileManager.GetChallengeModeDataList().Count, rows.childCount);
+		Assert.False(rows.GetChild(0).GetComponent<ChallengeMode_UnitUI>().m_LockObj.activeSelf);
+		Assert.True(rows.GetChild(1).GetComponent<ChallengeMode_UnitUI>().m_LockObj.activeSelf);
+
+		// Stage 1's single room, as SelectStageExUI.PushSinglePlayBtn enters it.
+		GameObject roomObj = lobby.GetWaitRoom_SingleUI();
+		roomObj.SetActive(true);
+		roomObj.SendMessage("EnterRoom", 1);
+		roomObj.SendMessage("SetStageID", 1);
+		WaitRoom_SingleUI room = roomObj.GetComponent<WaitRoom_SingleUI>();
+		UIManager.SetAutoPlayEnable(true);
+		room.GameStartSingle(0);
+		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
+		Assert.True(ChallengeModeManager.IsSuccess());
+
+		GameObject.Find("Panel_UI_12_Result").GetComponent<ResultUI>().PushExitBtn();
+		Assert.True(Game.RunUntil(() => ChallengeModeManager.GetCurChallengeID() == 2, 10f));
+		lobby = GameObject.Find("_LobbyScene").GetComponent<LobbyScene>();
+		Assert.True(lobby.GetChallengeModeResultUI().activeSelf);
+		Assert.Equal(FileManager.findChallengeModeData(1).Name, lobby.GetChallengeModeResultUI().GetComponent<ChallengeModeResultUI>().m_UnitUI.m_LabelName.text);
+		Assert.False(ChallengeModeManager.IsSuccess());
+	}
+
+	// Job 15: stage 1's opening story (StageData.StartStoryID) plays in the lobby's story screen line
+	// by line (the hero's line in its job's words), the player's "next" moves it on, and at the end
+	// the screen closes.
+	[Fact]
+	public void StoryPlaysLineByLineAndCloses()
+	{
+		Game.LogIn(EnumDefine.JobT.WZ);
+		LobbyScene lobby = EnterLobby();
+		int storyId = FileManager.findStageDataFromId(1, true).StartStoryID;
+
+		Assert.True(StoryModeManager.Load(storyId));
+		StoryModeUI story = lobby.GetStoryModeUI().GetComponent<StoryModeUI>();
+		System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+		while (lobby.IsOpenStoryModeUI())
+		{
+			Assert.True(Game.RunUntil(() => story.m_NextBtn.activeSelf || !lobby.IsOpenStoryModeUI(), 5f));
+			if (!lobby.IsOpenStoryModeUI())
+				break;
+			lines.Add(story.m_LabelName.text + ": " + story.m_LabelTexts[0].text);
+			Tap(story.m_NextBtn);
+		}
+
+		System.Collections.Generic.List<StoryModeData> data = FileManager.findStoryModeData(storyId);
+		Assert.Equal(3, lines.Count);
+		Assert.Equal(FileManager.findStoryActorData(4).Name + ": " + data[1].Text.Split('|')[0], lines[0]);
+		Assert.Equal(FileManager.findStoryActorData((int)EnumDefine.JobT.WZ + 1).Name + ": " + data[2].TextJob[(int)EnumDefine.JobT.WZ], lines[1]);
+		Assert.False(StoryModeManager.IsActive());
+	}
+
+	// Job 29: a new account's first lobby entry starts tutorial 1 (ExTutorialManager.OnEnterLobby ->
+	// Tutorials/ExTutorialTrig_1): its talk shows with the skip button; skipping all tutorials reports
+	// the step after them (TutorialStep 830) and the trigger ends.
+	[Fact]
+	public void FirstLobbyTutorialCanBeSkippedForGood()
+	{
+		int acctid = Game.LogIn();
+		EnterLobby();
+		Assert.True(Game.RunUntil(() => ExTutorialManager.IsActiveTutorial()));
+		try
+		{
+			GameObject skip = UIManager.m_CinemaSkipBtn;
+			Assert.True(Game.RunUntil(() => skip.activeSelf && ExTutorialManager.IsShowTutorial()));
+
+			Tap(skip);
+			// "Skip every tutorial?": yes.
+			Tap(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX2).transform.Find("Btn_Left").gameObject);
+
+			Assert.True(Game.RunUntil(() => !ExTutorialManager.IsActiveTutorial()));
+			Assert.Equal(1, SPlayerPrefs.GetInt("TutorialAllSkip"));
+			Assert.True(Game.RunUntil(() => ServerTutorialStep(acctid) == 10));
+			Assert.False(ExTutorialManager.IsShowTutorial());
+		}
+		finally
+		{
+			// The flag is the device's: the next accounts of this run start their tutorials again.
+			SPlayerPrefs.SetInt("TutorialAllSkip", 0);
+		}
+	}
+
+	static int ServerTutorialStep(int acctid)
+	{
+		lock (Program.Sync)
+			return Program.Store.FindById(acctid).TutorialStep;
+	}
+}

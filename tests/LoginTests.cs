@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+	// A new install's guest path, driven by the host's input file (stubs/Player/login.steps) through
+	// the game's own code against the server stand-in: title, terms, guest login, the nickname
+	// warning for an empty name (no request sent), the tutorial battle, character creation, the
+	// login list chain and chat, the lobby with the new account. Then a second start with the same
+	// PlayerPrefs logs straight in from the title tap.
+	[Fact]
+	public void NewGuestReachesTheLobbyAndLogsStraightInAgain()
+	{
+		Game.StartServer();
+		// The title takes the server from row 1 of the address table (TitleScene.CheckSelectServer):
+		// the row points where this run's server listens (ports another run holds were moved).
+		ServerAddressData row = FileManager.findServerAddressData(1);
+		row.Http = NetworkHelper.httpip_;
+		row.ChatPort = NetworkHelper.tcpchatport_;
+		row.TownPort = NetworkHelper.tcpporttown_;
+		row.PvPPort = NetworkHelper.tcppvpport_;
+		row.PartyPort = NetworkHelper.tcpport_;
+		CloseGame();
+		// A new install on a phone this server has not seen (the guest account goes by the device
+		// id, which other tests of this run may have used): no saved prefs, no account in memory.
+		PlayerPrefs.DeleteAll();
+		InitScene.m_UUID = "login-test-" + Guid.NewGuid().ToString("N");
+		PlayerDataManager.SetAccountID(0);
+		InputSteps.AddFile(Path.Combine(RepositoryFolder(), "stubs", "Player", "login.steps"));
+
+		ResetScene.LoadLevel("01_LogoScene", false);
+		Assert.True(Play(() => InputSteps.Next == "click UI Root/Camera/PF_PopUpSmallOkUI/Btn_OK", 30f), "waiting at: " + InputSteps.Next);
+		Assert.NotNull(EngineHost.Find("UI Root/Camera/PF_PopUpSmallOkUI"));
+		Assert.Equal((int)Command.AuthJalvaZa, NetworkCheckManager.PacketCmd);
+
+		Assert.True(Play(() => InputSteps.QuitStep, 120f), "waiting at: " + InputSteps.Next);
+		Assert.Equal("03_LobbyScene", Application.loadedLevelName);
+		int acctid = PlayerDataManager.GetAccountID();
+		Assert.Equal(acctid, SPlayerPrefs.GetInt("acctid"));
+		Assert.Equal("Guest01", PlayerDataManager.GetNickName());
+		Assert.Equal(EnumDefine.JobT.WR, PlayerDataManager.GetActiveJobT());
+		Assert.True(PlayerDataManager.GetHeroInfo(EnumDefine.JobT.WR).m_bEnable);
+		GameServer.Account account = GameServer.Program.Store.FindById(acctid);
+		Assert.Equal("Guest01", account.Nickname);
+		Assert.Single(account.Characters);
+
+		// The game is closed (PlayerPrefs are kept) and started again from the logo.
+		bool askedAgain = false;
+		CloseGame();
+		ResetScene.LoadLevel("01_LogoScene", false);
+		Assert.True(Play(() => EngineHost.Click("UI Root/Camera/PushStartRect"), 30f));
+		Assert.True(Play(() =>
+		{
+			askedAgain |= TitleScene.GetReserveProcess() == TitleScene.eProcess.POPUP_STIPULATION || TitleScene.GetReserveProcess() == TitleScene.eProcess.NICKNAME;
+			return Application.loadedLevelName == "03_LobbyScene";
+		}, 30f));
+		Assert.False(askedAgain);
+		Assert.Equal(acctid, PlayerDataManager.GetAccountID());
+		Assert.Single(account.Characters);
+	}
+
+	// What closing the game does to what it keeps across scenes (the scenes' OnApplicationQuit,
+	// GameScene.cs:1786): the login flag is dropped and the chat socket closed.
+	static void CloseGame()
+	{
+		EngineHost.Quit();
+		PlayerDataManager.SetRecvLoginPacket(false);
+		TcpChatNetworks.Instance.Disconnect();
+	}
+
+	static double s_Played;
+
+	// Frames of 1/30 s with the host's input steps until done() holds or the real-time limit passes.
+	static bool Play(Func<bool> done, float seconds)
+	{
+		return Game.RunUntil(() =>
+		{
+			s_Played += 1f / 30f;
+			InputSteps.Run(s_Played);
+			return done();
+		}, seconds);
+	}
+
+	static string RepositoryFolder([CallerFilePath] string thisFile = null)
+	{
+		return Path.GetDirectoryName(Path.GetDirectoryName(thisFile));
+	}
+}
