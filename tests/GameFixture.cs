@@ -152,7 +152,8 @@ public static class Game
 	/// <summary>
 	/// Makes a new guest account with a hero of that job and logs it in, as a new start of the game
 	/// and the title screen's guest path do: in the tests' own scene (so no scene of an earlier test
-	/// takes part), with the chat socket closed and no login yet, then version check, CreateAccount,
+	/// takes part), with the game's sockets closed (an earlier test's town, party or PvP socket
+	/// would still speak for its account) and no login yet, then version check, CreateAccount,
 	/// CreateNickName, ChoiceCharacter, whose reply sends Login, whose reply starts the login list
 	/// chain (StageList ... PostBoxList, FriendList, which connects the chat socket). Returns the
 	/// account id once the chat server's connect answer is handled (the end of the login), with
@@ -162,8 +163,12 @@ public static class Game
 	{
 		StartServer();
 		LoadScene((Action)null);
+		CloseGameSocket();
 		CloseChat();
 		PlayerDataManager.SetRecvLoginPacket(false);
+		// TimeManager counts the real time between its calls (torches, horns, events, mail); a new
+		// start of the game begins counting at the first call, not at an earlier test's last one.
+		typeof(TimeManager).GetField("m_StartCheck", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		int number = ++s_Accounts;
 
 		TitleScene.ReserveProcess(TitleScene.eProcess.VERSIONCHECK);
@@ -194,17 +199,20 @@ public static class Game
 	}
 
 	/// <summary>
-	/// Runs frames of 1/30 s of game time until done() holds or the real-time limit has passed;
-	/// true when done() held.
+	/// Runs frames of 1/30 s of game time until done() holds or the limit has passed both in real
+	/// time (answers over the network) and in game time (on a loaded machine frames take longer
+	/// than 1/30 s, and the game still gets its seconds); true when done() held.
 	/// </summary>
 	public static bool RunUntil(Func<bool> done, float seconds = 5f)
 	{
 		Stopwatch clock = Stopwatch.StartNew();
+		int frames = 0;
 		while (!done())
 		{
-			if (clock.Elapsed.TotalSeconds > seconds)
+			if (clock.Elapsed.TotalSeconds > seconds && frames / 30f > seconds)
 				return false;
 			EngineHost.RunFrame(1f / 30f);
+			++frames;
 			Thread.Sleep(1);
 		}
 		return true;
@@ -219,6 +227,15 @@ public static class Game
 	// Set by WaitFor_FriendList, the login list chain's last step, when it connects the chat socket;
 	// cleared by the chat server's connect answer (TcpChatNetworkHandler.ConnectChatServerHandler).
 	static readonly FieldInfo s_ChatConnectingLogin = typeof(TcpChatNetworkHandler).GetField("m_bChatConnectingLogin", BindingFlags.NonPublic | BindingFlags.Static);
+
+	// The town, party and PvP socket (TcpNetworks, internal to the game's assembly) closed for good
+	// (ConnectT.Min: no reconnect), as the scenes' OnApplicationQuit close it.
+	static void CloseGameSocket()
+	{
+		Type tcp = typeof(TcpChatNetworks).Assembly.GetType("TcpNetworks", true);
+		object instance = tcp.GetProperty("Instance").GetValue(null, null);
+		tcp.GetMethod("Disconnect").Invoke(instance, new object[] { Enum.Parse(tcp.GetNestedType("ConnectT"), "Min") });
+	}
 
 	// The chat socket closed as a logout closes it. A loaded scene's network check reconnects a
 	// closed socket once more than one missed heartbeat is counted (NetworkCheckManager.NetworkCheck,

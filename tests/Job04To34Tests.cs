@@ -1,14 +1,16 @@
 // Jobs 4 (character select), 5 (lobby hub), 6 (town), 31 (options), 33 (map design) and 34 (debug),
 // each through the screen's own buttons and the game-server stand-in.
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 public class Job04To34Tests
 {
-	// Job 4: on the character screen a player with enough gold picks the archer, buys it for the
-	// hero price (GlobalRef HBPR) through the purchase popup: BuyCharacter reaches the server, which
-	// takes the gold, and WaitFor_BuyCharacter enables the hero and hides its create panel. The
+	// Job 4: on the character screen a player with enough gold picks the archer, chooses its hair
+	// and face in its customize lists and buys it for the hero price (GlobalRef HBPR) through the
+	// purchase popup: BuyCharacter reaches the server, which takes the gold and keeps the choice,
+	// and WaitFor_BuyCharacter enables the hero with it and hides its create panel. The
 	// wizard then costs more gold than is left: the screen says so (popup 348) and sends nothing.
 	[Fact]
 	public void CharacterScreenBuysAHeroForGoldAndRefusesWithoutIt()
@@ -16,19 +18,26 @@ public class Job04To34Tests
 		int acctid = LogInWith(12000);
 		int price = (int)FileManager.findGlobalRefFromId("HBPR").Max;
 		Game.LoadScene("09_CharacterSelectScene");
+		Assert.True(Game.RunUntil(() => ObjectManagerInUI.FindObject("TitleHero__1") != null));
 
 		Assert.True(EngineHost.Click("UI Root/Camera/Btn_Select_AC"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/Btn_Back") != null));
+		// The second hair and the third face of the archer's customize lists.
+		EngineHost.Find("UI Root/Camera/HeroUI_AC/Customize/Hair/Grid").transform.GetChild(1).gameObject.SendMessage("OnClick");
+		EngineHost.Find("UI Root/Camera/HeroUI_AC/Customize/Face/Grid").transform.GetChild(2).gameObject.SendMessage("OnClick");
 		Assert.True(EngineHost.Click("UI Root/Camera/HeroUI_AC/Create/Gold/Btn_Buy"));
 		Assert.True(EngineHost.Click("PF_PopUpSmallSelEXUI/Btn_Right"));
 
 		Assert.True(Game.RunUntil(() => PlayerDataManager.GetHeroInfo(EnumDefine.JobT.AC).m_bEnable));
+		Assert.Equal(2, PlayerDataManager.GetHeroInfo(EnumDefine.JobT.AC).m_HairIndex);
+		Assert.Equal(3, PlayerDataManager.GetHeroInfo(EnumDefine.JobT.AC).m_FaceIndex);
 		Assert.Equal(12000 - price, PlayerDataManager.GetGold());
 		Assert.Null(EngineHost.Find("UI Root/Camera/HeroUI_AC/Create"));
 		lock (Program.Sync)
 		{
 			Account account = Program.Store.FindById(acctid);
-			Assert.NotNull(account.FindCharacter((int)EnumDefine.JobT.AC));
+			Assert.Equal(2, account.FindCharacter((int)EnumDefine.JobT.AC).Hair);
+			Assert.Equal(3, account.FindCharacter((int)EnumDefine.JobT.AC).Face);
 			Assert.Equal(12000 - price, account.Gold);
 		}
 
@@ -45,12 +54,204 @@ public class Job04To34Tests
 		}
 	}
 
+	// Job 5: entering the lobby asks the server for the day's events (EventDay: the keys and horns
+	// the account holds) and for the raid, daily dungeon and advent stages each character has
+	// cleared; the lobby's handlers keep them per job (PlayerDataManager's clear info, the advent
+	// quests not yet shown).
+	[Fact]
+	public void LobbyEntryTakesTheKeysAndTheDungeonClearsTheServerKeeps()
+	{
+		int acctid = LogInWith();
+		lock (Program.Sync)
+		{
+			Account account = Program.Store.FindById(acctid);
+			account.Torch = 7;
+			account.Horn = 3;
+			DungeonClears.Record(account, (int)EnumDefine.JobT.WR, EnumDefine.GameModeT.RAID, 1, 0);
+			DungeonClears.Record(account, (int)EnumDefine.JobT.AC, EnumDefine.GameModeT.DAILY, 1, 0);
+			DungeonClears.Record(account, (int)EnumDefine.JobT.WR, EnumDefine.GameModeT.ADVENT, 1, 95);
+		}
+
+		Game.LoadScene("03_LobbyScene");
+
+		Assert.True(Game.RunUntil(() => !PlayerDataManager.IsEmptyClearInfo(1, EnumDefine.GameModeT.RAID, EnumDefine.JobT.WR)
+			&& !PlayerDataManager.IsEmptyClearInfo(1, EnumDefine.GameModeT.DAILY, EnumDefine.JobT.AC)
+			&& !PlayerDataManager.IsEmptyClearInfo(1, EnumDefine.GameModeT.ADVENT, EnumDefine.JobT.WR)
+			&& PlayerDataManager.GetPlayKey() == 7));
+		Assert.Equal(3, PlayerDataManager.GetHorn());
+		Assert.True(PlayerDataManager.IsEmptyClearInfo(1, EnumDefine.GameModeT.RAID, EnumDefine.JobT.AC));
+		Assert.True(PlayerDataManager.IsEmptyClearInfo(1, EnumDefine.GameModeT.DAILY, EnumDefine.JobT.WR));
+		PlayerDataManager.ClearAdventInfo advent = Assert.Single(PlayerDataManager.GetClearAdventInfoQuestList());
+		Assert.Equal(1, advent.m_iStageID);
+		Assert.Equal(95, advent.m_iClearTime);
+	}
+
+	// Job 6: the lobby's town button loads the town, which connects the town socket (C_TOWN_LOGIN,
+	// C_TOWN_ENTER_REQ) and places the player's hero. Another player who then enters the same town
+	// is shown: the server's arrival broadcast queues a detail request, whose answer gives the
+	// player's hero with a TownUserHeroCtrl and a name card; the player's chat shows in the card's
+	// bubble; leaving the town takes the hero out again.
+	[Fact]
+	public void TownShowsAnotherPlayerWhoEntersChatsAndLeaves()
+	{
+		LogInWith();
+		LoadLobby();
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
+		uint town = (uint)PlayerDataManager.GetChanelID();
+
+		using (TcpClient other = new TcpClient(NetworkHelper.tcpiptown_, NetworkHelper.tcpporttown_))
+		{
+			Packet.ConnectTownServerReq login = new Packet.ConnectTownServerReq();
+			login.acctid = 900001;
+			login.job = (uint)EnumDefine.JobT.WZ;
+			login.level = 3;
+			login.name = "OtherPlayer";
+			login.headcd = 1;
+			login.facecd = 1;
+			login.guildname = string.Empty;
+			Send(other, Packet.CMD.C_TOWN_LOGIN, login);
+			Packet.EnterTownReq enter = new Packet.EnterTownReq();
+			enter.townid = town;
+			Send(other, Packet.CMD.C_TOWN_ENTER_REQ, enter);
+
+			Assert.True(Game.RunUntil(() => ObjectManager.FindObject("900001") != null));
+			_BaseHero hero = ObjectManager.FindObject("900001").GetComponent<_BaseHero>();
+			Assert.Equal(EnumDefine.JobT.WZ, hero.GetJobT());
+			Assert.Equal("OtherPlayer", hero.GetNickName());
+			Assert.IsType<TownUserHeroCtrl>(hero.GetCtrl());
+
+			Packet.TownChatReq chat = new Packet.TownChatReq();
+			chat.nickname = "OtherPlayer";
+			chat.message = "hello town";
+			Send(other, Packet.CMD.C_TOWN_CHAT_REQ, chat);
+			Assert.True(Game.RunUntil(() => hero.GetPlayerCard().m_ChatLabel.text == "hello town"));
+			Assert.True(hero.GetPlayerCard().m_ChatObj.activeSelf);
+
+			Packet.ExitTownReq exit = new Packet.ExitTownReq();
+			Send(other, Packet.CMD.C_TOWN_EXIT_REQ, exit);
+			Assert.True(Game.RunUntil(() => ObjectManager.FindObject("900001") == null));
+		}
+	}
+
+	static void Send<T>(TcpClient client, Packet.CMD cmd, T message)
+	{
+		byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
+		client.GetStream().Write(frame, 0, frame.Length);
+	}
+
+	// Job 31: the lobby's settings button opens the options screen. A setting turned off there is
+	// kept in the prefs when the screen closes; the profile image option goes to the server
+	// (KaKaoOption), which keeps it, and its answer sets the player data and the row's buttons; the
+	// game info tab's ruby history asks the server (RubyHistory) and shows the amounts in a popup.
+	[Fact]
+	public void OptionsKeepASettingAndTheProfileImageOptionAndShowTheRubyHistory()
+	{
+		int acctid = LogInWith();
+		LoadLobby();
+		const string Option = "UI Root/Camera/PF_OptionUI/";
+
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Setting"));
+		Assert.True(EngineHost.Click(Option + "Content_ESetting/BGM/Off"));
+		Assert.True(EngineHost.Click(Option + "Btn_Close"));
+		Assert.Null(EngineHost.Find("UI Root/Camera/PF_OptionUI"));
+		Assert.Equal(0, SPlayerPrefs.GetInt("Option_BGM"));
+
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Setting"));
+		Assert.NotNull(EngineHost.Find(Option + "Content_ESetting/BGM/Off/Active"));
+		Assert.True(EngineHost.Click(Option + "Content_ESetting/MyProfileImg/Off"));
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetShowMyImg() == 0));
+		Assert.NotNull(EngineHost.Find(Option + "Content_ESetting/MyProfileImg/Off/Active"));
+		Assert.Null(EngineHost.Find(Option + "Content_ESetting/MyProfileImg/On/Active"));
+		lock (Program.Sync)
+		{
+			Assert.Equal(0, AccountOptions.ProfileImageOf(Program.Store.FindById(acctid)));
+		}
+
+		Assert.True(EngineHost.Click(Option + "Tabs/GameInfo"));
+		Assert.True(EngineHost.Click(Option + "Content_GameInfo/Btn_RubyHistory"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PopUpSmallOkUI") != null));
+
+		EngineHost.Find("PF_PopUpSmallOkUI").SetActive(false);
+		Assert.True(EngineHost.Click(Option + "Tabs/ESetting"));
+		Assert.True(EngineHost.Click(Option + "Content_ESetting/BGM/On"));
+		Assert.True(EngineHost.Click(Option + "Btn_Close"));
+		Assert.Equal(1, SPlayerPrefs.GetInt("Option_BGM"));
+	}
+
+	// Job 33: the map designers' scene, run offline, plays the job set in the scene (not the
+	// player's): it becomes the active job, and that hero stands in the map with its battle
+	// controller awake and the camera on it.
+	[Fact]
+	public void MapDesignSceneOfflinePlaysTheSceneJobsHero()
+	{
+		Game.Start();
+		// The patch step's battle effects (PatchScene.PatchStep), which the fixture does not load.
+		ObjectManager.LoadBattleEffSources();
+		bool online = NetworkHelper.bNetworkOnOff;
+		NetworkHelper.bNetworkOnOff = false;
+		try
+		{
+			PlayerDataManager.SetActiveJobT(EnumDefine.JobT.WR);
+			Game.LoadScene((System.Action)null);
+			Game.LoadScene("MapDesignScene");
+			Assert.True(Game.RunUntil(() => ObjectManager.m_MyHero != null));
+
+			Assert.Equal(EnumDefine.JobT.AC, PlayerDataManager.GetActiveJobT());
+			_BaseHero hero = ObjectManager.m_MyHero.GetComponent<_BaseHero>();
+			Assert.Equal(EnumDefine.JobT.AC, hero.GetJobT());
+			Assert.Same(CtrlManager.m_MyHeroCtrl, hero.GetCtrl().gameObject);
+		}
+		finally
+		{
+			NetworkHelper.bNetworkOnOff = online;
+		}
+	}
+
+	// Job 34: the developers' test scenes switch to each other by their buttons; in a battle the
+	// debug panel's hero button writes each hero's state (buffs, debuffs, item passives) into the
+	// chat channel and pauses the game.
+	[Fact]
+	public void DebugScenesSwitchAndTheBattleDebugPanelDumpsTheHeroes()
+	{
+		Game.LoadScene("03_LobbyScene_Test");
+		Assert.True(EngineHost.Click("UI Root/Camera/Btn_GameSceneTest"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "GameScene_Test"));
+		Assert.True(EngineHost.Click("UI Root/Camera/Btn_LobbySceneTest"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene_Test"));
+
+		WaitRoom_SingleUI room = Job07StageBattleTests.OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		room.GameStartSingle(0);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		try
+		{
+			Assert.True(EngineHost.Click("UI Root/Camera/Anchor(TopLeft)/BattleDebugUI/Btn_HeroState"));
+
+			Assert.Equal(0f, Time.timeScale);
+			UILabel channel = UIHelper.GetChatUI().m_TextListChatChannel.GetComponent<UILabel>();
+			Assert.Contains("----- " + PlayerDataManager.GetNickName() + "'s ItemPassives. -----", channel.text);
+		}
+		finally
+		{
+			Time.timeScale = 1f;
+		}
+	}
+
+	// The lobby, once its Start has run (the three heroes stand in it).
+	static void LoadLobby()
+	{
+		Game.LoadScene("03_LobbyScene");
+		Assert.True(Game.RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3));
+	}
+
 	// A new guest account logged in; when gold is given, the server's account holds that much and
 	// the game logs in again (Login and its list chain) so the player data has it too. Returns
 	// once the chat server has answered the login's connect, which the scene then loaded would
 	// otherwise get (RecvLoginInfoEnd).
 	static int LogInWith(int gold = -1)
 	{
+		// From the tests' own scene, so no scene of an earlier test takes part in the login.
+		Game.LoadScene((System.Action)null);
 		int acctid = Game.LogIn();
 		if (gold >= 0)
 		{

@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
 using GameServer;
+using NetMessages;
 using UnityEngine;
 using Xunit;
 
@@ -11,14 +17,21 @@ public class Job07StageBattleTests
 	// single play button open its wait room.
 	internal static WaitRoom_SingleUI OpenWaitRoomOfClearedStage(EnumDefine.JobT job, int stageId)
 	{
+		return OpenWaitRoom(job, stageId, true);
+	}
+
+	// The same for a new account that has cleared the stage before or not.
+	internal static WaitRoom_SingleUI OpenWaitRoom(EnumDefine.JobT job, int stageId, bool cleared)
+	{
 		Game.StartServer();
 		int acctid = Game.LogIn(job);
-		lock (Program.Sync)
-			Program.Store.FindById(acctid).GetStage((int)job, stageId).NormalRank = (int)EnumDefine.StageRankT.A;
-		HttpSendHelper.Instance.SendMsg_StageList();
-		Assert.True(Game.RunUntil(() => CommonHelper.IsClearStage(job, stageId)));
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
+		if (cleared)
+		{
+			lock (Program.Sync)
+				Program.Store.FindById(acctid).GetStage((int)job, stageId).NormalRank = (int)EnumDefine.StageRankT.A;
+			HttpSendHelper.Instance.SendMsg_StageList();
+			Assert.True(Game.RunUntil(() => CommonHelper.IsClearStage(job, stageId)));
+		}
 		Game.LoadScene("03_LobbyScene");
 		Assert.True(Game.RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3));
 
@@ -40,10 +53,13 @@ public class Job07StageBattleTests
 	// GameStart (600) loads 04_GameScene with the hero and the stage's zone; the hero on auto play
 	// kills the monsters its enter trigger spawned, the clear check and the closing cinema end the
 	// stage, GameEnd (601) records the clear on the server and the result screen shows.
-	[Fact]
-	public void SingleStagePlaysToTheResultScreen()
+	[Theory]
+	[InlineData(EnumDefine.JobT.WR)]
+	[InlineData(EnumDefine.JobT.AC)]
+	[InlineData(EnumDefine.JobT.WZ)]
+	public void SingleStagePlaysToTheResultScreen(EnumDefine.JobT job)
 	{
-		OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		OpenWaitRoomOfClearedStage(job, 1);
 		UIManager.SetAutoPlayEnable(true);
 		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
 		// The friend list (friend spawn is on): started with no friend taken.
@@ -55,7 +71,69 @@ public class Job07StageBattleTests
 		Assert.Empty(ObjectManager.m_Monsters);
 		Assert.False(ObjectManager.m_MyHeroScript.IsDead());
 		lock (Program.Sync)
+			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)job, 1).NormalTime > 0);
+	}
+
+	// The first clear of stage 1-1: its closing cinema (CinemaTrig_002) shows the boss of the waves
+	// (EMonIndex.WaveScreamerRED, MobList 1901) with the hero hidden, then the dialogue (story 29),
+	// read to its end with the story screen's next button; then the boss falls, the screen fades and
+	// the stage ends as every clear does (GameEnd 601, result screen).
+	[Fact]
+	public void FirstClearPlaysTheClosingCinemaAndStory()
+	{
+		OpenWaitRoom(EnumDefine.JobT.WR, 1, false);
+		UIManager.SetAutoPlayEnable(true);
+		// The first stage's tutorial (ExTutorialManager) is still on: no friend list, the start
+		// button goes straight to GameStart.
+		Assert.True(ExTutorialManager.IsShowTutorial());
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+
+		Assert.True(Game.RunUntil(() => StoryModeManager.IsActive(), 60f));
+		Assert.False(ObjectManager.m_MyHeroScript.gameObject.activeSelf);
+		StoryModeUI story = PlayHelper.GetGameScene().GetStoryModeUI().GetComponent<StoryModeUI>();
+		for (int lines = 0; StoryModeManager.IsActive(); ++lines)
+		{
+			Assert.True(lines < 10);
+			Assert.True(Game.RunUntil(() => story.m_NextBtn.activeSelf || !StoryModeManager.IsActive(), 5f));
+			if (StoryModeManager.IsActive())
+				story.PushNextBtn();
+		}
+
+		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 30f));
+		Assert.True(ObjectManager.m_MyHeroScript.gameObject.activeSelf);
+		lock (Program.Sync)
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)EnumDefine.JobT.WR, 1).NormalTime > 0);
+	}
+
+	// A hero whose hit points run out falls (the monsters beat it, auto play off); two seconds later
+	// the single-play fallen popup shows. Its revive (Revive 605, the GlobalRef NRFR price in rubies)
+	// stands the hero up again; falling once more and giving up sends GameResultFail (604) and goes
+	// back to the lobby.
+	[Fact]
+	public void FallenHeroIsRevivedOrGivesUp()
+	{
+		OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		string popup = "UI Root/Camera/_InDead/DeadSingleRoot/PopUpInDeadUISingle";
+
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+		hero.SetStatusBase(EnumDefine.BaseStatT.HP, 1f);
+		Assert.True(Game.RunUntil(() => hero.IsDead(), 30f));
+		Assert.True(Game.RunUntil(() => GameObject.Find(popup) != null, 5f));
+		Assert.True(EngineHost.Click(popup + "/Btn_Rebirth"));
+		Assert.True(Game.RunUntil(() => !hero.IsDead(), 5f));
+		Assert.Null(GameObject.Find(popup));
+		Assert.True(hero.GetStatusBase(EnumDefine.BaseStatT.HP) > 1f);
+
+		hero.SetStatusBase(EnumDefine.BaseStatT.HP, 1f);
+		Assert.True(Game.RunUntil(() => hero.IsDead(), 30f));
+		Assert.True(Game.RunUntil(() => GameObject.Find(popup) != null, 5f));
+		Assert.True(EngineHost.Click(popup + "/Btn_GiveUp"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene", 10f));
 	}
 
 	// The stage info's party play: the party popup makes a room on the room server (party socket:
@@ -79,5 +157,111 @@ public class Job07StageBattleTests
 		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
 		lock (Program.Sync)
 			Assert.True(Program.Store.FindById(acctid).GetStage((int)EnumDefine.JobT.WR, 1).NormalTime > 0);
+	}
+
+	// Another player's room: the party popup's join button opens the party list, which asks the game
+	// server for the waiting rooms (WaitRoomList 324) and shows the other player's; its entry button
+	// joins it on the room server (JOIN_ROOM): the party wait room opens as a guest's, and the host is
+	// told of the new member (JOIN_ROOM_BC).
+	[Fact]
+	public void PartyListJoinsAnotherPlayersRoom()
+	{
+		Job08RaidTests.EnterLobby();
+		Account host;
+		lock (Program.Sync)
+		{
+			host = Program.Store.Create("tests-host" + Guid.NewGuid().ToString("N"));
+			host.Nickname = "RoomHost";
+			Character hero = new Character();
+			hero.Job = (int)EnumDefine.JobT.AC;
+			host.Characters.Add(hero);
+			host.ActiveJob = hero.Job;
+		}
+		using (PartyPeer peer = new PartyPeer(host))
+		{
+			Packet.CreateRoomReq create = new Packet.CreateRoomReq();
+			create.stageid = 1;
+			create.gametype = (uint)EnumDefine.GameModeT.Min;
+			create.roomname = "Room of the host";
+			create.password = string.Empty;
+			peer.Send(Packet.CMD.C_CREATE_ROOM, create);
+			Assert.True(Game.RunUntil(() => peer.Received.Contains((int)Packet.CMD.C_CREATE_ROOM), 5f));
+
+			OpenStageInfo(1);
+			Assert.True(EngineHost.Click("PF_SelectStageExUI/StageInfo/Btn_PartyPlay"));
+			Assert.True(EngineHost.Click("PF_Popup_PartySelect/Btn_JoinRoom"));
+			Assert.True(Game.RunUntil(() => GameObject.Find("PF_Popup_PartyList/List/Item") != null, 5f));
+			PartyList_UnitUI row = GameObject.Find("PF_Popup_PartyList/List/Item").GetComponent<PartyList_UnitUI>();
+			Assert.Equal("Room of the host", row.m_LabelRoomname.text);
+			Assert.Equal("RoomHost", row.m_LabelHostName.text);
+
+			Assert.True(EngineHost.Click("PF_Popup_PartyList/List/Item/Btn_Entry"));
+			Assert.True(Game.RunUntil(() => GameObject.Find("PF_WaitRoom_PartyUI") != null, 5f));
+			Assert.Equal(EnumDefine.GameRoomT.PARTY, PlayerDataManager.GetGameRoomT());
+			Assert.True(PlayerDataManager.GetRoomID() > 0);
+			Assert.True(Game.RunUntil(() => peer.Received.Contains((int)Packet.CMD.S_JOIN_ROOM_BC), 5f));
+		}
+	}
+
+	// A second player's client on the party socket (the room server), connected under its account;
+	// it collects the commands of what the server sends it.
+	sealed class PartyPeer : IDisposable
+	{
+		readonly TcpClient m_Client;
+		readonly NetworkStream m_Stream;
+		readonly List<int> m_Received = new List<int>();
+
+		public PartyPeer(Account account)
+		{
+			m_Client = new TcpClient(NetworkHelper.tcpip_, NetworkHelper.tcpport_);
+			m_Stream = m_Client.GetStream();
+			Packet.ConnectGameServerReq req = new Packet.ConnectGameServerReq();
+			req.acctid = (uint)account.Id;
+			req.job = (uint)account.ActiveJob;
+			req.level = 1;
+			req.name = Convert.ToBase64String(Encoding.UTF8.GetBytes(account.Nickname));
+			req.picspath = string.Empty;
+			req.guildname = string.Empty;
+			Send(Packet.CMD.C_CONNECT_GAMESERVER, req);
+		}
+
+		public void Send<T>(Packet.CMD cmd, T message)
+		{
+			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
+			m_Stream.Write(frame, 0, frame.Length);
+		}
+
+		// The commands of the messages received so far.
+		public List<int> Received
+		{
+			get
+			{
+				while (m_Client.Available >= 8)
+				{
+					byte[] header = Read(8);
+					Read(BitConverter.ToInt32(header, 4));
+					m_Received.Add(BitConverter.ToInt32(header, 0));
+				}
+				return m_Received;
+			}
+		}
+
+		byte[] Read(int count)
+		{
+			byte[] bytes = new byte[count];
+			for (int read = 0; read < count; )
+			{
+				int n = m_Stream.Read(bytes, read, count - read);
+				if (n == 0)
+					throw new IOException("the room server closed the socket");
+				read += n;
+			}
+			return bytes;
+		}
+
+		public void Dispose()
+		{
+			m_Client.Close();
+		}
 	}
 }

@@ -23,8 +23,6 @@ public class Job08RaidTests
 	{
 		Game.StartServer();
 		int acctid = Game.LogIn();
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
 		Game.LoadScene("03_LobbyScene");
 		// Its Start done (the three heroes stand in it) and the answers to what it asks on entry
 		// (EventDay, AdventList, RaidList, DailyList) in.

@@ -208,8 +208,11 @@ public class AutoRetryMacro : MonoBehaviour
 		m_AutoRevive = false;
 
 		//멈추면서 NoInputUI 끈다
+		// The shared input blocker is a bundle panel with nothing keeping it across scene loads,
+		// so after the first scene change GetCommonUI gives null (checked as the steps do).
 		GameObject ForNoInputObj = UIManager.GetCommonUI(UIManager.CommonUI.PF_NoInputUI);
-		ForNoInputObj.SetActive(false);
+		if (ForNoInputObj != null)
+			ForNoInputObj.SetActive(false);
 		
 		//자동 전투도 끊는다
 		if(m_CurrentStep == eRetryStepSinglePlay.PlayGame || m_CurrentStep == eRetryStepSinglePlay.ClearStage)
@@ -358,8 +361,9 @@ public class AutoRetryMacro : MonoBehaviour
 		}
 		
 		// Clears the input block whether or not the friend list was found, so the screen never
-		// stays locked; this expects ForNoInputObj to be present.
-		ForNoInputObj.SetActive(false);
+		// stays locked. The panel can be gone (see MacroOFF), which the step must survive.
+		if (ForNoInputObj != null)
+			ForNoInputObj.SetActive(false);
 	}
 	
 	IEnumerator Corutine_Step03()
@@ -395,7 +399,8 @@ public class AutoRetryMacro : MonoBehaviour
 			m_CurrentStep = eRetryStepSinglePlay.Min;
 		}
 		
-		ForNoInputObj.SetActive(false);
+		if (ForNoInputObj != null)
+			ForNoInputObj.SetActive(false);
 	}
 	
 	void RetryCntOver()

@@ -259,6 +259,25 @@ public static class EffDefine
 		"Effs/PF_Eff_Trail_Normal",	// 245
 		"Effs/PF_Eff_Trail_Rare",
 		"Effs/PF_Eff_Trail_Legend",
+		// 248-261: the archer's and the other named effects of EnumDefine.eFxDefine (same order).
+		"Effs/PF_Eff_AC_ComboReady",	// 248
+		"Effs/PF_Eff_AC_Shot",
+		"Effs/PF_Eff_ItemSelfBuff",	// 250
+		"Effs/PF_Eff_AgentSkill_Ex",
+		"Effs/PF_Eff_AC_Gust",
+		"Effs/PF_Eff_TeamOption1",
+		"Effs/PF_Eff_AC_PB",
+		"Effs/PF_Eff_MB_MA_PB",	// 255
+		"Effs/PF_Eff_AC_PBReady",
+		"Effs/PF_Eff_MB_MA_PBReady",
+		"Effs/PF_Eff_AC_MSShot",
+		"Effs/PF_Eff_AC_SR",
+		"Effs/PF_Eff_AC_PBCast",	// 260
+		"Effs/PF_Eff_MB_MA_SR",
+		// 262: EnumDefine.eFxList.UI_FX_115_1 (Raid001's special attack survived); 263-264: EffName.
+		"Effs/PF_Eff_115_1",
+		"Effs/PF_Eff_DryCaveDragon_JumpIn",
+		"Effs/PF_Eff_DryCaveDragon_Eff",
 	};
 
 	public static int[] m_EffPoolSizes = {
@@ -286,7 +305,9 @@ public static class EffDefine
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 10, 10, 10,
-		10, 10, 10, 10, 10, 3, 3, 3
+		10, 10, 10, 10, 10, 3, 3, 3, 3, 3,
+		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
+		3, 3, 3, 3, 3
 	};
 
 	public static string[] m_LobbySceneEffSrcPaths = m_EffSrcPaths;
@@ -316,7 +337,9 @@ public static class EffDefine
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 5, 5, 5,
-		5, 5, 5, 5, 5, 2, 2, 2
+		5, 5, 5, 5, 5, 2, 2, 2, 2, 2,
+		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
+		2, 2, 2, 2, 2
 	};
 
 	public static string[] m_TownEffSrcPaths = m_EffSrcPaths;

@@ -3,6 +3,7 @@
 /// </summary>
 public enum EffName
 {
-	DRY_CAVE_DRAGON_JUMPIN = 971,
-	DRY_CAVE_DRAGON_EFF = 972,
+	// Indexes 263-264 of EffDefine.m_EffSrcPaths (were 971-972, past the end of the table).
+	DRY_CAVE_DRAGON_JUMPIN = 263,
+	DRY_CAVE_DRAGON_EFF = 264,
 }

@@ -45,7 +45,10 @@ public static class EnumDefine
 	public enum GameModeT
 	{
 		None = -1,
-		eNone = None,
+		// The plain story stage's mode, as the cinema triggers (CinemaTrig_002-004) compare it
+		// with the running mode: the wait room starts a normal stage with Min. As None (-1) it
+		// never matched, and a stage's closing story never played on its first clear.
+		eNone = 0,
 		Min = 0,
 		NORMAL = Min,
 		STAGE = Min,
@@ -1911,7 +1914,9 @@ public static class EnumDefine
 	/// </summary>
 	public enum eFxDefine
 	{
-		FX_AC_COMBOREADY = 901,
+		// Indexes of EffDefine.m_EffSrcPaths (248-261, in this order). They were 901-914, past
+		// the end of the table: IssueBattleEff gave null and the archer's attack events threw.
+		FX_AC_COMBOREADY = 248,
 		FX_AC_SHOT,
 		FX_ITEMSELFBUFF,
 		FX_AGENTSKILL_EX,
@@ -1940,7 +1945,8 @@ public static class EnumDefine
 	public enum eFxList
 	{
 		UI_FX_115 = 115,
-		UI_FX_115_1 = 1151,
+		// Index 262 of EffDefine.m_EffSrcPaths (was 1151, past the end of the table).
+		UI_FX_115_1 = 262,
 	}
 
 	public enum FxId

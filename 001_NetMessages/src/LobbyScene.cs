@@ -772,7 +772,10 @@ public class LobbyScene : MonoBehaviour
 				// Normal and time-attack stages go through the stage select UI and press its
 				// single-play button. Daily, raid and advent stages drop the TCP link and enter a
 				// single special-dungeon room.
-				if( clearT == EnumDefine.StageClearT.None )
+				// ResultUI reserves PlayerDataManager.GetStageClearT(), which is NORMAL (= Min = 0)
+				// for a normal stage; None alone matched nothing, so Retry/Next of a normal stage
+				// left the lobby with no room open.
+				if( clearT == EnumDefine.StageClearT.None || clearT == EnumDefine.StageClearT.NORMAL )
 				{				
 					GameObject SelectStageUI = GetSelectStageUI();
 					SelectStageUI.SetActive(true);

@@ -242,6 +242,18 @@ public class TcpChatNetworks
 
             SDebug.Log("onconnect socketexception:" + e.ToString());
         }
+        // The caller goes on once connectDone is set: a disconnect it makes at once closes the
+        // socket under the rest of this setup, which then must not take the closed socket back.
+        catch (ObjectDisposedException)
+        {
+            connectDone.Set();
+            if (_clientSocket == (Socket)ar.AsyncState)
+            {
+                _clientSocket = null;
+                _connectionState = ConnectionState.Disconnected;
+            }
+            SDebug.Log("onconnect: socket closed by a disconnect");
+        }
 	}
 	
 	public void Disconnect () {
@@ -281,7 +293,6 @@ public class TcpChatNetworks
         {
             Socket socket = (Socket)ar.AsyncState;
             socket.EndDisconnect(ar);
-            disconnectDone.Set();
 
 
             // The socket of this disconnect: the receive callback may have dropped _clientSocket.
@@ -294,12 +305,15 @@ public class TcpChatNetworks
                 SDebug.Log("tcp chat server  disconnected");
             } 
 
-            _connectionState = ConnectionState.Disconnected;
-            if (_clientSocket != null)
+            // This disconnect's own link; a newer one in _clientSocket (Disconnect may have given
+            // up waiting, or ended in its catch) stays as it is.
+            socket.Close();
+            if (_clientSocket == socket)
             {
-                _clientSocket.Close();
                 _clientSocket = null;
+                _connectionState = ConnectionState.Disconnected;
             }
+            disconnectDone.Set();
 
         }
         // Also the ObjectDisposedException of a socket the receive callback closed first.
@@ -415,48 +429,42 @@ public class TcpChatNetworks
                     }
 				}			
                 // Receive is re-armed only after parsing, because recvBuffer is reused and must
-                // not be overwritten while it is being copied.
-                _clientSocket.BeginReceive(recvBuffer, 0, recvBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceived), _clientSocket);
+                // not be overwritten while it is being copied. This read's own socket: after a
+                // disconnect and a new connect, _clientSocket is another link.
+                socket.BeginReceive(recvBuffer, 0, recvBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceived), socket);
             }
             else
             {
-                if (_clientSocket != null)
+                // This read's own link ends; a newer one in _clientSocket stays as it is.
+                socket.Close();
+                if (_clientSocket == socket)
                 {
-                    _clientSocket.Close();
                     _clientSocket = null;
+                    _connectionState = ConnectionState.Disconnected;
                 }
-
-                _connectionState = ConnectionState.Disconnected;
                 SDebug.Log("tcp chat recv null!!!.... disconnected??");
             }
         }
         catch (SocketException e)
         { 
-            // Close only if this link is not already marked disconnected. The state ends as
-            // Disconnected either way.
-            if (_connectionState != ConnectionState.Disconnected)
+            // This read's own link ends; a newer one in _clientSocket stays as it is.
+            ((Socket)ar.AsyncState).Close();
+            if (_clientSocket == (Socket)ar.AsyncState)
             {
-                if (_clientSocket != null)
-                {
-                    _clientSocket.Close();
-                    _clientSocket = null;
-                }                
+                _clientSocket = null;
+                _connectionState = ConnectionState.Disconnected;
             }
-            _connectionState = ConnectionState.Disconnected;
 
             SDebug.Log("[onrecv sock error]:{0} msg:{1}" + e.Source + e.Message);
         }
         catch (Exception e)
         {         
-            if (_connectionState != ConnectionState.Disconnected)
+            ((Socket)ar.AsyncState).Close();
+            if (_clientSocket == (Socket)ar.AsyncState)
             {
-                if (_clientSocket != null)
-                {
-                    _clientSocket.Close();
-                    _clientSocket = null;
-                } 
+                _clientSocket = null;
+                _connectionState = ConnectionState.Disconnected;
             }
-            _connectionState = ConnectionState.Disconnected;
 
             SDebug.Log("[onrecv error]:{0} msg:{1}" + e.Source + e.Message);
         }

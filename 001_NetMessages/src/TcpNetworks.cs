@@ -339,10 +339,20 @@ class TcpNetworks {
 			ReConnect();
 			SDebug.Log("[onconnect sock error]:{0} msg:{1}" + se.Source + se.Message);
 		}
+		// The caller goes on once connectDone is set: a disconnect it makes at once closes the
+		// socket under the rest of this setup, which then must not take the closed socket back.
+		catch(ObjectDisposedException) {
+			connectDone.Set();
+			if(_clientSocket == (Socket)ar.AsyncState) { _clientSocket = null; _connectionState = ConnectionState.Disconnected; }
+			SDebug.Log("[onconnect] socket closed by a disconnect");
+		}
 	}
 	
 	public void Disconnect(ConnectT step = ConnectT.Min) {
-		if(this._clientSocket != null)
+		// The socket as it is now: the network callbacks on other threads may drop _clientSocket
+		// meanwhile.
+		Socket socket = this._clientSocket;
+		if(socket != null)
 		{
 			try {
 				disconnectDone.Reset();
@@ -353,9 +363,9 @@ class TcpNetworks {
 				// once, and OnReceived, seeing the state still connected, would close the socket
 				// under the BeginDisconnect below.
 				_connectionState = ConnectionState.Disconnecting;
-				_clientSocket.Shutdown(SocketShutdown.Both);
+				socket.Shutdown(SocketShutdown.Both);
 				
-				_clientSocket.BeginDisconnect(true, OnDisconnect, _clientSocket);
+				socket.BeginDisconnect(true, OnDisconnect, socket);
 				// Waits at most 10 seconds for OnDisconnect to signal.
 				disconnectDone.WaitOne(10000);
 			}
@@ -365,6 +375,12 @@ class TcpNetworks {
 				if(_clientSocket != null) { _clientSocket.Close(); _clientSocket = null; }
 				SDebug.Log("[disconnect sock error]:{0} msg:{1}" + se.Source + se.Message);
 			}
+			// A socket a network callback closed meanwhile (a read that ended, a connect cut short).
+			catch(ObjectDisposedException) {
+				disconnectDone.Set();
+				_connectionState = ConnectionState.Disconnected;
+				if(_clientSocket == socket) { _clientSocket = null; }
+			}
 		}
 	}
 	
@@ -373,15 +389,16 @@ class TcpNetworks {
 			Socket handler = (Socket)ar.AsyncState;
 			handler.EndDisconnect(ar);
 			
-			disconnectDone.Set();
-			
-			if(_clientSocket.Connected)
+			if(handler.Connected)
 				SDebug.Log("still tcp game server connected");
 			else
 				SDebug.Log("tcp game server  disconnected");
 
-			_connectionState = ConnectionState.Disconnected;
-			if(_clientSocket != null) { _clientSocket.Close(); _clientSocket = null; }
+			// This disconnect's own link; a newer one in _clientSocket (Disconnect may have given up
+			// waiting, or ended in its catch) stays as it is.
+			handler.Close();
+			if(_clientSocket == handler) { _clientSocket = null; _connectionState = ConnectionState.Disconnected; }
+			disconnectDone.Set();
 
 			// Only these three steps reconnect; Disconnect's default step of Min closes for good.
 			if (callback_step == ConnectT.PARTY_JOINROOM) {
@@ -512,31 +529,36 @@ class TcpNetworks {
 				}
 				
 				// Receiving is re-armed only here, after the read is framed; the zero-byte and
-				// exception paths end the receive loop for this socket.
-				_clientSocket.BeginReceive(recvBuffer, 0, recvBuffer.Length, 0, OnReceived, _clientSocket);
+				// exception paths end the receive loop for this socket. It is re-armed on this read's
+				// own socket: a disconnect on another thread may have dropped _clientSocket meanwhile.
+				client.BeginReceive(recvBuffer, 0, recvBuffer.Length, 0, OnReceived, client);
 			}
 			else {
 				// connectted trigger disconnect
-				if (_connectionState != ConnectionState.Disconnected && _clientSocket != null) {
-					// A zero-byte read means the peer closed the connection; no reconnect is
-					// attempted from here.
-					_clientSocket.Close();
-					
+				// A zero-byte read means the peer closed the connection; no reconnect is attempted
+				// from here. This read's own link ends; a newer one in _clientSocket stays as it is.
+				client.Close();
+				if (_clientSocket == client) {
                     _clientSocket = null;
+					_connectionState = ConnectionState.Disconnected;
 				}
-				_connectionState = ConnectionState.Disconnected;
 			
 				SDebug.Log("tcp game srv recv null!!!.... disconnected??");
 			}
 		}
 		catch(SocketException se) {
-			if (_connectionState != ConnectionState.Disconnected && _clientSocket != null) {
-				_clientSocket.Close();
+			client.Close();
+			if (_clientSocket == client) {
 				_clientSocket = null;
+				_connectionState = ConnectionState.Disconnected;
 			}
-			_connectionState = ConnectionState.Disconnected;
 
 			SDebug.Log("[onrecv sock error]:{0} msg:{1}" + se.Source + se.Message);
+		}
+		// The socket closed under this read by a disconnect on another thread, which has set the
+		// state: the receive loop ends.
+		catch(ObjectDisposedException) {
+			SDebug.Log("[onrecv] socket closed by a disconnect");
 		}
 	}
 	

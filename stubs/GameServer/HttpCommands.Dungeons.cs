@@ -5,6 +5,8 @@
 // records the stage in DungeonClears, which the lobby lists (RaidList, DailyList, AdventList) answer.
 // The server keeps no event calendar: every daily dungeon and advent chapter of the client's tables
 // (DailyDungeonData, AdventData) runs every day, the daily ones until midnight (EventDay 319).
+// Also the fallen hero's revive of single play (Revive 605, PopUpInDeadUISingle), which costs the Max of
+// the GlobalRef row NRFR in rubies.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +29,29 @@ namespace GameServer
 			m_Handlers[Command.RaidEnd] = r => DungeonEnd(r, typeof(RaidEndAns), EnumDefine.GameModeT.RAID);
 			m_Handlers[Command.DailyEnd] = r => DungeonEnd(r, typeof(DailyEndAns), EnumDefine.GameModeT.DAILY);
 			m_Handlers[Command.AdventEnd] = r => DungeonEnd(r, typeof(AdventEndAns), EnumDefine.GameModeT.ADVENT);
+			m_Handlers[Command.Revive] = Revive;
+		}
+
+		/// <summary>
+		/// The revive of a fallen hero: the rubies left after the price (WaitFor_Revive sets them)
+		/// and the revived job.
+		/// </summary>
+		HttpReply Revive(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			ReviveReq req = Read<ReviveReq>(request);
+			int price = (int)Program.GlobalRef("NRFR").Max;
+			if (account.Ruby < price)
+				return HttpReply.Error(StatusLackOfMoney);
+			account.Ruby -= price;
+
+			ReviveAns ans = HttpAnswers.Blank<ReviveAns>();
+			ans.ruby = account.Ruby;
+			ans.job = req.job;
+			return HttpReply.Ok(ans);
 		}
 
 		/// <summary>

@@ -129,6 +129,16 @@ namespace GameServer
 			get { return s_Challenge ?? (s_Challenge = Read("ChallengeModeData", c => new ChallengeModeData().setData(c))); }
 		}
 
+		static List<StageData> s_Stage;
+
+		/// <summary>
+		/// The normal stages (GameStart charges an auto retry's AutoGold).
+		/// </summary>
+		public static List<StageData> Stage
+		{
+			get { return s_Stage ?? (s_Stage = Read("StageData", c => new StageData().setData(c))); }
+		}
+
 		/// <summary>
 		/// The chapters of the post-advent table in order of first appearance.
 		/// </summary>

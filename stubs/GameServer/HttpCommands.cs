@@ -97,6 +97,7 @@ namespace GameServer
 			AddLobbyHandlers();
 			AddOptionHandlers();
 			AddDungeonHandlers();
+			AddPartyHandlers();
 		}
 
 		/// <summary>
@@ -434,6 +435,14 @@ namespace GameServer
 				return HttpReply.Error(StatusNoAccount);
 
 			GameStartReq req = Read<GameStartReq>(request);
+			// An auto retry run is flagged on the macro's first start only (WaitRoom_SingleUI): that
+			// start pays the stage's AutoGold, which the client took off when the macro was switched on.
+			if (req.autoretry)
+			{
+				StageData stage = ModeTables.Stage.Find(s => s.ID == req.stagecd);
+				if (stage != null)
+					account.Gold = Math.Max(0, account.Gold - stage.AutoGold);
+			}
 			GameStartAns ans = HttpAnswers.Blank<GameStartAns>();
 			ans.seasonevt = SeasonEvents();
 			ans.result = HttpAnswers.SuccessResult(Command.GameStart);

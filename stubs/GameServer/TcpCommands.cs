@@ -68,6 +68,26 @@ namespace GameServer
 		uint m_NextRoomId = 1;
 		uint m_NextGroupId = 1;
 
+		/// <summary>
+		/// The party server's commands (the one TcpGameServer of the process), for the HTTP
+		/// server's party room list (WaitRoomList 324).
+		/// </summary>
+		public static TcpCommands Current { get; private set; }
+
+		public TcpCommands()
+		{
+			Current = this;
+		}
+
+		/// <summary>
+		/// The party rooms another player can join: not PvP, not started, not full (as the TCP
+		/// C_WAITROOM_LIST answers). Called under Program.Sync.
+		/// </summary>
+		public List<TcpRoom> OpenPartyRooms()
+		{
+			return m_Rooms.FindAll(room => !room.PvP && !room.Started && room.Members.Count < PartySize);
+		}
+
 		public void Handle(TcpSession session, int cmd, byte[] body)
 		{
 			if (!m_Sessions.Contains(session))
@@ -373,10 +393,8 @@ namespace GameServer
 				{
 					Request<WaitRoomListReq>(session, command, body);
 					WaitRoomListAns ans = new WaitRoomListAns();
-					foreach (TcpRoom room in m_Rooms)
+					foreach (TcpRoom room in OpenPartyRooms())
 					{
-						if (room.PvP || room.Started || room.Members.Count >= PartySize)
-							continue;
 						RoomData data = new RoomData();
 						data.roomid = room.Id;
 						data.roomname = room.Name;

@@ -85,6 +85,17 @@ public static class HostScenes
 			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_Skip: CinemaSkipBtn", "" },
+		// The auto retry switch of the battle (AutoRetryBtn_GameScene, shown while the retry macro
+		// runs): its button opens the options, whose retry switch stops the macro after a question.
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/AutoRetry: AutoRetryBtn_GameScene", "",
+			"m_AutoRetryMacroBtn = UI Root/Camera/Anchor(TopRight)/AutoRetry/Btn_Macro", "m_CheckOptionObj = UI Root/Camera/Anchor(TopRight)/AutoRetry/Options",
+			"m_CheckMarkAutoRetry = UI Root/Camera/Anchor(TopRight)/AutoRetry/Options/Btn_AutoRetry/CheckMark", "m_CheckMarkAutoRevive = UI Root/Camera/Anchor(TopRight)/AutoRetry/Options/Btn_AutoRevive/CheckMark" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/AutoRetry/Btn_Macro: UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight)/AutoRetry", "functionName = PushMacroBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/AutoRetry/Options/Btn_AutoRetry: UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight)/AutoRetry", "functionName = PushAutoRetry" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/AutoRetry/Options/Btn_AutoRevive: UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(TopRight)/AutoRetry", "functionName = PushAutoRevive" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0", "functionName = OnPressBtn" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },

@@ -1,0 +1,620 @@
+// Jobs 16-19 (PvP 1:1 and 3v3, guild, guild match, guild siege) through the game's own code: the
+// lobby's or the screen's button method -> HttpSendHelper/TcpSendHelper -> the server stand-in ->
+// the WaitFor_/TCP handler -> the screen, GuildManager/PvP/GvG state. Other players are the server's
+// accounts acting through the server's own commands, or a second socket in the game's frames.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using GameServer;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+public class Job16To19Tests
+{
+	// A new guest account logged in (Game.LogIn), in the lobby scene of the host.
+	static Account LogInToLobby()
+	{
+		int acctid = Game.LogIn();
+		Game.LoadScene("03_LobbyScene");
+		Game.RunUntil(() => false, 0.1f);
+		lock (Program.Sync)
+		{
+			return Program.Store.FindById(acctid);
+		}
+	}
+
+	static LobbyScene Lobby()
+	{
+		return EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>();
+	}
+
+	// Another player with a hero of that job, made on the server as its own login would.
+	static Account OtherPlayer(string nickname, EnumDefine.JobT job = EnumDefine.JobT.WR)
+	{
+		lock (Program.Sync)
+		{
+			Account other = Program.Store.Create("tests-" + nickname);
+			other.Nickname = nickname;
+			Character hero = new Character();
+			hero.Job = (int)job;
+			other.Characters.Add(hero);
+			other.ActiveJob = hero.Job;
+			return other;
+		}
+	}
+
+	// What another player's client asks the server over HTTP; the reply's status and data.
+	static JsonData AskServer(Command command, object request, int status = HttpCommands.StatusOk)
+	{
+		HttpReply reply = new HttpCommands().Answer((int)command, JsonMapper.ToObject(JsonMapper.ToJson(request)));
+		Assert.Equal(status, reply.Status);
+		return JsonMapper.ToObject(JsonMapper.ToJson(reply.Data ?? new object()));
+	}
+
+	// The rows a list shows: its active children with the row script.
+	static List<T> Rows<T>(GameObject list) where T : Component
+	{
+		List<T> rows = new List<T>();
+		for (int i = 0; i < list.transform.childCount; ++i)
+		{
+			GameObject child = list.transform.GetChild(i).gameObject;
+			if (child.activeSelf && child.GetComponent<T>() != null)
+				rows.Add(child.GetComponent<T>());
+		}
+		return rows;
+	}
+
+	// A guild the player masters with `members` more players who asked to join and were taken in
+	// (through the server's own commands); the game learns of it from the bottom menu's guild
+	// button (GuildInfo), and the guild screen is closed again.
+	static Guild GuildOf(Account master, int members)
+	{
+		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
+		create.acctid = master.Id;
+		create.guildnm = "Guild" + master.Id;
+		int guildId = (int)AskServer(Command.CreateGuild, create)["guildid"];
+		for (int i = 0; i < members; ++i)
+		{
+			Account member = OtherPlayer("Member" + master.Id + "_" + i);
+			NetMessages.JoinGuildMemberReq join = new NetMessages.JoinGuildMemberReq();
+			join.acctid = member.Id;
+			join.guildid = guildId;
+			AskServer(Command.JoinGuildMember, join);
+			NetMessages.AcceptGuildMemberReq accept = new NetMessages.AcceptGuildMemberReq();
+			accept.acctid = master.Id;
+			accept.guildid = guildId;
+			accept.acceptacctid = member.Id;
+			AskServer(Command.AcceptGuildMember, accept);
+		}
+
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
+		Assert.True(Game.RunUntil(() => GuildManager.GetGuildState() == GuildManager.GuildState.JOIN && EngineHost.Find("PF_GuildUI") != null));
+		EngineHost.Find("PF_GuildUI").GetComponent<GuildUI>().PushBackBtn();
+		lock (Program.Sync)
+		{
+			return Program.Guilds.FindById(guildId);
+		}
+	}
+
+	static void PushPopupOk()
+	{
+		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+	}
+
+	// The message popup is up (then closed with its OK button).
+	static bool TakeMessagePopup()
+	{
+		GameObject popup = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk);
+		if (!popup.activeSelf)
+			return false;
+		popup.SendMessage("PushOkBtn");
+		return true;
+	}
+
+	// Another player's PvP client: a socket to the PvP server in the game's frames
+	// (TcpSendHelper.Serialize, PBSerializer), connected under its own account.
+	sealed class PvPPeer : IDisposable
+	{
+		readonly TcpClient m_Client;
+		readonly NetworkStream m_Stream;
+
+		public PvPPeer(Account account)
+		{
+			m_Client = new TcpClient(NetworkHelper.tcpippvp_, NetworkHelper.tcppvpport_);
+			m_Stream = m_Client.GetStream();
+			Packet.ConnectPvPServerReq req = new Packet.ConnectPvPServerReq();
+			req.acctid = (uint)account.Id;
+			req.job = (uint)account.ActiveJob;
+			req.level = 1;
+			req.name = Convert.ToBase64String(Encoding.UTF8.GetBytes(account.Nickname));
+			req.picspath = string.Empty;
+			req.victorymsg = string.Empty;
+			req.guildname = string.Empty;
+			Send(Packet.CMD.C_PVP_CONNECT_SERVER, req);
+		}
+
+		public void Send<T>(Packet.CMD cmd, T message)
+		{
+			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
+			m_Stream.Write(frame, 0, frame.Length);
+		}
+
+		// The commands of the messages received so far.
+		public List<int> ReceivedCommands()
+		{
+			List<int> commands = new List<int>();
+			while (m_Client.Available >= 8)
+			{
+				byte[] header = Read(8);
+				Read(BitConverter.ToInt32(header, 4));
+				commands.Add(BitConverter.ToInt32(header, 0));
+			}
+			return commands;
+		}
+
+		byte[] Read(int count)
+		{
+			byte[] bytes = new byte[count];
+			for (int read = 0; read < count; )
+			{
+				int n = m_Stream.Read(bytes, read, count - read);
+				if (n == 0)
+					throw new IOException("the PvP server closed the socket");
+				read += n;
+			}
+			return bytes;
+		}
+
+		public void Dispose()
+		{
+			m_Client.Close();
+		}
+	}
+
+	// ---- job 16: PvP 1:1 -----------------------------------------------------------------------
+
+	// From the 1:1 screen on: its start button (a ticket left) opens the match scene, which
+	// connects to the PvP server and asks for a match; a second player (the returned socket, an
+	// archer) asking too is shown as the challenger; when both count-downs are over the game starts
+	// (a ticket paid) in the PvP battle scene, which begins once both players are loaded.
+	static PvPPeer StartPvPGame(Account account)
+	{
+		int tickets = PlayerDataManager.GetPvP11PlayCount();
+		EngineHost.Find("PF_PVP_Private").GetComponent<PvpPrivateUI>().PushStartBtn();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "07_PvPMatchScene"));
+		Account rival = OtherPlayer("Rival" + account.Id, EnumDefine.JobT.AC);
+		PvPPeer peer = new PvPPeer(rival);
+		Packet.PvPPrivateMatchingReq matching;
+		matching.gametype = 4;
+		peer.Send(Packet.CMD.C_PVP_PRIVATE_MATCHING, matching);
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGamePlayerInfoList().Count == 1));
+		Assert.Equal(rival.Nickname, PlayerDataManager.GetGamePlayerInfo(0).m_NickName);
+		Assert.Equal(EnumDefine.JobT.AC, PlayerDataManager.GetGamePlayerInfo(0).m_JobT);
+
+		Packet.PvPGameStartReq start;
+		start.gametype = (uint)EnumDefine.GameModeT.PVP_PRIVATE;
+		peer.Send(Packet.CMD.C_PVP_GAME_START, start);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "06_PvPScene", 15f));
+		Assert.Equal(2, PlayerDataManager.GetGamePlayerInfoList().Count);
+		Assert.Equal(tickets - 1, PlayerDataManager.GetPvP11PlayCount());
+
+		Packet.PvPGameLoadedReq loaded = new Packet.PvPGameLoadedReq();
+		loaded.loaded = 1;
+		loaded.skilllist = string.Empty;
+		peer.Send(Packet.CMD.C_PVP_GAME_LOADED, loaded);
+		Assert.True(Game.RunUntil(() => EngineHost.Find("_PvPScene").GetComponent<PvPScene>().IsPlayerAllReady()));
+		return peer;
+	}
+
+	// The lobby's arena button opens the arena popup, whose 1:1 button asks for the player's PvP
+	// standing and opens the 1:1 screen; a match is found and played (StartPvPGame). The match
+	// ends when the super peer (the challenger, first in the room) reports the winner: this
+	// player. The result step reports the won match, which counts in the player's record, and the
+	// 1:1 result window opens.
+	[Fact]
+	public void PvPMatchIsPlayedAndTheWonGameCounts()
+	{
+		Account account = LogInToLobby();
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		int tickets = PlayerDataManager.GetPvP11PlayCount();
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Arena"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_Popup_Arena") != null));
+		EngineHost.Click("PF_Popup_Arena/Btn_PvP");
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
+		Assert.True(PlayerDataManager.GetPvP11RemainTimeForPVPOpen() > 0);
+
+		using (PvPPeer peer = StartPvPGame(account))
+		{
+			Packet.PvPGameEndReq end;
+			end.gametype = (uint)EnumDefine.GameModeT.PVP_PRIVATE;
+			end.acctid = (uint)account.Id;
+			end.result = 1;
+			end.hp = 100;
+			peer.Send(Packet.CMD.C_PVP_GAME_END, end);
+			Assert.True(Game.RunUntil(() => EngineHost.Find("PvpPrivateResultUI") != null));
+		}
+		Assert.Equal(1, PlayerDataManager.GetPvP11AcumWinCount());
+		Assert.Equal(1, PlayerDataManager.GetPvP11WinStreak());
+		Assert.Equal((int)FileManager.findGlobalRefFromId("PVPSCORE").Min, PlayerDataManager.GetPvP11CurScore());
+		lock (Program.Sync)
+		{
+			PvpRecord record = Program.Pvp.Get(account.Id);
+			Assert.Equal(1, record.Wins);
+			Assert.Equal(tickets - 1, record.Tickets);
+		}
+	}
+
+	// Giving up a started match (the battle scene's option) is reported as a lost match, which
+	// counts in the player's record, and returns to the lobby.
+	[Fact]
+	public void PvPGiveUpCountsAsALoss()
+	{
+		Account account = LogInToLobby();
+		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
+		ObjectManager.LoadBattleEffSources();
+		Lobby().PushPvpPrivateBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
+		using (StartPvPGame(account))
+		{
+			EngineHost.Find("_PvPScene").GetComponent<PvPScene>().GiveupGame();
+			Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+		}
+		Assert.Equal(1, PlayerDataManager.GetPvP11AcumPlayCount());
+		Assert.Equal(0, PlayerDataManager.GetPvP11AcumWinCount());
+		Assert.Equal(1, PlayerDataManager.GetPvP11LoseStreak());
+		lock (Program.Sync)
+		{
+			Assert.Equal(1, Program.Pvp.Get(account.Id).Plays);
+		}
+	}
+
+	// Back in the match scene while waiting for a challenger stops the matching (the server drops
+	// the player from the waiting ones) and returns to the lobby, no ticket paid; a player asking
+	// for a match later waits on.
+	[Fact]
+	public void PvPMatchingIsStoppedFromTheMatchScene()
+	{
+		Account account = LogInToLobby();
+		int tickets = PlayerDataManager.GetPvP11PlayCount();
+		Lobby().PushPvpPrivateBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
+		EngineHost.Find("PF_PVP_Private").GetComponent<PvpPrivateUI>().PushStartBtn();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "07_PvPMatchScene"));
+		// The match scene connects and asks for a match 2 s (of its time) after it opens.
+		Game.RunUntil(() => false, 1f);
+
+		EngineHost.Find("_PvPMatchScene").GetComponent<PvPMatchScene>().PushBackBtn();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+		Assert.Equal(tickets, PlayerDataManager.GetPvP11PlayCount());
+
+		Account late = OtherPlayer("Late" + account.Id);
+		using (PvPPeer peer = new PvPPeer(late))
+		{
+			Packet.PvPPrivateMatchingReq matching;
+			matching.gametype = 4;
+			peer.Send(Packet.CMD.C_PVP_PRIVATE_MATCHING, matching);
+			Game.RunUntil(() => false, 0.5f);
+			Assert.DoesNotContain((int)Packet.CMD.S_PVP_PRIVATE_PLAYER_DATA_BC, peer.ReceivedCommands());
+		}
+	}
+
+	// ---- job 17: guild -------------------------------------------------------------------------
+
+	// The bottom menu's guild button asks for the guild info and opens the guild screen on it; a
+	// player without a guild makes one there (paid in gold), and the master takes in a player who
+	// asked to join from the join-request list.
+	[Fact]
+	public void GuildIsMadeInTheGuildScreenAndTakesInAPlayerWhoAsked()
+	{
+		Account account = LogInToLobby();
+		int gold = PlayerDataManager.GetGold();
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GuildUI") != null));
+		GuildUI guildUI = EngineHost.Find("PF_GuildUI").GetComponent<GuildUI>();
+		Assert.Equal(GuildManager.GuildState.NOTJOIN, GuildManager.GetGuildState());
+
+		string name = "Knights" + account.Id;
+		guildUI.m_InputGuildNameInCreate.value = name;
+		guildUI.PushCreateGuildBtn();
+		PushPopupOk();
+
+		Assert.True(Game.RunUntil(() => GuildManager.GetGuildState() == GuildManager.GuildState.JOIN));
+		Assert.True(GuildManager.IsGuildMaster());
+		Assert.Equal(name, GuildManager.GetGuildName());
+		Assert.Equal(gold - (int)FileManager.findGlobalRefFromId("GNGCG").Min, PlayerDataManager.GetGold());
+		Guild guild;
+		lock (Program.Sync)
+		{
+			guild = Program.Guilds.FindByName(name);
+			Assert.Equal(account.Id, guild.MasterId);
+		}
+
+		Account squire = OtherPlayer("Squire" + account.Id);
+		NetMessages.JoinGuildMemberReq join = new NetMessages.JoinGuildMemberReq();
+		join.acctid = squire.Id;
+		join.guildid = guild.Id;
+		AskServer(Command.JoinGuildMember, join);
+
+		guildUI.m_MainMenuObj.GetComponent<GuildMenuUI>().PushJoinListBtn();
+		GameObject requestList = guildUI.m_RequestJoinListObj.transform.Find("List").gameObject;
+		Assert.True(Game.RunUntil(() => Rows<RequestJoinList_UnitUI>(requestList).Count == 1));
+		Rows<RequestJoinList_UnitUI>(requestList)[0].PushAcceptBtn();
+		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX2).SendMessage("PushThirdBtn");
+
+		Assert.True(Game.RunUntil(() => Rows<RequestJoinList_UnitUI>(requestList).Count == 0));
+		lock (Program.Sync)
+		{
+			Assert.Equal(new List<int> { account.Id, squire.Id }, guild.Members);
+			Assert.Empty(guild.Requests);
+		}
+	}
+
+	// The guild screen makes no guild of a name shorter than two letters (message, nothing asked)
+	// nor of a name another guild has (the server refuses it: message, still no guild, gold kept).
+	[Fact]
+	public void GuildIsNotMadeOfAShortOrATakenName()
+	{
+		Account account = LogInToLobby();
+		int gold = PlayerDataManager.GetGold();
+		Account other = OtherPlayer("Taker" + account.Id);
+		lock (Program.Sync)
+		{
+			other.Gold = (int)Program.GlobalRef("GNGCG").Min;
+		}
+		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
+		create.acctid = other.Id;
+		create.guildnm = "Taken" + account.Id;
+		AskServer(Command.CreateGuild, create);
+
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GuildUI") != null));
+		GuildUI guildUI = EngineHost.Find("PF_GuildUI").GetComponent<GuildUI>();
+		guildUI.m_InputGuildNameInCreate.value = "K";
+		guildUI.PushCreateGuildBtn();
+		Assert.True(TakeMessagePopup());
+		Assert.False(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).activeSelf);
+
+		guildUI.m_InputGuildNameInCreate.value = "Taken" + account.Id;
+		guildUI.PushCreateGuildBtn();
+		PushPopupOk();
+		Assert.True(Game.RunUntil(TakeMessagePopup));
+		Assert.Equal(GuildManager.GuildState.NOTJOIN, GuildManager.GetGuildState());
+		Assert.Equal(gold, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Assert.Null(Program.Guilds.OfMember(account.Id));
+			Assert.Equal(gold, account.Gold);
+		}
+	}
+
+	// ---- job 19: guild siege -------------------------------------------------------------------
+
+	// The battle menu's siege button asks for the siege state and opens the siege menu on it; in
+	// the ready state its entry (a guild of at least GVG_SIEGE_MEMBER members) asks for the guild's
+	// siege information and opens the preparation screen with the guild's squads.
+	[Fact]
+	public void SiegeMenuOpensOnTheServersStateAndShowsTheGuildsSquads()
+	{
+		Account account = LogInToLobby();
+		Guild guild = GuildOf(account, GeneralDefine.m_GvGSiegeMemberMin - 1);
+		lock (Program.Sync)
+		{
+			Program.GvG.SetSiegeState(EnumDefine.GVGSiegeState.Ready, 3600);
+		}
+
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_GvGSiege"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvG_Siege_MenuUI") != null));
+		Assert.Equal(EnumDefine.GVGSiegeState.Ready, GvGSiegeManager.GetState());
+		Assert.InRange(GvGSiegeManager.GetStateRemainTime(), 3500f, 3600f);
+
+		EngineHost.Find("PF_GvG_Siege_MenuUI").GetComponent<GvGSiegeMenuUI>().PushSiegeReaydNProgerss();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvG_Siege_ReadyUI") != null));
+		GvGSiegeManager.SiegeGuildInfo info = GvGSiegeManager.GetMySiegeGuildInfo();
+		Assert.Equal(guild.Id, info.m_GuildId);
+		Assert.Equal(guild.Name, info.m_GuildName);
+		Assert.Equal(account.Id, info.GetSquadInfo(0).GetDefender(0).m_AccountId);
+		Assert.Null(EngineHost.Find("PF_GvG_Siege_MenuUI"));
+	}
+
+	// ---- job 18: guild match -------------------------------------------------------------------
+
+	// A guild with `members` players more whose master enters the guild match through the server
+	// (as another player's client would), with every member.
+	static Guild RivalGuild(string master, int members)
+	{
+		Account rival = OtherPlayer(master);
+		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
+		create.acctid = rival.Id;
+		create.guildnm = "Rivals" + rival.Id;
+		lock (Program.Sync)
+		{
+			rival.Gold = (int)Program.GlobalRef("GNGCG").Min;
+		}
+		int guildId = (int)AskServer(Command.CreateGuild, create)["guildid"];
+		Guild guild;
+		lock (Program.Sync)
+		{
+			guild = Program.Guilds.FindById(guildId);
+		}
+		for (int i = 0; i < members; ++i)
+		{
+			Account member = OtherPlayer(master + "_" + i, EnumDefine.JobT.WZ);
+			NetMessages.JoinGuildMemberReq join = new NetMessages.JoinGuildMemberReq();
+			join.acctid = member.Id;
+			join.guildid = guildId;
+			AskServer(Command.JoinGuildMember, join);
+			NetMessages.AcceptGuildMemberReq accept = new NetMessages.AcceptGuildMemberReq();
+			accept.acctid = rival.Id;
+			accept.guildid = guildId;
+			accept.acceptacctid = member.Id;
+			AskServer(Command.AcceptGuildMember, accept);
+		}
+		NetMessages.GvGRequestReq entry = new NetMessages.GvGRequestReq();
+		entry.acctid = rival.Id;
+		entry.guildid = guildId;
+		entry.member = new NetMessages.tGvGMeberData[guild.Members.Count];
+		for (int i = 0; i < guild.Members.Count; ++i)
+		{
+			entry.member[i].aid = guild.Members[i];
+			entry.member[i].job = (int)EnumDefine.JobT.WZ;
+		}
+		AskServer(Command.GvGRequest, entry);
+		return guild;
+	}
+
+	// In the entry step the town's guild match NPC opens the entry popup on the guild's members;
+	// the master picks the seven players and enters them. Once the server pairs the entered
+	// guilds (the ready step), the town's guild match button opens the rival popup with both
+	// guilds' entered players and the room they meet in; the ready screen joins that room, where
+	// each player of either guild who comes is shown ready.
+	[Fact]
+	public void GuildMatchEntryIsMadeInTheTownAndThePairedRivalIsShown()
+	{
+		lock (Program.Sync)
+		{
+			Program.GvG.SetStep(EnumDefine.GVGStep.GVG_EntryRegist, 3600);
+		}
+		Account account = LogInToLobby();
+		Guild guild = GuildOf(account, 6);
+		Assert.Equal(EnumDefine.GVGStep.GVG_EntryRegist, PlayerDataManager.GetGVGStep());
+
+		Lobby().PushTownBtn();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene"));
+		Game.RunUntil(() => false, 0.5f);
+		TownScene town = EngineHost.Find("_TownScene").GetComponent<TownScene>();
+		town.OnGvGEntryRegistOK();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvGEntry_PopupUI") != null));
+		GvGEntry_PopupUI entryUI = EngineHost.Find("PF_GvGEntry_PopupUI").GetComponent<GvGEntry_PopupUI>();
+		GameObject memberList = entryUI.m_DraggablePanel2.gameObject;
+		Assert.True(Game.RunUntil(() => Rows<GvGEntry_PopupUI_Unit>(memberList).Count == 7));
+		foreach (GvGEntry_PopupUI_Unit row in Rows<GvGEntry_PopupUI_Unit>(memberList))
+		{
+			row.PushAcceptBtn();
+		}
+		entryUI.PushOKBtn();
+		Assert.True(Game.RunUntil(() => !entryUI.gameObject.activeSelf));
+		lock (Program.Sync)
+		{
+			Assert.Equal(guild.Members, Program.GvG.EntryOf(guild.Id).ConvertAll(e => e.AccountId));
+		}
+
+		Guild rivals = RivalGuild("Rival" + account.Id, 6);
+		lock (Program.Sync)
+		{
+			Program.GvG.SetStep(EnumDefine.GVGStep.GVG_EntryReady, 3600);
+		}
+		town.SendMessage("OnApplicationPause", false);
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGVGStep() == EnumDefine.GVGStep.GVG_EntryReady));
+		town.PushGuildEntryAttend();
+		Assert.True(Game.RunUntil(() => GvGManager.GetGvGMemberList_Enemy().Count == 7));
+		Assert.Equal(7, GvGManager.GetGvGMemberList().Count);
+		Assert.Equal(rivals.Id, GvGManager.GetEnemyGuildId());
+		lock (Program.Sync)
+		{
+			Assert.Equal(Program.GvG.MatchOf(guild.Id).RoomId, PlayerDataManager.GetRoomID());
+		}
+		Assert.NotNull(EngineHost.Find("PF_GvGRival_PopupUI"));
+
+		// The guild match ready screen joins the pair's room; each player there is shown ready.
+		town.MoveGvGReady();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "10_GVGReadyScene"));
+		Assert.True(Game.RunUntil(() => GvGManager.GetGvGMemberList().Find(m => m.m_AccountId == account.Id).m_bReady));
+		Account rival;
+		lock (Program.Sync)
+		{
+			rival = Program.Store.FindById(rivals.MasterId);
+		}
+		using (PvPPeer peer = new PvPPeer(rival))
+		{
+			Packet.GvGJoinReq join;
+			join.roomid = (uint)PlayerDataManager.GetRoomID();
+			peer.Send(Packet.CMD.C_GUILD_GAME_GV_JOIN, join);
+			Assert.True(Game.RunUntil(() => GvGManager.GetGvGMemberList_Enemy().Find(m => m.m_AccountId == rival.Id).m_bReady));
+		}
+	}
+
+	// The siege button offers the guild screen to a player without a guild (nothing asked), and
+	// the siege's preparation is not opened for a guild below GVG_SIEGE_MEMBER members (message,
+	// nothing asked).
+	[Fact]
+	public void SiegeNeedsAGuildOfEnoughMembers()
+	{
+		Account account = LogInToLobby();
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_GvGSiege"));
+		Assert.True(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).activeSelf);
+		Game.RunUntil(() => false, 0.2f);
+		Assert.Null(EngineHost.Find("PF_GvG_Siege_MenuUI"));
+		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).SendMessage("PushLeftBtn");
+
+		GuildOf(account, GeneralDefine.m_GvGSiegeMemberMin - 2);
+		lock (Program.Sync)
+		{
+			Program.GvG.SetSiegeState(EnumDefine.GVGSiegeState.Ready, 3600);
+		}
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_GvGSiege"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvG_Siege_MenuUI") != null));
+		EngineHost.Find("PF_GvG_Siege_MenuUI").GetComponent<GvGSiegeMenuUI>().PushSiegeReaydNProgerss();
+		Assert.True(TakeMessagePopup());
+		Game.RunUntil(() => false, 0.2f);
+		Assert.Null(EngineHost.Find("PF_GvG_Siege_ReadyUI"));
+		Assert.NotNull(EngineHost.Find("PF_GvG_Siege_MenuUI"));
+	}
+
+	// The entry popup sends the guild's entry only with all seven places picked (else a message)
+	// and only in the entry step (after the step has moved on: a message); nothing is entered.
+	[Fact]
+	public void GuildMatchEntryNeedsSevenPicksInTheEntryStep()
+	{
+		lock (Program.Sync)
+		{
+			Program.GvG.SetStep(EnumDefine.GVGStep.GVG_EntryRegist, 3600);
+		}
+		Account account = LogInToLobby();
+		Guild guild = GuildOf(account, 6);
+		Lobby().PushTownBtn();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene"));
+		Game.RunUntil(() => false, 0.5f);
+		TownScene town = EngineHost.Find("_TownScene").GetComponent<TownScene>();
+		town.OnGvGEntryRegistOK();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvGEntry_PopupUI") != null));
+		GvGEntry_PopupUI entryUI = EngineHost.Find("PF_GvGEntry_PopupUI").GetComponent<GvGEntry_PopupUI>();
+		GameObject memberList = entryUI.m_DraggablePanel2.gameObject;
+		Assert.True(Game.RunUntil(() => Rows<GvGEntry_PopupUI_Unit>(memberList).Count == 7));
+		List<GvGEntry_PopupUI_Unit> rows = Rows<GvGEntry_PopupUI_Unit>(memberList);
+		for (int i = 0; i < 6; ++i)
+		{
+			rows[i].PushAcceptBtn();
+		}
+		entryUI.PushOKBtn();
+		Assert.True(TakeMessagePopup());
+
+		rows[6].PushAcceptBtn();
+		lock (Program.Sync)
+		{
+			Program.GvG.SetStep(EnumDefine.GVGStep.GVG_EntryReady, 3600);
+		}
+		town.SendMessage("OnApplicationPause", false);
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGVGStep() == EnumDefine.GVGStep.GVG_EntryReady));
+		entryUI.PushOKBtn();
+		Assert.True(TakeMessagePopup());
+		Game.RunUntil(() => false, 0.2f);
+		Assert.True(entryUI.gameObject.activeSelf);
+		lock (Program.Sync)
+		{
+			Assert.Null(Program.GvG.EntryOf(guild.Id));
+		}
+
+		// Back to the lobby, which leaves the town server.
+		entryUI.PushCancelBtn();
+		town.LobbyscQuit();
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+	}
+}
