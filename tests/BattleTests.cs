@@ -3,36 +3,35 @@ using Xunit;
 
 public class BattleTests
 {
-	// A timed debuff that reaches a monster stays on it for its time and is gone once the monster's
-	// own frame updates have run that time down. The monster is built as its prefab would be and
-	// the message handed to it as ObjMsgRouter does (the stand-in has no monster prefabs or pools
-	// for ObjectManager.IssueMon yet).
+	// In stage 1-1 (entered as job 7's tests enter it, auto play off), the warrior's first attack
+	// landing on one of the zone's monsters (WarriorCtrl.OnAttackHit -> SendObjMsgHelper.SendMsg_Attacked)
+	// lowers its HP by what BattleCalcHelper computed for that hit (damage and attack-type damage);
+	// a timed debuff sent to the monster and a timed buff sent to the hero (SendMsg_Debuff,
+	// SendMsg_Buff) hold for their time and are gone once the frames have run it down.
 	[Fact]
-	public void DebuffEndsAfterItsTime()
+	public void HitLowersHpByTheCalculatedDamageAndTimedEffectsEnd()
 	{
-		Game.Start();
-		_BaseMonster monster = null;
-		Game.LoadScene(() =>
-		{
-			GameObject go = new GameObject("Monster_1");
-			go.AddComponent<CapsuleCollider>();
-			monster = go.AddComponent<_BaseMonster>();
-			monster.m_MoveHitTimes = new float[0];
-		});
-		monster.Init(1);
-		monster.SetGrade(EnumDefine.MonGrade.NORMAL);
+		Job07StageBattleTests.OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+		_BaseMonster monster = ObjectManager.m_Monsters[0].GetComponent<_BaseMonster>();
 
-		Debuff_MsgData debuff = new Debuff_MsgData();
-		debuff.cmd = (int)eCmd.Debuff;
-		debuff.receiver = "Monster_1";
-		debuff.debuffId = (int)EnumDefine.DebuffT.NMB;
-		debuff.time = 1f;
-		monster.OnObjMsg(eCmd.Debuff, debuff);
+		float hp = monster.GetStatusBase(EnumDefine.BaseStatT.Min);
+		CtrlManager.m_MyHeroCtrl.GetComponent<WarriorCtrl>().OnAttackHit(0, monster);
+		int hit = BattleCalcHelper.GetDMG() + BattleCalcHelper.GetADMG_Normal();
+		Assert.True(hit > 0 || BattleCalcHelper.IsDOG());
+		Assert.Equal(Mathf.Max(0f, hp - hit), monster.GetStatusBase(EnumDefine.BaseStatT.Min));
 
+		SendObjMsgHelper.SendMsg_Debuff(monster.GetName(), hero.GetName(), (int)EnumDefine.DebuffT.NMB, 1f, 0f, 0f, false);
+		SendObjMsgHelper.SendMsg_Buff(hero.GetName(), hero.GetName(), (int)EnumDefine.BuffT.ATTUP, 1f, 10f, 0f);
 		float start = Time.time;
 		Game.RunUntil(() => Time.time - start >= 0.9f);
 		Assert.True(monster.HasDebuff(EnumDefine.DebuffT.NMB));
-		Assert.True(Game.RunUntil(() => !monster.HasDebuff(EnumDefine.DebuffT.NMB)));
+		Assert.True(hero.HasBuff(EnumDefine.BuffT.ATTUP));
+		Assert.True(Game.RunUntil(() => !monster.HasDebuff(EnumDefine.DebuffT.NMB) && !hero.HasBuff(EnumDefine.BuffT.ATTUP)));
 		Assert.InRange(Time.time - start, 0.95f, 1.1f);
 	}
 }

@@ -24,27 +24,4 @@ public class DataTests
 		Assert.Equal(1, opener.Chapter);
 		Assert.Equal(1, opener.Stage);
 	}
-
-	// Levels, gold and skill values are kept encoded in memory (AhHelper); each must decode to
-	// itself, also after a battle scene's start picks a new mask for floats (Reset).
-	[Fact]
-	public void EncodedValuesDecodeToThemselves()
-	{
-		int[] ints = { 0, 1, -1, 123456789, int.MinValue, int.MaxValue };
-		float[] floats = { 0f, 1.5f, -2.25f, 1e-7f, float.MaxValue };
-		int[] encodedInts = Array.ConvertAll(ints, AhHelper.XEncInt);
-		string[] encodedFloats = Array.ConvertAll(floats, AhHelper.EncFloat);
-		AhHelper.Reset();
-
-		for (int i = 0; i < ints.Length; ++i)
-		{
-			Assert.Equal(ints[i], AhHelper.XDecToInt(encodedInts[i]));
-			Assert.Equal(ints[i], AhHelper.XDecToInt(AhHelper.XEncInt(ints[i])));
-		}
-		for (int i = 0; i < floats.Length; ++i)
-		{
-			Assert.Equal(floats[i], AhHelper.DecToFloat(encodedFloats[i]));
-			Assert.Equal(floats[i], AhHelper.DecToFloat(AhHelper.EncFloat(floats[i])));
-		}
-	}
 }

@@ -1,25 +1,12 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
 using GameServer;
+using UnityEngine;
 using Xunit;
 
 public class HttpTests
 {
-	// A guest sign-up goes to the server stand-in over HTTP; its reply reaches WaitFor_CreateAccount,
-	// which keeps the new account id in the prefs and the player data and asks for a nickname.
-	[Fact]
-	public void CreateAccountReplyKeepsTheNewAccount()
-	{
-		Game.StartServer();
-		// The tests' own scene, so no scene script of an earlier test takes part.
-		Game.LoadScene((System.Action)null);
-		TitleScene.ReserveProcess(TitleScene.eProcess.ACCOUNT);
-		HttpSendHelper.Instance.SendMsg_CreateAccount("tests-create-account");
-
-		Assert.True(Game.RunUntil(() => TitleScene.GetReserveProcess() == TitleScene.eProcess.NICKNAME));
-		int acctid = Program.Store.FindByKey("tests-create-account").Id;
-		Assert.Equal(acctid, SPlayerPrefs.GetInt("acctid"));
-		Assert.Equal(acctid, PlayerDataManager.GetAccountID());
-	}
-
 	// HttpDispatcher hands a reply to its handler only when its status is 200: a nickname in use
 	// (408) shows its message (text 132) and leaves the player without it and the title screen
 	// where it was; a free one is taken.
@@ -51,5 +38,35 @@ public class HttpTests
 		Assert.True(Game.RunUntil(() => TitleScene.GetReserveProcess() == TitleScene.eProcess.ANNOUNCE));
 		Assert.Equal("FreeName", PlayerDataManager.GetNickName());
 		Assert.Equal("FreeName", SPlayerPrefs.GetString("nickname"));
+	}
+
+	// HttpClient.Fail: a request that gets no answer (nothing listens on the server's port) shows
+	// the game's network error popup, whose OK takes the player back to the logo scene.
+	[Fact]
+	public void UnreachableServerShowsTheNetworkErrorAndGoesBackToTheLogo()
+	{
+		Game.StartServer();
+		Game.LoadScene((Action)null);
+		string server = NetworkHelper.httpip_;
+		UriBuilder closed = new UriBuilder(server);
+		// A port of the server's host that was free a moment ago.
+		TcpListener probe = new TcpListener(IPAddress.Parse(closed.Host), 0);
+		probe.Start();
+		closed.Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		PopUpSmallOkUI popup = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk).GetComponent<PopUpSmallOkUI>();
+		try
+		{
+			NetworkHelper.httpip_ = closed.Uri.ToString();
+			HttpSendHelper.Instance.SendMsg_Version(0);
+			Assert.True(Game.RunUntil(() => popup.gameObject.activeSelf, 15f));
+		}
+		finally
+		{
+			NetworkHelper.httpip_ = server;
+		}
+
+		Assert.True(EngineHost.Click(popup.name + "/Btn_OK"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "01_LogoScene"));
 	}
 }

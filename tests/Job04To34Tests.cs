@@ -42,11 +42,14 @@ public class Job04To34Tests
 		}
 
 		EngineHost.Find("PF_PopUpSmallOkUI").SetActive(false);
+		// The last request the game sent (HttpClient keeps its command), cleared to see that none goes.
+		NetworkCheckManager.PacketCmd = 0;
 		Assert.True(EngineHost.Click("UI Root/Camera/HeroUI_WZ/Create/Gold/Btn_Buy"));
 		Assert.True(EngineHost.Click("PF_PopUpSmallSelEXUI/Btn_Right"));
 		Game.RunUntil(() => false, 0.5f);
 
 		Assert.NotNull(EngineHost.Find("PF_PopUpSmallOkUI"));
+		Assert.Equal(0, NetworkCheckManager.PacketCmd);
 		Assert.False(PlayerDataManager.GetHeroInfo(EnumDefine.JobT.WZ).m_bEnable);
 		lock (Program.Sync)
 		{
@@ -168,9 +171,16 @@ public class Job04To34Tests
 			Assert.Equal(0, AccountOptions.ProfileImageOf(Program.Store.FindById(acctid)));
 		}
 
+		lock (Program.Sync)
+		{
+			Program.Store.FindById(acctid).Ruby = 37;
+		}
 		Assert.True(EngineHost.Click(Option + "Tabs/GameInfo"));
 		Assert.True(EngineHost.Click(Option + "Content_GameInfo/Btn_RubyHistory"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PopUpSmallOkUI") != null));
+		// Text 851 with the paid rubies (none: the store takes no money) and the others.
+		Assert.Equal(string.Format(FileManager.findTextDataFromId(851).desc, 0, 37),
+			EngineHost.Find("PF_PopUpSmallOkUI").GetComponent<PopUpSmallOkUI>().m_LabelContent.text);
 
 		EngineHost.Find("PF_PopUpSmallOkUI").SetActive(false);
 		Assert.True(EngineHost.Click(Option + "Tabs/ESetting"));
@@ -186,8 +196,6 @@ public class Job04To34Tests
 	public void MapDesignSceneOfflinePlaysTheSceneJobsHero()
 	{
 		Game.Start();
-		// The patch step's battle effects (PatchScene.PatchStep), which the fixture does not load.
-		ObjectManager.LoadBattleEffSources();
 		bool online = NetworkHelper.bNetworkOnOff;
 		NetworkHelper.bNetworkOnOff = false;
 		try
@@ -250,8 +258,6 @@ public class Job04To34Tests
 	// otherwise get (RecvLoginInfoEnd).
 	static int LogInWith(int gold = -1)
 	{
-		// From the tests' own scene, so no scene of an earlier test takes part in the login.
-		Game.LoadScene((System.Action)null);
 		int acctid = Game.LogIn();
 		if (gold >= 0)
 		{
@@ -259,10 +265,7 @@ public class Job04To34Tests
 			{
 				Program.Store.FindById(acctid).Gold = gold;
 			}
-			// The chain's last reply (WaitFor_PostBoxList) rebuilds the mail list, which drops this mark.
-			MailBoxUI.GetMailList().Add(null);
-			HttpSendHelper.Instance.SendMsg_Login(acctid, string.Empty, EnumDefine.JobT.None, string.Empty);
-			Assert.True(Game.RunUntil(() => !MailBoxUI.GetMailList().Contains(null)));
+			Game.LogInAgain(acctid);
 			Assert.Equal(gold, PlayerDataManager.GetGold());
 		}
 		Assert.True(Game.RunUntil(() =>

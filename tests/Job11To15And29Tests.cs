@@ -39,8 +39,6 @@ public class Job11To15And29Tests
 	public void PostAdventRunGoesFromTheLobbyThroughTheBattleToTheWeeksRanking()
 	{
 		int acctid = Game.LogIn();
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
 		LobbyScene lobby = EnterLobby();
 
 		lobby.PushPosAdventBtn();
@@ -96,8 +94,6 @@ public class Job11To15And29Tests
 	{
 		int acctid = Game.LogIn();
 		int horns = PlayerDataManager.GetHorn();
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
 		LobbyScene lobby = EnterLobby();
 
 		lobby.PushInfinityTowerBtn();
@@ -130,8 +126,8 @@ public class Job11To15And29Tests
 	}
 
 	// Job 13: the town's training tower (TownScene.PushGoTrainingTowerBtn, the tower NPC's button)
-	// shows the floor's stages; a tapped stage's popup (as TrainingTowerManager.ShowStageInfo opens
-	// it) opens the first stage and keeps the next one shut; its single play (TrainingStart 610)
+	// shows the floor's stages; a tapped stage node's popup opens the first stage and keeps the next
+	// one shut; its single play (TrainingStart 610)
 	// takes the stage's horns and loads the training battle, which the hero on auto play clears; the
 	// end (TrainingEnd 611) records the rank on the server, and back in the town the tower shows the
 	// rank on that stage and the next stage is open.
@@ -141,18 +137,14 @@ public class Job11To15And29Tests
 		int acctid = Game.LogIn();
 		Assert.Equal(0, PlayerDataManager.GetTrainingClearStageID());
 		int horns = PlayerDataManager.GetHorn();
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
 		TownScene town = EnterTrainingTower();
 		TrainingTowerSelectStageUI select = town.GetTrainingTowerSelectStageUI().GetComponent<TrainingTowerSelectStageUI>();
 		Assert.Equal("1", select.m_ObjStageNodeName[0].GetComponent<UILabel>().text);
 		Assert.False(select.m_ObjStageNodeRank[0].activeSelf);
 
-		GameObject popup = town.GetTrainingTowerStageInfoUI();
-		popup.SetActive(true);
-		popup.SendMessage("Init", 2);
+		GameObject popup = TapStageNode(town, 1);
 		Assert.False(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
-		popup.SendMessage("Init", 1);
+		TapStageNode(town, 0);
 		Assert.True(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
 
 		UIManager.SetAutoPlayEnable(true);
@@ -173,10 +165,19 @@ public class Job11To15And29Tests
 		select = town.GetTrainingTowerSelectStageUI().GetComponent<TrainingTowerSelectStageUI>();
 		Assert.True(select.m_ObjStageNodeRank[0].activeSelf);
 		Assert.Equal(EnumDefine.m_StageRankTSprNames[rank], select.m_NodeAllDestroyRanks[0].spriteName);
-		popup = town.GetTrainingTowerStageInfoUI();
-		popup.SetActive(true);
-		popup.SendMessage("Init", 2);
+		popup = TapStageNode(town, 1);
 		Assert.True(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
+	}
+
+	// A tap on a stage node (0-9) of the first floor: what TrainingTowerManager.CheckStageNodeTouch
+	// does once its ray hits the node (the engine stand-in has no pointer, so no ray hits): the
+	// node's stage popup, ShowStageInfo(node + floor * 10 + 1). Returns the popup.
+	static GameObject TapStageNode(TownScene town, int node)
+	{
+		TrainingTowerManager tower = town.GetTraningTower().GetComponent<TrainingTowerManager>();
+		typeof(TrainingTowerManager).GetMethod("ShowStageInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tower, new object[] { node + 1 });
+		Assert.True(town.GetTrainingTowerStageInfoUI().activeSelf);
+		return town.GetTrainingTowerStageInfoUI();
 	}
 
 	// The town (from the lobby's town button, or the town the battle went back to) and its tower.
@@ -207,12 +208,7 @@ public class Job11To15And29Tests
 		// Stage 1 was cleared before, so its closing cinema ends it at once.
 		lock (Program.Sync)
 			Program.Store.FindById(acctid).GetStage((int)EnumDefine.JobT.WR, 1).NormalRank = (int)EnumDefine.StageRankT.A;
-		// WaitFor_StageList goes on through the login list chain to PostBoxList again.
-		MailBoxUI.GetMailList().Add(null);
-		HttpSendHelper.Instance.SendMsg_StageList();
-		Assert.True(Game.RunUntil(() => !MailBoxUI.GetMailList().Contains(null)));
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
+		Game.LogInAgain(acctid);
 		LobbyScene lobby = EnterLobby();
 		GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu").SendMessage("PushChallengeModeTooltipBtn");
 		Transform rows = lobby.GetChallengeModeUI().transform.Find("List/Grid");
@@ -220,14 +216,12 @@ public class Job11To15And29Tests
 		Assert.False(rows.GetChild(0).GetComponent<ChallengeMode_UnitUI>().m_LockObj.activeSelf);
 		Assert.True(rows.GetChild(1).GetComponent<ChallengeMode_UnitUI>().m_LockObj.activeSelf);
 
-		// Stage 1's single room, as SelectStageExUI.PushSinglePlayBtn enters it.
-		GameObject roomObj = lobby.GetWaitRoom_SingleUI();
-		roomObj.SetActive(true);
-		roomObj.SendMessage("EnterRoom", 1);
-		roomObj.SendMessage("SetStageID", 1);
-		WaitRoom_SingleUI room = roomObj.GetComponent<WaitRoom_SingleUI>();
+		// The world map's stage 1, its single play and the wait room's start (no friend taken).
+		Job07StageBattleTests.OpenStageInfo(1);
+		Assert.True(EngineHost.Click("PF_SelectStageExUI/StageInfo/Btn_SinglePlay"));
 		UIManager.SetAutoPlayEnable(true);
-		room.GameStartSingle(0);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
 		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
 		Assert.True(ChallengeModeManager.IsSuccess());
 
@@ -239,9 +233,9 @@ public class Job11To15And29Tests
 		Assert.False(ChallengeModeManager.IsSuccess());
 	}
 
-	// Job 15: stage 1's opening story (StageData.StartStoryID) plays in the lobby's story screen line
-	// by line (the hero's line in its job's words), the player's "next" moves it on, and at the end
-	// the screen closes.
+	// Job 15: the world map's stage info story button (SelectStageExUI.PushStroyBtn) plays stage 1's
+	// opening story (StageData.StartStoryID) in the lobby's story screen line by line (the hero's
+	// line in its job's words), the player's "next" moves it on, and at the end the screen closes.
 	[Fact]
 	public void StoryPlaysLineByLineAndCloses()
 	{
@@ -249,7 +243,9 @@ public class Job11To15And29Tests
 		LobbyScene lobby = EnterLobby();
 		int storyId = FileManager.findStageDataFromId(1, true).StartStoryID;
 
-		Assert.True(StoryModeManager.Load(storyId));
+		Job07StageBattleTests.OpenStageInfo(1);
+		Assert.True(EngineHost.Click("PF_SelectStageExUI/StageInfo/Btn_Story"));
+		Assert.True(StoryModeManager.IsActive());
 		StoryModeUI story = lobby.GetStoryModeUI().GetComponent<StoryModeUI>();
 		System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
 		while (lobby.IsOpenStoryModeUI())

@@ -190,7 +190,9 @@ public class Job16To19Tests
 		Packet.PvPPrivateMatchingReq matching;
 		matching.gametype = 4;
 		peer.Send(Packet.CMD.C_PVP_PRIVATE_MATCHING, matching);
-		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGamePlayerInfoList().Count == 1));
+		// The challenger's data replaces the player list (an earlier game's players may still be in
+		// it: the list is only renewed by the next game's start or challenger).
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetGamePlayerInfoList().Count == 1 && PlayerDataManager.GetGamePlayerInfo(0).m_AccountId == rival.Id));
 		Assert.Equal(rival.Nickname, PlayerDataManager.GetGamePlayerInfo(0).m_NickName);
 		Assert.Equal(EnumDefine.JobT.AC, PlayerDataManager.GetGamePlayerInfo(0).m_JobT);
 
@@ -218,8 +220,6 @@ public class Job16To19Tests
 	public void PvPMatchIsPlayedAndTheWonGameCounts()
 	{
 		Account account = LogInToLobby();
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
 		int tickets = PlayerDataManager.GetPvP11PlayCount();
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
 		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Arena"));
@@ -255,8 +255,6 @@ public class Job16To19Tests
 	public void PvPGiveUpCountsAsALoss()
 	{
 		Account account = LogInToLobby();
-		// The patch step's battle effects (PatchScene.PatchStep), until the fixture loads them.
-		ObjectManager.LoadBattleEffSources();
 		Lobby().PushPvpPrivateBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
 		using (StartPvPGame(account))
@@ -616,5 +614,39 @@ public class Job16To19Tests
 		entryUI.PushCancelBtn();
 		town.LobbyscQuit();
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+	}
+
+	// ---- job 16: PvP 3v3 -----------------------------------------------------------------------
+
+	// The arena popup's team button opens the team PvP screen, whose start (a team ticket left)
+	// connects to the PvP server and makes a team room (C_PVP_CREATE_ROOM): the party wait room
+	// opens as the team battle's (WaitRoom_PartyUI.MakeRoom_PvpTeam) with this player as its host in
+	// the first slot; a second player joining the room (C_PVP_JOIN_ROOM) takes the next slot.
+	[Fact]
+	public void TeamPvPRoomIsMadeAndASecondPlayerJoins()
+	{
+		LogInToLobby();
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Arena"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_Popup_Arena") != null));
+		EngineHost.Click("PF_Popup_Arena/Btn_GvG");
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Team") != null));
+		EngineHost.Find("PF_PVP_Team").GetComponent<PvpTeamUI>().PushStartBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_WaitRoom_PartyUI") != null && EngineHost.Find("PF_PVP_Team") == null));
+		WaitRoom_PartyUI room = EngineHost.Find("PF_WaitRoom_PartyUI").GetComponent<WaitRoom_PartyUI>();
+		Assert.True(room.IsHost());
+		Assert.Equal(1, room.GetEmptySlotID());
+		Assert.True(PlayerDataManager.GetRoomID() > 0);
+
+		Account second = OtherPlayer("TeamB" + PlayerDataManager.GetAccountID(), EnumDefine.JobT.AC);
+		using (PvPPeer peer = new PvPPeer(second))
+		{
+			Packet.PvPJoinRoomReq join;
+			join.roomid = (uint)PlayerDataManager.GetRoomID();
+			join.gametype = (uint)EnumDefine.GameModeT.PVP_TEAM;
+			peer.Send(Packet.CMD.C_PVP_JOIN_ROOM, join);
+			Assert.True(Game.RunUntil(() => room.GetEmptySlotID() == 2));
+			Assert.Contains(PlayerDataManager.GetGamePlayerInfoList(), p => p.m_AccountId == second.Id && p.m_JobT == EnumDefine.JobT.AC);
+		}
 	}
 }

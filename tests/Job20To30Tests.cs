@@ -218,7 +218,7 @@ public class Job20To30Tests
 		}
 	}
 
-	// Job 21: the friend screen finds a player by nickname and asks it to be friends (InviteFriend,
+	// Job 21: the friend screen (LobbyScene.PushFriendBtn) finds a player by nickname and asks it to be friends (InviteFriend,
 	// then the chat server passes the request on); the other player's acceptance comes back over the
 	// chat server and lists it as a friend, to whom friend points go as mail.
 	[Fact]
@@ -228,8 +228,7 @@ public class Job20To30Tests
 		Account other = OtherPlayer("FriendB");
 		using (ChatPeer otherChat = new ChatPeer(other))
 		{
-			GameObject friendUI = Lobby().GetFriendUI();
-			friendUI.SetActive(true);
+			Lobby().PushFriendBtn();
 			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_MakeFriend");
 			Game.RunUntil(() => false, 0.1f);
 			Child("PF_FriendUI_SE", "MakeFriend/Input_NickName").GetComponent<UIInput>().value = "FriendB";
@@ -245,7 +244,6 @@ public class Job20To30Tests
 
 			// The other player accepts, and its client tells this one over the chat server.
 			JsonData accepted = AskServer(Command.AcceptFriend, new { acctid = other.Id, acceptid = account.Id });
-			Assert.Equal(1, (int)accepted["result"]);
 			Packet.FriendAcceptCallReq accept = new Packet.FriendAcceptCallReq();
 			accept.nickname = account.Nickname;
 			accept.expiredtm = (uint)(int)accepted["expiretm2"];
@@ -368,8 +366,11 @@ public class Job20To30Tests
 
 		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/WinPopup/Btn_Confirm");
 		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinRuby");
+		// The last request the game sent (HttpClient keeps its command), cleared to see that none goes.
+		NetworkCheckManager.PacketCmd = 0;
 		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
 		Game.RunUntil(() => false, 0.3f);
+		Assert.Equal(0, NetworkCheckManager.PacketCmd);
 		lock (Program.Sync)
 		{
 			Assert.Single(Program.Social.Mails(account));

@@ -62,6 +62,32 @@ public class LoginTests
 		Assert.Single(account.Characters);
 	}
 
+	// Job 2: while the servers are closed for maintenance, the title's tap asks the network status
+	// (NetworkStatus), whose answer opens the game's maintenance notice; nothing more is sent (no
+	// version check, no account), and the notice's OK closes the game.
+	[Fact]
+	public void MaintenanceNoticeStopsTheTitleBeforeTheVersionCheck()
+	{
+		Game.StartServer();
+		GameServer.Program.Maintenance = true;
+		try
+		{
+			Game.LoadScene("01_LogoScene");
+			Assert.True(Game.RunUntil(() => EngineHost.Click("UI Root/Camera/PushStartRect"), 30f));
+			GameObject notice = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk);
+			Assert.True(Game.RunUntil(() => notice.activeSelf));
+			Game.RunUntil(() => false, 0.5f);
+			Assert.Equal((int)Command.NetworkStatus, NetworkCheckManager.PacketCmd);
+
+			Assert.True(EngineHost.Click(notice.name + "/Btn_OK"));
+			Assert.True(EngineHost.QuitRequested);
+		}
+		finally
+		{
+			GameServer.Program.Maintenance = false;
+		}
+	}
+
 	// What closing the game does to what it keeps across scenes (the scenes' OnApplicationQuit,
 	// GameScene.cs:1786): the login flag is dropped and the chat socket closed.
 	static void CloseGame()

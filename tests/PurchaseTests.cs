@@ -1,49 +1,63 @@
-using System.Reflection;
+using System;
+using System.Collections.Generic;
+using System.Text;
+using GameServer;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
 public class PurchaseTests
 {
-	// A real-money ruby bought from a shop tile goes to the billing stand-in, which answers unpaid:
-	// no receipt is sent to the server (no BuyCash request, so no BuyCash answer reaches the game),
-	// nothing is owned in the store and the player's rubies stay as they were.
+	// Issue 10: a player buys rubies for real money in the lobby's general shop (its ruby tab, the
+	// tile of ShopData 1001, market id ruby_100, and the purchase popup). The store stand-in answers
+	// unpaid: no receipt goes to the server (no BuyCash request) and the rubies stay as they were.
+	// Once the test itself settles the next purchase of that product as paid, the same buy sends its
+	// receipt (BuyCash) once; the server, which cannot check a store receipt, refuses it and the
+	// rubies still stay.
 	[Fact]
 	public void ShopPurchaseStaysUnpaidAndSendsNoBuyCash()
 	{
-		Game.Start();
+		int acctid = Game.LogIn();
+		Game.LoadScene("03_LobbyScene");
+		Assert.True(Game.RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3));
+		int rubies = PlayerDataManager.GetRuby();
 
-		int savedAccountID = SPlayerPrefs.GetInt("acctid");
-		ShopData ruby = new ShopData();
-		ruby.ID = 990001;
-		ruby.MarketID = "test.ruby.unpaid";
-		ruby.PriceT = EnumDefine.ShopPriceT.MONEY;
-		GameObject tile = new GameObject("Shop_UnitUI_Test");
+		List<int> sent = new List<int>();
+		Action<string, byte[]> record = (url, body) => sent.Add((int)JsonMapper.ToObject(Encoding.UTF8.GetString(body))["cmd"]);
+		EngineHost.RequestSent += record;
 		try
 		{
-			// With an account, HttpSendHelper really sends purchase requests.
-			SPlayerPrefs.SetInt("acctid", 1);
-			FileManager.GetShopDataList().Add(ruby);
-			IABManager.Instance.Init();
-			Assert.True(IABManager.IsInitBilling());
+			EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>().PushShopBtn();
+			Assert.True(EngineHost.Click("UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_NormalShop"));
+			Game.RunUntil(() => false, 0.1f);
+			BuyTheFirstTile();
+			Game.RunUntil(() => false, 0.5f);
+			Assert.DoesNotContain((int)Command.BuyCash, sent);
+			Assert.Equal(rubies, PlayerDataManager.GetRuby());
 
-			int rubyBefore = PlayerDataManager.GetRuby();
-			NetworkCheckManager.PacketCmd = 0;
-
-			// What the shop tile does once the player confirms the purchase popup.
-			Shop_UnitUI shop = (Shop_UnitUI)EngineHost.AddComponent(tile, "Shop_UnitUI");
-			typeof(Shop_UnitUI).GetField("m_ShopData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, ruby);
-			typeof(Shop_UnitUI).GetMethod("InAppBuyRuby", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shop, null);
-
-			Assert.NotEqual((int)ServerDefine.HttpCmdProtocol.HTTP_CMD_BUY_CASH, NetworkCheckManager.PacketCmd);
-			Assert.Equal(0, NetworkCheckManager.PacketCmd);
-			Assert.DoesNotContain(BillingStore.GetOwnedPurchases(), p => p.productId == ruby.MarketID);
-			Assert.Equal(rubyBefore, PlayerDataManager.GetRuby());
+			BillingStore.SetPaidByTest("ruby_100");
+			BuyTheFirstTile();
+			Assert.True(Game.RunUntil(() => sent.Contains((int)Command.BuyCash)));
+			Game.RunUntil(() => false, 0.5f);
+			Assert.Single(sent, command => command == (int)Command.BuyCash);
+			Assert.Equal(rubies, PlayerDataManager.GetRuby());
+			lock (Program.Sync)
+			{
+				Assert.Equal(rubies, Program.Store.FindById(acctid).Ruby);
+			}
 		}
 		finally
 		{
-			Object.DestroyImmediate(tile);
-			FileManager.GetShopDataList().Remove(ruby);
-			SPlayerPrefs.SetInt("acctid", savedAccountID);
+			EngineHost.RequestSent -= record;
 		}
+	}
+
+	// The shop tab's first tile's buy button, and OK on the purchase question.
+	static void BuyTheFirstTile()
+	{
+		Assert.True(EngineHost.Click("PF_ShopUI_InLobby/ScrollView/Grid/Item/Btn_Purchase"));
+		GameObject question = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel);
+		Assert.True(Game.RunUntil(() => question.activeInHierarchy, 1f));
+		Assert.True(EngineHost.Click(question.name + "/Btn_OK"));
 	}
 }

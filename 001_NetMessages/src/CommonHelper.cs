@@ -942,11 +942,8 @@ public static class CommonHelper
 		{
 			return;
 		}
-		GameObject lobbyObj = GameObject.Find("_LobbyScene");
-		if (lobbyObj != null)
-		{
-			lobbyObj.SendMessage("RefreshMyHeroParts");
-		}
+		// The lobby's hero of the active job, named as Inven_SimplePartsChange.EquipedAction names it.
+		RefreshMyPartsInUI(PlayerDataManager.GetNickName() + "_" + ((int)PlayerDataManager.GetActiveJobT()).ToString());
 	}
 
 	/// <summary>

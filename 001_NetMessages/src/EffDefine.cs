@@ -278,11 +278,19 @@ public static class EffDefine
 		"Effs/PF_Eff_115_1",
 		"Effs/PF_Eff_DryCaveDragon_JumpIn",
 		"Effs/PF_Eff_DryCaveDragon_Eff",
+		// 265-269: the possessed-advent boss's body aura at power levels 0-4 (EnumDefine.PosAdventEffIDs).
+		"Effs/PF_Eff_PosAdvent_Body_0",	// 265
+		"Effs/PF_Eff_PosAdvent_Body_1",
+		"Effs/PF_Eff_PosAdvent_Body_2",
+		"Effs/PF_Eff_PosAdvent_Body_3",
+		"Effs/PF_Eff_PosAdvent_Body_4",
 	};
 
+	// The pools do not grow (ObjectManager inits them with no realloc): 19, the death smoke every monster
+	// of a wave plays, needs 10 like the damage numbers.
 	public static int[] m_EffPoolSizes = {
 		3, 10, 3, 3, 3, 3, 3, 3, 3, 3,
-		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
+		3, 3, 3, 3, 3, 3, 3, 3, 3, 10,
 		3, 10, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 10, 10, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
@@ -307,7 +315,7 @@ public static class EffDefine
 		3, 3, 3, 3, 3, 3, 3, 10, 10, 10,
 		10, 10, 10, 10, 10, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
-		3, 3, 3, 3, 3
+		3, 3, 3, 3, 3, 3, 3, 3, 3, 3
 	};
 
 	public static string[] m_LobbySceneEffSrcPaths = m_EffSrcPaths;
@@ -339,7 +347,7 @@ public static class EffDefine
 		2, 2, 2, 2, 2, 2, 2, 5, 5, 5,
 		5, 5, 5, 5, 5, 2, 2, 2, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
-		2, 2, 2, 2, 2
+		2, 2, 2, 2, 2, 2, 2, 2, 2, 2
 	};
 
 	public static string[] m_TownEffSrcPaths = m_EffSrcPaths;
@@ -426,9 +434,10 @@ public static class EffDefine
 		"Effs/Story/PF_StoryEff_ArcherLastSkill",
 	};
 
+	// 13, the advent effect every monster of a wave plays as it appears (_BaseMonster.Enable), needs 10.
 	public static int[] m_StoryEffPoolSizes = {
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
-		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
+		3, 3, 3, 10, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,

@@ -1870,7 +1870,9 @@ public static class EnumDefine
 	/// </summary>
 	public enum eSndDefine
 	{
-		SND_AC_SHOWERHIT1 = 901,
+		// Indexes of SndDefine.m_SndSrcPaths (277-298, in this order). They were 901-922, past
+		// the end of the table, so the archer's sounds never played.
+		SND_AC_SHOWERHIT1 = 277,
 		SND_PL_SKILLBUFF,
 		SND_PL_USEITEM2,
 		SND_PL_SPECIALATTACK3,
@@ -1899,14 +1901,16 @@ public static class EnumDefine
 	/// </summary>
 	public enum Snd
 	{
-		Mon_Sum = 931,
+		// Indexes 299-301 of SndDefine.m_SndSrcPaths (were 931-933, past the end of the table).
+		Mon_Sum = 299,
 		Mon_Lashuel,
 		Mon_Sum_B,
 	}
 
 	public enum SND_ID
 	{
-		UI_CHARACTER_SELECT = 941,
+		// The click SelectHeroBtn plays before the hero's select voice (was 941, past the end of the table).
+		UI_CHARACTER_SELECT = 35,
 	}
 
 	/// <summary>
@@ -1951,8 +1955,10 @@ public static class EnumDefine
 
 	public enum FxId
 	{
-		EFF_EXIT_HERO = 931,
-		EFF_EXIT_PET,
+		// The smoke TcpPartyNetworkHandler plays where a player who left is taken away: 3 on the
+		// hero, 9 on each pet (were 931-932, past the end of EffDefine.m_EffSrcPaths).
+		EFF_EXIT_HERO = 3,
+		EFF_EXIT_PET = 9,
 	}
 
 	/// <summary>
@@ -3439,11 +3445,12 @@ public static class EnumDefine
 	/// </summary>
 	public static int[] PosAdventEffIDs =
 	{
-		941,	// power level 0
-		942,	// power level 1
-		943,	// power level 2
-		944,	// power level 3
-		945,	// power level 4
+		// Indexes 265-269 of EffDefine.m_EffSrcPaths (were 941-945, past the end of the table).
+		265,	// power level 0
+		266,	// power level 1
+		267,	// power level 2
+		268,	// power level 3
+		269,	// power level 4
 	};
 	/// <summary>
 	/// Equip slot of a part kind. PartsT and ChEquipT number the shared slots alike (PartsT.RG is

@@ -304,6 +304,11 @@ public class InvenItem_UnitUI : MonoBehaviour
 			}
 		}
 
+		if (AddToGrowthUI())
+		{
+			return;
+		}
+
 		// A pet of the pet list opens its info with the actions (equip, growth...); the pet view of
 		// StrengthItem_UnitUI hides them (SetHideActionBtn), which leaves no way to put a pet on.
 		if (m_InvenDspT == Inven_InventoryUI.DisplayT.PET && m_BaseItem.GetItemType() == EnumDefine.ItemT.Pet)
@@ -327,6 +332,86 @@ public class InvenItem_UnitUI : MonoBehaviour
 		{
 			ShowSimpleDetail();
 		}
+	}
+
+	/// <summary>
+	/// In the list of an open growth screen (level growth, rank-up, pet level growth) a tap puts the
+	/// item in the screen's next material slot, up to its stack count; a material already in the
+	/// slots is left to StrengthItem_UnitUI, which takes it back (false). Nothing is added while the
+	/// screen plays its result, when the slots are full, or when the materials already take the main
+	/// item to its top level or rank (the screen's own notice).
+	/// </summary>
+	bool AddToGrowthUI()
+	{
+		GameObject lobbyObj = GameObject.Find("_LobbyScene");
+		if (lobbyObj == null)
+		{
+			return false;
+		}
+		LobbyScene lobbyScene = lobbyObj.GetComponent<LobbyScene>();
+		int uid = m_BaseItem.GetUid();
+		GameObject growthUI = null;
+		bool bBusy = false;
+		bool bFull = false;
+		int topTextId = 0;
+		switch (m_InvenDspT)
+		{
+			case Inven_InventoryUI.DisplayT.LVGROWTH:
+			{
+				growthUI = lobbyScene.GetInven_LvGrowthUI();
+				Inven_LvGrowthUI lvGrowth = growthUI.GetComponent<Inven_LvGrowthUI>();
+				if (growthUI.activeSelf == false || lvGrowth.IsSubItem(uid))
+				{
+					return false;
+				}
+				bBusy = lvGrowth.IsPlayingAni();
+				bFull = lvGrowth.GetCurSubItemNum() >= lvGrowth.m_GuidePosSubItem.Length || lvGrowth.GetNumInSubItemList(m_BaseItem) >= m_BaseItem.GetStackCount();
+				topTextId = lvGrowth.IsMaxGrowth() ? 276 : 0;
+				break;
+			}
+			case Inven_InventoryUI.DisplayT.RANKUP:
+			{
+				growthUI = lobbyScene.GetInven_RankUpUI();
+				Inven_RankUpUI rankUp = growthUI.GetComponent<Inven_RankUpUI>();
+				if (growthUI.activeSelf == false || rankUp.IsSubItem(uid))
+				{
+					return false;
+				}
+				bBusy = rankUp.IsPlayingAni();
+				bFull = rankUp.GetCurSubItemNum() >= rankUp.m_GuidePosSubItem.Length || rankUp.GetNumInSubItemList(m_BaseItem) >= m_BaseItem.GetStackCount();
+				topTextId = rankUp.IsMaxRank() ? 87 : 0;
+				break;
+			}
+			case Inven_InventoryUI.DisplayT.PETLVGROWTH:
+			{
+				growthUI = lobbyScene.GetInven_PetLvGrowthUI();
+				Pet_LvGrowthUI petLvGrowth = growthUI.GetComponent<Pet_LvGrowthUI>();
+				if (growthUI.activeSelf == false || petLvGrowth.IsSubItem(uid))
+				{
+					return false;
+				}
+				bBusy = petLvGrowth.IsPlayingAni();
+				bFull = petLvGrowth.GetCurSubItemNum() >= petLvGrowth.m_GuidePosSubItem.Length || petLvGrowth.GetNumInSubItemList(m_BaseItem) >= m_BaseItem.GetStackCount();
+				break;
+			}
+			default:
+				return false;
+		}
+
+		if (bBusy || bFull)
+		{
+			return true;
+		}
+		if (topTextId > 0)
+		{
+			SndManager.PlaySnd(34);
+			UIHelper.PopupUI_SmallOk(topTextId);
+			return true;
+		}
+		m_BaseItem.SetItemSelected(true);
+		SetSelectedActive(true);
+		growthUI.SendMessage("Add_SubItem", m_BaseItem);
+		return true;
 	}
 
 	void ShowSimpleDetail()

@@ -451,11 +451,8 @@ public class PopUp_ItemUI : MonoBehaviour
 			invenUI.SendMessage("SetListInfoRefresh");
 		}
 
-		GameObject lobbyObj = GameObject.Find("_LobbyScene");
-		if (lobbyObj != null)
-		{
-			lobbyObj.SendMessage("RefreshMyHeroParts");
-		}
+		// The lobby's hero of the active job wears the change, as Inven_SimplePartsChange.EquipedAction does.
+		CommonHelper.RefreshMyPartsInUI(PlayerDataManager.GetNickName() + "_" + ((int)PlayerDataManager.GetActiveJobT()).ToString());
 
 		PushCloseBtn();
 	}
@@ -488,11 +485,7 @@ public class PopUp_ItemUI : MonoBehaviour
 			item.SetShowVisual(show == 1);
 		}
 
-		GameObject lobbyObj = GameObject.Find("_LobbyScene");
-		if (lobbyObj != null)
-		{
-			lobbyObj.SendMessage("RefreshMyHeroParts");
-		}
+		CommonHelper.RefreshMyPartsInUI(PlayerDataManager.GetNickName() + "_" + ((int)PlayerDataManager.GetActiveJobT()).ToString());
 		Inven_CharInfoUI.ReserveUpdateCharInfo();
 	}
 

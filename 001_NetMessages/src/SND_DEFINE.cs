@@ -4,10 +4,11 @@
 /// </summary>
 public static class SND_DEFINE
 {
-	public const int MON_WAVESCREAMER_TAUNT02 = 961;
-	public const int MON_WAVESCREAMER_ROAR01 = 962;
-	public const int MON_WAVESCREAMER_DESTROY = 963;
-	public const int MON_WAVEJUMPER_SLOW01 = 964;
-	public const int MON_WAVEJUMPER_JUMP01 = 965;
-	public const int MON_WAVEADVENT_SMASH01 = 966;
+	// Indexes 302-307 of SndDefine.m_SndSrcPaths (were 961-966, past the end of the table).
+	public const int MON_WAVESCREAMER_TAUNT02 = 302;
+	public const int MON_WAVESCREAMER_ROAR01 = 303;
+	public const int MON_WAVESCREAMER_DESTROY = 304;
+	public const int MON_WAVEJUMPER_SLOW01 = 305;
+	public const int MON_WAVEJUMPER_JUMP01 = 306;
+	public const int MON_WAVEADVENT_SMASH01 = 307;
 }

@@ -4,6 +4,7 @@
 /// </summary>
 public static class SND_TYPE
 {
-	public const int CUT_STARTED = 971;
-	public const int GACHA_BOXOPEN = 972;
+	// Indexes 308-309 of SndDefine.m_SndSrcPaths (were 971-972, past the end of the table).
+	public const int CUT_STARTED = 308;
+	public const int GACHA_BOXOPEN = 309;
 }

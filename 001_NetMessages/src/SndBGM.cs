@@ -3,5 +3,6 @@
 /// </summary>
 public enum SndBGM
 {
-	OPENING = 1,
+	// The title BGM TitleScene plays (179); 1 is a battle sound, not a BGM of the sound bundle.
+	OPENING = 179,
 }

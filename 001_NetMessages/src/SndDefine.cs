@@ -303,6 +303,45 @@ public static class SndDefine
 		"Etc/PvP_Count1",	// the 3-2-1 tick before a PvP round
 		"Etc/PvP_Count2",	// 275, the start tick
 		"Etc/PvP_Victory",
+		// 277-298: EnumDefine.eSndDefine (the archer's, same order).
+		"Heros/Snd_AC_ShowerHit1",	// 277
+		"Heros/Snd_PL_SkillBuff",
+		"Heros/Snd_PL_UseItem2",
+		"Heros/Snd_PL_SpecialAttack3",	// 280
+		"Heros/Snd_AC_MS2",
+		"Heros/Snd_PL_UseItem1",
+		"Heros/Snd_AC_MS1",
+		"Heros/Snd_AC_ES1",
+		"Heros/Snd_AC_PB",	// 285
+		"Heros/Snd_MA_PB",
+		"Heros/Snd_Select_Skill3",
+		"Heros/Snd_AC_SA9",
+		"Heros/Snd_AC_SpecialAttack1",
+		"Heros/Snd_AC_Skill1",	// 290
+		"Heros/Snd_AC_ShowerStart",
+		"Heros/Snd_AC_Shower",
+		"Heros/Snd_AC_Skill2",
+		"Heros/Snd_AC_LeopardTech",
+		"Heros/Snd_AC_ES2",	// 295
+		"Heros/Snd_AC_SA10",
+		"Heros/Snd_AC_MS",
+		"Heros/Snd_Select_Skill2",
+		// 299-301: EnumDefine.Snd (Raid005).
+		"Mons/Mon_Sum",	// 299
+		"Mons/Mon_Lashuel",	// 300
+		"Mons/Mon_Sum_B",
+		// 302-307: SND_DEFINE (the wave bosses of the story cinemas).
+		"Mons/Mon_WaveScreamer_Taunt02",	// 302
+		"Mons/Mon_WaveScreamer_Roar01",
+		"Mons/Mon_WaveScreamer_Destroy",
+		"Mons/Mon_WaveJumper_Slow01",	// 305
+		"Mons/Mon_WaveJumper_Jump01",
+		"Mons/Mon_WaveAdvent_Smash01",
+		// 308-309: SND_TYPE (the 100th-day event).
+		"Etc/Cut_Started",	// 308
+		"Etc/Gacha_BoxOpen",
+		// 310: Database.GetSound.ItemEquip.
+		"Etc/Item_Equip",	// 310
 	};
 
 	/// <summary>
@@ -336,6 +375,10 @@ public static class SndDefine
 		false, false, false, false, false, false, false, false, false, false,
 		false, false, false, false, false, false, false, false, false, false,
 		false, false, false, false, false, false, false, true, true, false,
-		false, false, false, false, false, false, false
+		false, false, false, false, false, false, false, false, false, false,
+		false, false, false, false, false, false, false, false, false, false,
+		false, false, false, false, false, false, false, false, false, false,
+		false, false, false, false, false, false, false, false, false, false,
+		false
 	};
 }

@@ -3,5 +3,6 @@
 /// </summary>
 public enum SndEtc
 {
-	START = 994,
+	// The tap-to-start sound TitleScene.PushStartBtn plays (was 994, past the end of the table).
+	START = 35,
 }

@@ -219,7 +219,8 @@ public class TcpChatNetworks
             _connectionState = ConnectionState.Connected;
 
             //--서버에 받아라. IAsyncResult의 핸들.--이 핸들에서 콜백 Onreceived 받아라.
-            _clientSocket.BeginReceive(recvBuffer, 0, recvBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceived), _clientSocket);
+            // This connect's own socket: a disconnect on another thread may drop _clientSocket.
+            socket.BeginReceive(recvBuffer, 0, recvBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceived), socket);
 
             // Receive is armed before name and language are announced, so the server's reply lands
             // in recvBuffer.

@@ -285,9 +285,10 @@ class TcpNetworks {
 			connectDone.Set();
 			_connectionState = ConnectionState.Connected;
 			_clientSocket = handler;
-			_clientSocket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
+			// This connect's own socket: a disconnect on another thread may drop _clientSocket.
+			handler.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
 			// 所有完成连接的客户端都可以接收服务器端passive发来的消息
-			_clientSocket.BeginReceive(recvBuffer, 0, recvBuffer.Length, 0, OnReceived, _clientSocket);
+			handler.BeginReceive(recvBuffer, 0, recvBuffer.Length, 0, OnReceived, handler);
 			if (callback_step == ConnectT.ENTER_TOWN) {
 				TcpSendHelper.Instance.sendMsg_ConnectTownServer(m_Backup_ChatCountry);
 			}else
@@ -340,11 +341,14 @@ class TcpNetworks {
 			SDebug.Log("[onconnect sock error]:{0} msg:{1}" + se.Source + se.Message);
 		}
 		// The caller goes on once connectDone is set: a disconnect it makes at once closes the
-		// socket under the rest of this setup, which then must not take the closed socket back.
-		catch(ObjectDisposedException) {
+		// socket under the rest of this setup (ObjectDisposedException, or a send meeting the
+		// dropped socket), which then must not take the closed socket back. Nothing may leave this
+		// callback's thread.
+		catch(Exception e) {
 			connectDone.Set();
+			((Socket)ar.AsyncState).Close();
 			if(_clientSocket == (Socket)ar.AsyncState) { _clientSocket = null; _connectionState = ConnectionState.Disconnected; }
-			SDebug.Log("[onconnect] socket closed by a disconnect");
+			SDebug.Log("[onconnect error]:{0} msg:{1}" + e.Source + e.Message);
 		}
 	}
 	

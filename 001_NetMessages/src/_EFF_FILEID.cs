@@ -3,5 +3,7 @@
 /// </summary>
 public static class _EFF_FILEID
 {
-	public const int ANIMEFF_BUFF_ICON_REMOVE = 991;
+	// The buff icon break effect (a BreakBuffDebuffEff) BossStatusUI plays for the same removal;
+	// was 991, past the end of EffDefine.m_EffSrcPaths.
+	public const int ANIMEFF_BUFF_ICON_REMOVE = 180;
 }

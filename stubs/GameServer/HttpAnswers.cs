@@ -329,8 +329,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Writes the account's gold, ruby, keys, horns, friend points and id into the answer's
-		/// members (and its nested records') that carry them.
+		/// Writes the account's gold, ruby, keys, horns (and their count-downs), friend points and id
+		/// into the answer's members (and its nested records') that carry them.
 		/// </summary>
 		static void FillTotals(object answer, Account account, int depth)
 		{
@@ -348,6 +348,12 @@ namespace GameServer
 						SetValue(answer, member, System.Convert.ChangeType(account.Torch, type));
 					else if (Array.IndexOf(s_HornNames, name) >= 0)
 						SetValue(answer, member, System.Convert.ChangeType(account.Horn, type));
+					// The seconds to the next key or horn: the stand-in refills none itself, so the
+					// client's count-down (GlobalRef KCS: Min per key, Max per horn) starts afresh.
+					else if (name == "torchtm")
+						SetValue(answer, member, System.Convert.ChangeType((int)Program.GlobalRef("KCS").Min, type));
+					else if (name == "horntm")
+						SetValue(answer, member, System.Convert.ChangeType((int)Program.GlobalRef("KCS").Max, type));
 					else if (name == "money")
 						SetValue(answer, member, System.Convert.ChangeType(PaysInRuby(answer) ? account.Ruby : account.Gold, type));
 					else if (name == "fp")

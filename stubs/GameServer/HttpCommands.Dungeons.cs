@@ -23,25 +23,21 @@ namespace GameServer
 
 		void AddDungeonHandlers()
 		{
-			m_Handlers[Command.RaidStart] = r => DungeonStart(r, Command.RaidStart, typeof(RaidStartAns));
-			m_Handlers[Command.DailyStart] = r => DungeonStart(r, Command.DailyStart, typeof(DailyStartAns));
-			m_Handlers[Command.AdventStart] = r => DungeonStart(r, Command.AdventStart, typeof(AdventStartAns));
-			m_Handlers[Command.RaidEnd] = r => DungeonEnd(r, typeof(RaidEndAns), EnumDefine.GameModeT.RAID);
-			m_Handlers[Command.DailyEnd] = r => DungeonEnd(r, typeof(DailyEndAns), EnumDefine.GameModeT.DAILY);
-			m_Handlers[Command.AdventEnd] = r => DungeonEnd(r, typeof(AdventEndAns), EnumDefine.GameModeT.ADVENT);
-			m_Handlers[Command.Revive] = Revive;
+			m_Handlers[Command.RaidStart] = WithAccount((r, a) => DungeonStart(r, a, Command.RaidStart, typeof(RaidStartAns)));
+			m_Handlers[Command.DailyStart] = WithAccount((r, a) => DungeonStart(r, a, Command.DailyStart, typeof(DailyStartAns)));
+			m_Handlers[Command.AdventStart] = WithAccount((r, a) => DungeonStart(r, a, Command.AdventStart, typeof(AdventStartAns)));
+			m_Handlers[Command.RaidEnd] = WithAccount((r, a) => DungeonEnd(r, a, typeof(RaidEndAns), EnumDefine.GameModeT.RAID));
+			m_Handlers[Command.DailyEnd] = WithAccount((r, a) => DungeonEnd(r, a, typeof(DailyEndAns), EnumDefine.GameModeT.DAILY));
+			m_Handlers[Command.AdventEnd] = WithAccount((r, a) => DungeonEnd(r, a, typeof(AdventEndAns), EnumDefine.GameModeT.ADVENT));
+			m_Handlers[Command.Revive] = WithAccount(Revive);
 		}
 
 		/// <summary>
 		/// The revive of a fallen hero: the rubies left after the price (WaitFor_Revive sets them)
 		/// and the revived job.
 		/// </summary>
-		HttpReply Revive(JsonData request)
+		HttpReply Revive(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ReviveReq req = Read<ReviveReq>(request);
 			int price = (int)Program.GlobalRef("NRFR").Max;
 			if (account.Ruby < price)
@@ -95,12 +91,8 @@ namespace GameServer
 			return chapters;
 		}
 
-		HttpReply DungeonStart(JsonData request, Command command, Type answerType)
+		HttpReply DungeonStart(JsonData request, Account account, Command command, Type answerType)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			object ans = HttpAnswers.Blank(answerType);
 			HttpAnswers.SetMember(ans, "result", HttpAnswers.SuccessResult(command));
 			HttpAnswers.SetMember(ans, "charjobcd", Int(request, "charjobcd"));
@@ -113,23 +105,29 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply DungeonEnd(JsonData request, Type answerType, EnumDefine.GameModeT gameMode)
+		HttpReply DungeonEnd(JsonData request, Account account, Type answerType, EnumDefine.GameModeT gameMode)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
-			int job = Int(request, "charjobcd");
-			int stage = Int(request, "stagecd");
 			int gameResult = Int(request, "gameresult");
+			object ans = EndBattle(request, account, answerType, gameResult);
+			if (gameResult == DungeonCleared)
+				DungeonClears.Record(account, Int(request, "charjobcd"), gameMode, Int(request, "stagecd"), Int(request, "playtm"));
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The end of a battle of a dungeon or the training tower: the gold and exp the client
+		/// counted are added to the account and its character, and the answer of that type carries
+		/// them with the stage, the game result, the rank and the play keys and horns.
+		/// </summary>
+		static object EndBattle(JsonData request, Account account, Type answerType, int gameResult)
+		{
+			int job = Int(request, "charjobcd");
 			account.Gold += Math.Max(0, Int(request, "coin")) + Math.Max(0, Int(request, "addcoin"));
 			Character character = CharacterOrNew(account, job);
 			bool levelUp = AddExp(character, Int(request, "exp"));
-			if (gameResult == DungeonCleared)
-				DungeonClears.Record(account, job, gameMode, stage, Int(request, "playtm"));
 
 			object ans = HttpAnswers.Blank(answerType);
-			HttpAnswers.SetMember(ans, "stagecd", stage);
+			HttpAnswers.SetMember(ans, "stagecd", Int(request, "stagecd"));
 			HttpAnswers.SetMember(ans, "gameresult", gameResult);
 			HttpAnswers.SetMember(ans, "charjobcd", job);
 			HttpAnswers.SetMember(ans, "charlvl", character.Level);
@@ -144,7 +142,7 @@ namespace GameServer
 			keys.torch = account.Torch;
 			keys.horn = account.Horn;
 			keysField.SetValue(ans, keys);
-			return HttpReply.Ok(ans);
+			return ans;
 		}
 	}
 }

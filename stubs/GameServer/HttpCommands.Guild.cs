@@ -30,22 +30,22 @@ namespace GameServer
 
 		void AddGuildHandlers()
 		{
-			m_Handlers[Command.GuildInfo] = GuildInfo;
-			m_Handlers[Command.CreateGuild] = CreateGuild;
-			m_Handlers[Command.DisbandGuild] = DisbandGuild;
-			m_Handlers[Command.ChangeGuildMark] = ChangeGuildMark;
-			m_Handlers[Command.ChangeGuildName] = ChangeGuildName;
-			m_Handlers[Command.ChangeGuildDesc] = ChangeGuildDesc;
-			m_Handlers[Command.JoinGuildMember] = JoinGuildMember;
-			m_Handlers[Command.CancelJoinGuild] = CancelJoinGuild;
-			m_Handlers[Command.AcceptGuildMember] = r => AnswerJoinRequest(r, true);
-			m_Handlers[Command.RejectGuildMember] = r => AnswerJoinRequest(r, false);
-			m_Handlers[Command.GuildMemberList] = GuildMemberList;
-			m_Handlers[Command.JoinGuildMemberList] = JoinGuildMemberList;
-			m_Handlers[Command.KickGuildMember] = KickGuildMember;
-			m_Handlers[Command.LeaveGuild] = LeaveGuild;
-			m_Handlers[Command.ChangeGuildMaster] = ChangeGuildMaster;
-			m_Handlers[Command.ChangeGuildMemLvl] = ChangeGuildMemLvl;
+			m_Handlers[Command.GuildInfo] = WithAccount(GuildInfo);
+			m_Handlers[Command.CreateGuild] = WithAccount(CreateGuild);
+			m_Handlers[Command.DisbandGuild] = WithAccount(DisbandGuild);
+			m_Handlers[Command.ChangeGuildMark] = WithAccount(ChangeGuildMark);
+			m_Handlers[Command.ChangeGuildName] = WithAccount(ChangeGuildName);
+			m_Handlers[Command.ChangeGuildDesc] = WithAccount(ChangeGuildDesc);
+			m_Handlers[Command.JoinGuildMember] = WithAccount(JoinGuildMember);
+			m_Handlers[Command.CancelJoinGuild] = WithAccount(CancelJoinGuild);
+			m_Handlers[Command.AcceptGuildMember] = WithAccount((r, a) => AnswerJoinRequest(r, a, true));
+			m_Handlers[Command.RejectGuildMember] = WithAccount((r, a) => AnswerJoinRequest(r, a, false));
+			m_Handlers[Command.GuildMemberList] = WithAccount(GuildMemberList);
+			m_Handlers[Command.JoinGuildMemberList] = WithAccount(JoinGuildMemberList);
+			m_Handlers[Command.KickGuildMember] = WithAccount(KickGuildMember);
+			m_Handlers[Command.LeaveGuild] = WithAccount(LeaveGuild);
+			m_Handlers[Command.ChangeGuildMaster] = WithAccount(ChangeGuildMaster);
+			m_Handlers[Command.ChangeGuildMemLvl] = WithAccount(ChangeGuildMemLvl);
 			m_Handlers[Command.SearchGuild] = SearchGuild;
 			m_Handlers[Command.GuildRankList] = GuildRankList;
 		}
@@ -54,12 +54,8 @@ namespace GameServer
 		/// The guild of the account: the one it is a member of (joined), else the one it asked to
 		/// join (requested), else none.
 		/// </summary>
-		HttpReply GuildInfo(JsonData request)
+		HttpReply GuildInfo(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GuildInfoAns ans = HttpAnswers.Blank<GuildInfoAns>();
 			Guild guild = Guilds.OfMember(account.Id);
 			int state = GuildJoined;
@@ -100,12 +96,8 @@ namespace GameServer
 		/// A new guild of a name no guild has, paid in gold (GNGCG), with the asker as master and
 		/// only member; a pending join request of the asker is dropped.
 		/// </summary>
-		HttpReply CreateGuild(JsonData request)
+		HttpReply CreateGuild(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			CreateGuildReq req = Read<CreateGuildReq>(request);
 			string name = (req.guildnm ?? string.Empty).Trim();
 			int price = (int)Program.GlobalRef("GNGCG").Min;
@@ -129,12 +121,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply DisbandGuild(JsonData request)
+		HttpReply DisbandGuild(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			Guild guild = Guilds.FindById(Read<DisbandGuildReq>(request).guildid);
 			DisbandGuildAns ans = HttpAnswers.Blank<DisbandGuildAns>();
 			if (guild == null || guild.MasterId != account.Id)
@@ -150,12 +138,8 @@ namespace GameServer
 		/// <summary>
 		/// A new mark, paid in rubies (GNRCE), by the master or a sub-master.
 		/// </summary>
-		HttpReply ChangeGuildMark(JsonData request)
+		HttpReply ChangeGuildMark(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChangeGuildMarkReq req = Read<ChangeGuildMarkReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			int price = (int)Program.GlobalRef("GNRCE").Min;
@@ -177,12 +161,8 @@ namespace GameServer
 		/// <summary>
 		/// A new name no other guild has, paid from the guild fund (GNRCN).
 		/// </summary>
-		HttpReply ChangeGuildName(JsonData request)
+		HttpReply ChangeGuildName(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChangeGuildNameReq req = Read<ChangeGuildNameReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			string name = (req.guildnm ?? string.Empty).Trim();
@@ -203,12 +183,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply ChangeGuildDesc(JsonData request)
+		HttpReply ChangeGuildDesc(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChangeGuildDescReq req = Read<ChangeGuildDescReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			if (!Leads(guild, account))
@@ -224,12 +200,8 @@ namespace GameServer
 		/// <summary>
 		/// A join request to a guild; the account may be in no guild and ask one at a time.
 		/// </summary>
-		HttpReply JoinGuildMember(JsonData request)
+		HttpReply JoinGuildMember(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			Guild guild = Guilds.FindById(Read<JoinGuildMemberReq>(request).guildid);
 			if (guild == null)
 				return HttpReply.Error(StatusNotFound);
@@ -240,12 +212,8 @@ namespace GameServer
 			return HttpReply.Ok(HttpAnswers.Generic(Command.JoinGuildMember, request, account));
 		}
 
-		HttpReply CancelJoinGuild(JsonData request)
+		HttpReply CancelJoinGuild(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			CancelJoinGuildReq req = Read<CancelJoinGuildReq>(request);
 			Guild guild = Guilds.OfRequest(account.Id);
 			if (guild != null)
@@ -261,12 +229,8 @@ namespace GameServer
 		/// member while the guild has room; either way the request is gone. The result is 200, 370
 		/// when no such request waits, 424 when the guild is full.
 		/// </summary>
-		HttpReply AnswerJoinRequest(JsonData request, bool accept)
+		HttpReply AnswerJoinRequest(JsonData request, Account account, bool accept)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			int guildId = Int(request, "guildid");
 			int asker = Int(request, accept ? "acceptacctid" : "rejectacctid");
 			Guild guild = Guilds.FindById(guildId);
@@ -290,12 +254,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply GuildMemberList(JsonData request)
+		HttpReply GuildMemberList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			Guild guild = Guilds.FindById(Read<GuildMemberListReq>(request).guildid);
 			GuildMemberListAns ans = HttpAnswers.Blank<GuildMemberListAns>();
 			if (guild == null)
@@ -318,12 +278,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply JoinGuildMemberList(JsonData request)
+		HttpReply JoinGuildMemberList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			Guild guild = Guilds.FindById(Read<JoinGuildMemberListReq>(request).guildid);
 			JoinGuildMemberListAns ans = HttpAnswers.Blank<JoinGuildMemberListAns>();
 			if (!Leads(guild, account))
@@ -346,12 +302,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply KickGuildMember(JsonData request)
+		HttpReply KickGuildMember(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			KickGuildMemberReq req = Read<KickGuildMemberReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			if (!Leads(guild, account) || req.kickacctid == guild.MasterId || !guild.Members.Contains(req.kickacctid))
@@ -368,12 +320,8 @@ namespace GameServer
 		/// <summary>
 		/// A member leaves; the master must hand the guild over (or disband it) first.
 		/// </summary>
-		HttpReply LeaveGuild(JsonData request)
+		HttpReply LeaveGuild(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			Guild guild = Guilds.FindById(Read<LeaveGuildReq>(request).guildid);
 			if (guild == null || !guild.Members.Contains(account.Id))
 				return HttpReply.Error(StatusBadRequest);
@@ -387,12 +335,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply ChangeGuildMaster(JsonData request)
+		HttpReply ChangeGuildMaster(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChangeGuildMasterReq req = Read<ChangeGuildMasterReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			if (guild == null || guild.MasterId != account.Id || !guild.Members.Contains(req.masterid))
@@ -410,12 +354,8 @@ namespace GameServer
 		/// <summary>
 		/// The master makes a member a sub-master or a plain member again.
 		/// </summary>
-		HttpReply ChangeGuildMemLvl(JsonData request)
+		HttpReply ChangeGuildMemLvl(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChangeGuildMemLvlReq req = Read<ChangeGuildMemLvlReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			if (guild == null || guild.MasterId != account.Id || !guild.Members.Contains(req.memacctid) || req.memacctid == guild.MasterId)

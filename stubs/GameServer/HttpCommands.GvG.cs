@@ -24,11 +24,11 @@ namespace GameServer
 
 		void AddGvGHandlers()
 		{
-			m_Handlers[Command.GvGRequest] = GvGRequest;
+			m_Handlers[Command.GvGRequest] = WithAccount(GvGRequest);
 			m_Handlers[Command.GvGRequestView] = GvGRequestView;
-			m_Handlers[Command.GvGRequestCancel] = GvGRequestCancel;
+			m_Handlers[Command.GvGRequestCancel] = WithAccount(GvGRequestCancel);
 			m_Handlers[Command.GvGMatchView] = GvGMatchView;
-			m_Handlers[Command.GvGEnd] = GvGEnd;
+			m_Handlers[Command.GvGEnd] = WithAccount(GvGEnd);
 			m_Handlers[Command.GvGSiegeStateInfo] = GvGSiegeStateInfo;
 			m_Handlers[Command.GvGSiegeReadyInfo] = GvGSiegeReadyInfo;
 			m_Handlers[Command.GvGSiegeSituationInfo] = GvGSiegeSituationInfo;
@@ -39,12 +39,8 @@ namespace GameServer
 		/// The guild's entry for the guild match, by its master or a sub-master during the entry
 		/// step; every entered player must be a member. A new entry replaces the last one.
 		/// </summary>
-		HttpReply GvGRequest(JsonData request)
+		HttpReply GvGRequest(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GvGRequestReq req = Read<GvGRequestReq>(request);
 			Guild guild = Guilds.FindById(req.guildid);
 			if (guild == null || !guild.Members.Contains(account.Id))
@@ -87,12 +83,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply GvGRequestCancel(JsonData request)
+		HttpReply GvGRequestCancel(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			Guild guild = Guilds.FindById(Int(request, "guildid"));
 			if (!Leads(guild, account) || GvG.Step != EnumDefine.GVGStep.GVG_EntryRegist)
 				return HttpReply.Error(StatusBadRequest);
@@ -144,12 +136,8 @@ namespace GameServer
 		/// <summary>
 		/// A player's report of the match's end: the winning guild of the room is kept.
 		/// </summary>
-		HttpReply GvGEnd(JsonData request)
+		HttpReply GvGEnd(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GvGEndReq req = Read<GvGEndReq>(request);
 			GvGMatch match = GvG.MatchOf(req.guildid);
 			GvGEndAns ans = HttpAnswers.Blank<GvGEndAns>();

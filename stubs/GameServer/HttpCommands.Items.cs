@@ -6,7 +6,6 @@
 // SkillBaseData, ShopData, ItemData), as the real server reads the same sheets.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
 using NetMessages;
 
@@ -59,28 +58,26 @@ namespace GameServer
 
 		void AddItemHandlers()
 		{
-			m_Handlers[Command.SkillList] = SkillList;
-			m_Handlers[Command.LearnSkill] = LearnSkill;
-			m_Handlers[Command.InstanceItemList] = InstanceItemList;
-			m_Handlers[Command.RuneItemList] = RuneItemList;
-			m_Handlers[Command.CostumeItemList] = CostumeItemList;
-			m_Handlers[Command.PetList] = PetList;
-			m_Handlers[Command.Shop] = Shop;
-			m_Handlers[Command.SalvageItem] = SalvageItem;
-			m_Handlers[Command.EquipCostumeItem] = EquipCostumeItem;
-			m_Handlers[Command.UnEquipCostumeItem] = UnEquipCostumeItem;
-			m_Handlers[Command.EquipPet] = EquipPet;
-			m_Handlers[Command.UnEquipPet] = UnEquipPet;
+			m_Handlers[Command.SkillList] = WithAccount(SkillList);
+			m_Handlers[Command.LearnSkill] = WithAccount(LearnSkill);
+			m_Handlers[Command.InstanceItemList] = WithAccount(InstanceItemList);
+			m_Handlers[Command.RuneItemList] = WithAccount(RuneItemList);
+			m_Handlers[Command.CostumeItemList] = WithAccount(CostumeItemList);
+			m_Handlers[Command.PetList] = WithAccount(PetList);
+			m_Handlers[Command.Shop] = WithAccount(Shop);
+			m_Handlers[Command.SalvageItem] = WithAccount(SalvageItem);
+			m_Handlers[Command.EquipCostumeItem] = WithAccount(EquipCostumeItem);
+			m_Handlers[Command.UnEquipCostumeItem] = WithAccount(UnEquipCostumeItem);
+			m_Handlers[Command.EquipPet] = WithAccount(EquipPet);
+			m_Handlers[Command.UnEquipPet] = WithAccount(UnEquipPet);
+			m_Handlers[Command.StrengthItem] = WithAccount(StrengthItem);
+			m_Handlers[Command.StrengthPet] = WithAccount(StrengthPet);
 		}
 
 		// ---- item lists of the login chain: the account's items of each inventory group ---------
 
-		HttpReply InstanceItemList(JsonData request)
+		HttpReply InstanceItemList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			InstanceItemListAns ans = HttpAnswers.Blank<InstanceItemListAns>();
 			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Instance))
 			{
@@ -96,12 +93,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply RuneItemList(JsonData request)
+		HttpReply RuneItemList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			RuneItemListAns ans = HttpAnswers.Blank<RuneItemListAns>();
 			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Rune))
 			{
@@ -117,12 +110,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply CostumeItemList(JsonData request)
+		HttpReply CostumeItemList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			CostumeItemListAns ans = HttpAnswers.Blank<CostumeItemListAns>();
 			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Costume))
 			{
@@ -140,12 +129,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply PetList(JsonData request)
+		HttpReply PetList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PetListAns ans = HttpAnswers.Blank<PetListAns>();
 			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Pet))
 			{
@@ -166,12 +151,8 @@ namespace GameServer
 
 		// ---- skills ------------------------------------------------------------------------------
 
-		HttpReply SkillList(JsonData request)
+		HttpReply SkillList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			SkillListAns ans = HttpAnswers.Blank<SkillListAns>();
 			foreach (KeyValuePair<int, Dictionary<int, int>> job in ItemStore.Of(account).SkillLevels)
 			{
@@ -192,12 +173,8 @@ namespace GameServer
 		/// price in gold or ruby and the hero level it needs (ten levels less when paid in ruby,
 		/// as SkillUpgradeUI tells the player). The answer carries the new level and money total.
 		/// </summary>
-		HttpReply LearnSkill(JsonData request)
+		HttpReply LearnSkill(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			LearnSkillReq req = Read<LearnSkillReq>(request);
 			Character character = account.FindCharacter(req.charjobcd);
 			if (character == null)
@@ -207,11 +184,11 @@ namespace GameServer
 			int level;
 			skills.TryGetValue(req.skillcd, out level);
 
-			SkillTreeJobData tree = Sheet("SkillTreeJobData_" + req.charjobcd, cells => new SkillTreeJobData().setData(cells)).Find(r => r.SkillTreeID == req.skillcd);
+			SkillTreeJobData tree = Program.ReadTable("SkillTreeJobData_" + req.charjobcd, cells => new SkillTreeJobData().setData(cells)).Find(r => r.SkillTreeID == req.skillcd);
 			if (tree == null || level >= tree.SkillBaseID.Length || tree.SkillBaseID[level] <= 0)
 				return HttpReply.Error(StatusNotInSheet);
 			int baseId = tree.SkillBaseID[level];
-			SkillBaseData next = Sheet("SkillBaseData", cells => new SkillBaseData().setData(cells)).Find(r => r.ID == baseId);
+			SkillBaseData next = Program.ReadTable("SkillBaseData", cells => new SkillBaseData().setData(cells)).Find(r => r.ID == baseId);
 			if (next == null)
 				return HttpReply.Error(StatusNotInSheet);
 
@@ -246,14 +223,10 @@ namespace GameServer
 		/// sold here (not paid). The answer carries the new total of the price currency (inmoney),
 		/// of the product currency (outmoney) and the items given.
 		/// </summary>
-		HttpReply Shop(JsonData request)
+		HttpReply Shop(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ShopReq req = Read<ShopReq>(request);
-			ShopData row = Sheet("ShopData", cells => new ShopData().setData(cells)).Find(r => r.ID == req.shopid);
+			ShopData row = Program.ReadTable("ShopData", cells => new ShopData().setData(cells)).Find(r => r.ID == req.shopid);
 			if (row == null)
 				return HttpReply.Error(StatusNotInSheet);
 			if (row.PriceT == EnumDefine.ShopPriceT.MONEY)
@@ -338,17 +311,13 @@ namespace GameServer
 		/// A salvaged part leaves the account and gives magic powder (the first MagicPowder row of
 		/// the item sheet), as many as the part's grade.
 		/// </summary>
-		HttpReply SalvageItem(JsonData request)
+		HttpReply SalvageItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			SalvageItemReq req = Read<SalvageItemReq>(request);
 			Item part = account.FindItem(req.itemid);
 			if (part == null || GroupOf(part.Code) != EnumDefine.ItemGroupT.Parts || part.Locked || part.Slot >= 0)
 				return HttpReply.Error(StatusBadRequest);
-			global::ItemData powder = Sheet("ItemData", cells => new global::ItemData().setData(cells)).Find(r => r.Type == (int)EnumDefine.ItemT.MagicPowder);
+			global::ItemData powder = Program.ReadTable("ItemData", cells => new global::ItemData().setData(cells)).Find(r => r.Type == (int)EnumDefine.ItemT.MagicPowder);
 			if (powder == null)
 				return HttpReply.Error(StatusNotInSheet);
 
@@ -364,12 +333,8 @@ namespace GameServer
 
 		// ---- costumes and pets ---------------------------------------------------------------------
 
-		HttpReply EquipCostumeItem(JsonData request)
+		HttpReply EquipCostumeItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			EquipCostumeItemReq req = Read<EquipCostumeItemReq>(request);
 			if (!Wear(account, EnumDefine.ItemGroupT.Costume, req.equipitemid, req.unequipitemid, req.slot, req.charjobcd))
 				return HttpReply.Error(StatusBadRequest);
@@ -382,12 +347,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply UnEquipCostumeItem(JsonData request)
+		HttpReply UnEquipCostumeItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			UnEquipCostumeItemReq req = Read<UnEquipCostumeItemReq>(request);
 			if (!Wear(account, EnumDefine.ItemGroupT.Costume, 0, req.equipitemid, -1, 0))
 				return HttpReply.Error(StatusBadRequest);
@@ -397,12 +358,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply EquipPet(JsonData request)
+		HttpReply EquipPet(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			EquipPetReq req = Read<EquipPetReq>(request);
 			if (!Wear(account, EnumDefine.ItemGroupT.Pet, req.equippetid, req.unequippetid, req.slot, req.charjobcd))
 				return HttpReply.Error(StatusBadRequest);
@@ -415,12 +372,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply UnEquipPet(JsonData request)
+		HttpReply UnEquipPet(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			UnEquipPetReq req = Read<UnEquipPetReq>(request);
 			if (!Wear(account, EnumDefine.ItemGroupT.Pet, 0, req.equippetid, -1, 0))
 				return HttpReply.Error(StatusBadRequest);
@@ -454,7 +407,7 @@ namespace GameServer
 
 		static global::ItemData ItemRow(int code)
 		{
-			return Sheet("ItemData", cells => new global::ItemData().setData(cells)).Find(r => r.ID == code);
+			return Program.ReadTable("ItemData", cells => new global::ItemData().setData(cells)).Find(r => r.ID == code);
 		}
 
 		/// <summary>
@@ -530,27 +483,6 @@ namespace GameServer
 			item.Level = Math.Max(1, row.MinLv);
 			account.Items.Add(item);
 			return item;
-		}
-
-		// ---- tables ------------------------------------------------------------------------------
-
-		/// <summary>
-		/// The rows of one client table of the data folder, each made by its own setData (none
-		/// when the table is missing).
-		/// </summary>
-		static List<T> Sheet<T>(string table, Func<string[], T> make)
-		{
-			List<T> rows = new List<T>();
-			string path = Path.Combine(Program.DataFolder ?? string.Empty, table + ".txt");
-			if (!File.Exists(path))
-				return rows;
-			string[] lines = File.ReadAllLines(path);
-			for (int i = 1; i < lines.Length; ++i)
-			{
-				if (lines[i].Trim().Length > 0)
-					rows.Add(make(lines[i].Split(',')));
-			}
-			return rows;
 		}
 	}
 }

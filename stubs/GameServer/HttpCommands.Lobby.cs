@@ -3,7 +3,6 @@
 // every entry. The clears live in the DungeonClears store; the modes' end commands record them.
 // Also the hero price BuyCharacter takes (GlobalRef HBPR).
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
 using NetMessages;
 
@@ -59,47 +58,24 @@ namespace GameServer
 
 	public partial class HttpCommands
 	{
-		static int s_HeroPrice = -1;
-
 		/// <summary>
 		/// The gold price of a further character: the Max of the GlobalRef row HBPR (CharacterSelectScene
 		/// reads the same cell), 0 without the table.
 		/// </summary>
 		static int HeroPrice()
 		{
-			if (s_HeroPrice < 0)
-			{
-				s_HeroPrice = 0;
-				string path = Path.Combine(Program.DataFolder ?? string.Empty, "GlobalRefData.txt");
-				if (File.Exists(path))
-				{
-					string[] lines = File.ReadAllLines(path);
-					for (int i = 1; i < lines.Length; ++i)
-					{
-						if (lines[i].Trim().Length == 0)
-							continue;
-						GlobalRefData row = new GlobalRefData().setData(lines[i].Split(','));
-						if (row.Name == "HBPR")
-							s_HeroPrice = (int)row.Max;
-					}
-				}
-			}
-			return s_HeroPrice;
+			return (int)Program.GlobalRef("HBPR").Max;
 		}
 
 		void AddLobbyHandlers()
 		{
-			m_Handlers[Command.RaidList] = RaidList;
-			m_Handlers[Command.DailyList] = DailyList;
-			m_Handlers[Command.AdventList] = AdventList;
+			m_Handlers[Command.RaidList] = WithAccount(RaidList);
+			m_Handlers[Command.DailyList] = WithAccount(DailyList);
+			m_Handlers[Command.AdventList] = WithAccount(AdventList);
 		}
 
-		HttpReply RaidList(JsonData request)
+		HttpReply RaidList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			RaidListAns ans = HttpAnswers.Blank<RaidListAns>();
 			foreach (DungeonClear clear in DungeonClears.Of(account))
 			{
@@ -113,12 +89,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply DailyList(JsonData request)
+		HttpReply DailyList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			DailyListAns ans = HttpAnswers.Blank<DailyListAns>();
 			foreach (DungeonClear clear in DungeonClears.Of(account))
 			{
@@ -132,12 +104,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply AdventList(JsonData request)
+		HttpReply AdventList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			AdventListAns ans = HttpAnswers.Blank<AdventListAns>();
 			foreach (DungeonClear clear in DungeonClears.Of(account))
 			{

@@ -6,7 +6,6 @@
 // IfTowerWeekRewardData, TrainingTowerStageData, ChallengeModeData).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
 using NetMessages;
 
@@ -106,27 +105,27 @@ namespace GameServer
 
 		public static List<PosAdventData> PosAdvent
 		{
-			get { return s_PosAdvent ?? (s_PosAdvent = Read("PosAdventData", c => new PosAdventData().setData(c))); }
+			get { return s_PosAdvent ?? (s_PosAdvent = Program.ReadTable("PosAdventData", c => new PosAdventData().setData(c))); }
 		}
 
 		public static List<IfTowerData> Tower
 		{
-			get { return s_Tower ?? (s_Tower = Read("IfTowerData", c => new IfTowerData().setData(c))); }
+			get { return s_Tower ?? (s_Tower = Program.ReadTable("IfTowerData", c => new IfTowerData().setData(c))); }
 		}
 
 		public static List<IfTowerWeekRewardData> TowerReward
 		{
-			get { return s_TowerReward ?? (s_TowerReward = Read("IfTowerWeekRewardData", c => new IfTowerWeekRewardData().setData(c))); }
+			get { return s_TowerReward ?? (s_TowerReward = Program.ReadTable("IfTowerWeekRewardData", c => new IfTowerWeekRewardData().setData(c))); }
 		}
 
 		public static List<TrainingTowerStageData> Training
 		{
-			get { return s_Training ?? (s_Training = Read("TrainingTowerStageData", c => new TrainingTowerStageData().setData(c))); }
+			get { return s_Training ?? (s_Training = Program.ReadTable("TrainingTowerStageData", c => new TrainingTowerStageData().setData(c))); }
 		}
 
 		public static List<ChallengeModeData> Challenge
 		{
-			get { return s_Challenge ?? (s_Challenge = Read("ChallengeModeData", c => new ChallengeModeData().setData(c))); }
+			get { return s_Challenge ?? (s_Challenge = Program.ReadTable("ChallengeModeData", c => new ChallengeModeData().setData(c))); }
 		}
 
 		static List<StageData> s_Stage;
@@ -136,7 +135,7 @@ namespace GameServer
 		/// </summary>
 		public static List<StageData> Stage
 		{
-			get { return s_Stage ?? (s_Stage = Read("StageData", c => new StageData().setData(c))); }
+			get { return s_Stage ?? (s_Stage = Program.ReadTable("StageData", c => new StageData().setData(c))); }
 		}
 
 		/// <summary>
@@ -152,21 +151,6 @@ namespace GameServer
 			}
 			return chapters;
 		}
-
-		static List<T> Read<T>(string table, Func<string[], T> make)
-		{
-			List<T> rows = new List<T>();
-			string path = Path.Combine(Program.DataFolder ?? string.Empty, table + ".txt");
-			if (!File.Exists(path))
-				return rows;
-			string[] lines = File.ReadAllLines(path);
-			for (int i = 1; i < lines.Length; ++i)
-			{
-				if (lines[i].Trim().Length > 0)
-					rows.Add(make(lines[i].Split(',')));
-			}
-			return rows;
-		}
 	}
 
 	public partial class HttpCommands
@@ -178,25 +162,25 @@ namespace GameServer
 
 		void AddModeHandlers()
 		{
-			m_Handlers[Command.PosAdventInfo] = PosAdventInfo;
-			m_Handlers[Command.PosAdventSelect] = PosAdventSelect;
-			m_Handlers[Command.PosAdventStart] = PosAdventStart;
-			m_Handlers[Command.PosAdventEnd] = PosAdventEnd;
-			m_Handlers[Command.PosAdventRank] = r => PosAdventRanking(r, false);
-			m_Handlers[Command.PosAdventFriendRank] = r => PosAdventRanking(r, true);
-			m_Handlers[Command.PosAdventReward] = PosAdventReward;
-			m_Handlers[Command.InfiniteTowerStart] = InfiniteTowerStart;
-			m_Handlers[Command.InfiniteTowerEnd] = InfiniteTowerEnd;
-			m_Handlers[Command.InfiniteTowerInstance] = InfiniteTowerInstance;
-			m_Handlers[Command.InfiniteTowerReward] = InfiniteTowerReward;
-			m_Handlers[Command.InfiniteTowerTotalRank] = r => InfiniteTowerRanking(r, false);
-			m_Handlers[Command.InfiniteTowerKaKaoRank] = r => InfiniteTowerRanking(r, true);
-			m_Handlers[Command.TrainingList] = TrainingList;
-			m_Handlers[Command.TrainingStart] = TrainingStart;
-			m_Handlers[Command.TrainingEnd] = r => TrainingEnd(r, false);
-			m_Handlers[Command.TrainingInstance] = r => TrainingEnd(r, true);
-			m_Handlers[Command.ChallengeList] = ChallengeList;
-			m_Handlers[Command.ChallengeComplete] = ChallengeComplete;
+			m_Handlers[Command.PosAdventInfo] = WithAccount(PosAdventInfo);
+			m_Handlers[Command.PosAdventSelect] = WithAccount(PosAdventSelect);
+			m_Handlers[Command.PosAdventStart] = WithAccount(PosAdventStart);
+			m_Handlers[Command.PosAdventEnd] = WithAccount(PosAdventEnd);
+			m_Handlers[Command.PosAdventRank] = WithAccount((r, a) => PosAdventRanking(r, a, false));
+			m_Handlers[Command.PosAdventFriendRank] = WithAccount((r, a) => PosAdventRanking(r, a, true));
+			m_Handlers[Command.PosAdventReward] = WithAccount(PosAdventReward);
+			m_Handlers[Command.InfiniteTowerStart] = WithAccount(InfiniteTowerStart);
+			m_Handlers[Command.InfiniteTowerEnd] = WithAccount(InfiniteTowerEnd);
+			m_Handlers[Command.InfiniteTowerInstance] = WithAccount(InfiniteTowerInstance);
+			m_Handlers[Command.InfiniteTowerReward] = WithAccount(InfiniteTowerReward);
+			m_Handlers[Command.InfiniteTowerTotalRank] = WithAccount((r, a) => InfiniteTowerRanking(r, a, false));
+			m_Handlers[Command.InfiniteTowerKaKaoRank] = WithAccount((r, a) => InfiniteTowerRanking(r, a, true));
+			m_Handlers[Command.TrainingList] = WithAccount(TrainingList);
+			m_Handlers[Command.TrainingStart] = WithAccount(TrainingStart);
+			m_Handlers[Command.TrainingEnd] = WithAccount((r, a) => TrainingEnd(r, a, false));
+			m_Handlers[Command.TrainingInstance] = WithAccount((r, a) => TrainingEnd(r, a, true));
+			m_Handlers[Command.ChallengeList] = WithAccount(ChallengeList);
+			m_Handlers[Command.ChallengeComplete] = WithAccount(ChallengeComplete);
 		}
 
 		/// <summary>
@@ -264,12 +248,8 @@ namespace GameServer
 			return chapters[((week % chapters.Count) + chapters.Count) % chapters.Count];
 		}
 
-		HttpReply PosAdventInfo(JsonData request)
+		HttpReply PosAdventInfo(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			int secondsLeft;
 			int week = ModeStore.Week(out secondsLeft);
 			ModeRecord record = PosAdventRecord(account, week);
@@ -290,12 +270,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply PosAdventSelect(JsonData request)
+		HttpReply PosAdventSelect(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PosAdventSelectReq req = Read<PosAdventSelectReq>(request);
 			int secondsLeft;
 			int week = ModeStore.Week(out secondsLeft);
@@ -320,12 +296,8 @@ namespace GameServer
 		/// A run of the week's chapter at the chosen difficulty takes one ticket; the week's key
 		/// (weekid) comes back with the end.
 		/// </summary>
-		HttpReply PosAdventStart(JsonData request)
+		HttpReply PosAdventStart(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PosAdventStartReq req = Read<PosAdventStartReq>(request);
 			int secondsLeft;
 			int week = ModeStore.Week(out secondsLeft);
@@ -350,12 +322,8 @@ namespace GameServer
 		/// hero falls to the boss's finishing attack or gives up: clear 0); a clear also sends the
 		/// score band's rewards (PosAdventUnitRewardData) to the mailbox.
 		/// </summary>
-		HttpReply PosAdventEnd(JsonData request)
+		HttpReply PosAdventEnd(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PosAdventEndReq req = Read<PosAdventEndReq>(request);
 			int secondsLeft;
 			int week = ModeStore.Week(out secondsLeft);
@@ -379,32 +347,16 @@ namespace GameServer
 		/// </summary>
 		static int PosAdventUnitRewards(int chapter, int diff, int score)
 		{
-			string path = Path.Combine(Program.DataFolder ?? string.Empty, "PosAdventUnitRewardData.txt");
-			if (!File.Exists(path))
-				return 0;
-			int count = 0;
-			string[] lines = File.ReadAllLines(path);
-			for (int i = 1; i < lines.Length; ++i)
-			{
-				if (lines[i].Trim().Length == 0)
-					continue;
-				PosAdventUnitRewardData row = new PosAdventUnitRewardData().setData(lines[i].Split(','));
-				if (row.Chapter == chapter && (int)row.Diff == diff && score >= row.ScoreMin && score <= row.ScoreMax)
-					count++;
-			}
-			return count;
+			return Program.ReadTable("PosAdventUnitRewardData", c => new PosAdventUnitRewardData().setData(c))
+				.FindAll(row => row.Chapter == chapter && (int)row.Diff == diff && score >= row.ScoreMin && score <= row.ScoreMax).Count;
 		}
 
 		/// <summary>
 		/// A page of the week's ranking from rank rankno (empty past the end); the friend ranking
 		/// holds the account itself, the accounts it knows as friends being kept elsewhere.
 		/// </summary>
-		HttpReply PosAdventRanking(JsonData request, bool friends)
+		HttpReply PosAdventRanking(JsonData request, Account account, bool friends)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			int secondsLeft;
 			int week = ModeStore.Week(out secondsLeft);
 			PosAdventRecord(account, week);
@@ -447,12 +399,8 @@ namespace GameServer
 		/// <summary>
 		/// The last week's reward goes to the mailbox once.
 		/// </summary>
-		HttpReply PosAdventReward(JsonData request)
+		HttpReply PosAdventReward(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			int secondsLeft;
 			ModeRecord record = PosAdventRecord(account, ModeStore.Week(out secondsLeft));
 			if (record.PosAdventPrevReward != 1)
@@ -466,12 +414,8 @@ namespace GameServer
 		/// <summary>
 		/// A climb takes one horn; the tower's first floor must be in the table.
 		/// </summary>
-		HttpReply InfiniteTowerStart(JsonData request)
+		HttpReply InfiniteTowerStart(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			InfiniteTowerStartReq req = Read<InfiniteTowerStartReq>(request);
 			if (account.Horn < 1 || ModeTables.Tower.Find(t => t.StageID == req.stagecd) == null)
 				return HttpReply.Error(StatusBadRequest);
@@ -489,12 +433,8 @@ namespace GameServer
 		/// The end of a climb: the gold won is added, the try counted and the score kept when it is
 		/// the week's best; coin answers the gold total.
 		/// </summary>
-		HttpReply InfiniteTowerEnd(JsonData request)
+		HttpReply InfiniteTowerEnd(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			InfiniteTowerEndReq req = Read<InfiniteTowerEndReq>(request);
 			ModeRecord record = ModeStore.Of(account);
 			account.Gold += Math.Max(0, req.coin);
@@ -516,12 +456,8 @@ namespace GameServer
 		/// An instant clear up to the floor asked: one instant clear ticket and one horn, the
 		/// gold the client counted for the floors.
 		/// </summary>
-		HttpReply InfiniteTowerInstance(JsonData request)
+		HttpReply InfiniteTowerInstance(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			InfiniteTowerInstanceReq req = Read<InfiniteTowerInstanceReq>(request);
 			ModeRecord record = ModeStore.Of(account);
 			if (record.InstantClearTickets < 1 || account.Horn < 1)
@@ -544,12 +480,8 @@ namespace GameServer
 		/// The week reward waiting (WeekRewardT.NOTRECV): the rubies of the reward row of the
 		/// account's rank (or rank percent).
 		/// </summary>
-		HttpReply InfiniteTowerReward(JsonData request)
+		HttpReply InfiniteTowerReward(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ModeRecord record = ModeStore.Of(account);
 			InfiniteTowerRewardAns ans = HttpAnswers.Blank<InfiniteTowerRewardAns>();
 			if (record.TowerReward != (int)EnumDefine.WeekRewardT.NOTRECV)
@@ -577,12 +509,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply InfiniteTowerRanking(JsonData request, bool friends)
+		HttpReply InfiniteTowerRanking(JsonData request, Account account, bool friends)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			List<ModeRecord> ranking = ModeStore.Ranking(r => r.TowerScore);
 			List<tRankingData> lists = RankPage(ranking, r => r.TowerScore, friends ? account : null, Int(request, "rankno"));
 			if (friends)
@@ -598,12 +526,8 @@ namespace GameServer
 
 		// ---- training tower ----------------------------------------------------------------------
 
-		HttpReply TrainingList(JsonData request)
+		HttpReply TrainingList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			TrainingListAns ans = HttpAnswers.Blank<TrainingListAns>();
 			foreach (KeyValuePair<int, int> stage in ModeStore.Of(account).TrainingRanks)
 			{
@@ -620,12 +544,8 @@ namespace GameServer
 		/// The stages open one after another: a stage can be entered when the one before it is
 		/// cleared; it takes the stage's horns (NeedTorch). The result in the answer says which.
 		/// </summary>
-		HttpReply TrainingStart(JsonData request)
+		HttpReply TrainingStart(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			TrainingStartReq req = Read<TrainingStartReq>(request);
 			ModeRecord record = ModeStore.Of(account);
 			TrainingTowerStageData stage = ModeTables.Training.Find(s => s.ID == req.stagecd);
@@ -653,17 +573,10 @@ namespace GameServer
 		/// The end of a training stage (or its instant clear): the gold and exp the client counted
 		/// are added and a clear keeps the best rank of the stage.
 		/// </summary>
-		HttpReply TrainingEnd(JsonData request, bool instant)
+		HttpReply TrainingEnd(JsonData request, Account account, bool instant)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
-			int job = Int(request, "charjobcd");
 			int stagecd = Int(request, "stagecd");
 			int rank = Int(request, "rank");
-			int coin = Int(request, "coin");
-			int addcoin = Int(request, "addcoin");
 			// The instant clear always clears; a played stage tells it by its game result (1).
 			int gameresult = instant ? 1 : Int(request, "gameresult");
 			ModeRecord record = ModeStore.Of(account);
@@ -677,44 +590,13 @@ namespace GameServer
 				account.Horn -= stage.NeedTorch;
 			}
 
-			account.Gold += Math.Max(0, coin) + Math.Max(0, addcoin);
-			Character character = CharacterOrNew(account, job);
-			bool levelUp = AddExp(character, Int(request, "exp"));
+			object ans = EndBattle(request, account, instant ? typeof(TrainingInstanceAns) : typeof(TrainingEndAns), gameresult);
 			if (gameresult == 1 && rank > (int)EnumDefine.StageRankT.NONE)
 			{
 				int best;
 				record.TrainingRanks.TryGetValue(stagecd, out best);
 				record.TrainingRanks[stagecd] = Math.Max(best, rank);
 			}
-
-			if (instant)
-			{
-				TrainingInstanceAns instantAns = HttpAnswers.Blank<TrainingInstanceAns>();
-				instantAns.stagecd = stagecd;
-				instantAns.gameresult = gameresult;
-				instantAns.charjobcd = job;
-				instantAns.charlvl = character.Level;
-				instantAns.charexp = character.Exp;
-				instantAns.levelupflg = levelUp ? 1 : 0;
-				instantAns.coin = coin;
-				instantAns.addcoin = addcoin;
-				instantAns.totalcoin = account.Gold;
-				instantAns.rank = rank;
-				return HttpReply.Ok(instantAns);
-			}
-			TrainingEndAns ans = HttpAnswers.Blank<TrainingEndAns>();
-			ans.stagecd = stagecd;
-			ans.gameresult = gameresult;
-			ans.charjobcd = job;
-			ans.charlvl = character.Level;
-			ans.charexp = character.Exp;
-			ans.levelupflg = levelUp ? 1 : 0;
-			ans.coin = coin;
-			ans.addcoin = addcoin;
-			ans.totalcoin = account.Gold;
-			ans.rank = rank;
-			ans.TorchNHornInfo.torch = account.Torch;
-			ans.TorchNHornInfo.horn = account.Horn;
 			return HttpReply.Ok(ans);
 		}
 
@@ -723,12 +605,8 @@ namespace GameServer
 		/// <summary>
 		/// The account's current challenge: the table's first one until one is completed.
 		/// </summary>
-		HttpReply ChallengeList(JsonData request)
+		HttpReply ChallengeList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ModeRecord record = ModeStore.Of(account);
 			if (record.ChallengeId == 0 && ModeTables.Challenge.Count > 0)
 				record.ChallengeId = ModeTables.Challenge[0].ID;
@@ -743,12 +621,8 @@ namespace GameServer
 		/// Completing the current challenge gives the next one of the table, -1 after the last
 		/// (ChallengeModeManager.EventStatT.ChallengeComplete).
 		/// </summary>
-		HttpReply ChallengeComplete(JsonData request)
+		HttpReply ChallengeComplete(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChallengeCompleteReq req = Read<ChallengeCompleteReq>(request);
 			ModeRecord record = ModeStore.Of(account);
 			if (req.chcd <= 0 || req.chcd != record.ChallengeId)

@@ -34,20 +34,16 @@ namespace GameServer
 	{
 		void AddOptionHandlers()
 		{
-			m_Handlers[Command.KaKaoOption] = KaKaoOption;
-			m_Handlers[Command.RubyHistory] = RubyHistory;
+			m_Handlers[Command.KaKaoOption] = WithAccount(KaKaoOption);
+			m_Handlers[Command.RubyHistory] = WithAccount(RubyHistory);
 		}
 
 		/// <summary>
 		/// Keeps the profile image option (0 or 1) and answers the value kept; other option types
 		/// and values are answered as they came, without being kept.
 		/// </summary>
-		HttpReply KaKaoOption(JsonData request)
+		HttpReply KaKaoOption(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			KaKaoOptionReq req = Read<KaKaoOptionReq>(request);
 			KaKaoOptionAns ans = HttpAnswers.Blank<KaKaoOptionAns>();
 			ans.optiontype = req.optiontype;
@@ -60,12 +56,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply RubyHistory(JsonData request)
+		HttpReply RubyHistory(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			RubyHistoryAns ans = HttpAnswers.Blank<RubyHistoryAns>();
 			ans.cashrubyamt = 0;
 			ans.rubyamt = account.Ruby;

@@ -10,15 +10,11 @@ namespace GameServer
 	{
 		void AddPartyHandlers()
 		{
-			m_Handlers[Command.WaitRoomList] = WaitRoomList;
+			m_Handlers[Command.WaitRoomList] = WithAccount(WaitRoomList);
 		}
 
-		HttpReply WaitRoomList(JsonData request)
+		HttpReply WaitRoomList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			WaitRoomListAns ans = HttpAnswers.Blank<WaitRoomListAns>();
 			if (TcpCommands.Current != null)
 			{

@@ -9,26 +9,21 @@ namespace GameServer
 {
 	public partial class HttpCommands
 	{
-		// PvPBuyTicket: the ticket types the client buys (4 the 1:1 entry) and its "not enough
-		// rubies" result.
+		// PvPBuyTicket: the ticket types the client buys (4 the 1:1 entry); short of rubies it
+		// answers result StatusLackOfMoney.
 		const int TicketPrivate = 4;
-		const int ResultNotEnoughRuby = 302;
 		// A ranking page.
 		const int PvpRankPage = 30;
 
 		void AddPvpHandlers()
 		{
-			m_Handlers[Command.PvPPrivateInfo] = PvPPrivateInfo;
-			m_Handlers[Command.PvPBuyTicket] = PvPBuyTicket;
+			m_Handlers[Command.PvPPrivateInfo] = WithAccount(PvPPrivateInfo);
+			m_Handlers[Command.PvPBuyTicket] = WithAccount(PvPBuyTicket);
 			m_Handlers[Command.PvPTotalRank] = PvPTotalRank;
 		}
 
-		HttpReply PvPPrivateInfo(JsonData request)
+		HttpReply PvPPrivateInfo(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PvpRecord record = Program.Pvp.Get(account.Id);
 			PvPPrivateInfoAns ans = HttpAnswers.Blank<PvPPrivateInfoAns>();
 			ans.result = StatusOk;
@@ -47,12 +42,8 @@ namespace GameServer
 		/// One 1:1 entry ticket for NRFAP's Min in rubies; result 302 and nothing bought when the
 		/// rubies are short.
 		/// </summary>
-		HttpReply PvPBuyTicket(JsonData request)
+		HttpReply PvPBuyTicket(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PvPBuyTicketReq req = Read<PvPBuyTicketReq>(request);
 			if (req.type != TicketPrivate)
 				return HttpReply.Ok(HttpAnswers.Generic(Command.PvPBuyTicket, request, account));
@@ -61,7 +52,7 @@ namespace GameServer
 			int price = (int)Program.GlobalRef("NRFAP").Min;
 			PvPBuyTicketAns ans = HttpAnswers.Blank<PvPBuyTicketAns>();
 			ans.type = req.type;
-			ans.result = ResultNotEnoughRuby;
+			ans.result = StatusLackOfMoney;
 			if (account.Ruby >= price)
 			{
 				account.Ruby -= price;

@@ -17,31 +17,27 @@ namespace GameServer
 
 		void AddSocialHandlers()
 		{
-			m_Handlers[Command.PostBoxList] = PostBoxList;
-			m_Handlers[Command.PostBoxReward] = PostBoxReward;
-			m_Handlers[Command.PostBoxAllReward] = PostBoxAllReward;
-			m_Handlers[Command.MissionList] = MissionList;
-			m_Handlers[Command.MissionReward] = MissionReward;
-			m_Handlers[Command.MissionAllReward] = MissionAllReward;
-			m_Handlers[Command.FriendList] = FriendList;
-			m_Handlers[Command.FindFriend] = FindFriend;
-			m_Handlers[Command.InviteFriend] = InviteFriend;
-			m_Handlers[Command.AcceptFriend] = AcceptFriend;
-			m_Handlers[Command.RejectFriend] = RejectFriend;
-			m_Handlers[Command.DeleteFriend] = DeleteFriend;
-			m_Handlers[Command.GiveFriendPt] = GiveFriendPt;
-			m_Handlers[Command.GiveFriendAllPt] = GiveFriendAllPt;
-			m_Handlers[Command.Roulette] = Roulette;
+			m_Handlers[Command.PostBoxList] = WithAccount(PostBoxList);
+			m_Handlers[Command.PostBoxReward] = WithAccount(PostBoxReward);
+			m_Handlers[Command.PostBoxAllReward] = WithAccount(PostBoxAllReward);
+			m_Handlers[Command.MissionList] = WithAccount(MissionList);
+			m_Handlers[Command.MissionReward] = WithAccount(MissionReward);
+			m_Handlers[Command.MissionAllReward] = WithAccount(MissionAllReward);
+			m_Handlers[Command.FriendList] = WithAccount(FriendList);
+			m_Handlers[Command.FindFriend] = WithAccount(FindFriend);
+			m_Handlers[Command.InviteFriend] = WithAccount(InviteFriend);
+			m_Handlers[Command.AcceptFriend] = WithAccount(AcceptFriend);
+			m_Handlers[Command.RejectFriend] = WithAccount(RejectFriend);
+			m_Handlers[Command.DeleteFriend] = WithAccount(DeleteFriend);
+			m_Handlers[Command.GiveFriendPt] = WithAccount(GiveFriendPt);
+			m_Handlers[Command.GiveFriendAllPt] = WithAccount(GiveFriendAllPt);
+			m_Handlers[Command.Roulette] = WithAccount(Roulette);
 		}
 
 		// ---- mailbox -----------------------------------------------------------------------------
 
-		HttpReply PostBoxList(JsonData request)
+		HttpReply PostBoxList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PostBoxListAns ans = HttpAnswers.Blank<PostBoxListAns>();
 			foreach (Mail mail in Social.Mails(account))
 			{
@@ -68,12 +64,8 @@ namespace GameServer
 		/// Takes one mail: its amount joins the account's total of that kind (the answer carries
 		/// the new total), an item mail gives the item.
 		/// </summary>
-		HttpReply PostBoxReward(JsonData request)
+		HttpReply PostBoxReward(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PostBoxRewardReq req = Read<PostBoxRewardReq>(request);
 			Mail mail = Social.Mails(account).Find(m => m.Id == req.mailid);
 			if (mail == null)
@@ -103,12 +95,8 @@ namespace GameServer
 		/// Takes every mail of one tab but the item mails, which wait to be taken one by one; the
 		/// answer carries the new total of each kind taken.
 		/// </summary>
-		HttpReply PostBoxAllReward(JsonData request)
+		HttpReply PostBoxAllReward(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PostBoxAllRewardReq req = Read<PostBoxAllRewardReq>(request);
 			PostBoxAllRewardAns ans = HttpAnswers.Blank<PostBoxAllRewardAns>();
 			ans.category = req.category;
@@ -139,12 +127,8 @@ namespace GameServer
 		/// The friends (FRIEND, with the time left before points can go to them again) and the
 		/// players waiting for an answer (READYACCEPT).
 		/// </summary>
-		HttpReply FriendList(JsonData request)
+		HttpReply FriendList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			FriendListAns ans = HttpAnswers.Blank<FriendListAns>();
 			SocialData social = Social.Of(account);
 			foreach (int id in social.Friends)
@@ -162,12 +146,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply FindFriend(JsonData request)
+		HttpReply FindFriend(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			FindFriendReq req = Read<FindFriendReq>(request);
 			FindFriendAns ans = HttpAnswers.Blank<FindFriendAns>();
 			Account found = Store.FindByNickname(req.nicknm);
@@ -179,12 +159,8 @@ namespace GameServer
 		/// <summary>
 		/// The invited player gets the account in its requests, to accept or reject.
 		/// </summary>
-		HttpReply InviteFriend(JsonData request)
+		HttpReply InviteFriend(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			InviteFriendReq req = Read<InviteFriendReq>(request);
 			InviteFriendAns ans = HttpAnswers.Blank<InviteFriendAns>();
 			ans.acctid = account.Id;
@@ -213,12 +189,8 @@ namespace GameServer
 		/// <summary>
 		/// A request the account received becomes a friendship of both.
 		/// </summary>
-		HttpReply AcceptFriend(JsonData request)
+		HttpReply AcceptFriend(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			AcceptFriendReq req = Read<AcceptFriendReq>(request);
 			SocialData social = Social.Of(account);
 			Account asker = Store.FindById(req.acceptid);
@@ -245,12 +217,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply RejectFriend(JsonData request)
+		HttpReply RejectFriend(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			RejectFriendReq req = Read<RejectFriendReq>(request);
 			Social.Of(account).Requests.Remove(req.rejectid);
 			RejectFriendAns ans = HttpAnswers.Blank<RejectFriendAns>();
@@ -259,12 +227,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply DeleteFriend(JsonData request)
+		HttpReply DeleteFriend(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			DeleteFriendReq req = Read<DeleteFriendReq>(request);
 			Social.Of(account).Friends.Remove(req.deleteid);
 			Account friend = Store.FindById(req.deleteid);
@@ -280,12 +244,8 @@ namespace GameServer
 		/// Friend points go to the friend's mailbox, once a day per friend; the answer carries the
 		/// time left before the next gift to that friend.
 		/// </summary>
-		HttpReply GiveFriendPt(JsonData request)
+		HttpReply GiveFriendPt(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GiveFriendPtReq req = Read<GiveFriendPtReq>(request);
 			SocialData social = Social.Of(account);
 			Account friend = Store.FindById(req.recvid);
@@ -302,12 +262,8 @@ namespace GameServer
 		/// <summary>
 		/// Friend points to every friend they may go to now; the answer lists them by id.
 		/// </summary>
-		HttpReply GiveFriendAllPt(JsonData request)
+		HttpReply GiveFriendAllPt(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GiveFriendAllPtReq req = Read<GiveFriendAllPtReq>(request);
 			SocialData social = Social.Of(account);
 			GiveFriendAllPtAns ans = HttpAnswers.Blank<GiveFriendAllPtAns>();
@@ -399,20 +355,13 @@ namespace GameServer
 
 		// ---- roulette ----------------------------------------------------------------------------
 
-		// HttpHandler.ResultCode: not enough ruby.
-		const int StatusLackOfRuby = 302;
-
 		/// <summary>
 		/// One spin, free (type 0, while today's free spins last) or for the ruby price (type 1):
 		/// the reward drawn goes to the mailbox; the answer's count is the free spins left or the
 		/// ruby total (RouletteUI.Request_RouletteResult).
 		/// </summary>
-		HttpReply Roulette(JsonData request)
+		HttpReply Roulette(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			RouletteReq req = Read<RouletteReq>(request);
 			RouletteRewardData reward = Social.DrawRouletteReward();
 			if (reward == null)
@@ -427,7 +376,7 @@ namespace GameServer
 			{
 				int rubies = (int)Program.GlobalRef("RTINFO").Max;
 				if (account.Ruby < rubies)
-					return HttpReply.Error(StatusLackOfRuby);
+					return HttpReply.Error(StatusLackOfMoney);
 				account.Ruby -= rubies;
 			}
 
@@ -457,12 +406,8 @@ namespace GameServer
 
 		// ---- missions ----------------------------------------------------------------------------
 
-		HttpReply MissionList(JsonData request)
+		HttpReply MissionList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			MissionListAns ans = HttpAnswers.Blank<MissionListAns>();
 			foreach (MissionTreeData tree in Social.MissionTrees)
 			{
@@ -482,12 +427,8 @@ namespace GameServer
 		/// next level (or stays rewarded at its last). A level the server has not seen finished,
 		/// or not the track's current one, gets nothing.
 		/// </summary>
-		HttpReply MissionReward(JsonData request)
+		HttpReply MissionReward(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			MissionRewardReq req = Read<MissionRewardReq>(request);
 			MissionRecord record = Social.Mission(account, req.mcd);
 			if (record.Level != req.lvl || !MissionDone(account, record))
@@ -501,12 +442,8 @@ namespace GameServer
 		/// <summary>
 		/// Every finished, unrewarded mission of one kind (EnumDefine.MissionT) is rewarded.
 		/// </summary>
-		HttpReply MissionAllReward(JsonData request)
+		HttpReply MissionAllReward(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			MissionAllRewardReq req = Read<MissionAllRewardReq>(request);
 			MissionAllRewardAns ans = HttpAnswers.Blank<MissionAllRewardAns>();
 			foreach (MissionTreeData tree in Social.MissionTrees)
@@ -592,7 +529,7 @@ namespace GameServer
 				total.v = account.FriendPoint += mail.Value;
 				break;
 			case EnumDefine.MailT.INSTANTCLEARTICKET:
-				total.v = Social.Of(account).InstantClearTickets += mail.Value;
+				total.v = ModeStore.Of(account).InstantClearTickets += mail.Value;
 				break;
 			}
 			return total;

@@ -46,6 +46,9 @@ namespace GameServer
 
 		delegate HttpReply Handler(JsonData request);
 
+		// A command of one account: it runs with the account the request names (AccountOf).
+		delegate HttpReply AccountHandler(JsonData request, Account account);
+
 		readonly Dictionary<Command, Handler> m_Handlers;
 
 		AccountStore Store
@@ -57,36 +60,37 @@ namespace GameServer
 		{
 			m_Handlers = new Dictionary<Command, Handler>
 			{
+				{ Command.NetworkStatus, NetworkStatus },
 				{ Command.PromotionCheck, PromotionCheck },
 				{ Command.AuthJalvaZa, r => Auth(r, typeof(AuthJalvaZaAns)) },
 				{ Command.AuthZalmeVia, r => Auth(r, typeof(ZalmeViaAuthAns)) },
 				{ Command.AuthPlayPark, r => Auth(r, typeof(AuthPlayParkAns)) },
 				{ Command.CreateAccount, CreateAccount },
 				{ Command.CreateNickName, CreateNickName },
-				{ Command.CountCharacter, CountCharacter },
-				{ Command.ChoiceCharacter, ChoiceCharacter },
-				{ Command.BuyCharacter, BuyCharacter },
-				{ Command.Login, Login },
+				{ Command.CountCharacter, WithAccount(CountCharacter) },
+				{ Command.ChoiceCharacter, WithAccount(ChoiceCharacter) },
+				{ Command.BuyCharacter, WithAccount(BuyCharacter) },
+				{ Command.Login, WithAccount(Login) },
 				{ Command.LeaveGame, r => Leave(r, true) },
 				{ Command.ReturnGame, r => Leave(r, false) },
-				{ Command.StageList, StageList },
-				{ Command.ItemList, ItemList },
-				{ Command.TutorialStep, TutorialStep },
-				{ Command.GameStart, GameStart },
-				{ Command.GameEnd, GameEnd },
-				{ Command.GameResultFail, GameResultFail },
-				{ Command.EquipItem, EquipItem },
-				{ Command.UnEquipItem, UnEquipItem },
-				{ Command.LockItem, LockItem },
-				{ Command.SellItem, SellItem },
-				{ Command.SellItemCnt, SellItemCnt },
+				{ Command.StageList, WithAccount(StageList) },
+				{ Command.ItemList, WithAccount(ItemList) },
+				{ Command.TutorialStep, WithAccount(TutorialStep) },
+				{ Command.GameStart, WithAccount(GameStart) },
+				{ Command.GameEnd, WithAccount(GameEnd) },
+				{ Command.GameResultFail, WithAccount(GameResultFail) },
+				{ Command.EquipItem, WithAccount(EquipItem) },
+				{ Command.UnEquipItem, WithAccount(UnEquipItem) },
+				{ Command.LockItem, WithAccount(LockItem) },
+				{ Command.SellItem, WithAccount(SellItem) },
+				{ Command.SellItemCnt, WithAccount(SellItemCnt) },
 				{ Command.BuyCash, r => NotPaid(r, Command.BuyCash) },
 				{ Command.ShopPackage, r => NotPaid(r, Command.ShopPackage) },
 				{ Command.PresentRuby, r => NotPaid(r, Command.PresentRuby) },
 				{ Command.Verify_Billing_ForTW, r => NotPaid(r, Command.Verify_Billing_ForTW) },
 				{ Command.Coupon, Coupon },
-				{ Command.PvPPrivateGameEnd, PvPPrivateGameEnd },
-				{ Command.PvPVictoryMsg, PvPVictoryMsg },
+				{ Command.PvPPrivateGameEnd, WithAccount(PvPPrivateGameEnd) },
+				{ Command.PvPVictoryMsg, WithAccount(PvPVictoryMsg) },
 			};
 			AddGuildHandlers();
 			AddPvpHandlers();
@@ -124,6 +128,14 @@ namespace GameServer
 		}
 
 		// ---- title: version, promotion, accounts ------------------------------------------------
+
+		HttpReply NetworkStatus(JsonData request)
+		{
+			NetStatusAns ans = HttpAnswers.Blank<NetStatusAns>();
+			// WaitFor_NetworkStatus opens the maintenance notice on 0 and goes on to the version check otherwise.
+			ans.result = Program.Maintenance ? 0 : HttpAnswers.SuccessResult(Command.NetworkStatus);
+			return HttpReply.Ok(ans);
+		}
 
 		HttpReply PromotionCheck(JsonData request)
 		{
@@ -222,12 +234,8 @@ namespace GameServer
 
 		// ---- characters and login ---------------------------------------------------------------
 
-		HttpReply CountCharacter(JsonData request)
+		HttpReply CountCharacter(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			CountCharacterAns ans = HttpAnswers.Blank<CountCharacterAns>();
 			ans.count = account.Characters.Count;
 			return HttpReply.Ok(ans);
@@ -236,12 +244,8 @@ namespace GameServer
 		/// <summary>
 		/// The first character, chosen after the tutorial; it becomes the active one.
 		/// </summary>
-		HttpReply ChoiceCharacter(JsonData request)
+		HttpReply ChoiceCharacter(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			ChoiceCharacterReq req = Read<ChoiceCharacterReq>(request);
 			Character character = AddCharacter(account, req.charjobcd, req.headcd, req.facecd);
 			account.ActiveJob = character.Job;
@@ -253,12 +257,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply BuyCharacter(JsonData request)
+		HttpReply BuyCharacter(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			BuyCharacterReq req = Read<BuyCharacterReq>(request);
 			// A new character costs the hero price of the GlobalRef table (HBPR), as the client shows it.
 			if (account.FindCharacter(req.charjobcd) == null)
@@ -290,12 +290,8 @@ namespace GameServer
 			return character;
 		}
 
-		HttpReply Login(JsonData request)
+		HttpReply Login(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			LoginReq req = Read<LoginReq>(request);
 			Social.CountMission(account, EnumDefine.MissionCategoryT.LOGIN, 1);
 			if (account.FindCharacter(req.job) != null)
@@ -357,12 +353,8 @@ namespace GameServer
 
 		// ---- lists of the login chain -----------------------------------------------------------
 
-		HttpReply StageList(JsonData request)
+		HttpReply StageList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			StageListAns ans = HttpAnswers.Blank<StageListAns>();
 			foreach (StageRecord record in account.Stages)
 			{
@@ -378,12 +370,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply ItemList(JsonData request)
+		HttpReply ItemList(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			// The parts; the other groups have their own lists (HttpCommands.Items.cs).
 			ItemListAns ans = HttpAnswers.Blank<ItemListAns>();
 			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Parts))
@@ -411,12 +399,8 @@ namespace GameServer
 			return data;
 		}
 
-		HttpReply TutorialStep(JsonData request)
+		HttpReply TutorialStep(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			TutorialStepReq req = Read<TutorialStepReq>(request);
 			account.TutorialStep = req.step;
 
@@ -428,12 +412,8 @@ namespace GameServer
 
 		// ---- stages ------------------------------------------------------------------------------
 
-		HttpReply GameStart(JsonData request)
+		HttpReply GameStart(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GameStartReq req = Read<GameStartReq>(request);
 			// An auto retry run is flagged on the macro's first start only (WaitRoom_SingleUI): that
 			// start pays the stage's AutoGold, which the client took off when the macro was switched on.
@@ -458,12 +438,8 @@ namespace GameServer
 		/// A cleared stage: the gold and exp the client counted are added, the rank is kept when
 		/// it is the best so far, and the level follows the ChExpData table.
 		/// </summary>
-		HttpReply GameEnd(JsonData request)
+		HttpReply GameEnd(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GameEndReq req = Read<GameEndReq>(request);
 			account.Gold += Math.Max(0, req.coin) + Math.Max(0, req.addcoin);
 			Character character = CharacterOrNew(account, req.charjobcd);
@@ -497,12 +473,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply GameResultFail(JsonData request)
+		HttpReply GameResultFail(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			GameResultFailReq req = Read<GameResultFailReq>(request);
 			account.Gold += Math.Max(0, req.coin);
 			Character character = CharacterOrNew(account, req.charjobcd);
@@ -551,12 +523,8 @@ namespace GameServer
 
 		// ---- items -------------------------------------------------------------------------------
 
-		HttpReply EquipItem(JsonData request)
+		HttpReply EquipItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			EquipItemReq req = Read<EquipItemReq>(request);
 			Item off = account.FindItem(req.unequipitemid);
 			if (off != null)
@@ -576,12 +544,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply UnEquipItem(JsonData request)
+		HttpReply UnEquipItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			UnEquipItemReq req = Read<UnEquipItemReq>(request);
 			Item item = account.FindItem(req.equipitemid);
 			if (item != null)
@@ -592,12 +556,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply LockItem(JsonData request)
+		HttpReply LockItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			LockItemReq req = Read<LockItemReq>(request);
 			Item item = account.FindItem(req.itemid);
 			if (item != null)
@@ -614,12 +574,8 @@ namespace GameServer
 		/// Sold items leave the account. The stand-in has no price sheet, so the gold total
 		/// (money) stays as it was.
 		/// </summary>
-		HttpReply SellItem(JsonData request)
+		HttpReply SellItem(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			SellItemReq req = Read<SellItemReq>(request);
 			int[] sold = req.itemlist ?? new int[0];
 			account.Items.RemoveAll(item => Array.IndexOf(sold, item.Id) >= 0);
@@ -632,12 +588,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply SellItemCnt(JsonData request)
+		HttpReply SellItemCnt(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			SellItemCntReq req = Read<SellItemCntReq>(request);
 			Item item = account.FindItem(req.itemid);
 			if (item != null)
@@ -680,12 +632,8 @@ namespace GameServer
 		/// The result of a 1:1 PvP game is the one the client reports (win or lose); it counts in
 		/// the account's PvP record (PvpStore.AddResult), whose new totals and rank come back.
 		/// </summary>
-		HttpReply PvPPrivateGameEnd(JsonData request)
+		HttpReply PvPPrivateGameEnd(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			PvPPrivateGameEndReq req = Read<PvPPrivateGameEndReq>(request);
 			PvpRecord record = Program.Pvp.Get(account.Id);
 			Program.Pvp.AddResult(record, req.result == 1);
@@ -701,12 +649,8 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply PvPVictoryMsg(JsonData request)
+		HttpReply PvPVictoryMsg(JsonData request, Account account)
 		{
-			Account account = AccountOf(request);
-			if (account == null)
-				return HttpReply.Error(StatusNoAccount);
-
 			account.VictoryMessage = Read<PvPVictoryMsgReq>(request).msg ?? string.Empty;
 			PvPVictoryMsgAns ans = HttpAnswers.Blank<PvPVictoryMsgAns>();
 			ans.msg = account.VictoryMessage;
@@ -714,6 +658,21 @@ namespace GameServer
 		}
 
 		// ---- request reading -----------------------------------------------------------------------
+
+		/// <summary>
+		/// The handler of a command of one account; a request for an account that does not exist
+		/// gets status 359 and does not reach it.
+		/// </summary>
+		Handler WithAccount(AccountHandler handler)
+		{
+			return request =>
+			{
+				Account account = AccountOf(request);
+				if (account == null)
+					return HttpReply.Error(StatusNoAccount);
+				return handler(request, account);
+			};
+		}
 
 		/// <summary>
 		/// The account the request names by acctid; a request without one is taken to come from the

@@ -52,6 +52,12 @@ namespace GameServer
 		/// </summary>
 		public static readonly List<GlobalRefData> GlobalRefs = new List<GlobalRefData>();
 
+		/// <summary>
+		/// The servers are closed for maintenance: the title's network status check is answered
+		/// closed (NetworkStatus result 0). Off unless a test sets it.
+		/// </summary>
+		public static bool Maintenance;
+
 		static readonly object s_LogSync = new object();
 
 		static int Main(string[] args)
@@ -100,9 +106,13 @@ namespace GameServer
 			if (address == null)
 				throw new InvalidOperationException("no row " + row + " in " + tablePath);
 			DataFolder = Path.GetDirectoryName(Path.GetFullPath(tablePath));
-			ReadLevels(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(tablePath)), "ChExpData.txt"));
-			ReadGlobalRefs(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(tablePath)), "GlobalRefData.txt"));
-			Social.ReadTables(Path.GetDirectoryName(Path.GetFullPath(tablePath)));
+			Levels.AddRange(ReadTable("ChExpData", c => new ChExpData().setData(c)));
+			if (Levels.Count == 0)
+				Log("no level table ChExpData.txt in " + DataFolder + ": characters keep level 1");
+			GlobalRefs.AddRange(ReadTable("GlobalRefData", c => new GlobalRefData().setData(c)));
+			if (GlobalRefs.Count == 0)
+				Log("no table GlobalRefData.txt in " + DataFolder + ": prices and limits are 0");
+			Social.ReadTables();
 
 			string httpPrefix = address.Http;
 			if (ports.ContainsKey("http"))
@@ -177,8 +187,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Reads the table as the client's BaseTraits does: a header line, then one comma-separated
-		/// row per line, each made into a ServerAddressData by its own setData.
+		/// The row of that id, made into a ServerAddressData by its own setData (null when none).
 		/// </summary>
 		static ServerAddressData ReadAddressRow(string path, int id)
 		{
@@ -191,32 +200,6 @@ namespace GameServer
 			return null;
 		}
 
-		static void ReadLevels(string path)
-		{
-			if (!File.Exists(path))
-			{
-				Log("no level table " + path + ": characters keep level 1");
-				return;
-			}
-			foreach (string[] cells in ReadRows(path))
-			{
-				Levels.Add(new ChExpData().setData(cells));
-			}
-		}
-
-		static void ReadGlobalRefs(string path)
-		{
-			if (!File.Exists(path))
-			{
-				Log("no table " + path + ": prices and limits are 0");
-				return;
-			}
-			foreach (string[] cells in ReadRows(path))
-			{
-				GlobalRefs.Add(new GlobalRefData().setData(cells));
-			}
-		}
-
 		/// <summary>
 		/// The GlobalRefData row of that name (all values 0 when there is none).
 		/// </summary>
@@ -226,16 +209,28 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The Min value of the GlobalRefData row of that name (0 when there is none).
+		/// The rows of one client table of the data folder, each made by its own setData (none
+		/// when the table is missing).
 		/// </summary>
-		public static int GlobalRefMin(string name)
+		public static List<T> ReadTable<T>(string table, Func<string[], T> make)
 		{
-			return (int)GlobalRef(name).Min;
+			List<T> rows = new List<T>();
+			foreach (string[] cells in ReadRows(Path.Combine(DataFolder ?? string.Empty, table + ".txt")))
+			{
+				rows.Add(make(cells));
+			}
+			return rows;
 		}
 
+		/// <summary>
+		/// The cells of each row of a table file, as the client's BaseTraits reads it: a header
+		/// line, then one comma-separated row per line (none when the file is missing).
+		/// </summary>
 		static List<string[]> ReadRows(string path)
 		{
 			List<string[]> rows = new List<string[]>();
+			if (!File.Exists(path))
+				return rows;
 			string[] lines = File.ReadAllLines(path);
 			for (int i = 1; i < lines.Length; ++i)
 			{

@@ -109,15 +109,7 @@ namespace GameServer
 		/// </summary>
 		public int RankOf(PvpRecord record)
 		{
-			if (record.Plays == 0)
-				return 0;
-			int rank = 1;
-			foreach (PvpRecord other in m_Records.Values)
-			{
-				if (other != record && other.Plays > 0 && (other.Score > record.Score || (other.Score == record.Score && other.AccountId < record.AccountId)))
-					rank++;
-			}
-			return rank;
+			return Ranked().IndexOf(record) + 1;
 		}
 
 		/// <summary>

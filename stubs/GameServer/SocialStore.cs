@@ -4,7 +4,6 @@
 // every access happens under Program.Sync.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace GameServer
 {
@@ -46,7 +45,6 @@ namespace GameServer
 		// When this account may send friend points to a friend again, by friend id.
 		public Dictionary<int, DateTime> PointCoolTimes = new Dictionary<int, DateTime>();
 		public List<MissionRecord> Missions = new List<MissionRecord>();
-		public int InstantClearTickets;
 		// The day of the last free roulette spin.
 		public DateTime FreeSpinDay;
 	}
@@ -153,7 +151,7 @@ namespace GameServer
 		/// </summary>
 		public int FreeSpins(Account account)
 		{
-			return Of(account).FreeSpinDay == DateTime.UtcNow.Date ? 0 : Program.GlobalRefMin("RTINFO");
+			return Of(account).FreeSpinDay == DateTime.UtcNow.Date ? 0 : (int)Program.GlobalRef("RTINFO").Min;
 		}
 
 		/// <summary>
@@ -177,36 +175,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Reads the mission and roulette tables from the client's table folder, as BaseTraits does.
+		/// Reads the mission and roulette tables from the client's table folder.
 		/// </summary>
-		public void ReadTables(string folder)
+		public void ReadTables()
 		{
-			foreach (string[] cells in ReadRows(Path.Combine(folder, "RouletteRewardData.txt")))
-			{
-				RouletteRewards.Add(new RouletteRewardData().setData(cells));
-			}
-			foreach (string[] cells in ReadRows(Path.Combine(folder, "MissionTreeData.txt")))
-			{
-				MissionTrees.Add(new MissionTreeData().setData(cells));
-			}
-			foreach (string[] cells in ReadRows(Path.Combine(folder, "MissionBaseData.txt")))
-			{
-				MissionBases.Add(new MissionBaseData().setData(cells));
-			}
-		}
-
-		static List<string[]> ReadRows(string path)
-		{
-			List<string[]> rows = new List<string[]>();
-			if (!File.Exists(path))
-				return rows;
-			string[] lines = File.ReadAllLines(path);
-			for (int i = 1; i < lines.Length; ++i)
-			{
-				if (lines[i].Trim().Length > 0)
-					rows.Add(lines[i].Split(','));
-			}
-			return rows;
+			RouletteRewards.AddRange(Program.ReadTable("RouletteRewardData", c => new RouletteRewardData().setData(c)));
+			MissionTrees.AddRange(Program.ReadTable("MissionTreeData", c => new MissionTreeData().setData(c)));
+			MissionBases.AddRange(Program.ReadTable("MissionBaseData", c => new MissionBaseData().setData(c)));
 		}
 	}
 }

@@ -166,13 +166,7 @@ namespace GameServer
 						Request<MatchingStopReq>(session, command, body);
 						session.Send(command, new MatchingStopAns());
 					}
-					if (session.Room != null)
-					{
-						session.Room.Matching = start;
-						NoticeMatchingBc notice = new NoticeMatchingBc();
-						notice.onoff = start ? 1u : 2u;
-						ToRoom(session.Room, null, CMD.S_NOTICE_MATCHING_BC, notice);
-					}
+					SetMatching(session.Room, start);
 					break;
 				}
 				case CMD.C_CHAT_ROOM:
@@ -199,17 +193,10 @@ namespace GameServer
 						ai.ai = 1;
 						session.Room.Ais.Add(ai);
 
-						JoinRoomBc bc = new JoinRoomBc();
-						bc.acctid = session.AcctId;
+						JoinRoomBc bc = JoinBc(session);
 						bc.job = req.job;
 						bc.level = req.level;
 						bc.plvl = req.plvl;
-						bc.name = session.Name;
-						bc.picspath = session.PicsPath;
-						bc.pf = session.PicsFlag;
-						bc.guildname = session.GuildName;
-						bc.guildmark1 = session.GuildMark1;
-						bc.guildmark2 = session.GuildMark2;
 						bc.ai = 1;
 						ToRoom(session.Room, null, CMD.S_JOIN_ROOM_BC, bc);
 					}
@@ -561,13 +548,7 @@ namespace GameServer
 						Request<PvPTeamMatchingStopReq>(session, command, body);
 						session.Send(command, new PvPTeamMatchingStopAns());
 					}
-					if (session.Room != null)
-					{
-						session.Room.Matching = start;
-						NoticeMatchingBc notice = new NoticeMatchingBc();
-						notice.onoff = start ? 1u : 2u;
-						ToRoom(session.Room, null, CMD.S_NOTICE_MATCHING_BC, notice);
-					}
+					SetMatching(session.Room, start);
 					break;
 				}
 				case CMD.C_PVP_GAME_START:
@@ -1271,7 +1252,14 @@ namespace GameServer
 			}
 			ans.players.AddRange(room.Ais);
 			session.Send(CMD.C_JOIN_ROOM, ans);
+			ToRoom(room, session, CMD.S_JOIN_ROOM_BC, JoinBc(session));
+		}
 
+		/// <summary>
+		/// The others of the room are told who came in: the player with its current hero.
+		/// </summary>
+		static JoinRoomBc JoinBc(TcpSession session)
+		{
 			JoinRoomBc bc = new JoinRoomBc();
 			bc.acctid = session.AcctId;
 			bc.job = session.Job;
@@ -1283,7 +1271,20 @@ namespace GameServer
 			bc.guildname = session.GuildName;
 			bc.guildmark1 = session.GuildMark1;
 			bc.guildmark2 = session.GuildMark2;
-			ToRoom(room, session, CMD.S_JOIN_ROOM_BC, bc);
+			return bc;
+		}
+
+		/// <summary>
+		/// A party or team PvP room's matching goes on or off; its members are told (1 on, 2 off).
+		/// </summary>
+		static void SetMatching(TcpRoom room, bool start)
+		{
+			if (room == null)
+				return;
+			room.Matching = start;
+			NoticeMatchingBc notice = new NoticeMatchingBc();
+			notice.onoff = start ? 1u : 2u;
+			ToRoom(room, null, CMD.S_NOTICE_MATCHING_BC, notice);
 		}
 
 		void LeaveRoom(TcpSession session)

@@ -376,6 +376,9 @@ public static class HostScenes
 			"m_SprBtnIcon = UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege/Icon",
 			"target = _LobbyScene", "functionName = PushGvGSiegeBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
+		// The world camera's script: the lobby, the stage map and the inventory move it by clip name
+		// (PlayCamAni, PlayShakeAni to ObjectManagerInUI.m_MainCamObj), as the battle scenes' camera.
+		new[] { "03_LobbyScene", "MainCamObj: GameCamera", "" },
 		// The camera's skill, hit and flash effects (FxManager.Reset; the roulette's prize plays the flash).
 		new[] { "03_LobbyScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
 		new[] { "03_LobbyScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
@@ -385,6 +388,8 @@ public static class HostScenes
 		// The item list is preloaded there (GeneralDefine.m_UsePreLoadUIInLobby: LobbyScene.GetInven_GeneralInvenUI
 		// returns the scene's own).
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI < UIs/__Basic/__LobbySceneUI/InventoryUI/PF_Inven_GeneralIvenUI", "m_Inven_GeneralInvenUI" },
+		// The input blocker the growth screens turn on while they play a result (Inven_LvGrowthUI/Pet_LvGrowthUI.Start find it).
+		new[] { "03_LobbyScene", "-UI Root/Camera/_Panel_ForNoInput", "" },
 		// The center anchor the item list moves to as the arranging inventory (Inven_InventoryUI.SetArrangeInvenT).
 		new[] { "03_LobbyScene", "UI Root/Camera/Anchor(Center)", "" },
 		// The shop button's choice of the general and the event shop (PopUp_ShopBoxUI).
