@@ -199,6 +199,153 @@ public static class Game
 	}
 
 	/// <summary>
+	/// Loads the lobby as the game enters it after the login; returns its script once its Start has
+	/// run (the three heroes stand in it) and the answers to what it asks on entry (EventDay,
+	/// AdventList, RaidList, DailyList) are in.
+	/// </summary>
+	public static LobbyScene EnterLobby()
+	{
+		LoadScene("03_LobbyScene");
+		Assert.True(RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3), "the lobby did not start");
+		RunUntil(() => false, 0.5f);
+		return Lobby();
+	}
+
+	/// <summary>
+	/// The script of the loaded lobby.
+	/// </summary>
+	public static LobbyScene Lobby()
+	{
+		return EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>();
+	}
+
+	/// <summary>
+	/// A new guest account with a hero of that job logged in (LogIn), in the lobby (EnterLobby);
+	/// returns its account on the server.
+	/// </summary>
+	public static GameServer.Account LogInToLobby(EnumDefine.JobT job = EnumDefine.JobT.WR)
+	{
+		int acctid = LogIn(job);
+		EnterLobby();
+		lock (GameServer.Program.Sync)
+		{
+			return GameServer.Program.Store.FindById(acctid);
+		}
+	}
+
+	/// <summary>
+	/// Another player with a hero of that job, made on the server as its own login would.
+	/// </summary>
+	public static GameServer.Account OtherPlayer(string nickname, EnumDefine.JobT job = EnumDefine.JobT.WR)
+	{
+		lock (GameServer.Program.Sync)
+		{
+			GameServer.Account other = GameServer.Program.Store.Create("tests-" + nickname);
+			other.Nickname = nickname;
+			GameServer.Character hero = new GameServer.Character();
+			hero.Job = (int)job;
+			other.Characters.Add(hero);
+			other.ActiveJob = hero.Job;
+			return other;
+		}
+	}
+
+	/// <summary>
+	/// What another player's client asks the server over HTTP: the reply's data, once its status
+	/// is checked.
+	/// </summary>
+	public static LitJson.JsonData AskServer(Command command, object request, int status = GameServer.HttpCommands.StatusOk)
+	{
+		GameServer.HttpReply reply = new GameServer.HttpCommands().Answer((int)command, LitJson.JsonMapper.ToObject(LitJson.JsonMapper.ToJson(request)));
+		Assert.Equal(status, reply.Status);
+		return LitJson.JsonMapper.ToObject(LitJson.JsonMapper.ToJson(reply.Data ?? new object()));
+	}
+
+	/// <summary>
+	/// Another player's client: a socket to one of the game's servers (chat, town, PvP, party) in
+	/// the game's frames (TcpSendHelper.Serialize: command, body length, protobuf body). A test's
+	/// peer sends its server's connect message in its constructor.
+	/// </summary>
+	public class Peer : IDisposable
+	{
+		readonly TcpClient m_Client;
+		readonly NetworkStream m_Stream;
+		readonly List<KeyValuePair<int, byte[]>> m_Messages = new List<KeyValuePair<int, byte[]>>();
+		int m_Taken;
+
+		public Peer(string host, int port)
+		{
+			m_Client = new TcpClient(host, port);
+			m_Stream = m_Client.GetStream();
+		}
+
+		public void Send<T>(Packet.CMD cmd, T message)
+		{
+			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
+			m_Stream.Write(frame, 0, frame.Length);
+		}
+
+		/// <summary>
+		/// The commands of the messages received so far.
+		/// </summary>
+		public List<int> Received
+		{
+			get
+			{
+				ReadAvailable();
+				return m_Messages.ConvertAll(message => message.Key);
+			}
+		}
+
+		/// <summary>
+		/// The next message of that command (the ones before it are passed over); the game runs its
+		/// frames meanwhile, up to 5 s.
+		/// </summary>
+		public T Receive<T>(Packet.CMD cmd)
+		{
+			byte[] body = null;
+			Assert.True(RunUntil(() =>
+			{
+				ReadAvailable();
+				for (; body == null && m_Taken < m_Messages.Count; ++m_Taken)
+				{
+					if (m_Messages[m_Taken].Key == (int)cmd)
+						body = m_Messages[m_Taken].Value;
+				}
+				return body != null;
+			}), "no " + cmd);
+			return (T)new PBSerializer().Deserialize(new MemoryStream(body), null, typeof(T));
+		}
+
+		void ReadAvailable()
+		{
+			while (m_Client.Available >= 8)
+			{
+				byte[] header = Read(8);
+				m_Messages.Add(new KeyValuePair<int, byte[]>(BitConverter.ToInt32(header, 0), Read(BitConverter.ToInt32(header, 4))));
+			}
+		}
+
+		byte[] Read(int count)
+		{
+			byte[] bytes = new byte[count];
+			for (int read = 0; read < count; )
+			{
+				int n = m_Stream.Read(bytes, read, count - read);
+				if (n == 0)
+					throw new IOException("the server closed the socket");
+				read += n;
+			}
+			return bytes;
+		}
+
+		public void Dispose()
+		{
+			m_Client.Close();
+		}
+	}
+
+	/// <summary>
 	/// Runs frames of 1/30 s of game time until done() holds or the limit has passed both in real
 	/// time (answers over the network) and in game time (on a loaded machine frames take longer
 	/// than 1/30 s, and the game still gets its seconds); true when done() held.

@@ -550,6 +550,10 @@ public class Job16To19Tests
 		Game.RunUntil(() => false, 0.2f);
 		Assert.Null(EngineHost.Find("PF_GvG_Siege_MenuUI"));
 		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).SendMessage("PushLeftBtn");
+		// Its button opens the guild screen (GuildInfo answered before the guild is made below:
+		// an answer that came later would find the player in it).
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GuildUI") != null));
+		EngineHost.Find("PF_GuildUI").GetComponent<GuildUI>().PushBackBtn();
 
 		GuildOf(account, GeneralDefine.m_GvGSiegeMemberMin - 2);
 		lock (Program.Sync)

@@ -11,9 +11,6 @@ public class Job24To28Tests
 	static Account LogInToLobby()
 	{
 		int acctid = Game.LogIn();
-		// What the patch scene does besides Init_BundleUI (Game.Start does not do it yet).
-		if (UIManager.LoadOriginalPrefab(UIManager.ResPFT.PF_Inven_Item) == null)
-			UIManager.LoadGeneralPrefabRes();
 		Game.LoadScene("03_LobbyScene");
 		Game.RunUntil(() => false, 0.1f);
 		lock (Program.Sync)
@@ -163,20 +160,45 @@ public class Job24To28Tests
 		Assert.Empty(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
 	}
 
-	// Job 27: a costume put on from the costume tab of the arranging inventory (which the shop
-	// opens when the costume inventory is full, Shop_UnitUI.GoInvenUIFunc): its pop-up's equip
-	// button sends EquipCostumeItem for the slot of its part (ItemData 2011: the warrior's top),
-	// and the reply puts it in the hero's costume slot.
+	// Job 27: a costume put on from the costume tab of the inventory that the single wait room's
+	// inventory button opens (WaitRoom_SingleUI.PushInventoryBtn: the lobby's own inventory has no
+	// costume tab): its pop-up's equip button sends EquipCostumeItem for the slot of its part
+	// (ItemData 2011: the warrior's top), and the reply puts it in the hero's costume slot. (Job 27's
+	// InvenCostumeItem_UnitUI is filled and tapped by no code of the game; Hero_CustomizeUI runs in
+	// job 4's character creation.)
 	[Fact]
 	public void CostumePutOnFromInventoryFillsTheHerosSlot()
 	{
 		Account account = LogInToLobby();
+		// Stage 1 cleared before, so its single play opens no story.
+		lock (Program.Sync)
+		{
+			account.GetStage((int)EnumDefine.JobT.WR, 1).NormalRank = (int)EnumDefine.StageRankT.A;
+		}
 		GiveItem(account, 2011);
 		_BaseItem costume = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Costume)[0];
 
-		UIHelper.ShowInvenArrangeUI(EnumDefine.ItemGroupT.Costume);
+		Job07StageBattleTests.OpenStageInfo(1);
+		Assert.True(EngineHost.Click("PF_SelectStageExUI/StageInfo/Btn_SinglePlay"));
+		EngineHost.Find("PF_WaitRoom_SingleUI").GetComponent<WaitRoom_SingleUI>().PushInventoryBtn();
 		Game.RunUntil(() => false, 0.1f);
-		Assert.True(EngineHost.Click("UI Root/Camera/Anchor(Center)/PF_Inven_GeneralIvenUI/ScrollView/Grid/PF_Inven_Item"));
+		const string ArrangeList = "UI Root/Camera/Anchor(Center)/PF_Inven_GeneralIvenUI";
+		Assert.True(EngineHost.Click(ArrangeList + "/Tabs/Costume"));
+		// The costume's slot among the list's empty ones (filled in the next frames), tapped as the
+		// UI camera taps it.
+		Transform grid = EngineHost.Find(ArrangeList + "/ScrollView/Grid").transform;
+		GameObject slot = null;
+		Assert.True(Game.RunUntil(() =>
+		{
+			for (int i = 0; i < grid.childCount && slot == null; ++i)
+			{
+				_BaseItem shown = grid.GetChild(i).GetComponent<InvenItem_UnitUI>().GetBaseItem();
+				if (shown != null && shown.GetUid() == costume.GetUid())
+					slot = grid.GetChild(i).gameObject;
+			}
+			return slot != null;
+		}, 1f));
+		slot.SendMessage("OnClick");
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Equip"));
 
@@ -242,6 +264,105 @@ public class Job24To28Tests
 		{
 			Assert.Equal(90, account.Ruby);
 			Assert.Equal(2000, account.Gold);
+		}
+	}
+
+	// Job 25: a part fed another: the item pop-up's level growth button opens the growth screen on
+	// the part, a tap on the other part in the list puts it in a material slot, and the growth
+	// button asks and sends StrengthItem; the reply raises the part by the tables (a grade 1 part
+	// brings 100 exp, level 2's start on EquipExpData, for 100 gold) and takes the material.
+	[Fact]
+	public void PartFedToAnotherRaisesItsLevel()
+	{
+		Account account = LogInToLobby();
+		GiveItem(account, 1011);
+		GiveItem(account, 1011);
+		Assert.Equal(2, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count);
+
+		Lobby.PushInventoryBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_LvGrowth"));
+		Game.RunUntil(() => false, 0.1f);
+		const string GrowthUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_LvGrowthUI";
+		Inven_LvGrowthUI growth = EngineHost.Find(GrowthUI).GetComponent<Inven_LvGrowthUI>();
+		_BaseItem part = growth.GetMainItem();
+		Assert.Equal(1, part.GetLevel());
+		// The list now holds the other part only.
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Assert.Equal(1, growth.GetCurSubItemNum());
+		Assert.True(EngineHost.Click(GrowthUI + "/Btn_LvGrowth"));
+		ConfirmPopup();
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count == 1 && !growth.IsPlayingAni(), 5f));
+		Assert.Equal(2, part.GetLevel());
+		Assert.Equal(100UL, part.GetAcumExp());
+		Assert.Equal(900, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Item raised = account.FindItem(part.GetUid());
+			Assert.Equal(2, raised.Level);
+			Assert.Equal(100, raised.Exp);
+			Assert.Equal(900, account.Gold);
+			Assert.Single(account.Items, i => i.Code == 1011);
+		}
+	}
+
+	// Job 25: a part ranked up, then mixed: the item pop-up's rank-up button opens the rank-up screen
+	// on the instance tab of rank-up materials, whose one (ItemData 9001: 100 rank exp, quality 1's
+	// start on PartsRankUpExpData, for 100 gold) sends RankUpItem and raises the part's quality; the
+	// mix button then takes the other part of its grade (MixItem: 200 gold at quality 1 on
+	// PartsEvoPriceData) and raises its grade.
+	[Fact]
+	public void PartRankedUpThenMixedRisesInQualityAndGrade()
+	{
+		Account account = LogInToLobby();
+		GiveItem(account, 1011);
+		GiveItem(account, 9001);
+		GiveItem(account, 1011);
+
+		Lobby.PushInventoryBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Strength"));
+		Game.RunUntil(() => false, 0.1f);
+		const string RankUpUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_RankUp";
+		Inven_RankUpUI rankUp = EngineHost.Find(RankUpUI).GetComponent<Inven_RankUpUI>();
+		_BaseItem part = rankUp.GetMainItem();
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Assert.Equal(1, rankUp.GetCurSubItemNum());
+		Assert.True(EngineHost.Click(RankUpUI + "/Btn_Strength"));
+		ConfirmPopup();
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance).Count == 0 && !rankUp.IsPlayingAni(), 10f));
+		Assert.Equal(EnumDefine.QualityT.HIGH, part.GetQuality());
+		Assert.Equal(100UL, part.GetQualityAcumExp());
+		Assert.Equal(900, PlayerDataManager.GetGold());
+
+		Assert.True(EngineHost.Click(RankUpUI + "/Btn_Back"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Mix"));
+		Game.RunUntil(() => false, 0.1f);
+		const string MixUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_MixUI";
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Assert.True(EngineHost.Click(MixUI + "/Btn_Mix"));
+		ConfirmPopup();
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count == 1, 5f));
+		Assert.Equal(2, part.GetGrade());
+		Assert.Equal(700, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Item raised = account.FindItem(part.GetUid());
+			Assert.Equal((int)EnumDefine.QualityT.HIGH, raised.Quality);
+			Assert.Equal(100, raised.RankExp);
+			Assert.Equal(2, raised.Grade);
+			Assert.Equal(700, account.Gold);
+			Assert.Single(account.Items);
 		}
 	}
 }

@@ -335,7 +335,7 @@ public class InvenItem_UnitUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// In the list of an open growth screen (level growth, rank-up, pet level growth) a tap puts the
+	/// In the list of an open growth screen (level growth, rank-up, mix, pet level growth) a tap puts the
 	/// item in the screen's next material slot, up to its stack count; a material already in the
 	/// slots is left to StrengthItem_UnitUI, which takes it back (false). Nothing is added while the
 	/// screen plays its result, when the slots are full, or when the materials already take the main
@@ -392,6 +392,18 @@ public class InvenItem_UnitUI : MonoBehaviour
 				}
 				bBusy = petLvGrowth.IsPlayingAni();
 				bFull = petLvGrowth.GetCurSubItemNum() >= petLvGrowth.m_GuidePosSubItem.Length || petLvGrowth.GetNumInSubItemList(m_BaseItem) >= m_BaseItem.GetStackCount();
+				break;
+			}
+			case Inven_InventoryUI.DisplayT.EVOLUTION:
+			{
+				// The mix screen refuses a material past its slots itself (Add_SubItem).
+				growthUI = lobbyScene.GetInven_MixUI();
+				Inven_MixUI mix = growthUI.GetComponent<Inven_MixUI>();
+				if (growthUI.activeSelf == false || mix.IsSubItem(uid))
+				{
+					return false;
+				}
+				bBusy = mix.IsPlayingAni();
 				break;
 			}
 			default:

@@ -134,6 +134,8 @@ public class InventoryUI : MonoBehaviour
 		if (generalInvenUI != null)
 		{
 			generalInvenUI.SetActive(true);
+			// The pet raised is no material of its own: the list leaves it out.
+			generalInvenUI.SendMessage("SetIgnoreItemInList", petItem);
 			generalInvenUI.SendMessage("SetListInfo", Inven_InventoryUI.DisplayT.PETLVGROWTH);
 		}
 	}

@@ -638,6 +638,8 @@ public class PopUp_ItemUI : MonoBehaviour
 		GameObject invenUI = UIHelper.GetInven_GeneralInvenUI();
 		if (invenUI != null)
 		{
+			// The main item is no material of its own: the list leaves it out (and filters by it).
+			invenUI.SendMessage("SetIgnoreItemInList", item);
 			invenUI.SendMessage("SetListInfo", dspT);
 		}
 	}
@@ -648,6 +650,13 @@ public class PopUp_ItemUI : MonoBehaviour
 	public void PushStrengthBtn()
 	{
 		OpenGrowthUI(UIHelper.GetInven_RankUpUI(), Inven_InventoryUI.DisplayT.RANKUP);
+
+		// Its materials (ItemT.RankUpMat) are instance items: the list shows them on its instance tab.
+		GameObject invenUI = UIHelper.GetInven_GeneralInvenUI();
+		if (invenUI != null)
+		{
+			invenUI.SendMessage("PushInvenT_ETC");
+		}
 	}
 
 	public void PushLvGrowthBtn()

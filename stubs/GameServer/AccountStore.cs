@@ -32,6 +32,8 @@ namespace GameServer
 		public int Quality;
 		public int Level = 1;
 		public int Exp;
+		// A part's rank (quality) exp, the total on the PartsRankUpExpData curve.
+		public int RankExp;
 		public int Count = 1;
 		public bool Locked;
 		public bool Shown = true;

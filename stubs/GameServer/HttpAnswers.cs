@@ -270,7 +270,9 @@ namespace GameServer
 
 		/// <summary>
 		/// An answer object whose strings are empty and whose lists, arrays and nested objects exist,
-		/// so a handler can read and loop over every member. Numbers stay 0.
+		/// so a handler can read and loop over every member. Numbers stay 0, but for the seconds to
+		/// the next key or horn (torchtm, horntm): the stand-in refills none itself, so an answer
+		/// starts the client's count-down afresh (GlobalRef KCS: Min per key, Max per horn).
 		/// </summary>
 		public static object Blank(Type type)
 		{
@@ -284,6 +286,8 @@ namespace GameServer
 			{
 				Type memberType = MemberType(member);
 				object blank = BlankMember(memberType, depth);
+				if (member.Name == "torchtm" || member.Name == "horntm")
+					blank = System.Convert.ChangeType(member.Name == "torchtm" ? Program.GlobalRef("KCS").Min : Program.GlobalRef("KCS").Max, memberType);
 				if (blank != null)
 					SetValue(value, member, blank);
 			}
@@ -329,8 +333,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Writes the account's gold, ruby, keys, horns (and their count-downs), friend points and id
-		/// into the answer's members (and its nested records') that carry them.
+		/// Writes the account's gold, ruby, keys, horns, friend points and id into the answer's
+		/// members (and its nested records') that carry them.
 		/// </summary>
 		static void FillTotals(object answer, Account account, int depth)
 		{
@@ -348,12 +352,6 @@ namespace GameServer
 						SetValue(answer, member, System.Convert.ChangeType(account.Torch, type));
 					else if (Array.IndexOf(s_HornNames, name) >= 0)
 						SetValue(answer, member, System.Convert.ChangeType(account.Horn, type));
-					// The seconds to the next key or horn: the stand-in refills none itself, so the
-					// client's count-down (GlobalRef KCS: Min per key, Max per horn) starts afresh.
-					else if (name == "torchtm")
-						SetValue(answer, member, System.Convert.ChangeType((int)Program.GlobalRef("KCS").Min, type));
-					else if (name == "horntm")
-						SetValue(answer, member, System.Convert.ChangeType((int)Program.GlobalRef("KCS").Max, type));
 					else if (name == "money")
 						SetValue(answer, member, System.Convert.ChangeType(PaysInRuby(answer) ? account.Ruby : account.Gold, type));
 					else if (name == "fp")

@@ -91,6 +91,10 @@ namespace GameServer
 			return chapters;
 		}
 
+		/// <summary>
+		/// The start of a battle (a dungeon's or a stage's, GameStart): the hero and stage asked for
+		/// with the account's money, play keys and horns.
+		/// </summary>
 		HttpReply DungeonStart(JsonData request, Account account, Command command, Type answerType)
 		{
 			object ans = HttpAnswers.Blank(answerType);

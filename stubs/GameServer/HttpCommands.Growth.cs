@@ -3,7 +3,10 @@
 // tables (PartsUpPartsExpData, GrowthStoneExpData, PartsUpGrowthPriceData, PetGrowthExpData_Pet/
 // _Resource, PetGrowthPriceData_Pet/_Resource), the level from the exp curve EquipExpData (a pet's
 // scaled by GlobalRef m_PetExpRate), up to the part's ItemPartsMaxLvData level or GlobalRef
-// m_PetLvMax, as the client's Inven_LvGrowthUI, Pet_LvGrowthUI and CommonHelper reckon them.
+// m_PetLvMax, as the client's Inven_LvGrowthUI, Pet_LvGrowthUI and CommonHelper reckon them. Also
+// a part's rank-up (RankUpItem 362: PartsRankUpAddExpData, PartsRankUpPriceData, the rank curve
+// PartsRankUpExpData, as Inven_RankUpUI reckons them) and its mix into the next grade (MixItem 347:
+// PartsEvoPriceData, the grades ItemPartsMaxLvData has).
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -136,6 +139,132 @@ namespace GameServer
 			ans.srcpetid = main.Id;
 			ans.srcpetlvl = main.Level;
 			ans.srcpetexp = main.Exp;
+			return HttpReply.Ok(ans);
+		}
+
+		// The top quality (QualityT.LEGEND): Inven_RankUpUI.PushStrengthBtn refuses a rank-up there.
+		const int TopRankQuality = 4;
+
+		/// <summary>
+		/// Rank-up materials fed to a part: its rank exp grows by each material's PartsRankUpAddExpData
+		/// exp (GlobalRef BRRIR Min percent of it for a material of the part's own family), for
+		/// PartsRankUpPriceData's gold of the part's quality per material of its quality; the quality
+		/// follows the rank curve PartsRankUpExpData (CommonHelper.PartsRankUpCheck).
+		/// </summary>
+		HttpReply RankUpItem(JsonData request, Account account)
+		{
+			RankUpItemReq req = Read<RankUpItemReq>(request);
+			Item main = account.FindItem(req.srcitemid);
+			if (main == null || GroupOf(main.Code) != EnumDefine.ItemGroupT.Parts || main.Quality >= TopRankQuality)
+				return HttpReply.Error(StatusBadRequest);
+
+			RankUpItemAns ans = HttpAnswers.Blank<RankUpItemAns>();
+			List<Material> materials = new List<Material>();
+			if (!ReadMaterials(account, req.eid, req.ecnt, EnumDefine.ItemGroupT.Parts, main.Id, ans.deitems, materials)
+				|| !ReadMaterials(account, req.iid, req.icnt, EnumDefine.ItemGroupT.Instance, main.Id, ans.diitems, materials)
+				|| materials.Count == 0)
+				return HttpReply.Error(StatusBadRequest);
+
+			List<PartsRankUpAddExpData> addExp = Program.ReadTable("PartsRankUpAddExpData", cells => new PartsRankUpAddExpData().setData(cells));
+			PartsRankUpPriceData priceRow = Program.ReadTable("PartsRankUpPriceData", cells => new PartsRankUpPriceData().setData(cells)).Find(r => (int)r.Quality == main.Quality);
+			float sameFamilyRate = Program.GlobalRef("BRRIR").Min;
+			int exp = 0;
+			int price = 0;
+			foreach (Material m in materials)
+			{
+				PartsRankUpAddExpData row = addExp.Find(r => (int)r.Quality == m.Item.Quality);
+				int each = row == null ? 0 : (int)row.AddExp;
+				if (PartsFamily(main.Parts) >= 0 && PartsFamily(m.Item.Parts) == PartsFamily(main.Parts))
+					each = (int)(each * (sameFamilyRate / 100f));
+				exp += each * m.Count;
+				price += (priceRow == null ? 0 : ByQuality(priceRow.price, m.Item.Quality)) * m.Count;
+			}
+			if (account.Gold < price)
+				return HttpReply.Error(StatusLackOfMoney);
+
+			account.Gold -= price;
+			UseMaterials(account, materials);
+			main.RankExp += exp;
+			List<PartsRankUpExpData> curve = Program.ReadTable("PartsRankUpExpData", cells => new PartsRankUpExpData().setData(cells));
+			while (main.Quality + 1 < (int)EnumDefine.QualityT.Max)
+			{
+				PartsRankUpExpData next = curve.Find(r => (int)r.Quality == main.Quality + 1);
+				if (next == null || (ulong)main.RankExp < next.AcumExp)
+					break;
+				++main.Quality;
+			}
+
+			ans.gold = account.Gold;
+			ans.srcitemid = main.Id;
+			ans.qualitycd = main.Quality;
+			ans.rankupexp = main.RankExp;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The family of parts a rank-up material loses exp in (Inven_RankUpUI.RefreshExp): the
+		/// weapon, the armour (HM, FC, UP, LW, BK) or VisualMax and RG; -1 for none.
+		/// </summary>
+		static int PartsFamily(int parts)
+		{
+			switch ((EnumDefine.PartsT)parts)
+			{
+				case EnumDefine.PartsT.WP:
+					return 0;
+				case EnumDefine.PartsT.HM:
+				case EnumDefine.PartsT.FC:
+				case EnumDefine.PartsT.UP:
+				case EnumDefine.PartsT.LW:
+				case EnumDefine.PartsT.BK:
+					return 1;
+				case EnumDefine.PartsT.VisualMax:
+				case EnumDefine.PartsT.RG:
+					return 2;
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Parts, costumes and evolution materials mixed into a part: its grade rises by one, for
+		/// PartsEvoPriceData's gold of its grade and quality. Every material has the part's grade (a
+		/// costume counts as GlobalRef CGAQIMix's), as the mix list (Inven_InventoryUI EVOLUTION)
+		/// offers them; refused at the last grade ItemPartsMaxLvData has. The part keeps its options.
+		/// </summary>
+		HttpReply MixItem(JsonData request, Account account)
+		{
+			MixItemReq req = Read<MixItemReq>(request);
+			Item main = account.FindItem(req.srcitemid);
+			if (main == null || GroupOf(main.Code) != EnumDefine.ItemGroupT.Parts
+				|| Program.ReadTable("ItemPartsMaxLvData", cells => new ItemPartsMaxLvData().setData(cells)).Find(r => r.Grade == main.Grade + 1) == null)
+				return HttpReply.Error(StatusBadRequest);
+
+			MixItemAns ans = HttpAnswers.Blank<MixItemAns>();
+			List<Material> materials = new List<Material>();
+			if (!ReadMaterials(account, req.eid, req.ecnt, EnumDefine.ItemGroupT.Parts, main.Id, ans.deitems, materials)
+				|| !ReadMaterials(account, req.iid, req.icnt, EnumDefine.ItemGroupT.Instance, main.Id, ans.diitems, materials)
+				|| !ReadMaterials(account, req.cid, req.ccnt, EnumDefine.ItemGroupT.Costume, main.Id, ans.dcitems, materials)
+				|| materials.Count == 0)
+				return HttpReply.Error(StatusBadRequest);
+
+			int costumeGrade = (int)Program.GlobalRef("CGAQIMix").Min;
+			foreach (Material m in materials)
+			{
+				int grade = m.Left == ans.dcitems ? costumeGrade : m.Item.Grade;
+				if (grade != main.Grade || (m.Left == ans.diitems && (EnumDefine.ItemT)ItemRow(m.Item.Code).Type != EnumDefine.ItemT.GradeUpMat))
+					return HttpReply.Error(StatusBadRequest);
+			}
+			PartsEvoPriceData priceRow = Program.ReadTable("PartsEvoPriceData", cells => new PartsEvoPriceData().setData(cells)).Find(r => r.grade == main.Grade);
+			int price = priceRow == null ? 0 : ByQuality(priceRow.price, main.Quality);
+			if (account.Gold < price)
+				return HttpReply.Error(StatusLackOfMoney);
+
+			account.Gold -= price;
+			UseMaterials(account, materials);
+			++main.Grade;
+
+			ans.gold = account.Gold;
+			ans.srcitemid = main.Id;
+			ans.grade = main.Grade;
 			return HttpReply.Ok(ans);
 		}
 

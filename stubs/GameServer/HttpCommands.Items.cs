@@ -72,6 +72,8 @@ namespace GameServer
 			m_Handlers[Command.UnEquipPet] = WithAccount(UnEquipPet);
 			m_Handlers[Command.StrengthItem] = WithAccount(StrengthItem);
 			m_Handlers[Command.StrengthPet] = WithAccount(StrengthPet);
+			m_Handlers[Command.RankUpItem] = WithAccount(RankUpItem);
+			m_Handlers[Command.MixItem] = WithAccount(MixItem);
 		}
 
 		// ---- item lists of the login chain: the account's items of each inventory group ---------

@@ -61,11 +61,6 @@ namespace GameServer
 			return record;
 		}
 
-		public static IEnumerable<ModeRecord> All
-		{
-			get { return s_Records.Values; }
-		}
-
 		/// <summary>
 		/// The records with a score above 0, best first (the earlier account first on a tie).
 		/// </summary>

@@ -392,6 +392,7 @@ namespace GameServer
 			data.parts = item.Parts;
 			data.g = item.Grade;
 			data.qcd = item.Quality;
+			data.rx = item.RankExp;
 			data.lvl = item.Level;
 			data.exp = item.Exp;
 			data.sc = item.Count;
@@ -423,15 +424,10 @@ namespace GameServer
 				if (stage != null)
 					account.Gold = Math.Max(0, account.Gold - stage.AutoGold);
 			}
-			GameStartAns ans = HttpAnswers.Blank<GameStartAns>();
-			ans.seasonevt = SeasonEvents();
-			ans.result = HttpAnswers.SuccessResult(Command.GameStart);
-			ans.charjobcd = req.charjobcd;
-			ans.stagecd = req.stagecd;
-			ans.coin = account.Gold;
-			ans.ruby = account.Ruby;
-			ans.torchamt = account.Torch;
-			return HttpReply.Ok(ans);
+			// The start answer of the dungeons (HttpCommands.Dungeons.cs), with the season events.
+			HttpReply reply = DungeonStart(request, account, Command.GameStart, typeof(GameStartAns));
+			((GameStartAns)reply.Data).seasonevt = SeasonEvents();
+			return reply;
 		}
 
 		/// <summary>

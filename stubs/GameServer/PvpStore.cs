@@ -128,14 +128,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Seconds left in this week's season, which ends on Monday 00:00 UTC.
+		/// Seconds left in this week's season, which ends with the week on Monday 00:00 UTC.
 		/// </summary>
 		public static int SeasonSecondsLeft()
 		{
-			DateTime now = DateTime.UtcNow;
-			int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-			DateTime end = now.Date.AddDays(days == 0 ? 7 : days);
-			return (int)(end - now).TotalSeconds;
+			int secondsLeft;
+			ModeStore.Week(out secondsLeft);
+			return secondsLeft;
 		}
 	}
 }

@@ -388,6 +388,8 @@ public static class HostScenes
 		// The item list is preloaded there (GeneralDefine.m_UsePreLoadUIInLobby: LobbyScene.GetInven_GeneralInvenUI
 		// returns the scene's own).
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI < UIs/__Basic/__LobbySceneUI/InventoryUI/PF_Inven_GeneralIvenUI", "m_Inven_GeneralInvenUI" },
+		// So is the character page beside it (LobbyScene.GetInven_CharInfoUI), which the growth screens hide and show.
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_CharInfoUI < UIs/__Basic/__LobbySceneUI/InventoryUI/PF_Inven_CharInfoUI", "m_Inven_CharInfoUI" },
 		// The input blocker the growth screens turn on while they play a result (Inven_LvGrowthUI/Pet_LvGrowthUI.Start find it).
 		new[] { "03_LobbyScene", "-UI Root/Camera/_Panel_ForNoInput", "" },
 		// The center anchor the item list moves to as the arranging inventory (Inven_InventoryUI.SetArrangeInvenT).

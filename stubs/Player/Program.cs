@@ -10,10 +10,8 @@
 //   --input FILE  the player's taps and typing, one step a line (InputSteps.cs); --step STEP adds one
 // Exit code 1 when the time ran out before the input's last step.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -21,12 +19,6 @@ using UnityEngine;
 
 static class Program
 {
-	// What the host prints while a scene runs, each time it changes: scene, type, its static method.
-	static readonly string[][] s_Shown =
-	{
-		new[] { "02_TitleScene", "TitleScene", "GetReserveProcess" },
-	};
-
 	static int Main(string[] args)
 	{
 		float seconds = 60f;
@@ -62,7 +54,6 @@ static class Program
 			float frame = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
 			EngineHost.RunFrame(frame);
 			played += frame;
-			Show();
 			InputSteps.Run(played);
 			if (!fast)
 			{
@@ -87,24 +78,5 @@ static class Program
 		Match cmd = body == null ? Match.Empty : Regex.Match(Encoding.UTF8.GetString(body), "\"cmd\"\\s*:\\s*(\\d+)");
 		if (cmd.Success)
 			Console.WriteLine("[Player] http " + cmd.Groups[1].Value + " " + (Command)int.Parse(cmd.Groups[1].Value));
-	}
-
-	static string s_LastShown;
-
-	static void Show()
-	{
-		foreach (string[] shown in s_Shown)
-		{
-			if (shown[0] != Application.loadedLevelName)
-				continue;
-			Type type = Type.GetType(shown[1] + ", Assembly-CSharp");
-			MethodInfo method = type == null ? null : type.GetMethod(shown[2], BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
-			if (method == null)
-				continue;
-			string text = shown[1] + "." + shown[2] + " = " + method.Invoke(null, null);
-			if (text != s_LastShown)
-				Console.WriteLine("[Player] " + text);
-			s_LastShown = text;
-		}
 	}
 }
