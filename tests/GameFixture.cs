@@ -189,13 +189,25 @@ public static class Game
 	/// Logs the account in again, as the title screen does for a player who logged out (the chat
 	/// socket closed: OptionUI's logout), so the game reads what the test gave the account on the
 	/// server; stays in the loaded scene. Returns, as LogIn does, once the login list chain is done
-	/// and the chat server's connect answer handled.
+	/// and the chat server's connect answer handled. In the lobby the chain ends at PostBoxList
+	/// (WaitFor_PostBoxList opens the mailbox there and asks nothing more), so the chat socket is
+	/// left as it is and the chain's end is the mail list rebuilt.
 	/// </summary>
 	public static void LogInAgain(int acctid)
 	{
-		CloseChat();
+		bool lobby = Application.loadedLevelName == "03_LobbyScene";
+		if (!lobby)
+			CloseChat();
+		// The mail list rebuilt drops this mark (a mail that does not run out while a scene counts
+		// its time down, TimeManager.Update).
+		MailBoxUI.MailUnitInfo mark = new MailBoxUI.MailUnitInfo();
+		mark.remainSec = int.MaxValue;
+		MailBoxUI.GetMailList().Add(mark);
 		HttpSendHelper.Instance.SendMsg_Login(acctid, string.Empty, EnumDefine.JobT.None, string.Empty);
-		ExpectLoginEnd();
+		if (lobby)
+			Expect(() => !MailBoxUI.GetMailList().Contains(mark), "the login list chain");
+		else
+			ExpectLoginEnd();
 	}
 
 	/// <summary>

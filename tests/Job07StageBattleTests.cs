@@ -143,7 +143,7 @@ public class Job07StageBattleTests
 	[Fact]
 	public void PartyStageIsPlayedInARoomOfTheRoomServer()
 	{
-		int acctid = Job08RaidTests.EnterLobby();
+		int acctid = Game.LogInToLobby().Id;
 		UIManager.SetAutoPlayEnable(true);
 		OpenStageInfo(1);
 		Assert.True(EngineHost.Click("PF_SelectStageExUI/StageInfo/Btn_PartyPlay"));
@@ -166,7 +166,7 @@ public class Job07StageBattleTests
 	[Fact]
 	public void PartyListJoinsAnotherPlayersRoom()
 	{
-		Job08RaidTests.EnterLobby();
+		Game.LogInToLobby();
 		Account host;
 		lock (Program.Sync)
 		{
@@ -203,18 +203,12 @@ public class Job07StageBattleTests
 		}
 	}
 
-	// A second player's client on the party socket (the room server), connected under its account;
-	// it collects the commands of what the server sends it.
-	sealed class PartyPeer : IDisposable
+	// A second player's client on the party socket (the room server, Game.Peer), connected under
+	// its account.
+	sealed class PartyPeer : Game.Peer
 	{
-		readonly TcpClient m_Client;
-		readonly NetworkStream m_Stream;
-		readonly List<int> m_Received = new List<int>();
-
-		public PartyPeer(Account account)
+		public PartyPeer(Account account) : base(NetworkHelper.tcpip_, NetworkHelper.tcpport_)
 		{
-			m_Client = new TcpClient(NetworkHelper.tcpip_, NetworkHelper.tcpport_);
-			m_Stream = m_Client.GetStream();
 			Packet.ConnectGameServerReq req = new Packet.ConnectGameServerReq();
 			req.acctid = (uint)account.Id;
 			req.job = (uint)account.ActiveJob;
@@ -223,45 +217,6 @@ public class Job07StageBattleTests
 			req.picspath = string.Empty;
 			req.guildname = string.Empty;
 			Send(Packet.CMD.C_CONNECT_GAMESERVER, req);
-		}
-
-		public void Send<T>(Packet.CMD cmd, T message)
-		{
-			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
-			m_Stream.Write(frame, 0, frame.Length);
-		}
-
-		// The commands of the messages received so far.
-		public List<int> Received
-		{
-			get
-			{
-				while (m_Client.Available >= 8)
-				{
-					byte[] header = Read(8);
-					Read(BitConverter.ToInt32(header, 4));
-					m_Received.Add(BitConverter.ToInt32(header, 0));
-				}
-				return m_Received;
-			}
-		}
-
-		byte[] Read(int count)
-		{
-			byte[] bytes = new byte[count];
-			for (int read = 0; read < count; )
-			{
-				int n = m_Stream.Read(bytes, read, count - read);
-				if (n == 0)
-					throw new IOException("the room server closed the socket");
-				read += n;
-			}
-			return bytes;
-		}
-
-		public void Dispose()
-		{
-			m_Client.Close();
 		}
 	}
 }

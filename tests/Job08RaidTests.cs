@@ -12,23 +12,10 @@ public class Job08RaidTests
 	[Fact]
 	public void RaidPlayedAloneBeatsTheBoss()
 	{
-		int acctid = EnterLobby();
+		int acctid = Game.LogInToLobby().Id;
 		GameObject.Find("_LobbyScene").GetComponent<LobbyScene>().PushRaidBtn();
 		PlayAloneToTheResultScreen(EnumDefine.GameModeT.RAID);
 		Assert.True(ClearedOnServer(acctid, EnumDefine.GameModeT.RAID, 1));
-	}
-
-	// A new warrior account in the lobby.
-	internal static int EnterLobby()
-	{
-		Game.StartServer();
-		int acctid = Game.LogIn();
-		Game.LoadScene("03_LobbyScene");
-		// Its Start done (the three heroes stand in it) and the answers to what it asks on entry
-		// (EventDay, AdventList, RaidList, DailyList) in.
-		Assert.True(Game.RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3));
-		Game.RunUntil(() => false, 0.5f);
-		return acctid;
 	}
 
 	// From the raid screen (RaidModeUI, raid, daily or advent) on: the room played alone, its start,

@@ -9,7 +9,7 @@ public class Job09DailyDungeonTests
 	[Fact]
 	public void DailyDungeonPlayedAloneIsCleared()
 	{
-		int acctid = Job08RaidTests.EnterLobby();
+		int acctid = Game.LogInToLobby().Id;
 		Assert.NotEmpty(PlayerDataManager.GetDailyEventList());
 		Assert.True(EngineHost.Click("Button_Battle"));
 		Assert.True(EngineHost.Click("SubMenu_Button_SpecialDungeon"));

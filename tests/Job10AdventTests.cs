@@ -11,7 +11,7 @@ public class Job10AdventTests
 	[Fact]
 	public void AdventPlayedAloneIsCleared()
 	{
-		int acctid = Job08RaidTests.EnterLobby();
+		int acctid = Game.LogInToLobby().Id;
 		Assert.NotEmpty(PlayerDataManager.GetAdventEventList());
 		Assert.True(EngineHost.Click("Button_Battle"));
 		Assert.True(EngineHost.Click("SubMenu_Button_SpecialDungeon"));

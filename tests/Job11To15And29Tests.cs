@@ -8,14 +8,6 @@ using Xunit;
 
 public class Job11To15And29Tests
 {
-	// The lobby as the game enters it after the login (LobbyScene.Start and its first frames).
-	static LobbyScene EnterLobby()
-	{
-		Game.LoadScene("03_LobbyScene");
-		Game.RunUntil(() => false, 0.5f);
-		return GameObject.Find("_LobbyScene").GetComponent<LobbyScene>();
-	}
-
 	// What the UI camera does when the player taps a button.
 	static void Tap(GameObject button)
 	{
@@ -39,7 +31,7 @@ public class Job11To15And29Tests
 	public void PostAdventRunGoesFromTheLobbyThroughTheBattleToTheWeeksRanking()
 	{
 		int acctid = Game.LogIn();
-		LobbyScene lobby = EnterLobby();
+		LobbyScene lobby = Game.EnterLobby();
 
 		lobby.PushPosAdventBtn();
 		PosAdventUI posAdventUI = lobby.GetPosAdventUI().GetComponent<PosAdventUI>();
@@ -94,7 +86,7 @@ public class Job11To15And29Tests
 	{
 		int acctid = Game.LogIn();
 		int horns = PlayerDataManager.GetHorn();
-		LobbyScene lobby = EnterLobby();
+		LobbyScene lobby = Game.EnterLobby();
 
 		lobby.PushInfinityTowerBtn();
 		GameObject tower = GameObject.Find("UI Root/Camera/PF_InfinityTower");
@@ -185,7 +177,7 @@ public class Job11To15And29Tests
 	{
 		if (Application.loadedLevelName != "08_TownScene")
 		{
-			EnterLobby();
+			Game.EnterLobby();
 			Tap(GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
 		}
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
@@ -209,7 +201,7 @@ public class Job11To15And29Tests
 		lock (Program.Sync)
 			Program.Store.FindById(acctid).GetStage((int)EnumDefine.JobT.WR, 1).NormalRank = (int)EnumDefine.StageRankT.A;
 		Game.LogInAgain(acctid);
-		LobbyScene lobby = EnterLobby();
+		LobbyScene lobby = Game.EnterLobby();
 		GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu").SendMessage("PushChallengeModeTooltipBtn");
 		Transform rows = lobby.GetChallengeModeUI().transform.Find("List/Grid");
 		Assert.Equal(FileManager.GetChallengeModeDataList().Count, rows.childCount);
@@ -240,7 +232,7 @@ public class Job11To15And29Tests
 	public void StoryPlaysLineByLineAndCloses()
 	{
 		Game.LogIn(EnumDefine.JobT.WZ);
-		LobbyScene lobby = EnterLobby();
+		LobbyScene lobby = Game.EnterLobby();
 		int storyId = FileManager.findStageDataFromId(1, true).StartStoryID;
 
 		Job07StageBattleTests.OpenStageInfo(1);
@@ -271,7 +263,7 @@ public class Job11To15And29Tests
 	public void FirstLobbyTutorialCanBeSkippedForGood()
 	{
 		int acctid = Game.LogIn();
-		EnterLobby();
+		Game.EnterLobby();
 		Assert.True(Game.RunUntil(() => ExTutorialManager.IsActiveTutorial()));
 		try
 		{

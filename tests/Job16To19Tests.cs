@@ -14,46 +14,6 @@ using Xunit;
 
 public class Job16To19Tests
 {
-	// A new guest account logged in (Game.LogIn), in the lobby scene of the host.
-	static Account LogInToLobby()
-	{
-		int acctid = Game.LogIn();
-		Game.LoadScene("03_LobbyScene");
-		Game.RunUntil(() => false, 0.1f);
-		lock (Program.Sync)
-		{
-			return Program.Store.FindById(acctid);
-		}
-	}
-
-	static LobbyScene Lobby()
-	{
-		return EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>();
-	}
-
-	// Another player with a hero of that job, made on the server as its own login would.
-	static Account OtherPlayer(string nickname, EnumDefine.JobT job = EnumDefine.JobT.WR)
-	{
-		lock (Program.Sync)
-		{
-			Account other = Program.Store.Create("tests-" + nickname);
-			other.Nickname = nickname;
-			Character hero = new Character();
-			hero.Job = (int)job;
-			other.Characters.Add(hero);
-			other.ActiveJob = hero.Job;
-			return other;
-		}
-	}
-
-	// What another player's client asks the server over HTTP; the reply's status and data.
-	static JsonData AskServer(Command command, object request, int status = HttpCommands.StatusOk)
-	{
-		HttpReply reply = new HttpCommands().Answer((int)command, JsonMapper.ToObject(JsonMapper.ToJson(request)));
-		Assert.Equal(status, reply.Status);
-		return JsonMapper.ToObject(JsonMapper.ToJson(reply.Data ?? new object()));
-	}
-
 	// The rows a list shows: its active children with the row script.
 	static List<T> Rows<T>(GameObject list) where T : Component
 	{
@@ -75,19 +35,19 @@ public class Job16To19Tests
 		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
 		create.acctid = master.Id;
 		create.guildnm = "Guild" + master.Id;
-		int guildId = (int)AskServer(Command.CreateGuild, create)["guildid"];
+		int guildId = (int)Game.AskServer(Command.CreateGuild, create)["guildid"];
 		for (int i = 0; i < members; ++i)
 		{
-			Account member = OtherPlayer("Member" + master.Id + "_" + i);
+			Account member = Game.OtherPlayer("Member" + master.Id + "_" + i);
 			NetMessages.JoinGuildMemberReq join = new NetMessages.JoinGuildMemberReq();
 			join.acctid = member.Id;
 			join.guildid = guildId;
-			AskServer(Command.JoinGuildMember, join);
+			Game.AskServer(Command.JoinGuildMember, join);
 			NetMessages.AcceptGuildMemberReq accept = new NetMessages.AcceptGuildMemberReq();
 			accept.acctid = master.Id;
 			accept.guildid = guildId;
 			accept.acceptacctid = member.Id;
-			AskServer(Command.AcceptGuildMember, accept);
+			Game.AskServer(Command.AcceptGuildMember, accept);
 		}
 
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
@@ -114,17 +74,11 @@ public class Job16To19Tests
 		return true;
 	}
 
-	// Another player's PvP client: a socket to the PvP server in the game's frames
-	// (TcpSendHelper.Serialize, PBSerializer), connected under its own account.
-	sealed class PvPPeer : IDisposable
+	// Another player's PvP client (Game.Peer), connected under its own account.
+	sealed class PvPPeer : Game.Peer
 	{
-		readonly TcpClient m_Client;
-		readonly NetworkStream m_Stream;
-
-		public PvPPeer(Account account)
+		public PvPPeer(Account account) : base(NetworkHelper.tcpippvp_, NetworkHelper.tcppvpport_)
 		{
-			m_Client = new TcpClient(NetworkHelper.tcpippvp_, NetworkHelper.tcppvpport_);
-			m_Stream = m_Client.GetStream();
 			Packet.ConnectPvPServerReq req = new Packet.ConnectPvPServerReq();
 			req.acctid = (uint)account.Id;
 			req.job = (uint)account.ActiveJob;
@@ -134,43 +88,6 @@ public class Job16To19Tests
 			req.victorymsg = string.Empty;
 			req.guildname = string.Empty;
 			Send(Packet.CMD.C_PVP_CONNECT_SERVER, req);
-		}
-
-		public void Send<T>(Packet.CMD cmd, T message)
-		{
-			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
-			m_Stream.Write(frame, 0, frame.Length);
-		}
-
-		// The commands of the messages received so far.
-		public List<int> ReceivedCommands()
-		{
-			List<int> commands = new List<int>();
-			while (m_Client.Available >= 8)
-			{
-				byte[] header = Read(8);
-				Read(BitConverter.ToInt32(header, 4));
-				commands.Add(BitConverter.ToInt32(header, 0));
-			}
-			return commands;
-		}
-
-		byte[] Read(int count)
-		{
-			byte[] bytes = new byte[count];
-			for (int read = 0; read < count; )
-			{
-				int n = m_Stream.Read(bytes, read, count - read);
-				if (n == 0)
-					throw new IOException("the PvP server closed the socket");
-				read += n;
-			}
-			return bytes;
-		}
-
-		public void Dispose()
-		{
-			m_Client.Close();
 		}
 	}
 
@@ -185,7 +102,7 @@ public class Job16To19Tests
 		int tickets = PlayerDataManager.GetPvP11PlayCount();
 		EngineHost.Find("PF_PVP_Private").GetComponent<PvpPrivateUI>().PushStartBtn();
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "07_PvPMatchScene"));
-		Account rival = OtherPlayer("Rival" + account.Id, EnumDefine.JobT.AC);
+		Account rival = Game.OtherPlayer("Rival" + account.Id, EnumDefine.JobT.AC);
 		PvPPeer peer = new PvPPeer(rival);
 		Packet.PvPPrivateMatchingReq matching;
 		matching.gametype = 4;
@@ -219,7 +136,7 @@ public class Job16To19Tests
 	[Fact]
 	public void PvPMatchIsPlayedAndTheWonGameCounts()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		int tickets = PlayerDataManager.GetPvP11PlayCount();
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
 		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Arena"));
@@ -254,13 +171,13 @@ public class Job16To19Tests
 	[Fact]
 	public void PvPGiveUpCountsAsALoss()
 	{
-		Account account = LogInToLobby();
-		Lobby().PushPvpPrivateBtn();
+		Account account = Game.LogInToLobby();
+		Game.Lobby().PushPvpPrivateBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
 		using (StartPvPGame(account))
 		{
 			EngineHost.Find("_PvPScene").GetComponent<PvPScene>().GiveupGame();
-			Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+			Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Game.Lobby().GetBaseBottomMenuUI() != null));
 		}
 		Assert.Equal(1, PlayerDataManager.GetPvP11AcumPlayCount());
 		Assert.Equal(0, PlayerDataManager.GetPvP11AcumWinCount());
@@ -277,9 +194,9 @@ public class Job16To19Tests
 	[Fact]
 	public void PvPMatchingIsStoppedFromTheMatchScene()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		int tickets = PlayerDataManager.GetPvP11PlayCount();
-		Lobby().PushPvpPrivateBtn();
+		Game.Lobby().PushPvpPrivateBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
 		EngineHost.Find("PF_PVP_Private").GetComponent<PvpPrivateUI>().PushStartBtn();
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "07_PvPMatchScene"));
@@ -287,17 +204,17 @@ public class Job16To19Tests
 		Game.RunUntil(() => false, 1f);
 
 		EngineHost.Find("_PvPMatchScene").GetComponent<PvPMatchScene>().PushBackBtn();
-		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Game.Lobby().GetBaseBottomMenuUI() != null));
 		Assert.Equal(tickets, PlayerDataManager.GetPvP11PlayCount());
 
-		Account late = OtherPlayer("Late" + account.Id);
+		Account late = Game.OtherPlayer("Late" + account.Id);
 		using (PvPPeer peer = new PvPPeer(late))
 		{
 			Packet.PvPPrivateMatchingReq matching;
 			matching.gametype = 4;
 			peer.Send(Packet.CMD.C_PVP_PRIVATE_MATCHING, matching);
 			Game.RunUntil(() => false, 0.5f);
-			Assert.DoesNotContain((int)Packet.CMD.S_PVP_PRIVATE_PLAYER_DATA_BC, peer.ReceivedCommands());
+			Assert.DoesNotContain((int)Packet.CMD.S_PVP_PRIVATE_PLAYER_DATA_BC, peer.Received);
 		}
 	}
 
@@ -309,7 +226,7 @@ public class Job16To19Tests
 	[Fact]
 	public void GuildIsMadeInTheGuildScreenAndTakesInAPlayerWhoAsked()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		int gold = PlayerDataManager.GetGold();
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GuildUI") != null));
@@ -332,11 +249,11 @@ public class Job16To19Tests
 			Assert.Equal(account.Id, guild.MasterId);
 		}
 
-		Account squire = OtherPlayer("Squire" + account.Id);
+		Account squire = Game.OtherPlayer("Squire" + account.Id);
 		NetMessages.JoinGuildMemberReq join = new NetMessages.JoinGuildMemberReq();
 		join.acctid = squire.Id;
 		join.guildid = guild.Id;
-		AskServer(Command.JoinGuildMember, join);
+		Game.AskServer(Command.JoinGuildMember, join);
 
 		guildUI.m_MainMenuObj.GetComponent<GuildMenuUI>().PushJoinListBtn();
 		GameObject requestList = guildUI.m_RequestJoinListObj.transform.Find("List").gameObject;
@@ -357,9 +274,9 @@ public class Job16To19Tests
 	[Fact]
 	public void GuildIsNotMadeOfAShortOrATakenName()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		int gold = PlayerDataManager.GetGold();
-		Account other = OtherPlayer("Taker" + account.Id);
+		Account other = Game.OtherPlayer("Taker" + account.Id);
 		lock (Program.Sync)
 		{
 			other.Gold = (int)Program.GlobalRef("GNGCG").Min;
@@ -367,7 +284,7 @@ public class Job16To19Tests
 		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
 		create.acctid = other.Id;
 		create.guildnm = "Taken" + account.Id;
-		AskServer(Command.CreateGuild, create);
+		Game.AskServer(Command.CreateGuild, create);
 
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GuildUI") != null));
@@ -398,7 +315,7 @@ public class Job16To19Tests
 	[Fact]
 	public void SiegeMenuOpensOnTheServersStateAndShowsTheGuildsSquads()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		Guild guild = GuildOf(account, GeneralDefine.m_GvGSiegeMemberMin - 1);
 		lock (Program.Sync)
 		{
@@ -426,7 +343,7 @@ public class Job16To19Tests
 	// (as another player's client would), with every member.
 	static Guild RivalGuild(string master, int members)
 	{
-		Account rival = OtherPlayer(master);
+		Account rival = Game.OtherPlayer(master);
 		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
 		create.acctid = rival.Id;
 		create.guildnm = "Rivals" + rival.Id;
@@ -434,7 +351,7 @@ public class Job16To19Tests
 		{
 			rival.Gold = (int)Program.GlobalRef("GNGCG").Min;
 		}
-		int guildId = (int)AskServer(Command.CreateGuild, create)["guildid"];
+		int guildId = (int)Game.AskServer(Command.CreateGuild, create)["guildid"];
 		Guild guild;
 		lock (Program.Sync)
 		{
@@ -442,16 +359,16 @@ public class Job16To19Tests
 		}
 		for (int i = 0; i < members; ++i)
 		{
-			Account member = OtherPlayer(master + "_" + i, EnumDefine.JobT.WZ);
+			Account member = Game.OtherPlayer(master + "_" + i, EnumDefine.JobT.WZ);
 			NetMessages.JoinGuildMemberReq join = new NetMessages.JoinGuildMemberReq();
 			join.acctid = member.Id;
 			join.guildid = guildId;
-			AskServer(Command.JoinGuildMember, join);
+			Game.AskServer(Command.JoinGuildMember, join);
 			NetMessages.AcceptGuildMemberReq accept = new NetMessages.AcceptGuildMemberReq();
 			accept.acctid = rival.Id;
 			accept.guildid = guildId;
 			accept.acceptacctid = member.Id;
-			AskServer(Command.AcceptGuildMember, accept);
+			Game.AskServer(Command.AcceptGuildMember, accept);
 		}
 		NetMessages.GvGRequestReq entry = new NetMessages.GvGRequestReq();
 		entry.acctid = rival.Id;
@@ -462,7 +379,7 @@ public class Job16To19Tests
 			entry.member[i].aid = guild.Members[i];
 			entry.member[i].job = (int)EnumDefine.JobT.WZ;
 		}
-		AskServer(Command.GvGRequest, entry);
+		Game.AskServer(Command.GvGRequest, entry);
 		return guild;
 	}
 
@@ -478,11 +395,11 @@ public class Job16To19Tests
 		{
 			Program.GvG.SetStep(EnumDefine.GVGStep.GVG_EntryRegist, 3600);
 		}
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		Guild guild = GuildOf(account, 6);
 		Assert.Equal(EnumDefine.GVGStep.GVG_EntryRegist, PlayerDataManager.GetGVGStep());
 
-		Lobby().PushTownBtn();
+		Game.Lobby().PushTownBtn();
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene"));
 		Game.RunUntil(() => false, 0.5f);
 		TownScene town = EngineHost.Find("_TownScene").GetComponent<TownScene>();
@@ -543,7 +460,7 @@ public class Job16To19Tests
 	[Fact]
 	public void SiegeNeedsAGuildOfEnoughMembers()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
 		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_GvGSiege"));
 		Assert.True(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).activeSelf);
@@ -579,9 +496,9 @@ public class Job16To19Tests
 		{
 			Program.GvG.SetStep(EnumDefine.GVGStep.GVG_EntryRegist, 3600);
 		}
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		Guild guild = GuildOf(account, 6);
-		Lobby().PushTownBtn();
+		Game.Lobby().PushTownBtn();
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene"));
 		Game.RunUntil(() => false, 0.5f);
 		TownScene town = EngineHost.Find("_TownScene").GetComponent<TownScene>();
@@ -617,7 +534,7 @@ public class Job16To19Tests
 		// Back to the lobby, which leaves the town server.
 		entryUI.PushCancelBtn();
 		town.LobbyscQuit();
-		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Lobby().GetBaseBottomMenuUI() != null));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Game.Lobby().GetBaseBottomMenuUI() != null));
 	}
 
 	// ---- job 16: PvP 3v3 -----------------------------------------------------------------------
@@ -629,7 +546,7 @@ public class Job16To19Tests
 	[Fact]
 	public void TeamPvPRoomIsMadeAndASecondPlayerJoins()
 	{
-		LogInToLobby();
+		Game.LogInToLobby();
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
 		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Arena"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_Popup_Arena") != null));
@@ -642,7 +559,7 @@ public class Job16To19Tests
 		Assert.Equal(1, room.GetEmptySlotID());
 		Assert.True(PlayerDataManager.GetRoomID() > 0);
 
-		Account second = OtherPlayer("TeamB" + PlayerDataManager.GetAccountID(), EnumDefine.JobT.AC);
+		Account second = Game.OtherPlayer("TeamB" + PlayerDataManager.GetAccountID(), EnumDefine.JobT.AC);
 		using (PvPPeer peer = new PvPPeer(second))
 		{
 			Packet.PvPJoinRoomReq join;

@@ -12,23 +12,7 @@ using Xunit;
 
 public class Job20To30Tests
 {
-	// A new guest account logged in (Game.LogIn), in the lobby scene of the host.
-	static Account LogInToLobby()
-	{
-		return InLobby(Game.LogIn());
-	}
-
-	static Account InLobby(int acctid)
-	{
-		Game.LoadScene("03_LobbyScene");
-		Game.RunUntil(() => false, 0.1f);
-		lock (Program.Sync)
-		{
-			return Program.Store.FindById(acctid);
-		}
-	}
-
-	// As LogInToLobby, with the chat socket connected under this account: a logged-out player's
+	// As Game.LogInToLobby, with the chat socket connected under this account: a logged-out player's
 	// chat socket is closed (OptionUI's logout), so the login's friend list answer connects it
 	// again; the lobby passes on the connect answer, which clears the missed heartbeat count.
 	static Account LogInToLobbyWithChat()
@@ -37,98 +21,27 @@ public class Job20To30Tests
 		int acctid = Game.LogIn();
 		Assert.True(Game.RunUntil(() => TcpChatNetworks.Instance.GetConnectState() == TcpChatNetworks.ConnectionState.Connected));
 		TcpChatNetworks.Instance.heartbeatCount_ = -1;
-		Account account = InLobby(acctid);
+		Game.EnterLobby();
+		Account account;
+		lock (Program.Sync)
+		{
+			account = Program.Store.FindById(acctid);
+		}
 		Assert.True(Game.RunUntil(() => TcpChatNetworks.Instance.heartbeatCount_ == 0));
 		return account;
 	}
 
-	// Another player with a warrior, made on the server as its own login would.
-	static Account OtherPlayer(string nickname)
+	// Another player's chat client (Game.Peer), connected under its own name.
+	sealed class ChatPeer : Game.Peer
 	{
-		lock (Program.Sync)
+		public ChatPeer(Account account) : base(NetworkHelper.tcpipchat_, NetworkHelper.tcpchatport_)
 		{
-			Account other = Program.Store.Create("tests-" + nickname);
-			other.Nickname = nickname;
-			Character hero = new Character();
-			other.Characters.Add(hero);
-			other.ActiveJob = hero.Job;
-			return other;
-		}
-	}
-
-	// What another player's client asks the server over HTTP.
-	static JsonData AskServer(Command command, object request)
-	{
-		HttpReply reply = new HttpCommands().Answer((int)command, JsonMapper.ToObject(JsonMapper.ToJson(request)));
-		Assert.Equal(HttpCommands.StatusOk, reply.Status);
-		return JsonMapper.ToObject(JsonMapper.ToJson(reply.Data));
-	}
-
-	// Another player's chat client: a socket to the chat server in the game's frames
-	// (TcpSendHelper.Serialize, PBSerializer), connected under its own name.
-	sealed class ChatPeer : IDisposable
-	{
-		readonly TcpClient m_Client;
-		readonly NetworkStream m_Stream;
-
-		public ChatPeer(Account account)
-		{
-			m_Client = new TcpClient(NetworkHelper.tcpipchat_, NetworkHelper.tcpchatport_);
-			m_Stream = m_Client.GetStream();
 			Packet.ConnectChatServerReq req = new Packet.ConnectChatServerReq();
 			req.acctid = (uint)account.Id;
 			req.nickname = account.Nickname;
 			Send(Packet.CMD.C_MESSENGER_SERVER, req);
 			Receive<Packet.ConnectChatServerAns>(Packet.CMD.C_MESSENGER_SERVER);
 		}
-
-		public void Send<T>(Packet.CMD cmd, T message)
-		{
-			byte[] frame = TcpSendHelper.Instance.Serialize((int)cmd, message);
-			m_Stream.Write(frame, 0, frame.Length);
-		}
-
-		// The next message of that command (others are passed over); the game runs its frames
-		// meanwhile, up to 5 s.
-		public T Receive<T>(Packet.CMD cmd)
-		{
-			byte[] body = null;
-			Assert.True(Game.RunUntil(() =>
-			{
-				while (body == null && m_Client.Available >= 8)
-				{
-					byte[] header = Read(8);
-					byte[] read = Read(BitConverter.ToInt32(header, 4));
-					if (BitConverter.ToInt32(header, 0) == (int)cmd)
-						body = read;
-				}
-				return body != null;
-			}));
-			return (T)new PBSerializer().Deserialize(new MemoryStream(body), null, typeof(T));
-		}
-
-		byte[] Read(int count)
-		{
-			byte[] bytes = new byte[count];
-			for (int read = 0; read < count; )
-			{
-				int n = m_Stream.Read(bytes, read, count - read);
-				if (n == 0)
-					throw new IOException("the chat server closed the socket");
-				read += n;
-			}
-			return bytes;
-		}
-
-		public void Dispose()
-		{
-			m_Client.Close();
-		}
-	}
-
-	static LobbyScene Lobby()
-	{
-		return EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>();
 	}
 
 	// An object under the screen, active or not (GameObject.Find sees active ones only).
@@ -153,7 +66,7 @@ public class Job20To30Tests
 	[Fact]
 	public void MailboxListsAndTakesTheServersMail()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		int gold;
 		lock (Program.Sync)
 		{
@@ -163,7 +76,7 @@ public class Job20To30Tests
 			Program.Social.SendMail(account, EnumDefine.MailCategoryT.FSPOINT, EnumDefine.MailT.FSPOINT, 20, 1, 2, "friend2");
 		}
 
-		Lobby().PushMailBoxBtn();
+		Game.Lobby().PushMailBoxBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MailBox/Scroll/Grid/Item") != null));
 		Assert.Equal(3, MailBoxUI.GetMailListNum());
 		GameObject grid = EngineHost.Find("UI Root/Camera/PF_MailBox/Scroll/Grid");
@@ -197,8 +110,8 @@ public class Job20To30Tests
 	[Fact]
 	public void DailyMissionRewardGoesToTheMailbox()
 	{
-		Account account = LogInToLobby();
-		Lobby().PushMissionBtn();
+		Account account = Game.LogInToLobby();
+		Game.Lobby().PushMissionBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MissionUI/Scroll/Grid/Item") != null));
 		Assert.True(Child("PF_MissionUI", "Tab_Daily/Check").activeSelf);
 		Assert.True(Child("PF_MissionUI", "Tab_Daily/New").activeSelf);
@@ -225,10 +138,10 @@ public class Job20To30Tests
 	public void FriendRequestAcceptanceAndFriendPoints()
 	{
 		Account account = LogInToLobbyWithChat();
-		Account other = OtherPlayer("FriendB");
+		Account other = Game.OtherPlayer("FriendB");
 		using (ChatPeer otherChat = new ChatPeer(other))
 		{
-			Lobby().PushFriendBtn();
+			Game.Lobby().PushFriendBtn();
 			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_MakeFriend");
 			Game.RunUntil(() => false, 0.1f);
 			Child("PF_FriendUI_SE", "MakeFriend/Input_NickName").GetComponent<UIInput>().value = "FriendB";
@@ -243,7 +156,7 @@ public class Job20To30Tests
 			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/MakeFriend/FoundScroll/Grid/FoundItem") == null));
 
 			// The other player accepts, and its client tells this one over the chat server.
-			JsonData accepted = AskServer(Command.AcceptFriend, new { acctid = other.Id, acceptid = account.Id });
+			JsonData accepted = Game.AskServer(Command.AcceptFriend, new { acctid = other.Id, acceptid = account.Id });
 			Packet.FriendAcceptCallReq accept = new Packet.FriendAcceptCallReq();
 			accept.nickname = account.Nickname;
 			accept.expiredtm = (uint)(int)accepted["expiretm2"];
@@ -281,11 +194,11 @@ public class Job20To30Tests
 	public void ChatGroupIsMadeAndCarriesItsMembersLines()
 	{
 		Account account = LogInToLobbyWithChat();
-		Account other = OtherPlayer("GroupB");
+		Account other = Game.OtherPlayer("GroupB");
 		int groups = PlayerDataManager.GetGroupChatList().Count;
 		using (ChatPeer otherChat = new ChatPeer(other))
 		{
-			Lobby().m_LineChatUIScript.PushChat_FullBtn();
+			Game.Lobby().m_LineChatUIScript.PushChat_FullBtn();
 			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group") != null));
 			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Btn_MakeGroup");
 			Game.RunUntil(() => false, 0.1f);
@@ -345,9 +258,9 @@ public class Job20To30Tests
 	[Fact]
 	public void RouletteFreeSpinPrizeGoesToTheMailboxAndRubySpinNeedsRubies()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		Assert.Equal(1, PlayerDataManager.GetRouletteCount());
-		Lobby().PushRouletteBtn();
+		Game.Lobby().PushRouletteBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinFree") != null));
 		Assert.False(Child("PF_PopUp_Roulette", "Btn_SpinRuby").activeSelf);
 

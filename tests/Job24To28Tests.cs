@@ -7,38 +7,8 @@ using Xunit;
 
 public class Job24To28Tests
 {
-	// A new guest account logged in (Game.LogIn), in the lobby scene of the host.
-	static Account LogInToLobby()
-	{
-		int acctid = Game.LogIn();
-		Game.LoadScene("03_LobbyScene");
-		Game.RunUntil(() => false, 0.1f);
-		lock (Program.Sync)
-		{
-			return Program.Store.FindById(acctid);
-		}
-	}
-
-	// Logs the account in again, as the title screen does, so the game reads what the test gave
-	// the account on the server (rubies, items); returns once the login list chain is done.
-	static void LogInAgain(Account account)
-	{
-		// The chain's last reply (WaitFor_PostBoxList) rebuilds the mail list, which drops this mark
-		// (a mail that does not run out while the lobby counts its time down).
-		MailBoxUI.MailUnitInfo mark = new MailBoxUI.MailUnitInfo();
-		mark.remainSec = int.MaxValue;
-		MailBoxUI.GetMailList().Add(mark);
-		HttpSendHelper.Instance.SendMsg_Login(account.Id, string.Empty, EnumDefine.JobT.None, string.Empty);
-		Assert.True(Game.RunUntil(() => !MailBoxUI.GetMailList().Contains(mark), 10f));
-	}
-
 	// The lobby's item list (Inven_InventoryUI), in its inventory panel.
 	const string InventoryList = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI";
-
-	static LobbyScene Lobby
-	{
-		get { return EngineHost.Find("_LobbyScene").GetComponent<LobbyScene>(); }
-	}
 
 	// What the player does on the shared OK / Cancel question popup.
 	static void ConfirmPopup()
@@ -52,8 +22,8 @@ public class Job24To28Tests
 	[Fact]
 	public void SkillLearnedForGoldRaisesItsLevel()
 	{
-		Account account = LogInToLobby();
-		Lobby.PushSkillUpgradeBtn();
+		Account account = Game.LogInToLobby();
+		Game.Lobby().PushSkillUpgradeBtn();
 		Game.RunUntil(() => false, 0.1f);
 
 		Assert.True(EngineHost.Click("PF_SkillUpgradeUI/05_Anchor(Center)/Btn_LearnByGold"));
@@ -74,15 +44,15 @@ public class Job24To28Tests
 	[Fact]
 	public void PetDrawnInGachaCostsRubiesAndGivesThePet()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		lock (Program.Sync)
 		{
 			account.Ruby = 1000;
 		}
-		LogInAgain(account);
+		Game.LogInAgain(account.Id);
 		Assert.Equal(1000, PlayerDataManager.GetRuby());
 
-		Lobby.PushGachaBtn();
+		Game.Lobby().PushGachaBtn();
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click("PF_GachaUI/Tabs/Pet/Deactive"));
 		Assert.True(EngineHost.Click("PF_GachaUI/ScrollView/Grid/Item/Btn_SimpleBuy"));
@@ -124,7 +94,7 @@ public class Job24To28Tests
 			item.Quality = row.Quality;
 			account.Items.Add(item);
 		}
-		LogInAgain(account);
+		Game.LogInAgain(account.Id);
 	}
 
 	// Job 25: a part salvaged from the inventory: its pop-up's salvage button asks, the salvage
@@ -133,11 +103,11 @@ public class Job24To28Tests
 	[Fact]
 	public void PartSalvagedFromInventoryGivesMagicPowder()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		GiveItem(account, 1011);
 		Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
 
-		Lobby.PushInventoryBtn();
+		Game.Lobby().PushInventoryBtn();
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Game.RunUntil(() => false, 0.1f);
@@ -155,7 +125,7 @@ public class Job24To28Tests
 
 		// The next login lists the powder among the instance items once (WaitFor_InstanceItemList
 		// empties that list, ItemGroupT.Min, before filling it).
-		LogInAgain(account);
+		Game.LogInAgain(account.Id);
 		Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance), i => i.GetId() == 8001);
 		Assert.Empty(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
 	}
@@ -169,7 +139,7 @@ public class Job24To28Tests
 	[Fact]
 	public void CostumePutOnFromInventoryFillsTheHerosSlot()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		// Stage 1 cleared before, so its single play opens no story.
 		lock (Program.Sync)
 		{
@@ -216,11 +186,11 @@ public class Job24To28Tests
 	[Fact]
 	public void PetPutOnFromPetScreenFillsTheHerosSlot()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		GiveItem(account, 5001);
 		_BaseItem pet = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet)[0];
 
-		Lobby.PushPetBtn();
+		Game.Lobby().PushPetBtn();
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Game.RunUntil(() => false, 0.1f);
@@ -244,14 +214,14 @@ public class Job24To28Tests
 	[Fact]
 	public void GoldBoughtForRubiesInShopReachesTheShopScreen()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		lock (Program.Sync)
 		{
 			account.Ruby = 100;
 		}
-		LogInAgain(account);
+		Game.LogInAgain(account.Id);
 
-		Lobby.PushShopBtn();
+		Game.Lobby().PushShopBtn();
 		Assert.True(EngineHost.Click("UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_NormalShop"));
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click("PF_ShopUI_InLobby/Tabs/Gold/Deactive"));
@@ -274,12 +244,12 @@ public class Job24To28Tests
 	[Fact]
 	public void PartFedToAnotherRaisesItsLevel()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		GiveItem(account, 1011);
 		GiveItem(account, 1011);
 		Assert.Equal(2, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count);
 
-		Lobby.PushInventoryBtn();
+		Game.Lobby().PushInventoryBtn();
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Game.RunUntil(() => false, 0.1f);
@@ -317,12 +287,12 @@ public class Job24To28Tests
 	[Fact]
 	public void PartRankedUpThenMixedRisesInQualityAndGrade()
 	{
-		Account account = LogInToLobby();
+		Account account = Game.LogInToLobby();
 		GiveItem(account, 1011);
 		GiveItem(account, 9001);
 		GiveItem(account, 1011);
 
-		Lobby.PushInventoryBtn();
+		Game.Lobby().PushInventoryBtn();
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Game.RunUntil(() => false, 0.1f);

@@ -14,15 +14,9 @@ public class LoginTests
 	[Fact]
 	public void NewGuestReachesTheLobbyAndLogsStraightInAgain()
 	{
+		// The title takes the server from row 1 of the address table (TitleScene.CheckSelectServer),
+		// which Game.StartServer points where this run's server listens.
 		Game.StartServer();
-		// The title takes the server from row 1 of the address table (TitleScene.CheckSelectServer):
-		// the row points where this run's server listens (ports another run holds were moved).
-		ServerAddressData row = FileManager.findServerAddressData(1);
-		row.Http = NetworkHelper.httpip_;
-		row.ChatPort = NetworkHelper.tcpchatport_;
-		row.TownPort = NetworkHelper.tcpporttown_;
-		row.PvPPort = NetworkHelper.tcppvpport_;
-		row.PartyPort = NetworkHelper.tcpport_;
 		CloseGame();
 		// A new install on a phone this server has not seen (the guest account goes by the device
 		// id, which other tests of this run may have used): no saved prefs, no account in memory.

@@ -558,7 +558,7 @@ public static class CommonHelper
 	/// Parses "index;index;" or "index:value;" lists. An entry without a value takes the option
 	/// table's minimum.
 	/// </summary>
-	static void AddOptions(string options, bool bRank, _BaseItem item)
+	public static void AddOptions(string options, bool bRank, _BaseItem item)
 	{
 		if (string.IsNullOrEmpty(options))
 		{
@@ -607,7 +607,7 @@ public static class CommonHelper
 	/// <summary>
 	/// opt and optv are ';'-terminated lists of equal length: sub option indexes and their values.
 	/// </summary>
-	static void AddSubOptions(string opt, string optv, _BaseItem item)
+	public static void AddSubOptions(string opt, string optv, _BaseItem item)
 	{
 		if (string.IsNullOrEmpty(opt) || string.IsNullOrEmpty(optv))
 		{

@@ -18,14 +18,9 @@ public partial class HttpHandler2
 		// GuildManager.
 		TcpSendHelper.Instance.sendMsg_LeaveGuildNoticeReq( (uint)msg.guildid );
 
-		GameObject tempObj = GameObject.Find("PF_GuildUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvAwayGuild" );
-		}else
+		if( SendMessageToObject( "PF_GuildUI", "RecvAwayGuild" ) == false )
 		{
 			GuildManager.Reset();
-			Debug.Log("Error : Not Found PF_GuildUI");
 		}
 
 		return 1;
@@ -42,14 +37,7 @@ public partial class HttpHandler2
 		GuildManager.SetRemainSkillPoint( msg.skillpt );
 		GuildManager.SetUsedSkillPoint( msg.usedskillpt );
 
-		GameObject tempObj = GameObject.Find("PF_GuildSkillUpgradeUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvLearnSkill" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildSkillUpgradeUI");
-		}
+		SendMessageToObject( "PF_GuildSkillUpgradeUI", "RecvLearnSkill" );
 
 		return 1;
 	}
@@ -66,14 +54,7 @@ public partial class HttpHandler2
 		GuildManager.SetUsedSkillPoint( 0 );
 		PlayerDataManager.SetRuby( msg.rubyamt );
 
-		GameObject tempObj = GameObject.Find("PF_GuildSkillUpgradeUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvResetSkill" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildSkillUpgradeUI");
-		}
+		SendMessageToObject( "PF_GuildSkillUpgradeUI", "RecvResetSkill" );
 
 		return 1;
 	}
@@ -109,14 +90,7 @@ public partial class HttpHandler2
 
 		UIHelper.PopupUI_SmallOk( 635 , null , new object[] { GuildManager.GetMaxMemberNum() } );
 
-		GameObject tempObj = GameObject.Find("PF_GuildUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvGuildInfoBase" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildUI");
-		}
+		SendMessageToObject( "PF_GuildUI", "RecvGuildInfoBase" );
 
 		return 1;
 	}
@@ -135,15 +109,7 @@ public partial class HttpHandler2
 			smList.Add( msg.memacctid );
 		}
 
-		GameObject tempObj = GameObject.Find("PF_GuildUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvGuildInfoBase" );
-			tempObj.SendMessage( "PushBackBtn" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildUI");
-		}
+		SendMessageToObject( "PF_GuildUI", "RecvGuildInfoBase", "PushBackBtn" );
 
 		return 1;
 	}
@@ -160,14 +126,7 @@ public partial class HttpHandler2
 
 		TcpSendHelper.Instance.sendMsg_ChangeGuildDoantionReq( (uint)msg.guildid, (uint)msg.tdonation );
 
-		GameObject tempObj = GameObject.Find("PF_GuildUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvGuildInfoBase" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildUI");
-		}
+		SendMessageToObject( "PF_GuildUI", "RecvGuildInfoBase" );
 
 		return 1;
 	}
@@ -182,14 +141,7 @@ public partial class HttpHandler2
 		GuildManager.SetGuildLevel( msg.lvl );
 		GuildManager.SetGuildFundNum( msg.donation );
 
-		GameObject tempObj = GameObject.Find("PF_GuildUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvGuildInfoBase" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildUI");
-		}
+		SendMessageToObject( "PF_GuildUI", "RecvGuildInfoBase" );
 
 		return 1;
 	}
@@ -318,15 +270,7 @@ public partial class HttpHandler2
 
 		TcpSendHelper.Instance.sendMsg_ChangeGuildMasterNoticeReq( (uint)msg.guildid, msg.masternm );
 
-		GameObject tempObj = GameObject.Find("PF_GuildUI");
-		if( tempObj != null )
-		{
-			tempObj.SendMessage( "RecvGuildInfoBase" );
-			tempObj.SendMessage( "PushBackBtn" );
-		}else
-		{
-			Debug.Log("Error : Not Found PF_GuildUI");
-		}
+		SendMessageToObject( "PF_GuildUI", "RecvGuildInfoBase", "PushBackBtn" );
 
 		return 1;
 	}
@@ -355,14 +299,7 @@ public partial class HttpHandler2
 		if( msg.result == 200 )
 		{
 			// The entry is registered, so the entry popup closes.
-			GameObject tempObj = GameObject.Find("PF_GvGEntry_PopupUI");
-			if( tempObj != null )
-			{
-				tempObj.SendMessage( "PushCancelBtn" );
-			}else
-			{
-				Debug.Log("Error : Not Found PF_GvGEntry_PopupUI");
-			}
+			SendMessageToObject( "PF_GvGEntry_PopupUI", "PushCancelBtn" );
 		}
 		else
 		{
@@ -440,14 +377,7 @@ public partial class HttpHandler2
 
 		if( CommonHelper.GetSetMvType == EnumDefine.GvGMatchingViewType.Min )
 		{
-			GameObject tempObj = GameObject.Find("PF_GvGRival_PopupUI");
-			if( tempObj != null )
-			{
-				tempObj.SendMessage( "RecvGuildMemberInfo" );
-			}else
-			{
-				Debug.Log("Error : Not Found PF_GvGRival_PopupUI");
-			}
+			SendMessageToObject( "PF_GvGRival_PopupUI", "RecvGuildMemberInfo" );
 		}
 		else
 		{
@@ -698,6 +628,24 @@ public partial class HttpHandler2
 	}
 
 	//-----------------------------------------------------------------------------------------
+
+	/// <summary>
+	/// Sends each message to the named object; when it is not in the scene, logs that and returns false.
+	/// </summary>
+	static bool SendMessageToObject(string objName, params string[] methodNames)
+	{
+		GameObject tempObj = GameObject.Find(objName);
+		if( tempObj == null )
+		{
+			Debug.Log("Error : Not Found " + objName);
+			return false;
+		}
+		for( int i = 0; i < methodNames.Length; i++ )
+		{
+			tempObj.SendMessage( methodNames[i] );
+		}
+		return true;
+	}
 
 	GuildUI FindGuildUI()
 	{

@@ -245,17 +245,17 @@ public class Inven_MixUI : MonoBehaviour
 			if (string.IsNullOrEmpty(mo) == false)
 			{
 				mainItem.ClearMainOption();
-				AddOptions(mo, false, mainItem);
+				CommonHelper.AddOptions(mo, false, mainItem);
 			}
 			if (string.IsNullOrEmpty(rankopt) == false)
 			{
 				mainItem.ClearRankOption();
-				AddOptions(rankopt, true, mainItem);
+				CommonHelper.AddOptions(rankopt, true, mainItem);
 			}
 			if (string.IsNullOrEmpty(opt) == false)
 			{
 				mainItem.ClearSubOption();
-				AddSubOptions(opt, optv, mainItem);
+				CommonHelper.AddSubOptions(opt, optv, mainItem);
 			}
 
 			mainItem.SetAttAndDef();
@@ -307,68 +307,6 @@ public class Inven_MixUI : MonoBehaviour
 
 		m_ForNoInputObj.SetActive(false);
 		m_bPlayingAni = false;
-	}
-
-	/// <summary>
-	/// Entries of "index:value" separated by ';'; an entry without a value takes the option's
-	/// lowest value from its table row.
-	/// </summary>
-	static void AddOptions(string options, bool bRank, _BaseItem item)
-	{
-		string[] entries = options.Split(';');
-		for (int i = 0; i < entries.Length; ++i)
-		{
-			if (entries[i].Length == 0)
-			{
-				continue;
-			}
-			string[] parts = entries[i].Split(':');
-			int index;
-			if (int.TryParse(parts[0], out index) == false)
-			{
-				SDebug.Log("Error Option : " + options);
-				continue;
-			}
-
-			float value = 0f;
-			if (parts.Length > 1)
-			{
-				float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
-			}
-			else
-			{
-				OptListData optData = FileManager.findOptListData(index);
-				if (optData != null)
-				{
-					value = optData.ValueMin;
-				}
-			}
-
-			if (bRank)
-				item.AddRankOption(index, value);
-			else
-				item.AddMainOption(index, value);
-		}
-	}
-
-	static void AddSubOptions(string opt, string optv, _BaseItem item)
-	{
-		if (string.IsNullOrEmpty(optv))
-		{
-			return;
-		}
-		string[] optStr = opt.Split(';');
-		string[] optvStr = optv.Split(';');
-		for (int i = 0; i < optStr.Length && i < optvStr.Length; ++i)
-		{
-			int index;
-			float value;
-			if (int.TryParse(optStr[i], out index) &&
-				float.TryParse(optvStr[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
-			{
-				item.AddSubOption(index, value);
-			}
-		}
 	}
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// A fixed set of copies of one source object, handed out with Pop and taken back with Push.
@@ -7,14 +6,9 @@ using System.Collections.Generic;
 /// off, so pooled objects are never created or destroyed during play. When every copy is out,
 /// Pop makes reallocSize more (none when it is 0).
 /// </summary>
-public class ObjectPool
+public class ObjectPool : GameObjectPool
 {
-	GameObject			m_Source = null;
-	int					m_ReallocSize = 0;
 	bool				m_bInit = false;
-
-	List<GameObject>	m_Objects = new List<GameObject>();
-	List<bool>			m_bUsed = new List<bool>();
 
 	public ObjectPool()
 	{
@@ -36,122 +30,39 @@ public class ObjectPool
 	/// <summary>
 	/// A null source still counts as initialised; it makes no copies and Pop then returns null.
 	/// </summary>
-	public void Init(GameObject source, int poolSize, int reallocSize)
+	public override void Init(GameObject source, int poolSize, int reallocSize)
 	{
-		Clean();
-
-		m_Source = source;
-		m_ReallocSize = reallocSize;
+		base.Init(source, poolSize, reallocSize);
 		m_bInit = true;
-
-		if (m_Source == null)
-		{
-			Debug.LogError("ObjectPool::Init - Source is null");
-			return;
-		}
-
-		Alloc(poolSize);
 	}
 
-	void Alloc(int count)
+	/// <summary>
+	/// Made once per copy: the uid stays with the object for as long as the pool lives.
+	/// </summary>
+	protected override void OnMade(GameObject obj)
 	{
-		for (int i = 0; i < count; ++i)
+		_BaseObject baseObj = obj.GetComponent<_BaseObject>();
+		if (baseObj != null)
 		{
-			GameObject obj = Object.Instantiate(m_Source) as GameObject;
-			if (obj == null)
-			{
-				continue;
-			}
-
-			// Made once per copy: the uid stays with the object for as long as the pool lives.
-			_BaseObject baseObj = obj.GetComponent<_BaseObject>();
-			if (baseObj != null)
-			{
-				baseObj.Init(ObjectManager.GetUid());
-			}
-
-			obj.SetActive(false);
-
-			m_Objects.Add(obj);
-			m_bUsed.Add(false);
+			baseObj.Init(ObjectManager.GetUid());
 		}
 	}
 
 	/// <summary>
-	/// Returns a free copy, switched on, or null when none is left and no more may be made.
+	/// A copy taken back is disabled.
 	/// </summary>
-	public GameObject Pop()
+	protected override void OnTakenBack(GameObject obj)
 	{
-		if (m_Source == null)
-		{
-			return null;
-		}
-
-		int idx = m_bUsed.IndexOf(false);
-		if (idx < 0)
-		{
-			if (m_ReallocSize <= 0)
-			{
-				return null;
-			}
-
-			idx = m_Objects.Count;
-			Alloc(m_ReallocSize);
-			if (idx >= m_Objects.Count)
-			{
-				return null;
-			}
-		}
-
-		m_bUsed[idx] = true;
-
-		GameObject obj = m_Objects[idx];
-		obj.SetActive(true);
-
-		return obj;
-	}
-
-	/// <summary>
-	/// Takes back a copy this pool handed out: it is disabled and switched off. Returns false for
-	/// an object that is not one of this pool's copies.
-	/// </summary>
-	public bool Push(GameObject obj)
-	{
-		int idx = m_Objects.IndexOf(obj);
-		if (idx < 0)
-		{
-			return false;
-		}
-
 		_BaseObject baseObj = obj.GetComponent<_BaseObject>();
 		if (baseObj != null)
 		{
 			baseObj.Disable();
 		}
-
-		obj.SetActive(false);
-		m_bUsed[idx] = false;
-
-		return true;
 	}
 
-	/// <summary>
-	/// Destroys every copy, in use or not, and forgets the source.
-	/// </summary>
-	public void Clean()
+	public override void Clean()
 	{
-		for (int i = 0; i < m_Objects.Count; ++i)
-		{
-			if (m_Objects[i] != null)
-			{
-				Object.Destroy(m_Objects[i]);
-			}
-		}
-
-		m_Objects.Clear();
-		m_bUsed.Clear();
-
-		m_Source = null;
+		base.Clean();
 		m_bInit = false;
 	}
 }

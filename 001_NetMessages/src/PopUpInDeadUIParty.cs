@@ -46,18 +46,12 @@ public class PopUpInDeadUIParty : MonoBehaviour
 		UIHelper.SetContent(m_LabelRebirthBtn, 301, false);
 
 		GeneralDefine.m_SB.Length = 0;
-		GeneralDefine.m_SB.AppendFormat("{0:n0}", GetRebirthPrice());
+		GeneralDefine.m_SB.AppendFormat("{0:n0}", PopUpInDeadUISingle.GetRebirthPrice());
 		UIHelper.SetContent(m_LabelRebirthPrice, GeneralDefine.m_SB.ToString());
 
 		GeneralDefine.m_SB.Length = 0;
 		GeneralDefine.m_SB.AppendFormat("{0:n0}", PlayerDataManager.GetRuby());
 		UIHelper.SetContent(m_LabelMyRuby, GeneralDefine.m_SB.ToString());
-	}
-
-	static int GetRebirthPrice()
-	{
-		GlobalRefData globalRefData = FileManager.findGlobalRefFromId("NRFR");
-		return (globalRefData != null) ? (int)globalRefData.Max : 0;
 	}
 
 	public void SetShopUIRoot(GameObject shopUIRoot)
@@ -69,7 +63,7 @@ public class PopUpInDeadUIParty : MonoBehaviour
 	{
 		SndManager.PlaySnd(35);
 
-		if (PlayerDataManager.GetRuby() < GetRebirthPrice())
+		if (PlayerDataManager.GetRuby() < PopUpInDeadUISingle.GetRebirthPrice())
 		{
 			if (m_ShopUIRoot != null)
 			{

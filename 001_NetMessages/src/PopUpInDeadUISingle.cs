@@ -51,9 +51,9 @@ public class PopUpInDeadUISingle : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A revive costs the Max of the "NRFR" global row in rubies.
+	/// A revive costs the Max of the "NRFR" global row in rubies (party play too).
 	/// </summary>
-	static int GetRebirthPrice()
+	public static int GetRebirthPrice()
 	{
 		GlobalRefData globalRefData = FileManager.findGlobalRefFromId("NRFR");
 		return (globalRefData != null) ? (int)globalRefData.Max : 0;

@@ -1493,60 +1493,38 @@ public static class UIHelper
 	/// </summary>
 	public static GameObject GetPopUpItemUI()
 	{
-		LobbyScene lobbyScene = GetLobbyScene();
-		if (lobbyScene != null)
-		{
-			return lobbyScene.GetPopUpItemUI();
-		}
-		TownScene townScene = GetTownScene();
-		if (townScene != null)
-		{
-			return townScene.GetPopUpItemUI();
-		}
-		GameScene gameScene = GetGameScene();
-		if (gameScene != null)
-		{
-			return gameScene.GetPopUpItemUI();
-		}
-		return null;
+		return FromRunningScene(lobby => lobby.GetPopUpItemUI(), town => town.GetPopUpItemUI(), game => game.GetPopUpItemUI());
 	}
 
 	public static GameObject GetPopUpItemRuneUI()
 	{
-		LobbyScene lobbyScene = GetLobbyScene();
-		if (lobbyScene != null)
-		{
-			return lobbyScene.GetPopUpItemRuneUI();
-		}
-		TownScene townScene = GetTownScene();
-		if (townScene != null)
-		{
-			return townScene.GetPopUpItemRuneUI();
-		}
-		GameScene gameScene = GetGameScene();
-		if (gameScene != null)
-		{
-			return gameScene.GetPopUpItemRuneUI();
-		}
-		return null;
+		return FromRunningScene(lobby => lobby.GetPopUpItemRuneUI(), town => town.GetPopUpItemRuneUI(), game => game.GetPopUpItemRuneUI());
 	}
 
 	public static GameObject GetPopUpItemSkillInfoUI()
 	{
+		return FromRunningScene(lobby => lobby.GetPopUp_ItemSkillInfoUI(), town => town.GetPopUp_ItemSkillInfoUI(), game => game.GetPopUp_ItemSkillInfoUI());
+	}
+
+	/// <summary>
+	/// Asks the running scene, looked for in the order lobby, town, stage, for one of its popups.
+	/// </summary>
+	static GameObject FromRunningScene(System.Func<LobbyScene, GameObject> fromLobby, System.Func<TownScene, GameObject> fromTown, System.Func<GameScene, GameObject> fromGame)
+	{
 		LobbyScene lobbyScene = GetLobbyScene();
 		if (lobbyScene != null)
 		{
-			return lobbyScene.GetPopUp_ItemSkillInfoUI();
+			return fromLobby(lobbyScene);
 		}
 		TownScene townScene = GetTownScene();
 		if (townScene != null)
 		{
-			return townScene.GetPopUp_ItemSkillInfoUI();
+			return fromTown(townScene);
 		}
 		GameScene gameScene = GetGameScene();
 		if (gameScene != null)
 		{
-			return gameScene.GetPopUp_ItemSkillInfoUI();
+			return fromGame(gameScene);
 		}
 		return null;
 	}
