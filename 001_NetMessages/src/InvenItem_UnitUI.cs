@@ -406,6 +406,20 @@ public class InvenItem_UnitUI : MonoBehaviour
 				bBusy = mix.IsPlayingAni();
 				break;
 			}
+			case Inven_InventoryUI.DisplayT.LIMIT_BREAK:
+			{
+				// The limit break screen takes one material part; a tap on it again is
+				// StrengthItem_UnitUI's (PopMaterialItem).
+				growthUI = lobbyScene.GetInven_ItemLimitBreakUI();
+				Inven_LimitBreakUI limitBreak = growthUI.GetComponent<Inven_LimitBreakUI>();
+				if (growthUI.activeSelf == false || limitBreak.IsMaterialItem(uid))
+				{
+					return false;
+				}
+				m_BaseItem.SetItemSelected(true);
+				limitBreak.InputMaterialItem(m_BaseItem);
+				return true;
+			}
 			default:
 				return false;
 		}

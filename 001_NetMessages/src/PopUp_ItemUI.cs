@@ -33,6 +33,7 @@ public class PopUp_ItemUI : MonoBehaviour
 	public GameObject			m_LvGrowthBtn;
 	public GameObject			m_MixBtn;
 	public GameObject			m_RuneBtn;
+	public GameObject			m_LimitBreakBtn;
 
 	public PopUp_SimpleItemUI	m_SimpleItemUI;
 
@@ -93,6 +94,7 @@ public class PopUp_ItemUI : MonoBehaviour
 		m_LvGrowthBtn = null;
 		m_MixBtn = null;
 		m_RuneBtn = null;
+		m_LimitBreakBtn = null;
 		m_SimpleItemUI = null;
 		m_BaseItem = null;
 		m_CompItem = null;
@@ -217,6 +219,7 @@ public class PopUp_ItemUI : MonoBehaviour
 		m_LvGrowthBtn.SetActive(bParts);
 		m_MixBtn.SetActive(bParts);
 		m_RuneBtn.SetActive(bParts);
+		m_LimitBreakBtn.SetActive(bParts && m_BaseItem.IsLimitBreakOK());
 	}
 
 	bool IsEquiped()
@@ -616,7 +619,7 @@ public class PopUp_ItemUI : MonoBehaviour
 	/// Opens one of the inventory's growth screens with this part as its main item, in place of the
 	/// character info, and sets the item list to pick its materials.
 	/// </summary>
-	void OpenGrowthUI(GameObject growthUI, Inven_InventoryUI.DisplayT dspT)
+	void OpenGrowthUI(GameObject growthUI, Inven_InventoryUI.DisplayT dspT, string setMainItem = "SetSelectMainItem")
 	{
 		if (growthUI == null || m_BaseItem == null)
 		{
@@ -633,7 +636,7 @@ public class PopUp_ItemUI : MonoBehaviour
 		}
 
 		growthUI.SetActive(true);
-		growthUI.SendMessage("SetSelectMainItem", item);
+		growthUI.SendMessage(setMainItem, item);
 
 		GameObject invenUI = UIHelper.GetInven_GeneralInvenUI();
 		if (invenUI != null)
@@ -667,6 +670,14 @@ public class PopUp_ItemUI : MonoBehaviour
 	public void PushMixBtn()
 	{
 		OpenGrowthUI(UIHelper.GetInven_MixUI(), Inven_InventoryUI.DisplayT.EVOLUTION);
+	}
+
+	/// <summary>
+	/// Limit break: another part of the same group spent to raise the part's item skill cap.
+	/// </summary>
+	public void PushLimitBreakBtn()
+	{
+		OpenGrowthUI(UIHelper.GetInven_LimitBreakUI(), Inven_InventoryUI.DisplayT.LIMIT_BREAK, "SetInfo");
 	}
 
 	public void PushRuneBtn()

@@ -34,9 +34,16 @@ namespace GameServer
 		public int Exp;
 		// A part's rank (quality) exp, the total on the PartsRankUpExpData curve.
 		public int RankExp;
+		// A part's item skill level (tItemData.skl; ItemSkillUpgradeInfoData's Level) and its
+		// limit breaks (tItemData.lb).
+		public int SkillLevel = 1;
+		public int LimitBreak;
 		public int Count = 1;
 		public bool Locked;
 		public bool Shown = true;
+		// A part's rune slots (RuneSlotT as index): -1 closed, 0 open and empty, else the id of
+		// the rune in it (tItemData.rs, _BaseItem's m_RuneEquip).
+		public int[] RuneSlots = { -1, -1, -1, -1, -1, -1, -1 };
 	}
 
 	/// <summary>
@@ -57,6 +64,8 @@ namespace GameServer
 		public int Id;
 		// The id the client created the account with (device id or platform master id).
 		public string Key = string.Empty;
+		// The platform id the account was moved to (RegisterJalvaZa): a sign-in with it finds the account.
+		public string TransferId = string.Empty;
 		public string Nickname = string.Empty;
 		public int ActiveJob = -1;
 		public int Gold;
@@ -152,7 +161,7 @@ namespace GameServer
 		{
 			if (string.IsNullOrEmpty(key))
 				return null;
-			return m_Accounts.Find(a => a.Key == key);
+			return m_Accounts.Find(a => a.Key == key || a.TransferId == key);
 		}
 
 		public Account FindByNickname(string nickname)

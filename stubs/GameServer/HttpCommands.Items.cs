@@ -74,6 +74,13 @@ namespace GameServer
 			m_Handlers[Command.StrengthPet] = WithAccount(StrengthPet);
 			m_Handlers[Command.RankUpItem] = WithAccount(RankUpItem);
 			m_Handlers[Command.MixItem] = WithAccount(MixItem);
+			m_Handlers[Command.SwapSubEquipItem] = WithAccount(SwapSubEquipItem);
+			m_Handlers[Command.ItemSkillLevelUp] = WithAccount(ItemSkillLevelUp);
+			m_Handlers[Command.LimitBreak] = WithAccount(LimitBreak);
+			m_Handlers[Command.OpenRuneSlot] = WithAccount(OpenRuneSlot);
+			m_Handlers[Command.EquipRuneItem] = WithAccount(EquipRuneItem);
+			m_Handlers[Command.UnEquipRuneItem] = WithAccount(UnEquipRuneItem);
+			m_Handlers[Command.RuneSynthsis] = WithAccount(RuneSynthsis);
 		}
 
 		// ---- item lists of the login chain: the account's items of each inventory group ---------

@@ -43,6 +43,8 @@ namespace GameServer
 		const int ResultNotPaid = 214;
 		// WaitFor_Coupon shows text 478 for 368.
 		const int ResultNoCoupon = 368;
+		// WaitFor_RegisterJalvaZa: the platform id is another account's (text 5369).
+		const int ResultTransferIdTaken = 430;
 
 		delegate HttpReply Handler(JsonData request);
 
@@ -65,6 +67,7 @@ namespace GameServer
 				{ Command.AuthJalvaZa, r => Auth(r, typeof(AuthJalvaZaAns)) },
 				{ Command.AuthZalmeVia, r => Auth(r, typeof(ZalmeViaAuthAns)) },
 				{ Command.AuthPlayPark, r => Auth(r, typeof(AuthPlayParkAns)) },
+				{ Command.RegisterJalvaZa, RegisterJalvaZa },
 				{ Command.CreateAccount, CreateAccount },
 				{ Command.CreateNickName, CreateNickName },
 				{ Command.CountCharacter, WithAccount(CountCharacter) },
@@ -164,6 +167,31 @@ namespace GameServer
 				HttpAnswers.SetMember(ans, "acctid", account.Id);
 				HttpAnswers.SetText(ans, "nicknm", account.Nickname);
 			}
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The options' ID transfer: the account made with masterid (this device's guest id) is also
+		/// found by the platform id transferid from now on, so a sign-in with it on another device
+		/// (AuthJalvaZa) gets this account. 430: that platform id already has another account.
+		/// </summary>
+		HttpReply RegisterJalvaZa(JsonData request)
+		{
+			RegisterJalvaZaReq req = Read<RegisterJalvaZaReq>(request);
+			Account account = Store.FindByKey(req.masterid);
+			if (account == null)
+				return HttpReply.Error(StatusNoAccount);
+
+			RegisterJalvaZaAns ans = HttpAnswers.Blank<RegisterJalvaZaAns>();
+			ans.masterid = req.masterid;
+			Account holder = Store.FindByKey(req.transferid);
+			if (string.IsNullOrEmpty(req.transferid) || (holder != null && holder != account))
+			{
+				ans.result = ResultTransferIdTaken;
+				return HttpReply.Ok(ans);
+			}
+			account.TransferId = req.transferid;
+			ans.result = (int)FenroNia.HttpErrorCode.SUCCEEDED;
 			return HttpReply.Ok(ans);
 		}
 
@@ -395,8 +423,12 @@ namespace GameServer
 			data.rx = item.RankExp;
 			data.lvl = item.Level;
 			data.exp = item.Exp;
+			data.skc = ItemSkillOf(item);
+			data.skl = item.SkillLevel;
+			data.lb = item.LimitBreak;
 			data.sc = item.Count;
 			data.lf = item.Locked ? 1 : 0;
+			data.rs = item.RuneSlots;
 			return data;
 		}
 

@@ -431,6 +431,14 @@ public static class HostScenes
 			"m_LobbyMap = _LobbyScene/LobbyMap",
 			"m_RefChapterCamObjs = _LobbyScene/CamRefs/Chapter_1, _LobbyScene/CamRefs/Chapter_2, _LobbyScene/CamRefs/Chapter_3, _LobbyScene/CamRefs/Chapter_4, _LobbyScene/CamRefs/Chapter_5",
 			"m_PetDummys = _LobbyScene/LobbyMap/PetDummy_0, _LobbyScene/LobbyMap/PetDummy_1, _LobbyScene/LobbyMap/PetDummy_2, _LobbyScene/LobbyMap/PetDummy_3, _LobbyScene/LobbyMap/PetDummy_4, _LobbyScene/LobbyMap/PetDummy_5" },
+		// Each chapter's camera framing (SetChapterCamRef: the camera takes its place and turn, and the
+		// field of view from its x scale): above the middle of the chapter's stage nodes on the world map
+		// (PF_StageMap: chapter N's nodes lie along x from (N-1)*100 to (N-1)*100+80), looking down.
+		new[] { "03_LobbyScene", "_LobbyScene/CamRefs/Chapter_1", "", "localPosition = (40 60 2.5)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
+		new[] { "03_LobbyScene", "_LobbyScene/CamRefs/Chapter_2", "", "localPosition = (140 60 2.5)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
+		new[] { "03_LobbyScene", "_LobbyScene/CamRefs/Chapter_3", "", "localPosition = (240 60 2.5)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
+		new[] { "03_LobbyScene", "_LobbyScene/CamRefs/Chapter_4", "", "localPosition = (340 60 2.5)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
+		new[] { "03_LobbyScene", "_LobbyScene/CamRefs/Chapter_5", "", "localPosition = (440 60 2.5)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
 		// The town: the inventory panel (TownScene.Start hides it; GetInven_GeneralInvenUI loads the item
 		// list under its center anchor).
 		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
@@ -438,6 +446,11 @@ public static class HostScenes
 		// The camera that follows the player's hero (PlayHelper.SetCameraChaseTarget; TownScene.OnEnterMyHero
 		// stops its animations).
 		new[] { "08_TownScene", "MainCamObj: GameCamera", "" },
+		// The training tower's camera framing (TownScene.SetTraningTopMapCamRef: place, turn, field of view
+		// from the x scale; a floor's move keeps x and y): above the tower (PF_TrainingTower, placed at x -300
+		// by GetTraningTower) looking down on the stage nodes of the floor shown.
+		new[] { "08_TownScene", "_TownScene/TrainingTowerCamRef", "m_RefTrainingTowerCamObj",
+			"localPosition = (-300 20 0)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
 		// The map design scene: the job its hero plays offline (MapDesignScene.m_JobType, set in the
 		// scene) and the battle camera that follows the hero.
 		new[] { "MapDesignScene", "_MapDesignScene", "", "m_JobType = AC" },

@@ -5,6 +5,10 @@
 //   object PATH       wait until the object PATH (name or "A/B/C") is active
 //   click PATH        wait until the object PATH (name or "A/B/C") is active, then click it: what the
 //                     UI camera sends a clicked button (EngineHost.Click)
+//   tap PATH          wait until the object PATH is active and in front of the world camera
+//                     (Camera.main), then touch the screen where its position shows and let go there a
+//                     frame later (EngineHost.MouseDown, MouseUp): a tap on a thing of the 3D world,
+//                     such as a stage node, which the game picks with a ray from that screen point
 //   type PATH TEXT    wait until the object PATH is active, then put TEXT (may be empty) into its UIInput
 //   stick X Y         hold the on-screen joystick "stick" at X, Y (-1 to 1; "stick 0 0" lets it go), as
 //                     the thumb would; it stays there through the next steps
@@ -25,6 +29,8 @@ public static class InputSteps
 	// it has run one.
 	static string s_Scene;
 	static int s_SceneFrames;
+	// The screen point of a tap whose finger is down (released by the step's next try).
+	static Vector3? s_TapPoint;
 
 	public static bool QuitStep { get; private set; }
 
@@ -67,7 +73,7 @@ public static class InputSteps
 			string step = s_Steps.Dequeue();
 			Console.WriteLine("[Player] step " + step);
 			s_WaitEnd = -1;
-			if (step.StartsWith("click ") || step.StartsWith("type ") || step.StartsWith("stick "))
+			if (step.StartsWith("click ") || step.StartsWith("tap ") || step.StartsWith("type ") || step.StartsWith("stick "))
 				break;
 		}
 	}
@@ -89,6 +95,8 @@ public static class InputSteps
 			return EngineHost.Find(rest) != null;
 		case "click":
 			return EngineHost.Click(rest);
+		case "tap":
+			return Tap(rest);
 		case "type":
 			return Type(rest);
 		case "stick":
@@ -134,6 +142,28 @@ public static class InputSteps
 			return true;
 		}
 		button.HoldTime += Time.deltaTime;
+		return false;
+	}
+
+	// "PATH": the first try puts the finger down on the object's screen point, the next (a frame later)
+	// lifts it there and ends the step.
+	static bool Tap(string path)
+	{
+		if (s_TapPoint.HasValue)
+		{
+			EngineHost.MouseUp(s_TapPoint.Value);
+			s_TapPoint = null;
+			return true;
+		}
+		GameObject go = EngineHost.Find(path);
+		Camera camera = Camera.main;
+		if (go == null || camera == null)
+			return false;
+		Vector3 point = camera.WorldToScreenPoint(go.transform.position);
+		if (point.z <= 0f || point.x < 0f || point.y < 0f || point.x > Screen.width || point.y > Screen.height)
+			return false;
+		s_TapPoint = point;
+		EngineHost.MouseDown(point);
 		return false;
 	}
 

@@ -484,6 +484,7 @@ namespace UnityEngine
 				if (mb.m_Started && IsLive(mb))
 					Call(mb, "LateUpdate");
 			}
+			Input.EndFrame();
 			EndOfFrame();
 		}
 

@@ -16,6 +16,10 @@
 //   Find(nameOrPath)            GameObject.Find: an active scene object by name or "A/B/C" path.
 //   Click(nameOrPath)           what the UI camera does on a click: SendMessage("OnClick") to the object;
 //                               false when no active object has that name or path.
+//   MouseDown(point), MouseUp(point)  the left button (a finger) goes down / up at that screen point:
+//                               Input.GetMouseButtonDown(0) / GetMouseButtonUp(0) hold through the next
+//                               frame and Input.mousePosition is the point; a tap on a thing in the world
+//                               is a down then an up at its Camera.main.WorldToScreenPoint, a frame apart.
 //   SetField(c, field, text, objectAt)  sets a serialized field of a component from its text, as a
 //                               scene or prefab file holds it: an Object field takes the object at the
 //                               path `text` (objectAt finds it; a component field takes that object's
@@ -24,7 +28,8 @@
 //                               of them "path, path, ...", other
 //                               fields (or an engine component's settable property, or the object's:
 //                               layer, tag) the text read as their type ("1, 2" for an array, "(x y z)"
-//                               for a Vector3). False when the component has no such field.
+//                               for a Vector3; the layer a number or a layer name). False when the
+//                               component has no such field.
 //   Quit()                      OnApplicationQuit to every script, PlayerPrefs written.
 //   QuitRequested               set when the game calls Application.Quit.
 //   PlayerPrefsFolder           folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs).
@@ -120,6 +125,16 @@ namespace UnityEngine
 			return true;
 		}
 
+		public static void MouseDown(Vector3 screenPoint)
+		{
+			Input.SetMouse(screenPoint, true);
+		}
+
+		public static void MouseUp(Vector3 screenPoint)
+		{
+			Input.SetMouse(screenPoint, false);
+		}
+
 		public static bool SetField(Component component, string field, string text, Func<string, GameObject> objectAt)
 		{
 			FieldInfo f = null;
@@ -189,6 +204,8 @@ namespace UnityEngine
 					array.SetValue(Read(items[i].Trim(), type.GetElementType()), i);
 				value = array;
 			}
+			else if (owner is GameObject && field == "layer" && !int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int layerNumber))
+				value = LayerMask.NameToLayer(text);
 			else
 				value = Read(text, type);
 			if (f != null)

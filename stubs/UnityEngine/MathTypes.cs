@@ -150,11 +150,16 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		// The built-in layers; the project's own layer names get numbers 8..31 in the order first asked.
+		// The built-in layers and the project's layers its code and prefabs use by number (EnumDefine.Layer:
+		// 9 the heroes, "HeroBody" to TownHeroCtrl's ray; 10 the monsters, "MonBody"; 14 the dead or
+		// annoying player; 16 FloorTypeMonSpawnSkill's ray). The project's other layer names get the
+		// free numbers from 8 up in the order first asked.
 		static readonly Dictionary<string, int> s_Layers = new Dictionary<string, int>
 		{
 			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+			{ "HeroBody", 9 }, { "MonBody", 10 },
 		};
+		static readonly int[] s_NumberedLayers = { 9, 10, 14, 16 };
 		static int s_NextLayer = 8;
 
 		public static int NameToLayer(string layerName)
@@ -164,6 +169,8 @@ namespace UnityEngine
 				return -1;
 			if (s_Layers.TryGetValue(layerName, out layer))
 				return layer;
+			while (Array.IndexOf(s_NumberedLayers, s_NextLayer) >= 0)
+				s_NextLayer++;
 			if (s_NextLayer > 31)
 				return -1;
 			layer = s_NextLayer++;

@@ -4,7 +4,9 @@
 // one of them a trigger and one with a rigid body (on it or a parent), that start to overlap get
 // OnTriggerEnter(other), and OnTriggerExit(other) when they part; each message goes to the collider's
 // object and to its rigid body's object. Shapes are spheres, capsules along their Y axis and boxes;
-// nothing pushes anything apart, and a ray hits nothing.
+// nothing pushes anything apart. A ray cast hits the enabled colliders of active objects on the
+// layers of its mask (triggers too, as Unity's default), nearest first; a collider the ray starts
+// inside is not hit.
 using System;
 using System.Collections.Generic;
 
@@ -327,22 +329,143 @@ namespace UnityEngine
 			return ((p0 + d1 * s) - (q0 + d2 * t)).magnitude;
 		}
 
+		// Every layer but "Ignore Raycast" (2), Unity's Physics.DefaultRaycastLayers.
+		const int DefaultRaycastLayers = ~(1 << 2);
+
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			return Raycast(ray.m_Origin, ray.m_Direction, out hitInfo, distance, DefaultRaycastLayers);
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			return Raycast(ray.m_Origin, ray.m_Direction, out hitInfo, distance, layerMask);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			Vector3 dir = direction.Normalized;
+			if (dir == Vector3.zero)
+				return false;
+			bool hit = false;
+			float nearest = distance;
+			foreach (GameObject go in Engine.AllSceneObjects())
+			{
+				if (!go.Live || (layerMask & (1 << go.layer)) == 0)
+					continue;
+				foreach (Component c in go.m_Components)
+				{
+					Collider collider = c as Collider;
+					if (collider == null || c.m_Destroyed || !collider.enabled)
+						continue;
+					float t;
+					if (!RayHits(collider, origin, dir, out t) || t > nearest)
+						continue;
+					nearest = t;
+					hit = true;
+					hitInfo.collider = collider;
+					hitInfo.distance = t;
+					hitInfo.point = origin + dir * t;
+				}
+			}
+			return hit;
+		}
+
+		// Distance along the ray (direction of length 1) to where it enters the collider.
+		static bool RayHits(Collider c, Vector3 origin, Vector3 dir, out float t)
+		{
+			Vector3 p0, p1;
+			float radius;
+			if (Segment(c, out p0, out p1, out radius))
+			{
+				t = 0f;
+				if ((NearestOnSegment(p0, p1, origin) - origin).magnitude <= radius)
+					return false;
+				bool hit = false;
+				float nearest = float.MaxValue;
+				float s;
+				// The two end spheres, and the side of the tube between them.
+				if (RaySphere(p0, radius, origin, dir, out s) && s < nearest) { nearest = s; hit = true; }
+				if (RaySphere(p1, radius, origin, dir, out s) && s < nearest) { nearest = s; hit = true; }
+				if (RayTube(p0, p1, radius, origin, dir, out s) && s < nearest) { nearest = s; hit = true; }
+				t = nearest;
+				return hit;
+			}
+			return RayBox((BoxCollider)c, origin, dir, out t);
+		}
+
+		static bool RaySphere(Vector3 center, float radius, Vector3 origin, Vector3 dir, out float t)
+		{
+			Vector3 m = origin - center;
+			float b = Vector3.Dot(m, dir);
+			float c = Vector3.Dot(m, m) - radius * radius;
+			float disc = b * b - c;
+			t = -b - (float)Math.Sqrt(Math.Max(0f, disc));
+			return disc >= 0f && t >= 0f;
+		}
+
+		// The side of the cylinder round the segment p0-p1 (ends open).
+		static bool RayTube(Vector3 p0, Vector3 p1, float radius, Vector3 origin, Vector3 dir, out float t)
+		{
+			t = 0f;
+			Vector3 axis = p1 - p0;
+			float length = axis.magnitude;
+			if (length <= 1e-6f)
+				return false;
+			axis = axis * (1f / length);
+			Vector3 m = origin - p0;
+			Vector3 d = dir - axis * Vector3.Dot(dir, axis);
+			Vector3 o = m - axis * Vector3.Dot(m, axis);
+			float a = Vector3.Dot(d, d);
+			if (a <= 1e-9f)
+				return false;
+			float b = Vector3.Dot(o, d);
+			float c = Vector3.Dot(o, o) - radius * radius;
+			float disc = b * b - a * c;
+			if (disc < 0f)
+				return false;
+			t = (-b - (float)Math.Sqrt(disc)) / a;
+			if (t < 0f)
+				return false;
+			float along = Vector3.Dot(origin + dir * t - p0, axis);
+			return along >= 0f && along <= length;
+		}
+
+		// The box in its own space (slabs).
+		static bool RayBox(BoxCollider box, Vector3 origin, Vector3 dir, out float t)
+		{
+			Transform tr = box.transform;
+			Quaternion inverse = Quaternion.Inverse(tr.rotation);
+			Vector3 o = inverse * (origin - World(tr, box.center));
+			Vector3 d = inverse * dir;
+			Vector3 s = tr.LossyScale;
+			float[] half = { Math.Abs(box.size.x * s.x) * 0.5f, Math.Abs(box.size.y * s.y) * 0.5f, Math.Abs(box.size.z * s.z) * 0.5f };
+			float[] from = { o.x, o.y, o.z };
+			float[] way = { d.x, d.y, d.z };
+			float enter = float.MinValue;
+			float exit = float.MaxValue;
+			bool inside = true;
+			for (int i = 0; i < 3; ++i)
+			{
+				if (Math.Abs(from[i]) > half[i])
+					inside = false;
+				if (Math.Abs(way[i]) < 1e-9f)
+				{
+					if (Math.Abs(from[i]) > half[i])
+					{
+						t = 0f;
+						return false;
+					}
+					continue;
+				}
+				float t0 = (-half[i] - from[i]) / way[i];
+				float t1 = (half[i] - from[i]) / way[i];
+				enter = Math.Max(enter, Math.Min(t0, t1));
+				exit = Math.Min(exit, Math.Max(t0, t1));
+			}
+			t = enter;
+			return !inside && enter <= exit && enter >= 0f;
 		}
 	}
 }
