@@ -50,6 +50,20 @@ public class Job07StageBattleTests
 		lobby.GetSelectStageUI().GetComponent<SelectStageExUI>().NodeTouchForce(stageId);
 	}
 
+	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
+	// shows it and up there a frame later, as the host's "tap" input step does.
+	internal static void TapInWorld(GameObject target)
+	{
+		Assert.NotNull(target);
+		Assert.True(Game.RunUntil(() => target.activeInHierarchy, 5f), target.name + " is not shown");
+		Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
+		Assert.True(point.z > 0f && point.x >= 0f && point.y >= 0f && point.x <= Screen.width && point.y <= Screen.height, target.name + " is not on the screen");
+		EngineHost.MouseDown(point);
+		EngineHost.RunFrame(1f / 30f);
+		EngineHost.MouseUp(point);
+		EngineHost.RunFrame(1f / 30f);
+	}
+
 	// GameStart (600) loads 04_GameScene with the hero and the stage's zone; the hero on auto play
 	// kills the monsters its enter trigger spawned, the clear check and the closing cinema end the
 	// stage, GameEnd (601) records the clear on the server and the result screen shows.

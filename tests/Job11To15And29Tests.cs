@@ -161,15 +161,22 @@ public class Job11To15And29Tests
 		Assert.True(popup.GetComponent<Popup_TrainingTowerStageInfoUI>().m_SinglePlayBtn.isEnabled);
 	}
 
-	// A tap on a stage node (0-9) of the first floor: what TrainingTowerManager.CheckStageNodeTouch
-	// does once its ray hits the node (the engine stand-in has no pointer, so no ray hits): the
-	// node's stage popup, ShowStageInfo(node + floor * 10 + 1). Returns the popup.
+	// The player's tap on a stage node (0-9) of the first floor (a stage popup still open is closed
+	// with its back button first, as nodes take taps only under the stage select screen):
+	// TrainingTowerManager.CheckStageNodeTouch's ray picks the node and opens its stage popup,
+	// ShowStageInfo(node + floor * 10 + 1). Returns the popup.
 	static GameObject TapStageNode(TownScene town, int node)
 	{
 		TrainingTowerManager tower = town.GetTraningTower().GetComponent<TrainingTowerManager>();
-		typeof(TrainingTowerManager).GetMethod("ShowStageInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tower, new object[] { node + 1 });
-		Assert.True(town.GetTrainingTowerStageInfoUI().activeSelf);
-		return town.GetTrainingTowerStageInfoUI();
+		GameObject popup = town.GetTrainingTowerStageInfoUI();
+		if (popup.activeSelf)
+		{
+			Tap(popup.transform.Find("Btn_Back").gameObject);
+			Game.RunUntil(() => false, 0.1f);
+		}
+		Job07StageBattleTests.TapInWorld(tower.m_ObjStageNodePos[node]);
+		Assert.True(popup.activeSelf);
+		return popup;
 	}
 
 	// The town (from the lobby's town button, or the town the battle went back to) and its tower.

@@ -335,4 +335,97 @@ public class Job24To28Tests
 			Assert.Single(account.Items);
 		}
 	}
+
+	// Job 25: a part's limit break: the item pop-up's limit break button opens the screen on the
+	// part, a tap on the other part of its group in the list makes it the material, and the button
+	// asks and sends LimitBreak; the reply (ItemLimitBreakPriceData: 100 gold at no break yet)
+	// raises the part's break count and takes the material.
+	[Fact]
+	public void PartLimitBrokenByAnotherOfItsGroup()
+	{
+		Account account = Game.LogInToLobby();
+		GiveItem(account, 1011);
+		GiveItem(account, 1011);
+
+		Game.Lobby().PushInventoryBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_LimitBreak"));
+		Game.RunUntil(() => false, 0.1f);
+		const string LimitBreakUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_LimitBreakUI";
+		Inven_LimitBreakUI limitBreak = EngineHost.Find(LimitBreakUI).GetComponent<Inven_LimitBreakUI>();
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		_BaseItem material = limitBreak.GetMaterialItem();
+		Assert.NotNull(material);
+		_BaseItem part = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Find(i => i != material);
+		Assert.True(EngineHost.Click(LimitBreakUI + "/Btn_LimitBreak"));
+		ConfirmPopup();
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count == 1, 5f));
+		Assert.Equal(1, part.GetLimitBreakCnt());
+		Assert.Equal(900, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Item broken = account.FindItem(part.GetUid());
+			Assert.Equal(1, broken.LimitBreak);
+			Assert.Equal(900, account.Gold);
+			Assert.Single(account.Items);
+		}
+	}
+
+	// Job 25: a rune put into a part and lifted out again: the item pop-up's rune button opens the
+	// part's rune screen, whose first (closed) slot opens for gold (OpenRuneSlot, RuneSlotOpenData 1:
+	// 100 gold and one magic powder); the rune list's rune (ItemData 3001, of the first slot) opens
+	// the rune pop-up, whose equip button puts it in (EquipRuneItem); the slot then opens the rune's
+	// pop-up, whose lift button lifts it for gold (UnEquipRuneItem, RuneLiftData 1: 100 gold).
+	[Fact]
+	public void RunePutIntoAnOpenedSlotOfAPartAndLiftedAgain()
+	{
+		Account account = Game.LogInToLobby();
+		GiveItem(account, 1011);
+		GiveItem(account, 8001);
+		GiveItem(account, 3001);
+		_BaseItem part = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts)[0];
+		_BaseItem rune = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Rune)[0];
+
+		Game.Lobby().PushInventoryBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Rune"));
+		Game.RunUntil(() => false, 0.1f);
+		const string RuneInfoUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_RuneInfoUI";
+		Assert.True(EngineHost.Click(RuneInfoUI + "/Slots/Slot_01"));
+		Assert.True(EngineHost.Click(RuneInfoUI + "/Popup_SlotOpenUI/Btn_Gold"));
+		Assert.True(Game.RunUntil(() => part.GetStateRuneSlot(EnumDefine.RuneSlotT.Rune1) == EnumDefine.RuneSlotStateT.Open));
+		// The slot's lock is hidden (Find finds active objects only).
+		Assert.Null(EngineHost.Find(RuneInfoUI + "/Slots/Slot_01/Lock"));
+		Assert.Equal(900, PlayerDataManager.GetGold());
+		Assert.Empty(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance));
+
+		// The list shows the runes now.
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemRuneUI/Buttons/Btn_Equip"));
+		Assert.True(Game.RunUntil(() => part.GetRuneUid(EnumDefine.RuneSlotT.Rune1) == rune.GetUid()));
+		lock (Program.Sync)
+		{
+			Assert.Equal(rune.GetUid(), account.FindItem(part.GetUid()).RuneSlots[0]);
+		}
+
+		Assert.True(EngineHost.Click(RuneInfoUI + "/Slots/Slot_01"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemRuneUI/Buttons/Btn_Lift"));
+		Assert.True(EngineHost.Click(RuneInfoUI + "/Popup_SlotEmptyUI/Btn_Gold"));
+		Assert.True(Game.RunUntil(() => part.GetStateRuneSlot(EnumDefine.RuneSlotT.Rune1) == EnumDefine.RuneSlotStateT.Open));
+		Assert.False(ItemHelper.IsEquipedRune(rune));
+		Assert.Equal(800, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Assert.Equal(0, account.FindItem(part.GetUid()).RuneSlots[0]);
+			Assert.Equal(800, account.Gold);
+			Assert.DoesNotContain(account.Items, i => i.Code == 8001);
+		}
+	}
 }

@@ -320,10 +320,11 @@ public static class EffDefine
 
 	public static string[] m_LobbySceneEffSrcPaths = m_EffSrcPaths;
 
+	// 28: the rune synthesis plays it on its three runes at once (Inven_SynthesisRuneUI.Result_Start).
 	public static int[] m_LobbySceneEffPoolSizes = {
 		2, 5, 2, 2, 2, 2, 2, 2, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
-		2, 5, 2, 2, 2, 2, 2, 2, 2, 2,
+		2, 5, 2, 2, 2, 2, 2, 2, 3, 2,
 		2, 2, 2, 2, 2, 2, 5, 5, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,

@@ -1096,11 +1096,15 @@ public static class EnumDefine
 		RuneMax,
 	}
 
+	/// <summary>
+	/// A rune slot's state: _BaseItem.GetStateRuneSlot calls an open slot with no rune Empty, the
+	/// rune screen (Inven_RuneInfoUI) Open; one state.
+	/// </summary>
 	public enum RuneSlotStateT
 	{
 		Close,
 		Open,
-		Empty,
+		Empty = Open,
 		EquipedRun,
 	}
 

@@ -297,11 +297,50 @@ public class InvenItem_UnitUI : MonoBehaviour
 				GameObject synthesisObj = lobbyObj.GetComponent<LobbyScene>().GetInven_SynthesisRuneUI();
 				if (synthesisObj != null && synthesisObj.activeSelf)
 				{
+					// A rune already put in comes out again (PopRune keeps the main one); another
+					// goes into the next empty place of the three.
+					Inven_SynthesisRuneUI synthesis = synthesisObj.GetComponent<Inven_SynthesisRuneUI>();
 					SndManager.PlaySnd(33);
-					synthesisObj.GetComponent<Inven_SynthesisRuneUI>().InputRune(m_BaseItem);
+					if (synthesis.ThisRunePos(m_BaseItem) >= 0)
+					{
+						synthesis.PopRune(m_BaseItem);
+					}
+					else if (synthesis.GetRuneStackCount() < 3)
+					{
+						synthesis.InputRune(m_BaseItem);
+					}
+					bool bIn = synthesis.ThisRunePos(m_BaseItem) >= 0;
+					m_BaseItem.SetItemSelected(bIn);
+					SetSelectedActive(bIn);
 					return;
 				}
 			}
+		}
+
+		// A rune opens the rune pop-up (ExTutorialTrig_013 taps the list's first rune for it): with the
+		// rune screen open, a rune in no part can go into its part; one in no part can be sold.
+		if (m_BaseItem.GetItemType() == EnumDefine.ItemT.Rune || m_BaseItem.GetItemType() == EnumDefine.ItemT.RuneEx)
+		{
+			GameObject runePopUpObj = UIHelper.GetPopUpItemRuneUI();
+			if (runePopUpObj != null)
+			{
+				SndManager.PlaySnd(33);
+				runePopUpObj.SetActive(true);
+				PopUp_ItemRuneUI runePopUp = runePopUpObj.GetComponent<PopUp_ItemRuneUI>();
+				runePopUp.SetInfo(m_BaseItem, null, PopUp_ItemRuneUI.ViewT.Basic);
+				bool bEquiped = ItemHelper.IsEquipedRune(m_BaseItem);
+				GameObject runeInfoUI = GameObject.Find("PF_Inven_RuneInfoUI");
+				if (bEquiped == false && runeInfoUI != null && runeInfoUI.activeSelf)
+				{
+					runePopUp.ShowEquipBtn();
+				}
+				if (bEquiped == false)
+				{
+					runePopUp.ShowSellBtn();
+				}
+				runePopUp.ShowLockBtn();
+			}
+			return;
 		}
 
 		if (AddToGrowthUI())

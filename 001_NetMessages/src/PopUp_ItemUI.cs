@@ -698,6 +698,8 @@ public class PopUp_ItemUI : MonoBehaviour
 		}
 
 		runeInfoUI.SetActive(true);
+		// The player's own part: its runes are looked up in the inventory, and slots can be opened.
+		runeInfoUI.GetComponent<Inven_RuneInfoUI>().SetInfoT(Inven_RuneInfoUI.InfoT.MyInfo);
 		runeInfoUI.GetComponent<Inven_RuneInfoUI>().SetItem(item);
 
 		GameObject invenUI = UIHelper.GetInven_GeneralInvenUI();

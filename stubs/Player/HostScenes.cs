@@ -572,6 +572,10 @@ public static class HostScenes
 			if (!setting.Key.Exists(c => EngineHost.SetField(c, field, text, p => Make(p))))
 				Console.WriteLine("[Player] " + scene + ": no field " + field + " to set");
 		}
+		// The lobby's UI root sits under the scene's root object (the options' login choice opens
+		// under "_SceneRoot/UI Root/Camera", OptionUI.GetLoginSelectUI).
+		if (scene == "03_LobbyScene")
+			EngineHost.Find("/UI Root").transform.parent = new GameObject("_SceneRoot").transform;
 	}
 
 	// The object at "A/B/C" (made with its parents when missing), with the named components added.

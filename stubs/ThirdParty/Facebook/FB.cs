@@ -1,12 +1,14 @@
 // Stands in for the Facebook SDK's FB class (global namespace, as the game uses it unqualified).
-// There is no sign-in dialog here: the device's Facebook session is the user id the host sets in
-// UserId (empty: nobody is logged in).
+// Facebook sign-in is not available here: nobody is ever logged in and there is no user id.
 public static class FB
 {
 	public static bool IsLoggedIn
 	{
-		get { return !string.IsNullOrEmpty(UserId); }
+		get { return false; }
 	}
 
-	public static string UserId { get; set; } = string.Empty;
+	public static string UserId
+	{
+		get { return string.Empty; }
+	}
 }
