@@ -13,8 +13,8 @@ public class Job07StageBattleTests
 {
 	// A new account with a warrior that has cleared stage 1-1 before, so the stage's closing cinema
 	// (whose boss scene and dialogue play on the first clear only) ends the stage at once; in the
-	// lobby, the world map's stage 1-1 (its node as ExTutorialTrig_001 picks it) and the stage info's
-	// single play button open its wait room.
+	// lobby, the world map's stage 1-1 (its node tapped) and the stage info's single play button open
+	// its wait room.
 	internal static WaitRoom_SingleUI OpenWaitRoomOfClearedStage(EnumDefine.JobT job, int stageId)
 	{
 		return OpenWaitRoom(job, stageId, true);
@@ -29,25 +29,43 @@ public class Job07StageBattleTests
 		{
 			lock (Program.Sync)
 				Program.Store.FindById(acctid).GetStage((int)job, stageId).NormalRank = (int)EnumDefine.StageRankT.A;
-			HttpSendHelper.Instance.SendMsg_StageList();
-			Assert.True(Game.RunUntil(() => CommonHelper.IsClearStage(job, stageId)));
+			// The whole login list chain again (its stage list first): the chain left running would
+			// end in the lobby, where its mail list answer opens the mailbox over the map.
+			Game.LogInAgain(acctid);
+			Assert.True(CommonHelper.IsClearStage(job, stageId));
 		}
-		Game.LoadScene("03_LobbyScene");
-		Assert.True(Game.RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3));
+		Game.EnterLobby();
 
 		OpenStageInfo(stageId);
 		Assert.True(EngineHost.Click("PF_SelectStageExUI/StageInfo/Btn_SinglePlay"));
 		return GameObject.Find("PF_WaitRoom_SingleUI").GetComponent<WaitRoom_SingleUI>();
 	}
 
-	// The lobby's world map with the stage's info popup (its node picked as ExTutorialTrig_001 does).
+	// The lobby's world map with the stage's info popup: the player taps the stage's node of the
+	// chapter the map opens at (SelectStageExUI.CheckStageNodeTouch picks it). A new account's first
+	// lobby tutorial (ExTutorialTrig_001), which makes the map ignore taps, is skipped first as a
+	// player does: the skip button, then "skip every tutorial?": yes.
 	internal static void OpenStageInfo(int stageId)
 	{
 		LobbyScene lobby = GameObject.Find("_LobbyScene").GetComponent<LobbyScene>();
+		if (ExTutorialManager.IsActiveTutorial())
+		{
+			GameObject skip = UIManager.m_CinemaSkipBtn;
+			Assert.True(Game.RunUntil(() => skip.activeSelf && ExTutorialManager.IsShowTutorial()));
+			skip.SendMessage("OnClick");
+			GameObject ask = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX2);
+			Assert.True(Game.RunUntil(() => ask.activeSelf));
+			ask.transform.Find("Btn_Left").gameObject.SendMessage("OnClick");
+			Assert.True(Game.RunUntil(() => !ExTutorialManager.IsActiveTutorial() && !ExTutorialManager.IsShowTutorial()));
+			// The flag is the device's: the next accounts of this run start their tutorials again.
+			SPlayerPrefs.SetInt("TutorialAllSkip", 0);
+		}
 		lobby.PushGoDungeonBtn();
 		// The camera's move to the chapter (SelectStageExUI.OnFinishedChapterCam) over.
 		Game.RunUntil(() => false, 1f);
-		lobby.GetSelectStageUI().GetComponent<SelectStageExUI>().NodeTouchForce(stageId);
+		SelectStageExUI select = lobby.GetSelectStageUI().GetComponent<SelectStageExUI>();
+		TapInWorld(GameObject.Find("PF_StageMap/ChapterRoot/Ch_" + select.GetCurChapter() + "/Stage_" + stageId));
+		Assert.True(select.m_StageInfoPopup.activeSelf, "the stage info did not open");
 	}
 
 	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
@@ -97,10 +115,11 @@ public class Job07StageBattleTests
 	{
 		OpenWaitRoom(EnumDefine.JobT.WR, 1, false);
 		UIManager.SetAutoPlayEnable(true);
-		// The first stage's tutorial (ExTutorialManager) is still on: no friend list, the start
-		// button goes straight to GameStart.
-		Assert.True(ExTutorialManager.IsShowTutorial());
+		// The first lobby tutorial was skipped on the way (OpenStageInfo): the friend list shows,
+		// started with no friend taken.
+		Assert.False(ExTutorialManager.IsShowTutorial());
 		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
 
 		Assert.True(Game.RunUntil(() => StoryModeManager.IsActive(), 60f));

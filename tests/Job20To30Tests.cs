@@ -131,6 +131,44 @@ public class Job20To30Tests
 		}
 	}
 
+	// Job 23: achievements are done when the server finds a hero at their goal level. The mission
+	// screen's growth tab row and the notice board's step reward popup (AchieveStepEventUI) each ask
+	// for their one reward (MissionReward): it goes to the mailbox and the track moves to its next level.
+	[Fact]
+	public void AchievementRewardsGoToTheMailboxAndTheTracksMoveOn()
+	{
+		int acctid = Game.LogIn();
+		Account account;
+		lock (Program.Sync)
+		{
+			account = Program.Store.FindById(acctid);
+			account.Characters[0].Level = 5;
+		}
+		Game.LogInAgain(acctid);
+		LobbyScene lobby = Game.EnterLobby();
+		lobby.PushMissionBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MissionUI/Scroll/Grid/Item") != null));
+		EngineHost.Click("UI Root/Camera/PF_MissionUI/Tab_Continue");
+		GameObject row = Assert.Single(ActiveRows(Child("PF_MissionUI", "Scroll/Grid")));
+		Assert.Equal(4, row.GetComponent<Mission_UnitUI>().GetMissionID());
+		EngineHost.Click("UI Root/Camera/PF_MissionUI/Scroll/Grid/Item/Btn_Reward");
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetMissionInfo(4).missionLv == 2));
+		Assert.False(Child("PF_MissionUI", "Tab_Continue/New").activeSelf);
+		EngineHost.Click("UI Root/Camera/PF_MissionUI/Btn_Close");
+
+		lobby.PushNoticeBtn();
+		Assert.True(Child("PF_Popup_NoticeBoxUI", "Btn_AchieveStepEvent_01/New").activeSelf);
+		EngineHost.Click("UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01");
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_AchieveStepEventUI/Steps/Pos_1/PF_AchieveStepEvent_UnitUI/MissionComplete"));
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetMissionInfo(5).missionLv == 2));
+		Assert.True(Child("PF_AchieveStepEventUI", "Steps/Pos_1/PF_AchieveStepEvent_UnitUI/RewardComplete").activeSelf);
+		lock (Program.Sync)
+		{
+			Assert.Equal(10, Assert.Single(Program.Social.Mails(account), mail => mail.Type == (int)EnumDefine.MailT.RUBY).Value);
+			Assert.Equal(200, Assert.Single(Program.Social.Mails(account), mail => mail.Type == (int)EnumDefine.MailT.GOLD).Value);
+		}
+	}
+
 	// Job 21: the friend screen (LobbyScene.PushFriendBtn) finds a player by nickname and asks it to be friends (InviteFriend,
 	// then the chat server passes the request on); the other player's acceptance comes back over the
 	// chat server and lists it as a friend, to whom friend points go as mail.

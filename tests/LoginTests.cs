@@ -82,6 +82,23 @@ public class LoginTests
 		}
 	}
 
+	// Job 2: the title's notice button opens the shared news notice and hides itself; the notice's
+	// close button brings it back (TitleScene.NoticeClose).
+	[Fact]
+	public void TitleNoticeButtonOpensTheNewsNoticeAndItsCloseBringsTheButtonBack()
+	{
+		Game.StartServer();
+		Game.LoadScene("01_LogoScene");
+		Assert.True(Game.RunUntil(() => EngineHost.Click("UI Root/Camera/Btn_Notice"), 30f));
+		GameObject notice = EngineHost.Find("UI Root/Camera/PF_Popup_NoticeUI_Global");
+		Assert.NotNull(notice);
+		Assert.Null(EngineHost.Find("UI Root/Camera/Btn_Notice"));
+
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_Popup_NoticeUI_Global/Btn_Close"));
+		Assert.False(notice.activeSelf);
+		Assert.NotNull(EngineHost.Find("UI Root/Camera/Btn_Notice"));
+	}
+
 	// What closing the game does to what it keeps across scenes (the scenes' OnApplicationQuit,
 	// GameScene.cs:1786): the login flag is dropped and the chat socket closed.
 	static void CloseGame()

@@ -769,42 +769,42 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
     internal static object _150(object value, ProtoReader reader) { if (value != null) return Read((global::Packet.PvPTeamScore)value, reader); return Read(default(global::Packet.PvPTeamScore), reader); }
 
     /// <summary>
-    /// Field writers. A scalar is written even when it is zero, so that no message goes out with an
+    /// Field writers (PBSerializer2 uses them too). A scalar is written even when it is zero, so that no message goes out with an
     /// empty body (TcpNetworks.FlushQueue drops frames whose body is empty, and TcpNetworks.Send drops
     /// them when m_DebugNetMsg is on). A null string, list or message is left out. Lists are written
     /// one element per field, unpacked.
     /// </summary>
-    private static void WriteField(int field, uint value, ProtoWriter writer)
+    internal static void WriteField(int field, uint value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(value, writer);
     }
 
-    private static void WriteField(int field, int value, ProtoWriter writer)
+    internal static void WriteField(int field, int value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
         ProtoWriter.WriteInt32(value, writer);
     }
 
-    private static void WriteField(int field, long value, ProtoWriter writer)
+    internal static void WriteField(int field, long value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
         ProtoWriter.WriteInt64(value, writer);
     }
 
-    private static void WriteField(int field, float value, ProtoWriter writer)
+    internal static void WriteField(int field, float value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(field, WireType.Fixed32, writer);
         ProtoWriter.WriteSingle(value, writer);
     }
 
-    private static void WriteField(int field, bool value, ProtoWriter writer)
+    internal static void WriteField(int field, bool value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
         ProtoWriter.WriteBoolean(value, writer);
     }
 
-    private static void WriteField(int field, string value, ProtoWriter writer)
+    internal static void WriteField(int field, string value, ProtoWriter writer)
     {
         if (value == null)
         {
@@ -814,7 +814,7 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
         ProtoWriter.WriteString(value, writer);
     }
 
-    private static void WriteField(int field, List<uint> values, ProtoWriter writer)
+    internal static void WriteField(int field, List<uint> values, ProtoWriter writer)
     {
         if (values == null)
         {
@@ -826,7 +826,7 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
         }
     }
 
-    private static void WriteField(int field, List<int> values, ProtoWriter writer)
+    internal static void WriteField(int field, List<int> values, ProtoWriter writer)
     {
         if (values == null)
         {
@@ -841,7 +841,7 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
     /// <summary>
     /// Writes a nested message as a length-delimited field; write is the Write overload of its type.
     /// </summary>
-    private static void WriteMessage<T>(int field, T value, Action<T, ProtoWriter> write, ProtoWriter writer)
+    internal static void WriteMessage<T>(int field, T value, Action<T, ProtoWriter> write, ProtoWriter writer)
     {
         if (value == null)
         {
@@ -853,7 +853,7 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
         ProtoWriter.EndSubItem(token, writer);
     }
 
-    private static void WriteMessages<T>(int field, List<T> values, Action<T, ProtoWriter> write, ProtoWriter writer)
+    internal static void WriteMessages<T>(int field, List<T> values, Action<T, ProtoWriter> write, ProtoWriter writer)
     {
         if (values == null)
         {
@@ -868,7 +868,7 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
     /// <summary>
     /// Reads a nested message into value with read, the Read overload of its type.
     /// </summary>
-    private static T ReadMessage<T>(T value, Func<T, ProtoReader, T> read, ProtoReader reader)
+    internal static T ReadMessage<T>(T value, Func<T, ProtoReader, T> read, ProtoReader reader)
     {
         SubItemToken token = ProtoReader.StartSubItem(reader);
         value = read(value, reader);
@@ -879,7 +879,7 @@ public sealed partial class PBSerializer : global::ProtoBuf.Meta.TypeModel
     /// <summary>
     /// Appends one element of a repeated field, creating the list on the first one.
     /// </summary>
-    private static List<T> AddTo<T>(List<T> list, T item)
+    internal static List<T> AddTo<T>(List<T> list, T item)
     {
         if (list == null)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
+using static PBSerializer;
 
 /// <summary>
 /// The rest of the precompiled protobuf-net model for the RelayPacket messages: the three
@@ -266,127 +267,6 @@ public sealed partial class PBSerializer2 : global::ProtoBuf.Meta.TypeModel
 	internal static object _60(object value, ProtoReader reader) { if (value != null) return Read((global::RelayPacket.RepeatAttackMsgDataBc)value, reader); return Read(default(global::RelayPacket.RepeatAttackMsgDataBc), reader); }
 	internal static object _61(object value, ProtoReader reader) { if (value != null) return Read((global::RelayPacket.RotRepeatAttackMsgDataBc)value, reader); return Read(default(global::RelayPacket.RotRepeatAttackMsgDataBc), reader); }
 	internal static object _62(object value, ProtoReader reader) { if (value != null) return Read((global::RelayPacket.RushAttackMsgDataBc)value, reader); return Read(default(global::RelayPacket.RushAttackMsgDataBc), reader); }
-
-	/// <summary>
-	/// Field writers. A scalar is written even when it is zero, so that no message goes out with an
-	/// empty body (TcpNetworks.FlushQueue drops frames whose body is empty, and TcpNetworks.Send drops
-	/// them when m_DebugNetMsg is on). A null string, list or message is left out. Lists are written
-	/// one element per field, unpacked.
-	/// </summary>
-	private static void WriteField(int field, uint value, ProtoWriter writer)
-	{
-		ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
-		ProtoWriter.WriteUInt32(value, writer);
-	}
-
-	private static void WriteField(int field, int value, ProtoWriter writer)
-	{
-		ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
-		ProtoWriter.WriteInt32(value, writer);
-	}
-
-	private static void WriteField(int field, long value, ProtoWriter writer)
-	{
-		ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
-		ProtoWriter.WriteInt64(value, writer);
-	}
-
-	private static void WriteField(int field, float value, ProtoWriter writer)
-	{
-		ProtoWriter.WriteFieldHeader(field, WireType.Fixed32, writer);
-		ProtoWriter.WriteSingle(value, writer);
-	}
-
-	private static void WriteField(int field, bool value, ProtoWriter writer)
-	{
-		ProtoWriter.WriteFieldHeader(field, WireType.Variant, writer);
-		ProtoWriter.WriteBoolean(value, writer);
-	}
-
-	private static void WriteField(int field, string value, ProtoWriter writer)
-	{
-		if (value == null)
-		{
-			return;
-		}
-		ProtoWriter.WriteFieldHeader(field, WireType.String, writer);
-		ProtoWriter.WriteString(value, writer);
-	}
-
-	private static void WriteField(int field, List<uint> values, ProtoWriter writer)
-	{
-		if (values == null)
-		{
-			return;
-		}
-		for (int i = 0; i < values.Count; i++)
-		{
-			WriteField(field, values[i], writer);
-		}
-	}
-
-	private static void WriteField(int field, List<int> values, ProtoWriter writer)
-	{
-		if (values == null)
-		{
-			return;
-		}
-		for (int i = 0; i < values.Count; i++)
-		{
-			WriteField(field, values[i], writer);
-		}
-	}
-
-	/// <summary>
-	/// Writes a nested message as a length-delimited field; write is the Write overload of its type.
-	/// </summary>
-	private static void WriteMessage<T>(int field, T value, Action<T, ProtoWriter> write, ProtoWriter writer)
-	{
-		if (value == null)
-		{
-			return;
-		}
-		ProtoWriter.WriteFieldHeader(field, WireType.String, writer);
-		SubItemToken token = ProtoWriter.StartSubItem(value, writer);
-		write(value, writer);
-		ProtoWriter.EndSubItem(token, writer);
-	}
-
-	private static void WriteMessages<T>(int field, List<T> values, Action<T, ProtoWriter> write, ProtoWriter writer)
-	{
-		if (values == null)
-		{
-			return;
-		}
-		for (int i = 0; i < values.Count; i++)
-		{
-			WriteMessage(field, values[i], write, writer);
-		}
-	}
-
-	/// <summary>
-	/// Reads a nested message into value with read, the Read overload of its type.
-	/// </summary>
-	private static T ReadMessage<T>(T value, Func<T, ProtoReader, T> read, ProtoReader reader)
-	{
-		SubItemToken token = ProtoReader.StartSubItem(reader);
-		value = read(value, reader);
-		ProtoReader.EndSubItem(token, reader);
-		return value;
-	}
-
-	/// <summary>
-	/// Appends one element of a repeated field, creating the list on the first one.
-	/// </summary>
-	private static List<T> AddTo<T>(List<T> list, T item)
-	{
-		if (list == null)
-		{
-			list = new List<T>();
-		}
-		list.Add(item);
-		return list;
-	}
 
 	internal static void Write(global::RelayPacket.cVector3 obj, ProtoWriter writer)
 	{

@@ -41,7 +41,12 @@ public static class HostScenes
 	static readonly string[][] s_Extras =
 	{
 		new[] { "02_TitleScene", "TitleSceneMain/_TitleScene: TitleScene", "m_TitleScene",
-			"m_PushStartRectObj = UI Root/Camera/PushStartRect", "m_NickNameUI = UI Root/Camera/NickNameUI" },
+			"m_PushStartRectObj = UI Root/Camera/PushStartRect", "m_NickNameUI = UI Root/Camera/NickNameUI",
+			"m_NoticeBtnObj = UI Root/Camera/Btn_Notice", "m_LabelNoticeBtn = UI Root/Camera/Btn_Notice/Label" },
+		// The title's news notice button (TitleScene.Start shows it outside review builds) and its label.
+		new[] { "02_TitleScene", "-UI Root/Camera/Btn_Notice: UIButtonMessage", "",
+			"target = TitleSceneMain", "functionName = PushNoticeBtn" },
+		new[] { "02_TitleScene", "UI Root/Camera/Btn_Notice/Label: UILabel", "" },
 		new[] { "02_TitleScene", "UI Root/Camera/NickNameUI: NickNameUI", "",
 			"m_InputNickName = UI Root/Camera/NickNameUI/Input_NickName" },
 		new[] { "02_TitleScene", "UI Root/Camera/NickNameUI/Input_NickName: UIInput", "" },
@@ -402,6 +407,16 @@ public static class HostScenes
 			"target = _LobbyScene", "functionName = PushEventShopBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_Close: UIButtonMessage", "",
 			"target = UI Root/Camera/PF_PopUp_ShopBoxUI", "functionName = PushCloseBtn" },
+		// The notice button's board of notices and events (Popup_NoticeBoxUI): its step reward button
+		// (with the new mark of a step to take) and its close button.
+		new[] { "03_LobbyScene", "-UI Root/Camera/PF_Popup_NoticeBoxUI: Popup_NoticeBoxUI", "m_PopUpNoticeBoxUI",
+			"m_UICam = UI Root/Camera", "m_AchieveStepEventBtn_01 = UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01",
+			"m_NewIconInAchieveStepEventObj_01 = UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01/New" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01: UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_NoticeBoxUI", "functionName = PushAchieveStepEventBtn_01" },
+		new[] { "03_LobbyScene", "-UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01/New", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_Close: UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_NoticeBoxUI", "functionName = PushCloseBtn" },
 		// The lobby's top menu (LobbyScene.Start finds the three panels under the UI camera by name;
 		// BaseTopMenuUI.Awake finds its counters by path) and the cinema skip button
 		// (UIManager.InitLobbyScene).
