@@ -570,4 +570,79 @@ public class Job16To19Tests
 			Assert.Contains(PlayerDataManager.GetGamePlayerInfoList(), p => p.m_AccountId == second.Id && p.m_JobT == EnumDefine.JobT.AC);
 		}
 	}
+
+	// ---- job 19: siege attack ------------------------------------------------------------------
+
+	// In the siege's progress state the menu's entry opens the battle screen on both guilds'
+	// squads; an enemy defender's start button starts the attack (GvGSiegeStart), whose answer
+	// tells the chat server (C_GVG_START_RELAY_REQ), which passes it on to the defender's chat
+	// client, and the siege battle is loaded with attacker and defender; its end is passed on too.
+	[Fact]
+	public void SiegeAttackOnAnEnemyDefenderIsToldToTheDefender()
+	{
+		Account account = Game.LogInToLobby();
+		Guild guild = GuildOf(account, GeneralDefine.m_GvGSiegeMemberMin - 1);
+		Account rival = Game.OtherPlayer("Besieged" + account.Id);
+		NetMessages.CreateGuildReq create = new NetMessages.CreateGuildReq();
+		create.acctid = rival.Id;
+		create.guildnm = "Castle" + rival.Id;
+		lock (Program.Sync)
+		{
+			rival.Gold = (int)Program.GlobalRef("GNGCG").Min;
+		}
+		int enemyId = (int)Game.AskServer(Command.CreateGuild, create)["guildid"];
+		lock (Program.Sync)
+		{
+			Program.GvG.SetSiegeState(EnumDefine.GVGSiegeState.Progress, 3600);
+			Program.GvG.SiegeOf(guild).EnemyGuildId = enemyId;
+			Program.GvG.SiegeOf(Program.Guilds.FindById(enemyId)).EnemyGuildId = guild.Id;
+		}
+
+		// The defender's chat client.
+		using (Game.Peer defenderChat = new Game.Peer(NetworkHelper.tcpipchat_, NetworkHelper.tcpchatport_))
+		{
+			Packet.ConnectChatServerReq connect = new Packet.ConnectChatServerReq();
+			connect.acctid = (uint)rival.Id;
+			connect.nickname = rival.Nickname;
+			defenderChat.Send(Packet.CMD.C_MESSENGER_SERVER, connect);
+			defenderChat.Receive<Packet.ConnectChatServerAns>(Packet.CMD.C_MESSENGER_SERVER);
+
+			Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+			Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_GvGSiege"));
+			Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvG_Siege_MenuUI") != null && GvGSiegeManager.GetEnemyGuildId() == enemyId));
+			EngineHost.Find("PF_GvG_Siege_MenuUI").GetComponent<GvGSiegeMenuUI>().PushSiegeReaydNProgerss();
+			Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvG_Siege_ProgressUI") != null));
+
+			GvGSiegeDefenderUnitUI target = Array.Find(EngineHost.Find("PF_GvG_Siege_ProgressUI").GetComponentsInChildren<GvGSiegeDefenderUnitUI>(),
+				unit => unit.GetDefenderInfo() != null && unit.GetDefenderInfo().m_AccountId == rival.Id);
+			Assert.NotNull(target);
+			target.PushDefenderUnitBtn();
+			UIHelper.GetSiegeDefenderPopUpUI().GetComponent<GvGSiegePopUpBtnsUI>().PushStartBattleBtn();
+
+			Packet.SiegeStartRelayBc told = defenderChat.Receive<Packet.SiegeStartRelayBc>(Packet.CMD.C_GVG_START_RELAY_REQ);
+			Assert.Equal((uint)guild.Id, told.agid);
+			Assert.Equal((uint)enemyId, told.dgid);
+			Assert.Equal((uint)rival.Id, told.dacctid);
+			Assert.True(Game.RunUntil(() => Application.loadedLevelName == "06_PvPScene", 15f));
+			Assert.Equal(EnumDefine.GameModeT.GVG_SIEGE, PlayerDataManager.GetGameModeT());
+			Assert.Contains(PlayerDataManager.GetGamePlayerInfoList(), p => p.m_AccountId == rival.Id && p.m_bAiInPvPPrivate);
+
+			// The defender (played by the AI here) falls quickly: both its medals are won, and the
+			// attack's end (GvGSiegeEnd) is passed on to the defender (C_GVG_END_RELAY_REQ) with the
+			// medals it keeps.
+			Assert.True(Game.RunUntil(() => ObjectManager.m_Heros.Count == 2 && EngineHost.Find("_PvPScene").GetComponent<PvPScene>().IsPlayerAllReady()));
+			_BaseHero defender = ObjectManager.m_Heros.Find(hero => hero != ObjectManager.m_MyHero).GetComponent<_BaseHero>();
+			defender.SetStatusBase(EnumDefine.BaseStatT.HP, 1f);
+			Assert.True(Game.RunUntil(() =>
+			{
+				CtrlManager.m_MyHeroCtrl.GetComponent<WarriorCtrl>().OnAttackHit(0, defender);
+				return defender.GetStatusBase(EnumDefine.BaseStatT.Min) <= 0f;
+			}));
+			Packet.SiegeEndRelayBc ended = defenderChat.Receive<Packet.SiegeEndRelayBc>(Packet.CMD.C_GVG_END_RELAY_REQ);
+			Assert.Equal(2, GvGSiegeManager.GetCurGainMedalCnt());
+			Assert.Equal((uint)guild.Id, ended.agid);
+			Assert.Equal((uint)rival.Id, ended.dacctid);
+			Assert.Equal(0u, ended.medal);
+		}
+	}
 }

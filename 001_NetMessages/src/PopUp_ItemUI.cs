@@ -338,8 +338,9 @@ public class PopUp_ItemUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts the part into the first free sub-part slot of the active hero; with none free nothing
-	/// is sent.
+	/// Puts the part among the active hero's sub parts, which all carry the job's one sub-part
+	/// mark (SubParts_Min, SubPartsAC, SubPartsWZ, as Inven_CharSubPartsUI lists them); with all
+	/// m_SubPartsSize places taken nothing is sent.
 	/// </summary>
 	public void PushSubEquipBtn()
 	{
@@ -351,17 +352,12 @@ public class PopUp_ItemUI : MonoBehaviour
 		}
 
 		System.Collections.Generic.List<_BaseItem> subParts = ItemHelper.GetEquipedSubPartsList(jobT);
-		for (int i = 0; i < heroInfo.m_SubPartsSize; ++i)
+		if (subParts.Count >= heroInfo.m_SubPartsSize)
 		{
-			EnumDefine.ChEquipT slot = (EnumDefine.ChEquipT)((int)EnumDefine.ChEquipT.SubParts_Min + i);
-			if (subParts.Exists(x => x.GetEquip() == slot))
-			{
-				continue;
-			}
-
-			HttpSendHelper.Instance.SendMsg_SwapSubEquipItem(m_BaseItem.GetUid(), (int)slot);
 			return;
 		}
+
+		HttpSendHelper.Instance.SendMsg_SwapSubEquipItem(m_BaseItem.GetUid(), (int)EnumDefine.ChEquipT.SubParts_Min + (int)jobT);
 	}
 
 	/// <summary>

@@ -120,7 +120,9 @@ public class PvPScene : MonoBehaviour
 		PvPSceneManager.Init();
 		PvPSceneManager.ChangeProcess(PvPSceneManager.eProcess.Game);
 
-		if (DebugForTestUI.IsLocalTest())
+		// The siege is fought here against a stored defender the AI plays, with no match server
+		// to wait for.
+		if (DebugForTestUI.IsLocalTest() || gameModeT == EnumDefine.GameModeT.GVG_SIEGE)
 		{
 			OnAllUserReady();
 		}
@@ -145,15 +147,24 @@ public class PvPScene : MonoBehaviour
 			PlayerDataManager.GamePlayerInfo info = PlayerDataManager.GetGamePlayerInfo(i);
 			string name = info.m_AccountId.ToString();
 
+			// The siege's stored defender comes with no team (WaitFor_GvGSiegeStart): it fights on
+			// the monster team, whose win GvGSiegeManager.GainMedalCalc takes for the player's loss,
+			// from the second team's place.
+			int teamId = info.m_TeamId;
+			if (PlayerDataManager.GetGameModeT() == EnumDefine.GameModeT.GVG_SIEGE && info.m_AccountId != PlayerDataManager.GetAccountID())
+			{
+				teamId = MonsterDefine.m_MonTeamId;
+			}
+
 			Vector3 spawnPos = Vector3.zero;
 			if (zone != null)
 			{
-				spawnPos = zone.GetRefPosition(Mathf.Max(0, info.m_TeamId - 1));
+				spawnPos = zone.GetRefPosition(teamId == MonsterDefine.m_MonTeamId ? 1 : Mathf.Max(0, teamId - 1));
 			}
 
 			GameObject heroObj = ObjectManager.IssueHero(info.m_JobT, name);
 
-			heroObj.SendMessage("SetTeamId", info.m_TeamId);
+			heroObj.SendMessage("SetTeamId", teamId);
 			heroObj.SendMessage("Enable", spawnPos);
 			heroObj.SendMessage("SetLevel", info.m_Lv);
 

@@ -130,8 +130,11 @@ public class PvPScene_Result : MonoBehaviour
 			HttpSendHelper.Instance.SendMsg_GvGEnd(GuildManager.GetGuildID(), PlayerDataManager.GetActiveJobT(), PlayerDataManager.GetRoomID(),
 				(int)m_PvpResult, (int)BattleManager.GetPlayTime(), (int)BattleManager.GetGoldInBattleApplyAddPercent(), (int)myAtt, (int)myDef, GvGManager.GetEnemyGuildId());
 		}
-		else if (gameMode == EnumDefine.GameModeT.GVG_SIEGE)
+		else if (gameMode == EnumDefine.GameModeT.GVG_SIEGE && !PvPSceneManager.IsWaitForResult())
 		{
+			// WaitFor_GvGSiegeEnd switches the result in again once the end is taken: it is
+			// reported once.
+			PvPSceneManager.SetWaitForResult(true);
 			HttpSendHelper.Instance.SendMsg_GvGSiegeEnd(1, GvGSiegeManager.GetCurDefender().m_AccountId, GvGSiegeManager.GetEnemyGuildId(),
 				(int)m_PvpResult, GvGSiegeManager.GetCurGainMedalCnt());
 		}

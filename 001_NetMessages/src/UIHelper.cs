@@ -1534,9 +1534,23 @@ public static class UIHelper
 		return FindObjectWith<GvGSiegeBattleLogUI>();
 	}
 
+	/// <summary>
+	/// The defender buttons popup of the siege screen that is up (the battle screen or the ready
+	/// screen), which keeps it hidden until a defender is picked.
+	/// </summary>
 	public static GameObject GetSiegeDefenderPopUpUI()
 	{
-		return FindObjectWith<GvGSiegePopUpBtnsUI>();
+		GameObject playUIObj = FindObjectWith<GvGSiegePlayUI>();
+		if (playUIObj != null)
+		{
+			return playUIObj.GetComponent<GvGSiegePlayUI>().GetDefenderPopUpBtnsObj();
+		}
+		GameObject readyUIObj = FindObjectWith<GvGSiegeReadyUI>();
+		if (readyUIObj != null)
+		{
+			return readyUIObj.GetComponent<GvGSiegeReadyUI>().GetDefenderPopUpBtnsObj();
+		}
+		return null;
 	}
 
 	public static GameObject GetPopUp_IfTowerInstantClearRewardUI()

@@ -5,6 +5,7 @@
 // runs; every access happens under Program.Sync.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -30,7 +31,8 @@ namespace GameServer
 
 	/// <summary>
 	/// A guild's siege record: points, results, and the 18 defender places (3 squads of 6, account
-	/// id or 0) with each squad's formation and buff.
+	/// id or 0, and the medals each still holds for attackers to win) with each squad's formation and
+	/// buff.
 	/// </summary>
 	public class SiegeRecord
 	{
@@ -46,6 +48,8 @@ namespace GameServer
 		public int[] Defenders = new int[Squads * SquadSize];
 		public int[] Formations = new int[Squads];
 		public int[] Buffs = new int[Squads];
+		// A defender holds two medals (the two medal marks of its place) until attackers win them.
+		public int[] Medals = Enumerable.Repeat(2, Squads * SquadSize).ToArray();
 	}
 
 	public class GvGStore

@@ -1,6 +1,7 @@
 // Stands in for the game server's guild battle commands over the GvGStore: the guild match entry
 // (request, view, cancel), the pairs made from the entries (match view), the match result, the
-// siege state and the siege guild information; and the two seasons' steps in the day's event answer.
+// siege state, the siege guild information and the start and end of an attack on a defender;
+// and the two seasons' steps in the day's event answer.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -32,6 +33,8 @@ namespace GameServer
 			m_Handlers[Command.GvGSiegeStateInfo] = GvGSiegeStateInfo;
 			m_Handlers[Command.GvGSiegeReadyInfo] = GvGSiegeReadyInfo;
 			m_Handlers[Command.GvGSiegeSituationInfo] = GvGSiegeSituationInfo;
+			m_Handlers[Command.GvGSiegeStart] = WithAccount(GvGSiegeStart);
+			m_Handlers[Command.GvGSiegeEnd] = WithAccount(GvGSiegeEnd);
 			m_Handlers[Command.EventDay] = EventDay;
 		}
 
@@ -206,6 +209,81 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
+		/// <summary>
+		/// An attack of the player's guild on one defender of its siege rival, while the siege is in
+		/// progress: the attacker (with the job it fights with) and the defender, with their guilds
+		/// and worn items, and the stage asked for.
+		/// </summary>
+		HttpReply GvGSiegeStart(JsonData request, Account account)
+		{
+			GvGSiegeStartReq req = Read<GvGSiegeStartReq>(request);
+			Guild mine = Guilds.OfMember(account.Id);
+			Guild enemy = Guilds.FindById(req.eguildid);
+			Account defender = Store.FindById(req.enemyid);
+			if (mine == null || enemy == null || defender == null || GvG.SiegeState != EnumDefine.GVGSiegeState.Progress
+				|| GvG.SiegeOf(mine).EnemyGuildId != enemy.Id || Array.IndexOf(GvG.SiegeOf(enemy).Defenders, defender.Id) < 0)
+				return HttpReply.Error(StatusBadRequest);
+
+			GvGSiegeStartAns ans = HttpAnswers.Blank<GvGSiegeStartAns>();
+			ans.result = StatusOk;
+			ans.stageid = req.stageid;
+			ans.epi = new tPvPPrivatePlayerDataBc[] { SiegePlayer(account, req.jcd, mine), SiegePlayer(defender, defender.ActiveJob, enemy) };
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The attacker's report of the attack's end: the medals won (at most what the defender
+		/// still holds) go from the defender to the attacking guild's points, and the attack counts
+		/// as a win or a loss of the attacking guild.
+		/// </summary>
+		HttpReply GvGSiegeEnd(JsonData request, Account account)
+		{
+			GvGSiegeEndReq req = Read<GvGSiegeEndReq>(request);
+			Guild mine = Guilds.OfMember(account.Id);
+			Guild enemy = Guilds.FindById(req.eguildid);
+			int place = enemy != null ? Array.IndexOf(GvG.SiegeOf(enemy).Defenders, req.enemyid) : -1;
+			if (mine == null || place < 0 || GvG.SiegeOf(mine).EnemyGuildId != enemy.Id)
+				return HttpReply.Error(StatusBadRequest);
+
+			SiegeRecord attackers = GvG.SiegeOf(mine);
+			SiegeRecord defenders = GvG.SiegeOf(enemy);
+			int won = req.iswin == 1 ? Math.Max(0, Math.Min(req.gmc, defenders.Medals[place])) : 0;
+			defenders.Medals[place] -= won;
+			attackers.Points += won;
+			if (req.iswin == 1)
+				attackers.Wins++;
+			else
+				attackers.Losses++;
+
+			GvGSiegeEndAns ans = HttpAnswers.Blank<GvGSiegeEndAns>();
+			ans.iswin = req.iswin;
+			ans.gmc = won;
+			ans.type = req.type;
+			return HttpReply.Ok(ans);
+		}
+
+		tPvPPrivatePlayerDataBc SiegePlayer(Account player, int job, Guild guild)
+		{
+			Character character = player.FindCharacter(job) ?? new Character();
+			tPvPPrivatePlayerDataBc data = HttpAnswers.Blank<tPvPPrivatePlayerDataBc>();
+			data.acctid = player.Id;
+			data.job = job;
+			data.level = character.Level;
+			data.name = player.Nickname;
+			data.headcd = character.Hair;
+			data.facecd = character.Face;
+			data.guildid = guild.Id;
+			data.guildname = guild.Name;
+			data.guildmark1 = guild.Mark1;
+			data.guildmark2 = guild.Mark2;
+			foreach (Item item in player.Items)
+			{
+				if (item.Slot >= 0 && item.Job == job)
+					data.items.Add(ItemData(item));
+			}
+			return data;
+		}
+
 		tGvGSiegeGuildInfo SiegeGuildInfo(Guild guild)
 		{
 			SiegeRecord record = GvG.SiegeOf(guild);
@@ -240,6 +318,7 @@ namespace GameServer
 				defenders[i].nm = member.Nickname;
 				defenders[i].jcd = member.ActiveJob;
 				defenders[i].lvl = character.Level;
+				defenders[i].lmc = record.Medals[i];
 			}
 			return defenders;
 		}

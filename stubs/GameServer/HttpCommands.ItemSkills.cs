@@ -41,7 +41,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The part goes into the sub-part slot of the job; a part already there comes off.
+		/// The part joins the job's sub parts (all carry the job's one sub-part mark, as
+		/// Inven_CharSubPartsUI lists them); none comes off, as the answer names only the part put on.
 		/// </summary>
 		HttpReply SwapSubEquipItem(JsonData request, Account account)
 		{
@@ -50,9 +51,6 @@ namespace GameServer
 			if (part == null || req.slot < (int)EnumDefine.ChEquipT.SubParts_Min || account.FindCharacter(req.charjobcd) == null)
 				return HttpReply.Error(StatusBadRequest);
 
-			Item worn = account.Items.Find(i => i.Slot == req.slot && i.Job == req.charjobcd && GroupOf(i.Code) == EnumDefine.ItemGroupT.Parts);
-			if (worn != null)
-				worn.Slot = -1;
 			part.Slot = req.slot;
 			part.Job = req.charjobcd;
 

@@ -245,12 +245,8 @@ namespace GameServer
 					TcpRoom room = session.Room;
 					if (room == null)
 						break;
-					room.Started = true;
-					room.Matching = false;
 					room.StageId = req.stageid;
-					room.GameType = req.gametype;
-					room.Loaded.Clear();
-					room.Ended.Clear();
+					StartGame(room, req.gametype);
 
 					GameStartBc bc = new GameStartBc();
 					bc.gametype = room.GameType;
@@ -563,11 +559,7 @@ namespace GameServer
 					if (!AllIn(room, room.StartAsked))
 						break;
 					room.StartAsked.Clear();
-					room.Started = true;
-					room.Matching = false;
-					room.GameType = req.gametype;
-					room.Loaded.Clear();
-					room.Ended.Clear();
+					StartGame(room, req.gametype);
 
 					PvPGameStartBc bc = new PvPGameStartBc();
 					bc.gametype = room.GameType;
@@ -860,23 +852,17 @@ namespace GameServer
 				}
 				case CMD.C_NOTICE_REQ_ALL:
 				{
-					NoticeAllReq req = Request<NoticeAllReq>(session, command, body);
-					foreach (TcpSession other in OfRole(session.Role))
-						other.Send(command, req);
+					ToRole(session, command, Request<NoticeAllReq>(session, command, body));
 					break;
 				}
 				case CMD.C_NOTICE_REQ:
 				{
-					NoticeReq req = Request<NoticeReq>(session, command, body);
-					foreach (TcpSession other in OfRole(session.Role))
-						other.Send(command, req);
+					ToRole(session, command, Request<NoticeReq>(session, command, body));
 					break;
 				}
 				case CMD.C_RANK_NOTICE_REQ:
 				{
-					NoticeRankReq req = Request<NoticeRankReq>(session, command, body);
-					foreach (TcpSession other in OfRole(session.Role))
-						other.Send(command, req);
+					ToRole(session, command, Request<NoticeRankReq>(session, command, body));
 					break;
 				}
 				case CMD.C_CHANNEL_CHATTING_REQ:
@@ -895,8 +881,7 @@ namespace GameServer
 					WhisperChattingAns ans = new WhisperChattingAns();
 					ans.nickname = session.Name;
 					ans.message = req.message;
-					foreach (TcpSession other in Named(session, req.nickname))
-						other.Send(command, ans);
+					ToNamed(session, req.nickname, command, ans);
 					break;
 				}
 				case CMD.C_CHANNEL_CHANGE_REQ:
@@ -920,29 +905,25 @@ namespace GameServer
 				case CMD.C_MESSENGER_INVITE_CALL:
 				{
 					FriendInviteCallReq req = Request<FriendInviteCallReq>(session, command, body);
-					foreach (TcpSession other in Named(session, req.nickname))
-						other.Send(command, req);
+					ToNamed(session, req.nickname, command, req);
 					break;
 				}
 				case CMD.C_MESSENGER_REJECT_CALL:
 				{
 					FriendRejectCallReq req = Request<FriendRejectCallReq>(session, command, body);
-					foreach (TcpSession other in Named(session, req.rejectednickname))
-						other.Send(command, req);
+					ToNamed(session, req.rejectednickname, command, req);
 					break;
 				}
 				case CMD.C_MESSENGER_ACCEPT_CALL:
 				{
 					FriendAcceptCallReq req = Request<FriendAcceptCallReq>(session, command, body);
-					foreach (TcpSession other in Named(session, req.nickname))
-						other.Send(command, req);
+					ToNamed(session, req.nickname, command, req);
 					break;
 				}
 				case CMD.C_PARTY_INVITE_CALL:
 				{
 					GameModeInviteCallReq req = Request<GameModeInviteCallReq>(session, command, body);
-					foreach (TcpSession other in Named(session, req.invitednickname))
-						other.Send(command, req);
+					ToNamed(session, req.invitednickname, command, req);
 					break;
 				}
 				case CMD.C_PARTY_REJECT_CALL:
@@ -950,10 +931,8 @@ namespace GameServer
 				{
 					// Goes to the other side of the invitation, whichever of the two names it is.
 					GameModeRejectCallReq req = Request<GameModeRejectCallReq>(session, command, body);
-					foreach (TcpSession other in Named(session, req.invitingnickname))
-						other.Send(command, req);
-					foreach (TcpSession other in Named(session, req.nickname))
-						other.Send(command, req);
+					ToNamed(session, req.invitingnickname, command, req);
+					ToNamed(session, req.nickname, command, req);
 					break;
 				}
 				case CMD.C_GUILD_CREATE_NOTICE_REQ:
@@ -982,8 +961,7 @@ namespace GameServer
 				case CMD.C_GUILD_REJECT_NOTICE_REQ:
 				{
 					RejectGuildNoticeReq req = Request<RejectGuildNoticeReq>(session, command, body);
-					foreach (TcpSession other in Named(session, req.nickname))
-						other.Send(command, req);
+					ToNamed(session, req.nickname, command, req);
 					break;
 				}
 				case CMD.C_GUILD_KICK_NOTICE_REQ:
@@ -1091,8 +1069,7 @@ namespace GameServer
 					bc.roomname = group.Name;
 					bc.nickname = session.Name;
 					bc.job = req.inviterjob;
-					foreach (TcpSession other in Named(session, req.playername))
-						other.Send(CMD.S_GROUP_INVITE_BC, bc);
+					ToNamed(session, req.playername, CMD.S_GROUP_INVITE_BC, bc);
 					break;
 				}
 				case CMD.C_GROUP_ACCEPT_REQ:
@@ -1322,6 +1299,18 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// The room's game starts: its matching ends and nobody has loaded or ended yet.
+		/// </summary>
+		static void StartGame(TcpRoom room, uint gameType)
+		{
+			room.Started = true;
+			room.Matching = false;
+			room.GameType = gameType;
+			room.Loaded.Clear();
+			room.Ended.Clear();
+		}
+
 		static bool AllIn(TcpRoom room, HashSet<uint> done)
 		{
 			return room.Members.TrueForAll(m => done.Contains(m.AcctId));
@@ -1404,6 +1393,15 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// To every session of the sender's server, the sender's own too.
+		/// </summary>
+		void ToRole<T>(TcpSession sender, CMD cmd, T message)
+		{
+			foreach (TcpSession other in OfRole(sender.Role))
+				other.Send(cmd, message);
+		}
+
+		/// <summary>
 		/// The chat sessions of that nickname, other than the sender's.
 		/// </summary>
 		List<TcpSession> Named(TcpSession sender, string nickname)
@@ -1411,6 +1409,12 @@ namespace GameServer
 			if (string.IsNullOrEmpty(nickname))
 				return new List<TcpSession>();
 			return m_Sessions.FindAll(s => s != sender && s.Role == sender.Role && s.Name == nickname);
+		}
+
+		void ToNamed<T>(TcpSession sender, string nickname, CMD cmd, T message)
+		{
+			foreach (TcpSession other in Named(sender, nickname))
+				other.Send(cmd, message);
 		}
 
 		List<TcpSession> InGuild(uint guildId)

@@ -3,7 +3,6 @@
 // and the tests load them through the game's own scene switches or EngineHost.LoadScene.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public static class HostScenes
@@ -37,7 +36,11 @@ public static class HostScenes
 	// object already has, such as the entry script), as the scene file holds them: an object
 	// field takes the object at that path, see EngineHost.SetField. They are made once all rows are
 	// built. A path starting with "-" makes the object inactive. A row "path < Resources path" is an
-	// instance of that prefab (description) at the path, as a scene holds prefab instances.
+	// instance of that prefab (description) at the path, as a scene holds prefab instances. A row of
+	// several scenes names them "A|B"; in its cells {entry} is the scene's entry object.
+	const string AllBattles = "04_GameScene|05_InfinityTowerScene|06_PvPScene";
+	const string MonsterBattles = "04_GameScene|05_InfinityTowerScene";
+
 	static readonly string[][] s_Extras =
 	{
 		new[] { "02_TitleScene", "TitleSceneMain/_TitleScene: TitleScene", "m_TitleScene",
@@ -61,22 +64,45 @@ public static class HostScenes
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ShopUIRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadPartyRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadSingleRoot", "" },
-		// The battle: the camera rig GameScene sends its offsets to, the heroes' AI controllers it
-		// instantiates (active objects under an inactive holder, as prefabs), the player name plates
-		// and the battle UI that UIManager.InitGameScene and the heroes find by name.
-		new[] { "04_GameScene", "MainCamObj: GameCamera", "" },
-		new[] { "04_GameScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
-		new[] { "04_GameScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
-		new[] { "04_GameScene", "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
-		new[] { "04_GameScene", "-_GameScene/_Prefabs", "" },
-		new[] { "04_GameScene", "_GameScene/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
-		new[] { "04_GameScene", "_GameScene/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
-		new[] { "04_GameScene", "_GameScene/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Game: InfinityTowerScene_Game", "" },
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Result: InfinityTowerScene_Result", "",
+			"m_ResultUIObj = UI Root/Camera/Panel_InfinityTowerResult" },
+		// The tower's result (InfinityTowerScene_Result.RecvGameEnd; InfinityTowerScene hides it in
+		// Awake): the run's score, best score, gold and floor, retry and OK.
+		new[] { "05_InfinityTowerScene", "_InfinityTowerScene", "", "m_ResultUI = UI Root/Camera/Panel_InfinityTowerResult" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult: InfinityTowerResultUI", "",
+			"m_ResultUI = UI Root/Camera/Panel_InfinityTowerResult/Result", "m_PlayEndUI = UI Root/Camera/Panel_InfinityTowerResult/PlayEnd" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_OK: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushOKBtn" },
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_Retry: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushRetryBtn" },
+		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
+		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
+		// The result windows the result step opens (1:1 and siege; team and guild match).
+		new[] { "06_PvPScene", "-UI Root/Camera/PvpPrivateResultUI: PvpPrivateResultUI", "",
+			"m_JobProfileObj = UI Root/Camera/PvpPrivateResultUI/Job_WR, UI Root/Camera/PvpPrivateResultUI/Job_AC, UI Root/Camera/PvpPrivateResultUI/Job_WZ" },
+		new[] { "06_PvPScene", "-UI Root/Camera/PvpTeamResultUI: PvpTeamResultUI", "" },
+		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result", "",
+			"m_PrivateResultUIObj = UI Root/Camera/PvpPrivateResultUI", "m_TeamResultUIObj = UI Root/Camera/PvpTeamResultUI" },
+		// The battle scenes (04_GameScene, 05_InfinityTowerScene, 06_PvPScene; {entry} is the scene's entry
+		// object): the camera rig the scene sends its offsets to, the heroes' AI controllers it instantiates
+		// (active objects under an inactive holder, as prefabs), the player name plates and the battle UI
+		// that UIManager.InitGameScene / InitInfinityTowerScene and the heroes find by name. The PvP battle
+		// has no camera effects, boss bar, fade, pad or rush cool-time, and its skill and rush buttons
+		// send no message.
+		new[] { AllBattles, "MainCamObj: GameCamera", "" },
+		new[] { MonsterBattles, "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
+		new[] { MonsterBattles, "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
+		new[] { MonsterBattles, "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
+		new[] { AllBattles, "-{entry}/_Prefabs", "" },
+		new[] { AllBattles, "{entry}/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
+		new[] { AllBattles, "{entry}/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
+		new[] { AllBattles, "{entry}/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
 		new[] { "04_GameScene", "_GameScene/_Prefabs/SpawnWarriorAiCtrl: SpawnWarriorAiCtrl", "m_SpawnWarriorAiCtrl" },
 		new[] { "04_GameScene", "_GameScene/_Prefabs/SpawnArcherAiCtrl: SpawnArcherAiCtrl", "m_SpawnArcherAiCtrl" },
 		new[] { "04_GameScene", "_GameScene/_Prefabs/SpawnWizardAiCtrl: SpawnWizardAiCtrl", "m_SpawnWizardAiCtrl" },
-		new[] { "04_GameScene", "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
+		new[] { AllBattles, "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
 			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_2",
 			"m_MiniShopBuffObjs = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3",
 			"m_SprMiniShopBuffImg = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3/Img",
@@ -84,12 +110,14 @@ public static class HostScenes
 			"m_SprBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Img",
 			"m_SprVariationBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Variation",
 			"m_LabelBuffCoolTime = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/CoolTime" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ComboUI", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
+			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WR, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_AC, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WZ" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(Center)/ComboUI", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_Skip: CinemaSkipBtn", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
+		new[] { "04_GameScene|06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_Skip: CinemaSkipBtn", "" },
 		// The auto retry switch of the battle (AutoRetryBtn_GameScene, shown while the retry macro
 		// runs): its button opens the options, whose retry switch stops the macro after a question.
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/AutoRetry: AutoRetryBtn_GameScene", "",
@@ -101,42 +129,47 @@ public static class HostScenes
 			"target = UI Root/Camera/Anchor(TopRight)/AutoRetry", "functionName = PushAutoRetry" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/AutoRetry/Options/Btn_AutoRevive: UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(TopRight)/AutoRetry", "functionName = PushAutoRevive" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0", "functionName = OnPressBtn" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1", "functionName = OnPressBtn" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2", "functionName = OnPressBtn" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton, UIButtonMessage", "",
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3", "functionName = OnPressBtn" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn, UIButtonMessage", "",
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn", "" },
 		// The scene's opening fade (an NGUI tween held in the scene): when it ends the buttons are
 		// unblocked (GameScene.OnAlphaReady).
-		new[] { "04_GameScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
-			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = _GameScene", "callWhenFinished = OnAlphaReady" },
+		new[] { MonsterBattles, "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
+			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = {entry}", "callWhenFinished = OnAlphaReady" },
 		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl by their
 		// names "A" and "stick"), and the rush cool-time display the tutorial points at.
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
 		// The character screen: per job (EnumDefine.JobT order) the hero's UI root with its create
 		// panel (free on first login, for gold otherwise), description, stats and customizing; the
 		// three cutscene places the heroes stand on and the intro cutscene (slot 3). The free create
@@ -198,118 +231,6 @@ public static class HostScenes
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Hair/Grid: UIGrid", "" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Face: UIScrollView", "" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Customize/Face/Grid: UIGrid", "" },
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Game: InfinityTowerScene_Game", "" },
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_InfinityTowerScene_Result: InfinityTowerScene_Result", "",
-			"m_ResultUIObj = UI Root/Camera/Panel_InfinityTowerResult" },
-		// The tower's result (InfinityTowerScene_Result.RecvGameEnd; InfinityTowerScene hides it in
-		// Awake): the run's score, best score, gold and floor, retry and OK.
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene", "", "m_ResultUI = UI Root/Camera/Panel_InfinityTowerResult" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult: InfinityTowerResultUI", "",
-			"m_ResultUI = UI Root/Camera/Panel_InfinityTowerResult/Result", "m_PlayEndUI = UI Root/Camera/Panel_InfinityTowerResult/PlayEnd" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_OK: UIButtonMessage", "",
-			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushOKBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_Retry: UIButtonMessage", "",
-			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushRetryBtn" },
-		// The battle, as in 04_GameScene: the camera rig, the heroes' AI controllers (active objects
-		// under an inactive holder, as prefabs), the name plates and the battle UI that
-		// UIManager.InitInfinityTowerScene and the heroes find by name.
-		new[] { "05_InfinityTowerScene", "MainCamObj: GameCamera", "" },
-		new[] { "05_InfinityTowerScene", "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
-		new[] { "05_InfinityTowerScene", "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
-		new[] { "05_InfinityTowerScene", "MainCamObj/Main Camera/PF_Eff_FlashBack/Particle: ParticleSystem", "" },
-		new[] { "05_InfinityTowerScene", "-_InfinityTowerScene/_Prefabs", "" },
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
-		new[] { "05_InfinityTowerScene", "_InfinityTowerScene/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
-			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_2",
-			"m_MiniShopBuffObjs = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3",
-			"m_SprMiniShopBuffImg = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/ShopBuff_3/Img",
-			"m_BuffDebuffObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5",
-			"m_SprBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Img",
-			"m_SprVariationBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Variation",
-			"m_LabelBuffCoolTime = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/CoolTime" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(Center)/ComboUI", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0", "functionName = OnPressBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1", "functionName = OnPressBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2", "functionName = OnPressBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3", "functionName = OnPressBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
-			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = _InfinityTowerScene", "callWhenFinished = OnAlphaReady" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
-			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
-		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
-		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
-		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
-		// The result windows the result step opens (1:1 and siege; team and guild match).
-		new[] { "06_PvPScene", "-UI Root/Camera/PvpPrivateResultUI: PvpPrivateResultUI", "",
-			"m_JobProfileObj = UI Root/Camera/PvpPrivateResultUI/Job_WR, UI Root/Camera/PvpPrivateResultUI/Job_AC, UI Root/Camera/PvpPrivateResultUI/Job_WZ" },
-		new[] { "06_PvPScene", "-UI Root/Camera/PvpTeamResultUI: PvpTeamResultUI", "" },
-		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result", "",
-			"m_PrivateResultUIObj = UI Root/Camera/PvpPrivateResultUI", "m_TeamResultUIObj = UI Root/Camera/PvpTeamResultUI" },
-		// The PvP battle: the same camera rig, AI controllers, name plates and battle UI as 04_GameScene.
-		new[] { "06_PvPScene", "MainCamObj: GameCamera", "" },
-		new[] { "06_PvPScene", "-_PvPScene/_Prefabs", "" },
-		new[] { "06_PvPScene", "_PvPScene/_Prefabs/WarriorAiCtrl: WarriorAiCtrl", "m_WarriorAiCtrl" },
-		new[] { "06_PvPScene", "_PvPScene/_Prefabs/ArcherAiCtrl: ArcherAiCtrl", "m_ArcherAiCtrl" },
-		new[] { "06_PvPScene", "_PvPScene/_Prefabs/WizardAiCtrl: WizardAiCtrl", "m_WizardAiCtrl" },
-		new[] { "06_PvPScene", "UI Root/Camera/PlayerNameUI: PlayerNameUI", "m_PlayerNameUI" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
-			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WR, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_AC, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WZ" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(Center)/ComboUI", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
-			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopRight)/Button_Skip: CinemaSkipBtn", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0: ActiveSkillBtn, UIButton", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Back: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Main: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Background: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1: ActiveSkillBtn, UIButton", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Back: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Main: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Background: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2: ActiveSkillBtn, UIButton", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Back: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Main: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Background: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3: ActiveSkillBtn, UIButton", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
-		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
 		// The guild match ready screen: three places per guild, each with one job portrait per job
 		// (EnumDefine.JobT order).
 		new[] { "10_GVGReadyScene", "_GVGReadyScene", "",
@@ -527,16 +448,16 @@ public static class HostScenes
 			Console.WriteLine("[Player] " + scene + ": its script " + entryScript + " is not built");
 			return;
 		}
-		SetField(script, "m_UICam", uiCamera.GetComponent<Camera>());
-		SetField(script, "m_WorldCam", worldCamera.GetComponent<Camera>());
+		EngineHost.SetField(script, "m_UICam", uiCamera.GetComponent<Camera>());
+		EngineHost.SetField(script, "m_WorldCam", worldCamera.GetComponent<Camera>());
 
 		// Field settings are made once all objects are there, so they can name any of them.
 		List<KeyValuePair<List<Component>, string>> settings = new List<KeyValuePair<List<Component>, string>>();
 		foreach (string[] extra in s_Extras)
 		{
-			if (extra[0] != scene)
+			if (Array.IndexOf(extra[0].Split('|'), scene) < 0)
 				continue;
-			string line = extra[1];
+			string line = extra[1].Replace("{entry}", entryPath);
 			int prefab = line.IndexOf(" < ");
 			if (prefab >= 0)
 			{
@@ -567,15 +488,15 @@ public static class HostScenes
 					else
 					{
 						added.Add(component);
-						SetField(component, "m_UICam", uiCamera.GetComponent<Camera>());
-						SetField(component, "m_WorldCam", worldCamera.GetComponent<Camera>());
+						EngineHost.SetField(component, "m_UICam", uiCamera.GetComponent<Camera>());
+						EngineHost.SetField(component, "m_WorldCam", worldCamera.GetComponent<Camera>());
 					}
 				}
 			}
 			if (extra[2].Length > 0)
-				SetField(script, extra[2], go);
+				EngineHost.SetField(script, extra[2], go);
 			for (int i = 3; i < extra.Length; ++i)
-				settings.Add(new KeyValuePair<List<Component>, string>(added, extra[i]));
+				settings.Add(new KeyValuePair<List<Component>, string>(added, extra[i].Replace("{entry}", entryPath)));
 			if (inactive)
 				go.SetActive(false);
 		}
@@ -614,15 +535,5 @@ public static class HostScenes
 		foreach (string component in components)
 			EngineHost.AddComponent(current, component);
 		return current;
-	}
-
-	// Points a serialized reference of a script at a scene object, when the script has that field.
-	static void SetField(Component script, string field, object value)
-	{
-		FieldInfo f = null;
-		for (Type t = script.GetType(); t != null && f == null; t = t.BaseType)
-			f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-		if (f != null && f.FieldType.IsInstanceOfType(value))
-			f.SetValue(script, value);
 	}
 }

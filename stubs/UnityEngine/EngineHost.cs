@@ -30,6 +30,8 @@
 //                               layer, tag) the text read as their type ("1, 2" for an array, "(x y z)"
 //                               for a Vector3; the layer a number or a layer name). False when the
 //                               component has no such field.
+//   SetField(c, field, value)   points a field of the component at that object (a scene builder's own
+//                               reference), when the component has the field and it takes that object.
 //   Quit()                      OnApplicationQuit to every script, PlayerPrefs written.
 //   QuitRequested               set when the game calls Application.Quit.
 //   PlayerPrefsFolder           folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs).
@@ -135,11 +137,25 @@ namespace UnityEngine
 			Input.SetMouse(screenPoint, false);
 		}
 
-		public static bool SetField(Component component, string field, string text, Func<string, GameObject> objectAt)
+		public static void SetField(Component component, string field, Object value)
+		{
+			FieldInfo f = FieldOf(component.GetType(), field);
+			if (f != null && f.FieldType.IsInstanceOfType(value))
+				f.SetValue(component, value);
+		}
+
+		// The field of that name of the type or of a base type; null when none has it.
+		static FieldInfo FieldOf(Type type, string field)
 		{
 			FieldInfo f = null;
-			for (Type t = component.GetType(); t != null && f == null; t = t.BaseType)
+			for (Type t = type; t != null && f == null; t = t.BaseType)
 				f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			return f;
+		}
+
+		public static bool SetField(Component component, string field, string text, Func<string, GameObject> objectAt)
+		{
+			FieldInfo f = FieldOf(component.GetType(), field);
 			// The engine's own components keep their inspector values in properties (BoxCollider.size...),
 			// and the object its own (layer, tag).
 			object owner = component;
