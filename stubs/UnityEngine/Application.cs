@@ -86,19 +86,19 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		static string s_Id;
-
-		// Stable for this machine and user, as a device id is.
+		// One id per install: made once and kept in DeviceId.txt beside PlayerPrefs.txt (the PlayerPrefs folder is
+		// the device), so a second start with the same folder is the same device; PlayerPrefs.DeleteAll keeps it.
 		public static string deviceUniqueIdentifier
 		{
 			get
 			{
-				if (s_Id == null)
+				string path = System.IO.Path.Combine(PlayerPrefs.Folder, "DeviceId.txt");
+				if (!System.IO.File.Exists(path))
 				{
-					byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
-					s_Id = Convert.ToHexString(hash).ToLowerInvariant();
+					System.IO.Directory.CreateDirectory(PlayerPrefs.Folder);
+					System.IO.File.WriteAllText(path, Guid.NewGuid().ToString("N"));
 				}
-				return s_Id;
+				return System.IO.File.ReadAllText(path).Trim();
 			}
 		}
 	}

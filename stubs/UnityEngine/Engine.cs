@@ -453,6 +453,7 @@ namespace UnityEngine
 		internal static void RunFrame(float unscaledDelta)
 		{
 			Time.frameCount++;
+			Time.unscaledDeltaTime = unscaledDelta;
 			Time.deltaTime = unscaledDelta * Time.timeScale;
 			Time.time += Time.deltaTime;
 

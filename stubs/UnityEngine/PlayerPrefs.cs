@@ -13,7 +13,7 @@ namespace UnityEngine
 		static Dictionary<string, object> s_Values;
 		static string s_LoadedFrom;
 
-		static string FilePath
+		internal static string Folder
 		{
 			get
 			{
@@ -23,8 +23,13 @@ namespace UnityEngine
 					string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 					folder = Path.Combine(string.IsNullOrEmpty(local) ? Path.GetTempPath() : local, "PlayerPrefs");
 				}
-				return Path.Combine(folder, "PlayerPrefs.txt");
+				return folder;
 			}
+		}
+
+		static string FilePath
+		{
+			get { return Path.Combine(Folder, "PlayerPrefs.txt"); }
 		}
 
 		static Dictionary<string, object> Values

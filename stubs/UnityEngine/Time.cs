@@ -8,6 +8,8 @@ namespace UnityEngine
 		static float s_TimeScale = 1f;
 
 		public static float deltaTime { get; internal set; }
+		// The frame's time before the time scale: the host's frame step, as fast as its frames run.
+		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
 

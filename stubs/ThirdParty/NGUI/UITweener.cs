@@ -31,14 +31,11 @@ public abstract class UITweener : MonoBehaviour
 	float m_Factor = 0f;
 	bool m_bForward = true;
 	float m_DelayLeft = 0f;
-	// Real time at the last step, for tweens that ignore the time scale.
-	float m_LastRealTime = 0f;
 
 	public void Play(bool forward = true)
 	{
 		m_bForward = forward;
 		m_DelayLeft = delay;
-		m_LastRealTime = Time.realtimeSinceStartup;
 		enabled = true;
 	}
 
@@ -47,20 +44,12 @@ public abstract class UITweener : MonoBehaviour
 	{
 		m_Factor = m_bForward ? 0f : 1f;
 		m_DelayLeft = delay;
-		m_LastRealTime = Time.realtimeSinceStartup;
 		Sample(m_Factor);
-	}
-
-	void OnEnable()
-	{
-		m_LastRealTime = Time.realtimeSinceStartup;
 	}
 
 	void Update()
 	{
-		float now = Time.realtimeSinceStartup;
-		float delta = ignoreTimeScale ? now - m_LastRealTime : Time.deltaTime;
-		m_LastRealTime = now;
+		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (m_DelayLeft > 0f)
 		{
 			m_DelayLeft -= delta;
