@@ -60,7 +60,9 @@ public class Job07StageBattleTests
 			// The flag is the device's: the next accounts of this run start their tutorials again.
 			SPlayerPrefs.SetInt("TutorialAllSkip", 0);
 		}
-		lobby.PushGoDungeonBtn();
+		// The bottom menu's battle button and its sub-menu's stage button open the map.
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Dungeon"));
 		// The camera's move to the chapter (SelectStageExUI.OnFinishedChapterCam) over.
 		Game.RunUntil(() => false, 1f);
 		SelectStageExUI select = lobby.GetSelectStageUI().GetComponent<SelectStageExUI>();
@@ -139,8 +141,9 @@ public class Job07StageBattleTests
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)EnumDefine.JobT.WR, 1).NormalTime > 0);
 	}
 
-	// A hero whose hit points run out falls (the monsters beat it, auto play off); two seconds later
-	// the single-play fallen popup shows. Its revive (Revive 605, the GlobalRef NRFR price in rubies)
+	// The battle's option button pauses it with its give-up question, whose cancel goes on. A hero
+	// whose hit points run out falls (the monsters beat it, auto play off); two seconds later the
+	// single-play fallen popup shows. Its revive (Revive 605, the GlobalRef NRFR price in rubies)
 	// stands the hero up again; falling once more and giving up sends GameResultFail (604) and goes
 	// back to the lobby.
 	[Fact]
@@ -152,6 +155,10 @@ public class Job07StageBattleTests
 		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
 		string popup = "UI Root/Camera/_InDead/DeadSingleRoot/PopUpInDeadUISingle";
+		Assert.True(Game.RunUntil(() => EngineHost.Click("Anchor(TopRight)/Button_Option")));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(EngineHost.Click("PF_PopUpSmallSelUI/Btn_Cancel"));
+		Assert.Equal(1f, Time.timeScale);
 
 		_BaseHero hero = ObjectManager.m_MyHeroScript;
 		hero.SetStatusBase(EnumDefine.BaseStatT.HP, 1f);
@@ -169,10 +176,33 @@ public class Job07StageBattleTests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene", 10f));
 	}
 
+	// Stage 1-2 after a clear of 1-1: the result screen's next stage button opens its wait room, and
+	// its zone is played to its result as 1-1's (its first clear's closing story skipped).
+	[Fact]
+	public void NextStageIsPlayedFromTheResultScreen()
+	{
+		OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(true);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => EngineHost.Click("Panel_UI_12_Result/Buttons/Btn_NextStage"), 60f));
+
+		Assert.True(Game.RunUntil(() => EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"), 10f));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 4, 10f));
+		Assert.Equal(2, PlayerDataManager.GetStageID());
+		Assert.True(Game.RunUntil(() => EngineHost.Click("PF_StoryModeUI/Btn_Skip"), 60f));
+		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 30f));
+		lock (Program.Sync)
+			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)EnumDefine.JobT.WR, 2).NormalTime > 0);
+	}
+
 	// The stage info's party play: the party popup makes a room on the room server (party socket:
-	// CONNECT_GAMESERVER, CREATE_ROOM), the host's start (GAME_START) loads the party battle, whose
-	// loaded report (GAME_LOADED) lets it begin; the hero's moves and hits go out as relay messages,
-	// the super peer's GAME_END ends it and GameEnd (601) records the clear, as in single play.
+	// CONNECT_GAMESERVER, CREATE_ROOM), a second player joins it (JOIN_ROOM) and gets ready; the
+	// host's start (GAME_START) loads the party battle, whose loaded reports (GAME_LOADED) let it
+	// begin, with the other member's row in the party status panel; the hero's moves and hits go out
+	// as relay messages, the super peer's GAME_END alone ends it for the room and GameEnd (601)
+	// records the clear, as in single play.
 	[Fact]
 	public void PartyStageIsPlayedInARoomOfTheRoomServer()
 	{
@@ -184,10 +214,29 @@ public class Job07StageBattleTests
 		Assert.True(Game.RunUntil(() => GameObject.Find("PF_WaitRoom_PartyUI") != null, 5f));
 		Assert.True(PlayerDataManager.GetRoomID() > 0);
 
-		Assert.True(EngineHost.Click("PF_WaitRoom_PartyUI/Btn_GameStart"));
-		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
-		Assert.Equal(EnumDefine.GameRoomT.PARTY, PlayerDataManager.GetGameRoomT());
-		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
+		Account guest = Game.OtherPlayer("RoomGuest", EnumDefine.JobT.AC);
+		using (PartyPeer peer = new PartyPeer(guest))
+		{
+			Packet.JoinRoomReq join = new Packet.JoinRoomReq();
+			join.roomid = (uint)PlayerDataManager.GetRoomID();
+			peer.Send(Packet.CMD.C_JOIN_ROOM, join);
+			peer.Receive<Packet.JoinRoomAns>(Packet.CMD.C_JOIN_ROOM);
+			Packet.PVEGameReadyReq ready = new Packet.PVEGameReadyReq();
+			ready.state = 1;
+			peer.Send(Packet.CMD.C_PVE_GAME_READY, ready);
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGamePlayerInfoByAccountID(guest.Id) != null && PlayerDataManager.GetGamePlayerInfoByAccountID(guest.Id).m_bReady, 5f));
+
+			Assert.True(EngineHost.Click("PF_WaitRoom_PartyUI/Btn_GameStart"));
+			peer.Receive<Packet.GameStartBc>(Packet.CMD.S_GAME_START_BC);
+			Packet.GameLoadedReq loaded = new Packet.GameLoadedReq();
+			loaded.loaded = 1;
+			peer.Send(Packet.CMD.C_GAME_LOADED, loaded);
+			Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+			Assert.Equal(EnumDefine.GameRoomT.PARTY, PlayerDataManager.GetGameRoomT());
+			Assert.Equal("RoomGuest", GameObject.Find("PartyStatusUI/Unit_0").GetComponent<PartyStatus_UnitUI>().GetNickName());
+			Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
+			Assert.Equal(1u, peer.Receive<Packet.GameEndBc>(Packet.CMD.S_GAME_END_BC).result);
+		}
 		lock (Program.Sync)
 			Assert.True(Program.Store.FindById(acctid).GetStage((int)EnumDefine.JobT.WR, 1).NormalTime > 0);
 	}
@@ -195,22 +244,12 @@ public class Job07StageBattleTests
 	// Another player's room: the party popup's join button opens the party list, which asks the game
 	// server for the waiting rooms (WaitRoomList 324) and shows the other player's; its entry button
 	// joins it on the room server (JOIN_ROOM): the party wait room opens as a guest's, and the host is
-	// told of the new member (JOIN_ROOM_BC).
+	// told of the new member (JOIN_ROOM_BC) and of its ready.
 	[Fact]
 	public void PartyListJoinsAnotherPlayersRoom()
 	{
 		Game.LogInToLobby();
-		Account host;
-		lock (Program.Sync)
-		{
-			host = Program.Store.Create("tests-host" + Guid.NewGuid().ToString("N"));
-			host.Nickname = "RoomHost";
-			Character hero = new Character();
-			hero.Job = (int)EnumDefine.JobT.AC;
-			host.Characters.Add(hero);
-			host.ActiveJob = hero.Job;
-		}
-		using (PartyPeer peer = new PartyPeer(host))
+		using (PartyPeer peer = new PartyPeer(Game.OtherPlayer("RoomHost", EnumDefine.JobT.AC)))
 		{
 			Packet.CreateRoomReq create = new Packet.CreateRoomReq();
 			create.stageid = 1;
@@ -233,6 +272,10 @@ public class Job07StageBattleTests
 			Assert.Equal(EnumDefine.GameRoomT.PARTY, PlayerDataManager.GetGameRoomT());
 			Assert.True(PlayerDataManager.GetRoomID() > 0);
 			Assert.True(Game.RunUntil(() => peer.Received.Contains((int)Packet.CMD.S_JOIN_ROOM_BC), 5f));
+
+			// The guest's ready (PVE_GAME_READY) reaches the room's host as ready.
+			Assert.True(EngineHost.Click("PF_WaitRoom_PartyUI/Btn_Ready"));
+			Assert.Equal(1u, peer.Receive<Packet.PVEGameReadyBc>(Packet.CMD.S_PVE_GAME_READY_BC).state);
 		}
 	}
 

@@ -5,15 +5,16 @@ using Xunit;
 // Job 8: raid (RaidModeUI, Raid00x bosses; RaidStart 376, RaidEnd 377, RaidList 383).
 public class Job08RaidTests
 {
-	// The lobby's raid button opens the raid screen on the first raid; entering it alone makes a
-	// room played alone, whose start (RaidStart) loads the raid zone with its boss; the hero on auto
-	// play beats the boss (and the rabbits it summons), the closing cinema ends the raid, RaidEnd
-	// records the clear on the server and the result screen shows.
+	// The lobby's battle menu's raid button opens the raid screen on the first raid; entering it
+	// alone makes a room played alone, whose start (RaidStart) loads the raid zone with its boss; the
+	// hero on auto play beats the boss (and the rabbits it summons), the closing cinema ends the raid,
+	// RaidEnd records the clear on the server and the result screen shows.
 	[Fact]
 	public void RaidPlayedAloneBeatsTheBoss()
 	{
 		int acctid = Game.LogInToLobby().Id;
-		GameObject.Find("_LobbyScene").GetComponent<LobbyScene>().PushRaidBtn();
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Raid"));
 		PlayAloneToTheResultScreen(EnumDefine.GameModeT.RAID);
 		Assert.True(ClearedOnServer(acctid, EnumDefine.GameModeT.RAID, 1));
 	}

@@ -209,7 +209,8 @@ public class Job11To15And29Tests
 			Program.Store.FindById(acctid).GetStage((int)EnumDefine.JobT.WR, 1).NormalRank = (int)EnumDefine.StageRankT.A;
 		Game.LogInAgain(acctid);
 		LobbyScene lobby = Game.EnterLobby();
-		GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu").SendMessage("PushChallengeModeTooltipBtn");
+		// The challenge event's tooltip in the bottom menu opens the list.
+		Assert.True(Game.RunUntil(() => EngineHost.Click("Panel_UI_02_BaseBottomMenu/ChallengeModeTooltip"), 2f));
 		Transform rows = lobby.GetChallengeModeUI().transform.Find("List/Grid");
 		Assert.Equal(FileManager.GetChallengeModeDataList().Count, rows.childCount);
 		Assert.False(rows.GetChild(0).GetComponent<ChallengeMode_UnitUI>().m_LockObj.activeSelf);

@@ -570,8 +570,7 @@ public class TcpSendHelper
         Packet.PVEGameReadyReq req;
 
         req.acctid = (uint)PlayerDataManager.GetAccountID();
-        // The bool is inverted on the wire: ready sends 0 and not ready sends 1.
-        req.state = (uint)((bReady == true) ? 0 : 1);
+        req.state = (uint)((bReady == true) ? 1 : 0);
 
         TcpNetworks.Instance.Send(this.Serialize<Packet.PVEGameReadyReq>((int)Packet.CMD.C_PVE_GAME_READY, req));
     }

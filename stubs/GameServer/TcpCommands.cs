@@ -30,7 +30,6 @@ namespace GameServer
 		public readonly HashSet<uint> Loaded = new HashSet<uint>();
 		// Members that asked to start a PvP game (C_PVP_GAME_START).
 		public readonly HashSet<uint> StartAsked = new HashSet<uint>();
-		public readonly HashSet<uint> Ended = new HashSet<uint>();
 
 		public TcpSession Host
 		{
@@ -282,18 +281,16 @@ namespace GameServer
 				}
 				case CMD.C_GAME_END:
 				{
-					Request<GameEndReq>(session, command, body);
+					// Only the super peer sends it (GameSceneManager.StageClear, GameScene.AllDestroyGame):
+					// its result (1 cleared, 0 all fallen) ends the game for the whole room.
+					GameEndReq req = Request<GameEndReq>(session, command, body);
 					TcpRoom room = session.Room;
-					if (room == null)
+					if (room == null || !room.Started)
 						break;
-					room.Ended.Add(session.AcctId);
-					if (AllIn(room, room.Ended))
-					{
-						room.Started = false;
-						GameEndBc bc = new GameEndBc();
-						bc.result = 1;
-						ToRoom(room, null, CMD.S_GAME_END_BC, bc);
-					}
+					room.Started = false;
+					GameEndBc bc = new GameEndBc();
+					bc.result = req.result;
+					ToRoom(room, null, CMD.S_GAME_END_BC, bc);
 					break;
 				}
 				case CMD.C_REVIVE:
@@ -1273,7 +1270,6 @@ namespace GameServer
 			room.Members.Remove(session);
 			room.Ais.RemoveAll(ai => ai.id == session.AcctId);
 			room.Loaded.Remove(session.AcctId);
-			room.Ended.Remove(session.AcctId);
 			if (room.Members.Count == 0)
 			{
 				m_Rooms.Remove(room);
@@ -1308,7 +1304,6 @@ namespace GameServer
 			room.Matching = false;
 			room.GameType = gameType;
 			room.Loaded.Clear();
-			room.Ended.Clear();
 		}
 
 		static bool AllIn(TcpRoom room, HashSet<uint> done)

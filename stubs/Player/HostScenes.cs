@@ -59,8 +59,14 @@ public static class HostScenes
 			"target = TitleSceneMain/_TitleScene", "functionName = PushStartBtn" },
 		new[] { "02_TitleScene", "-TitleSceneMain/_TitleSceneZalmevia: TitleSceneZalmevia", "m_TitleSceneZalmevia" },
 		new[] { "04_GameScene", "_GameScene/_GameScene_Game: GameScene_Game", "" },
-		new[] { "04_GameScene", "_GameScene/_GameScene_Result: GameScene_Result", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "" },
+		new[] { "04_GameScene", "_GameScene/_GameScene_Result: GameScene_Result", "", "m_OptionBtnUI = UI Root/Camera/Anchor(TopRight)/Button_Option" },
+		// The option button (its give-up question; the result hides it) and the party status panel's
+		// rows, one per other member of a party of three.
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_Option: UIButtonMessage", "", "target = _GameScene", "functionName = PushOptionBtn" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "",
+			"m_PartyUnitObj = UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_0, UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_1" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_0: PartyStatus_UnitUI", "" },
+		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_1: PartyStatus_UnitUI", "" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ShopUIRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadPartyRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadSingleRoot", "" },
@@ -168,8 +174,10 @@ public static class HostScenes
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
-		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
-		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI, UIButtonMessage", "", "m_PortionT = HPPortion",
+			"target = UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn", "functionName = OnPressBtn" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI, UIButtonMessage", "", "m_PortionT = MPPortion",
+			"target = UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn", "functionName = OnPressBtn" },
 		// The character screen: per job (EnumDefine.JobT order) the hero's UI root with its create
 		// panel (free on first login, for gold otherwise), description, stats and customizing; the
 		// three cutscene places the heroes stand on and the intro cutscene (slot 3). The free create
@@ -301,6 +309,16 @@ public static class HostScenes
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege: GvGSiegeLobbyBtn, UIButtonMessage", "",
 			"m_SprBtnIcon = UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_GvGSiege/Icon",
 			"target = _LobbyScene", "functionName = PushGvGSiegeBtn" },
+		// The battle sub-menu's stage button (the world map) and raid button; the challenge event's
+		// tooltip (shown while the event runs) opens the challenge list.
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_Dungeon: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushGoDungeonBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/SubBattle/SubMenu_Button_Raid: UIButtonMessage", "",
+			"target = _LobbyScene", "functionName = PushRaidBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu", "",
+			"m_ChallengeModeTooltipObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/ChallengeModeTooltip" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/ChallengeModeTooltip: UIButtonMessage", "",
+			"target = UI Root/Camera/Panel_UI_02_BaseBottomMenu", "functionName = PushChallengeModeTooltipBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
 		// The world camera's script: the lobby, the stage map and the inventory move it by clip name
 		// (PlayCamAni, PlayShakeAni to ObjectManagerInUI.m_MainCamObj), as the battle scenes' camera.
@@ -338,6 +356,11 @@ public static class HostScenes
 		new[] { "03_LobbyScene", "-UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01/New", "" },
 		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_Close: UIButtonMessage", "",
 			"target = UI Root/Camera/PF_Popup_NoticeBoxUI", "functionName = PushCloseBtn" },
+		// The board's challenge button (enabled while the challenge event runs) opens the challenge list.
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI", "",
+			"m_ChallangeModeEventBtn = UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_ChallengeModeEvent" },
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_ChallengeModeEvent: UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/PF_Popup_NoticeBoxUI", "functionName = PushChallengeModeBtn" },
 		// The lobby's top menu (LobbyScene.Start finds the three panels under the UI camera by name;
 		// BaseTopMenuUI.Awake finds its counters by path) and the cinema skip button
 		// (UIManager.InitLobbyScene).
