@@ -159,13 +159,13 @@ public static class HostScenes
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn", "" },
 		// The scene's opening fade (an NGUI tween held in the scene): when it ends the buttons are
-		// unblocked (GameScene.OnAlphaReady).
-		new[] { MonsterBattles, "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
+		// unblocked (GameScene.OnAlphaReady, TownScene.OnAlphaReady).
+		new[] { MonsterBattles + "|08_TownScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
 			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = {entry}", "callWhenFinished = OnAlphaReady" },
-		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl by their
-		// names "A" and "stick"), and the rush cool-time display the tutorial points at.
+		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl and the
+		// town's TownHeroCtrl by their names "A" and "stick"), and the rush cool-time display the tutorial points at.
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
-		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+		new[] { MonsterBattles + "|08_TownScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
@@ -382,6 +382,14 @@ public static class HostScenes
 		// The camera that follows the player's hero (PlayHelper.SetCameraChaseTarget; TownScene.OnEnterMyHero
 		// stops its animations).
 		new[] { "08_TownScene", "MainCamObj: GameCamera", "" },
+		// The town's control pad (hidden during an NPC's talk) and its top right menu: back to the lobby
+		// (the exit button), channel change.
+		new[] { "08_TownScene", "_TownScene", "", "m_JoyCtrlPanel = UI Root/Camera/Anchor(BottomLeft)",
+			"m_TopRightMenu = UI Root/Camera/Anchor(TopRight)", "m_ExitBtn = UI Root/Camera/Anchor(TopRight)/Btn_GoLobby" },
+		new[] { "08_TownScene", "UI Root/Camera/Anchor(TopRight)/Btn_GoLobby: UIButton, UIButtonMessage", "",
+			"target = _TownScene", "functionName = PushGoLobbyBtn" },
+		new[] { "08_TownScene", "UI Root/Camera/Anchor(TopRight)/Btn_ChangeChanel: UIButtonMessage", "",
+			"target = _TownScene", "functionName = PushChangeChanelBtn" },
 		// The training tower's camera framing (TownScene.SetTraningTopMapCamRef: place, turn, field of view
 		// from the x scale; a floor's move keeps x and y): above the tower (PF_TrainingTower, placed at x -300
 		// by GetTraningTower) looking down on the stage nodes of the floor shown.
