@@ -60,7 +60,7 @@ public static class HostScenes
 		new[] { "02_TitleScene", "-TitleSceneMain/_TitleSceneZalmevia: TitleSceneZalmevia", "m_TitleSceneZalmevia" },
 		new[] { "04_GameScene", "_GameScene/_GameScene_Game: GameScene_Game", "" },
 		new[] { "04_GameScene", "_GameScene/_GameScene_Result: GameScene_Result", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "" },
+		new[] { "04_GameScene|06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ShopUIRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadPartyRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadSingleRoot", "" },
@@ -78,9 +78,14 @@ public static class HostScenes
 			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushRetryBtn" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
-		// The result windows the result step opens (1:1 and siege; team and guild match).
+		// The result windows the result step opens (1:1 and siege, with its rematch and exit buttons; team
+		// and guild match).
 		new[] { "06_PvPScene", "-UI Root/Camera/PvpPrivateResultUI: PvpPrivateResultUI", "",
 			"m_JobProfileObj = UI Root/Camera/PvpPrivateResultUI/Job_WR, UI Root/Camera/PvpPrivateResultUI/Job_AC, UI Root/Camera/PvpPrivateResultUI/Job_WZ" },
+		new[] { "06_PvPScene", "UI Root/Camera/PvpPrivateResultUI/Btn_ConChallenge: UIButtonMessage", "",
+			"target = UI Root/Camera/PvpPrivateResultUI", "functionName = PushConChallengeBtn" },
+		new[] { "06_PvPScene", "UI Root/Camera/PvpPrivateResultUI/Btn_Exit: UIButtonMessage", "",
+			"target = UI Root/Camera/PvpPrivateResultUI", "functionName = PushExitBtn" },
 		new[] { "06_PvPScene", "-UI Root/Camera/PvpTeamResultUI: PvpTeamResultUI", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result", "",
 			"m_PrivateResultUIObj = UI Root/Camera/PvpPrivateResultUI", "m_TeamResultUIObj = UI Root/Camera/PvpTeamResultUI" },
@@ -242,8 +247,8 @@ public static class HostScenes
 			"m_EnemyJobProfileObj_1 = UI Root/Camera/Enemy/Member_1/Job_WR, UI Root/Camera/Enemy/Member_1/Job_AC, UI Root/Camera/Enemy/Member_1/Job_WZ",
 			"m_EnemyJobProfileObj_2 = UI Root/Camera/Enemy/Member_2/Job_WR, UI Root/Camera/Enemy/Member_2/Job_AC, UI Root/Camera/Enemy/Member_2/Job_WZ",
 			"m_EnemyJobProfileObj_3 = UI Root/Camera/Enemy/Member_3/Job_WR, UI Root/Camera/Enemy/Member_3/Job_AC, UI Root/Camera/Enemy/Member_3/Job_WZ" },
-		// The match screen's camera moves (PvPMatchCamera on the camera group) and both sides' job
-		// portraits, one per job (EnumDefine.JobT order).
+		// The match screen's camera moves (PvPMatchCamera on the camera group), both sides' job
+		// portraits, one per job (EnumDefine.JobT order), and its back button (stops the matching).
 		new[] { "07_PvPMatchScene", "MainCamObj: PvPMatchCamera", "" },
 		// The flash played when the challenger appears (FxManager.Reset finds it by name).
 		new[] { "07_PvPMatchScene", "MainCamObj/Main Camera/PF_Eff_FlashBack: ParticleSystem", "" },
@@ -251,7 +256,10 @@ public static class HostScenes
 			"m_MyJobProfileParentObj = UI Root/Camera/MyInfo/JobProfile",
 			"m_MyJobProfileObj = UI Root/Camera/MyInfo/JobProfile/WR, UI Root/Camera/MyInfo/JobProfile/AC, UI Root/Camera/MyInfo/JobProfile/WZ",
 			"m_EnemyJobProfileParentObj = UI Root/Camera/EnemyInfo/JobProfile",
-			"m_EnemyJobProfileObj = UI Root/Camera/EnemyInfo/JobProfile/WR, UI Root/Camera/EnemyInfo/JobProfile/AC, UI Root/Camera/EnemyInfo/JobProfile/WZ" },
+			"m_EnemyJobProfileObj = UI Root/Camera/EnemyInfo/JobProfile/WR, UI Root/Camera/EnemyInfo/JobProfile/AC, UI Root/Camera/EnemyInfo/JobProfile/WZ",
+			"m_BackBtnObj = UI Root/Camera/Btn_Back", "m_LabelBackBtn = UI Root/Camera/Btn_Back/Label" },
+		new[] { "07_PvPMatchScene", "UI Root/Camera/Btn_Back: UIButtonMessage", "", "target = _PvPMatchScene", "functionName = PushBackBtn" },
+		new[] { "07_PvPMatchScene", "UI Root/Camera/Btn_Back/Label: UILabel", "" },
 		// The post-advent difficulty popup that PosAdventUI.PushEnterBtn finds under the UI camera.
 		new[] { "03_LobbyScene", "-UI Root/Camera/PF_Popup_PosAdventDifficultyUI: Popup_PosAdventDifficultyUI", "",
 			"m_DiffListScript = UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_0, UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_1, UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_2",
