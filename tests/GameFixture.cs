@@ -246,6 +246,20 @@ public static class Game
 	}
 
 	/// <summary>
+	/// The player's tap on the town NPC of that id (TownHeroCtrl's ray picks it once its name card
+	/// shows); returns the NPC's talk box.
+	/// </summary>
+	public static GameObject TalkToNpc(int npcId)
+	{
+		GameObject npc = null;
+		Assert.True(RunUntil(() => (npc = ObjectManager.m_Monsters.Find(m => m.GetComponent<Npc001_Monster>() != null && m.GetComponent<Npc001_Monster>().GetId() == npcId)) != null
+			&& npc.GetComponent<Npc001_Monster>().IsActiveNpcCard()), "no NPC " + npcId + " in the town");
+		Job07StageBattleTests.TapInWorld(npc);
+		Assert.True(RunUntil(() => EngineHost.Find("PF_NpcTalkUI") != null));
+		return EngineHost.Find("PF_NpcTalkUI");
+	}
+
+	/// <summary>
 	/// Another player with a hero of that job, made on the server as its own login would.
 	/// </summary>
 	public static GameServer.Account OtherPlayer(string nickname, EnumDefine.JobT job = EnumDefine.JobT.WR)

@@ -97,10 +97,7 @@ public class Job04To34Tests
 	[Fact]
 	public void TownShowsAnotherPlayerWhoEntersChatsAndLeaves()
 	{
-		LogInWith();
-		LoadLobby();
-		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
-		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
+		EnterTown();
 		uint town = (uint)PlayerDataManager.GetChanelID();
 
 		using (TcpClient other = new TcpClient(NetworkHelper.tcpiptown_, NetworkHelper.tcpporttown_))
@@ -135,6 +132,43 @@ public class Job04To34Tests
 			Send(other, Packet.CMD.C_TOWN_EXIT_REQ, exit);
 			Assert.True(Game.RunUntil(() => ObjectManager.FindObject("900001") == null));
 		}
+	}
+
+	// The town's channel button opens the channel popup, which refuses the channel the player is in
+	// (a message, nothing asked) and moves the player to another (C_TOWN_CHANGE_REQ: the town is
+	// entered again in that one); the town's back button asks, then leaves for the lobby.
+	[Fact]
+	public void TownChannelIsChangedAndTheTownLeftForTheLobby()
+	{
+		EnterTown();
+		int channel = PlayerDataManager.GetChanelID();
+		int other = channel == 1 ? 2 : 1;
+		Game.RunUntil(() => false, 1.5f);
+		Assert.True(EngineHost.Click("Anchor(TopRight)/Btn_ChangeChanel"));
+		UIInput input = EngineHost.Find("PF_ChangeChanelUI/Input_Num").GetComponent<UIInput>();
+		input.value = channel.ToString();
+		Assert.True(EngineHost.Click("PF_ChangeChanelUI/Btn_OK"));
+		Assert.True(EngineHost.Click("PF_PopUpSmallOkUI/Btn_OK"));
+		Game.RunUntil(() => false, 0.2f);
+		Assert.Equal(channel, PlayerDataManager.GetChanelID());
+
+		input.value = other.ToString();
+		Assert.True(EngineHost.Click("PF_ChangeChanelUI/Btn_OK"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_ChangeChanelUI") == null && Application.loadedLevelName == "08_TownScene"));
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetChanelID() == other));
+		Game.RunUntil(() => false, 1.5f);
+		Assert.True(EngineHost.Click("Anchor(TopRight)/Btn_GoLobby"));
+		Assert.True(EngineHost.Click("PF_PopUpSmallSelUI/Btn_OK"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene"));
+	}
+
+	// A new player in the lobby enters the town by the lobby's town button.
+	static void EnterTown()
+	{
+		LogInWith();
+		LoadLobby();
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
 	}
 
 	static void Send<T>(TcpClient client, Packet.CMD cmd, T message)

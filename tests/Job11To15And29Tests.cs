@@ -179,10 +179,12 @@ public class Job11To15And29Tests
 		return popup;
 	}
 
-	// The town (from the lobby's town button, or the town the battle went back to) and its tower.
+	// The town (from the lobby's town button, or the town the battle went back to) and its tower:
+	// from the lobby, the tower NPC's talk and its OK button.
 	static TownScene EnterTrainingTower()
 	{
-		if (Application.loadedLevelName != "08_TownScene")
+		bool fromLobby = Application.loadedLevelName != "08_TownScene";
+		if (fromLobby)
 		{
 			Game.EnterLobby();
 			Tap(GameObject.Find("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
@@ -190,8 +192,12 @@ public class Job11To15And29Tests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
 		Game.RunUntil(() => false, 0.5f);
 		TownScene town = GameObject.Find("_TownScene").GetComponent<TownScene>();
-		town.PushGoTrainingTowerBtn();
+		if (fromLobby)
+			Tap(Game.TalkToNpc(MonsterDefine.m_NpcSerenyId).transform.Find("Btn_OK").gameObject);
+		else
+			town.PushGoTrainingTowerBtn();
 		Game.RunUntil(() => false, 0.5f);
+		Assert.True(town.GetTrainingTowerSelectStageUI().activeSelf);
 		return town;
 	}
 

@@ -198,12 +198,12 @@ public class Job16To19Tests
 		int tickets = PlayerDataManager.GetPvP11PlayCount();
 		Game.Lobby().PushPvpPrivateBtn();
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
-		EngineHost.Find("PF_PVP_Private").GetComponent<PvpPrivateUI>().PushStartBtn();
+		Assert.True(EngineHost.Click("PF_PVP_Private/Btn_Start"));
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "07_PvPMatchScene"));
 		// The match scene connects and asks for a match 2 s (of its time) after it opens.
 		Game.RunUntil(() => false, 1f);
 
-		EngineHost.Find("_PvPMatchScene").GetComponent<PvPMatchScene>().PushBackBtn();
+		Assert.True(EngineHost.Click("UI Root/Camera/Btn_Back"));
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && Game.Lobby().GetBaseBottomMenuUI() != null));
 		Assert.Equal(tickets, PlayerDataManager.GetPvP11PlayCount());
 
@@ -235,7 +235,7 @@ public class Job16To19Tests
 
 		string name = "Knights" + account.Id;
 		guildUI.m_InputGuildNameInCreate.value = name;
-		guildUI.PushCreateGuildBtn();
+		Assert.True(EngineHost.Click("PF_GuildUI/m_CreateGuildObj"));
 		PushPopupOk();
 
 		Assert.True(Game.RunUntil(() => GuildManager.GetGuildState() == GuildManager.GuildState.JOIN));
@@ -255,10 +255,10 @@ public class Job16To19Tests
 		join.guildid = guild.Id;
 		Game.AskServer(Command.JoinGuildMember, join);
 
-		guildUI.m_MainMenuObj.GetComponent<GuildMenuUI>().PushJoinListBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Click("PF_GuildUI/Right/02_GuildMenu/Btn_JoinList")));
 		GameObject requestList = guildUI.m_RequestJoinListObj.transform.Find("List").gameObject;
 		Assert.True(Game.RunUntil(() => Rows<RequestJoinList_UnitUI>(requestList).Count == 1));
-		Rows<RequestJoinList_UnitUI>(requestList)[0].PushAcceptBtn();
+		Assert.True(EngineHost.Click("PF_GuildUI/Right/04_RequestJoinList/List/Item/Btn_Accept"));
 		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX2).SendMessage("PushThirdBtn");
 
 		Assert.True(Game.RunUntil(() => Rows<RequestJoinList_UnitUI>(requestList).Count == 0));
@@ -480,7 +480,7 @@ public class Job16To19Tests
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
 		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_GvGSiege"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvG_Siege_MenuUI") != null));
-		EngineHost.Find("PF_GvG_Siege_MenuUI").GetComponent<GvGSiegeMenuUI>().PushSiegeReaydNProgerss();
+		Assert.True(EngineHost.Click("PF_GvG_Siege_MenuUI/Btn_Enter"));
 		Assert.True(TakeMessagePopup());
 		Game.RunUntil(() => false, 0.2f);
 		Assert.Null(EngineHost.Find("PF_GvG_Siege_ReadyUI"));
@@ -502,7 +502,8 @@ public class Job16To19Tests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene"));
 		Game.RunUntil(() => false, 0.5f);
 		TownScene town = EngineHost.Find("_TownScene").GetComponent<TownScene>();
-		town.OnGvGEntryRegistOK();
+		// The guild match NPC's talk offers the entry in the entry step.
+		Assert.True(EngineHost.Click(Game.TalkToNpc(MonsterDefine.m_NpcLeitenId).name + "/Btn_GvGRegist"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GvGEntry_PopupUI") != null));
 		GvGEntry_PopupUI entryUI = EngineHost.Find("PF_GvGEntry_PopupUI").GetComponent<GvGEntry_PopupUI>();
 		GameObject memberList = entryUI.m_DraggablePanel2.gameObject;
@@ -552,7 +553,7 @@ public class Job16To19Tests
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_Popup_Arena") != null));
 		EngineHost.Click("PF_Popup_Arena/Btn_GvG");
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Team") != null));
-		EngineHost.Find("PF_PVP_Team").GetComponent<PvpTeamUI>().PushStartBtn();
+		Assert.True(EngineHost.Click("PF_PVP_Team/Btn_Start"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_WaitRoom_PartyUI") != null && EngineHost.Find("PF_PVP_Team") == null));
 		WaitRoom_PartyUI room = EngineHost.Find("PF_WaitRoom_PartyUI").GetComponent<WaitRoom_PartyUI>();
 		Assert.True(room.IsHost());
