@@ -168,7 +168,8 @@ public static class HostScenes
 		new[] { MonsterBattles + "|08_TownScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
 			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = {entry}", "callWhenFinished = OnAlphaReady" },
 		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl and the
-		// town's TownHeroCtrl by their names "A" and "stick"), and the rush cool-time display the tutorial points at.
+		// town's TownHeroCtrl by their names "A" and "stick"), and the rush cool-time display the
+		// tutorial points at.
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
 		new[] { MonsterBattles + "|08_TownScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
