@@ -63,10 +63,10 @@ public static class HostScenes
 		// The option button (its give-up question; the result hides it) and the party status panel's
 		// rows, one per other member of a party of three.
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_Option: UIButtonMessage", "", "target = _GameScene", "functionName = PushOptionBtn" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "",
+		new[] { "04_GameScene|06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "",
 			"m_PartyUnitObj = UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_0, UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_1" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_0: PartyStatus_UnitUI", "" },
-		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_1: PartyStatus_UnitUI", "" },
+		new[] { "04_GameScene|06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_0: PartyStatus_UnitUI", "" },
+		new[] { "04_GameScene|06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_1: PartyStatus_UnitUI", "" },
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(Center)/ShopUIRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadPartyRoot", "" },
 		new[] { "04_GameScene", "UI Root/Camera/_InDead/DeadSingleRoot", "" },
@@ -84,9 +84,14 @@ public static class HostScenes
 			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushRetryBtn" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
-		// The result windows the result step opens (1:1 and siege; team and guild match).
+		// The result windows the result step opens (1:1 and siege, with its rematch and exit buttons; team
+		// and guild match).
 		new[] { "06_PvPScene", "-UI Root/Camera/PvpPrivateResultUI: PvpPrivateResultUI", "",
 			"m_JobProfileObj = UI Root/Camera/PvpPrivateResultUI/Job_WR, UI Root/Camera/PvpPrivateResultUI/Job_AC, UI Root/Camera/PvpPrivateResultUI/Job_WZ" },
+		new[] { "06_PvPScene", "UI Root/Camera/PvpPrivateResultUI/Btn_ConChallenge: UIButtonMessage", "",
+			"target = UI Root/Camera/PvpPrivateResultUI", "functionName = PushConChallengeBtn" },
+		new[] { "06_PvPScene", "UI Root/Camera/PvpPrivateResultUI/Btn_Exit: UIButtonMessage", "",
+			"target = UI Root/Camera/PvpPrivateResultUI", "functionName = PushExitBtn" },
 		new[] { "06_PvPScene", "-UI Root/Camera/PvpTeamResultUI: PvpTeamResultUI", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result", "",
 			"m_PrivateResultUIObj = UI Root/Camera/PvpPrivateResultUI", "m_TeamResultUIObj = UI Root/Camera/PvpTeamResultUI" },
@@ -165,13 +170,14 @@ public static class HostScenes
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn", "" },
 		// The scene's opening fade (an NGUI tween held in the scene): when it ends the buttons are
-		// unblocked (GameScene.OnAlphaReady).
-		new[] { MonsterBattles, "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
+		// unblocked (GameScene.OnAlphaReady, TownScene.OnAlphaReady).
+		new[] { MonsterBattles + "|08_TownScene", "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
 			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = {entry}", "callWhenFinished = OnAlphaReady" },
-		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl by their
-		// names "A" and "stick"), and the rush cool-time display the tutorial points at.
+		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl and the
+		// town's TownHeroCtrl by their names "A" and "stick"), and the rush cool-time display the
+		// tutorial points at.
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
-		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+		new[] { MonsterBattles + "|08_TownScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI, UIButtonMessage", "", "m_PortionT = HPPortion",
@@ -250,8 +256,8 @@ public static class HostScenes
 			"m_EnemyJobProfileObj_1 = UI Root/Camera/Enemy/Member_1/Job_WR, UI Root/Camera/Enemy/Member_1/Job_AC, UI Root/Camera/Enemy/Member_1/Job_WZ",
 			"m_EnemyJobProfileObj_2 = UI Root/Camera/Enemy/Member_2/Job_WR, UI Root/Camera/Enemy/Member_2/Job_AC, UI Root/Camera/Enemy/Member_2/Job_WZ",
 			"m_EnemyJobProfileObj_3 = UI Root/Camera/Enemy/Member_3/Job_WR, UI Root/Camera/Enemy/Member_3/Job_AC, UI Root/Camera/Enemy/Member_3/Job_WZ" },
-		// The match screen's camera moves (PvPMatchCamera on the camera group) and both sides' job
-		// portraits, one per job (EnumDefine.JobT order).
+		// The match screen's camera moves (PvPMatchCamera on the camera group), both sides' job
+		// portraits, one per job (EnumDefine.JobT order), and its back button (stops the matching).
 		new[] { "07_PvPMatchScene", "MainCamObj: PvPMatchCamera", "" },
 		// The flash played when the challenger appears (FxManager.Reset finds it by name).
 		new[] { "07_PvPMatchScene", "MainCamObj/Main Camera/PF_Eff_FlashBack: ParticleSystem", "" },
@@ -259,7 +265,10 @@ public static class HostScenes
 			"m_MyJobProfileParentObj = UI Root/Camera/MyInfo/JobProfile",
 			"m_MyJobProfileObj = UI Root/Camera/MyInfo/JobProfile/WR, UI Root/Camera/MyInfo/JobProfile/AC, UI Root/Camera/MyInfo/JobProfile/WZ",
 			"m_EnemyJobProfileParentObj = UI Root/Camera/EnemyInfo/JobProfile",
-			"m_EnemyJobProfileObj = UI Root/Camera/EnemyInfo/JobProfile/WR, UI Root/Camera/EnemyInfo/JobProfile/AC, UI Root/Camera/EnemyInfo/JobProfile/WZ" },
+			"m_EnemyJobProfileObj = UI Root/Camera/EnemyInfo/JobProfile/WR, UI Root/Camera/EnemyInfo/JobProfile/AC, UI Root/Camera/EnemyInfo/JobProfile/WZ",
+			"m_BackBtnObj = UI Root/Camera/Btn_Back", "m_LabelBackBtn = UI Root/Camera/Btn_Back/Label" },
+		new[] { "07_PvPMatchScene", "UI Root/Camera/Btn_Back: UIButtonMessage", "", "target = _PvPMatchScene", "functionName = PushBackBtn" },
+		new[] { "07_PvPMatchScene", "UI Root/Camera/Btn_Back/Label: UILabel", "" },
 		// The post-advent difficulty popup that PosAdventUI.PushEnterBtn finds under the UI camera.
 		new[] { "03_LobbyScene", "-UI Root/Camera/PF_Popup_PosAdventDifficultyUI: Popup_PosAdventDifficultyUI", "",
 			"m_DiffListScript = UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_0, UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_1, UI Root/Camera/PF_Popup_PosAdventDifficultyUI/Diff_2",
@@ -405,6 +414,14 @@ public static class HostScenes
 		// The camera that follows the player's hero (PlayHelper.SetCameraChaseTarget; TownScene.OnEnterMyHero
 		// stops its animations).
 		new[] { "08_TownScene", "MainCamObj: GameCamera", "" },
+		// The town's control pad (hidden during an NPC's talk) and its top right menu: back to the lobby
+		// (the exit button), channel change.
+		new[] { "08_TownScene", "_TownScene", "", "m_JoyCtrlPanel = UI Root/Camera/Anchor(BottomLeft)",
+			"m_TopRightMenu = UI Root/Camera/Anchor(TopRight)", "m_ExitBtn = UI Root/Camera/Anchor(TopRight)/Btn_GoLobby" },
+		new[] { "08_TownScene", "UI Root/Camera/Anchor(TopRight)/Btn_GoLobby: UIButton, UIButtonMessage", "",
+			"target = _TownScene", "functionName = PushGoLobbyBtn" },
+		new[] { "08_TownScene", "UI Root/Camera/Anchor(TopRight)/Btn_ChangeChanel: UIButtonMessage", "",
+			"target = _TownScene", "functionName = PushChangeChanelBtn" },
 		// The training tower's camera framing (TownScene.SetTraningTopMapCamRef: place, turn, field of view
 		// from the x scale; a floor's move keeps x and y): above the tower (PF_TrainingTower, placed at x -300
 		// by GetTraningTower) looking down on the stage nodes of the floor shown.
