@@ -200,14 +200,14 @@ public class Job04To34Tests
 		NetworkHelper.bNetworkOnOff = false;
 		try
 		{
-			PlayerDataManager.SetActiveJobT(EnumDefine.JobT.WR);
+			PlayerDataManager.SetActiveJobT(EnumDefine.JobT.AC);
 			Game.LoadScene((System.Action)null);
 			Game.LoadScene("MapDesignScene");
 			Assert.True(Game.RunUntil(() => ObjectManager.m_MyHero != null));
 
-			Assert.Equal(EnumDefine.JobT.AC, PlayerDataManager.GetActiveJobT());
+			Assert.Equal(EnumDefine.JobT.WR, PlayerDataManager.GetActiveJobT());
 			_BaseHero hero = ObjectManager.m_MyHero.GetComponent<_BaseHero>();
-			Assert.Equal(EnumDefine.JobT.AC, hero.GetJobT());
+			Assert.Equal(EnumDefine.JobT.WR, hero.GetJobT());
 			Assert.Same(CtrlManager.m_MyHeroCtrl, hero.GetCtrl().gameObject);
 		}
 		finally

@@ -58,12 +58,17 @@ public class LoginTests
 
 	// Job 2: while the servers are closed for maintenance, the title's tap asks the network status
 	// (NetworkStatus), whose answer opens the game's maintenance notice; nothing more is sent (no
-	// version check, no account), and the notice's OK closes the game.
-	[Fact]
-	public void MaintenanceNoticeStopsTheTitleBeforeTheVersionCheck()
+	// version check, no account). When the server holds a newer app version than the game's (15),
+	// the Version answer's status opens the update notice before any account is asked for. The
+	// notice's OK closes the game.
+	[Theory]
+	[InlineData(true, 0, Command.NetworkStatus)]
+	[InlineData(false, 16, Command.Version)]
+	public void MaintenanceOrUpdateNoticeStopsTheTitle(bool maintenance, int serverVersion, Command lastAsked)
 	{
 		Game.StartServer();
-		GameServer.Program.Maintenance = true;
+		GameServer.Program.Maintenance = maintenance;
+		GameServer.Program.AppVersion = serverVersion;
 		try
 		{
 			Game.LoadScene("01_LogoScene");
@@ -71,7 +76,7 @@ public class LoginTests
 			GameObject notice = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk);
 			Assert.True(Game.RunUntil(() => notice.activeSelf));
 			Game.RunUntil(() => false, 0.5f);
-			Assert.Equal((int)Command.NetworkStatus, NetworkCheckManager.PacketCmd);
+			Assert.Equal((int)lastAsked, NetworkCheckManager.PacketCmd);
 
 			Assert.True(EngineHost.Click(notice.name + "/Btn_OK"));
 			Assert.True(EngineHost.QuitRequested);
@@ -79,6 +84,7 @@ public class LoginTests
 		finally
 		{
 			GameServer.Program.Maintenance = false;
+			GameServer.Program.AppVersion = 0;
 		}
 	}
 

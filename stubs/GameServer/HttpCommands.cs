@@ -39,6 +39,8 @@ namespace GameServer
 		public const int StatusNoAccount = 359;
 		// HttpDispatcher shows text 132 for CreateNickName 408.
 		public const int StatusNicknameTaken = 408;
+		// A Version status other than 200 and 212 (maintenance): HttpDispatcher shows the update notice.
+		public const int StatusOldVersion = 426;
 		// HttpHandler.ResultCode.AOS_PAY_ERROR: the purchase was not paid.
 		const int ResultNotPaid = 214;
 		// WaitFor_Coupon shows text 478 for 368.
@@ -63,6 +65,7 @@ namespace GameServer
 			m_Handlers = new Dictionary<Command, Handler>
 			{
 				{ Command.NetworkStatus, NetworkStatus },
+				{ Command.Version, Version },
 				{ Command.PromotionCheck, PromotionCheck },
 				{ Command.AuthJalvaZa, r => Auth(r, typeof(AuthJalvaZaAns)) },
 				{ Command.AuthZalmeVia, r => Auth(r, typeof(ZalmeViaAuthAns)) },
@@ -138,6 +141,18 @@ namespace GameServer
 			// WaitFor_NetworkStatus opens the maintenance notice on 0 and goes on to the version check otherwise.
 			ans.result = Program.Maintenance ? 0 : HttpAnswers.SuccessResult(Command.NetworkStatus);
 			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The version check: the server's app version (the game's own when none is held); a game
+		/// older than the one held is refused.
+		/// </summary>
+		HttpReply Version(JsonData request)
+		{
+			VersionReq req = Read<VersionReq>(request);
+			if (req.version < Program.AppVersion)
+				return HttpReply.Error(StatusOldVersion);
+			return HttpReply.Ok(HttpAnswers.Generic(Command.Version, request, null));
 		}
 
 		HttpReply PromotionCheck(JsonData request)

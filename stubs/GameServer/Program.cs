@@ -3,13 +3,16 @@
 // PvP and party sockets) and answers each request from a small in-memory state. It prints one line
 // per request and per answer.
 // Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
-//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]
+//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--maintenance] [--version N]
 //   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
 //                  the level table ChExpData.txt, the price table GlobalRefData.txt, the mission
 //                  tables MissionTreeData.txt/MissionBaseData.txt and the roulette table
 //                  RouletteRewardData.txt are read from the same folder
 //   --row ID       the row of the table to serve (default 1, the row the title scene uses)
 //   --*-port N     listen on N instead of the table's port
+//   --maintenance  the servers are closed for maintenance (the title's network status check says so)
+//   --version N    the app version the server holds: an older game's Version request is refused, which
+//                  the game shows as the update notice (default: any version is taken)
 // Tests run it inside their own process through Program.Start.
 using System;
 using System.Collections.Generic;
@@ -54,9 +57,15 @@ namespace GameServer
 
 		/// <summary>
 		/// The servers are closed for maintenance: the title's network status check is answered
-		/// closed (NetworkStatus result 0). Off unless a test sets it.
+		/// closed (NetworkStatus result 0). Off unless --maintenance or a test sets it.
 		/// </summary>
 		public static bool Maintenance;
+
+		/// <summary>
+		/// The app version the server holds (--version): a Version request of an older game gets
+		/// StatusOldVersion. 0: the game's own version is taken.
+		/// </summary>
+		public static int AppVersion;
 
 		static readonly object s_LogSync = new object();
 
@@ -73,9 +82,13 @@ namespace GameServer
 					row = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else if (args[i].StartsWith("--") && args[i].EndsWith("-port") && i + 1 < args.Length)
 					ports[args[i].Substring(2, args[i].Length - 7)] = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--maintenance")
+					Maintenance = true;
+				else if (args[i] == "--version" && i + 1 < args.Length)
+					AppVersion = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else
 				{
-					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]");
+					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--maintenance] [--version N]");
 					return 2;
 				}
 			}

@@ -163,9 +163,9 @@ public static class HostScenes
 		new[] { MonsterBattles, "UI Root/Camera/FadeIn: UISprite, TweenAlpha", "",
 			"from = 1", "to = 0", "duration = 1", "ignoreTimeScale = false", "eventReceiver = {entry}", "callWhenFinished = OnAlphaReady" },
 		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl by their
-		// names "A" and "stick"), and the rush cool-time display the tutorial points at.
-		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
-		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+		// names "A" and "stick"; the map design scene's hero has them too), and the rush cool-time display the tutorial points at.
+		new[] { MonsterBattles + "|MapDesignScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
+		new[] { MonsterBattles + "|MapDesignScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI", "" },
@@ -389,7 +389,7 @@ public static class HostScenes
 			"localPosition = (-300 20 0)", "localEulerAngles = (90 0 0)", "localScale = (60 1 1)" },
 		// The map design scene: the job its hero plays offline (MapDesignScene.m_JobType, set in the
 		// scene) and the battle camera that follows the hero.
-		new[] { "MapDesignScene", "_MapDesignScene", "", "m_JobType = AC" },
+		new[] { "MapDesignScene", "_MapDesignScene", "", "m_JobType = WR" },
 		new[] { "MapDesignScene", "MainCamObj: GameCamera", "" },
 		// The test scenes' buttons (LobbyScene_Test).
 		new[] { "03_LobbyScene_Test", "UI Root/Camera/Btn_GameSceneTest: UIButtonMessage", "",
