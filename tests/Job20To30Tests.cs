@@ -122,8 +122,13 @@ public class Job20To30Tests
 		Assert.True(Game.RunUntil(() => PlayerDataManager.GetMissionInfo(1).bGetReward));
 		Assert.False(PlayerDataManager.GetMissionInfo(2).bGetReward);
 		Assert.False(Child("PF_MissionUI", "Tab_Daily/New").activeSelf);
-		// Nothing is left to take: the take-all is off and a second tap does nothing.
-		Assert.False(EngineHost.Click("UI Root/Camera/PF_MissionUI/Btn_GetAllReward"));
+		// Nothing is left to take: the take-all is off and a second tap sends nothing.
+		int sent = 0;
+		Action<string, byte[]> count = (url, body) => ++sent;
+		EngineHost.RequestSent += count;
+		EngineHost.Click("UI Root/Camera/PF_MissionUI/Btn_GetAllReward");
+		EngineHost.RequestSent -= count;
+		Assert.Equal(0, sent);
 		Assert.True(MailBoxUI.IsForceNewMark());
 		lock (Program.Sync)
 		{

@@ -15,9 +15,9 @@
 //                               LateUpdate, then Destroy calls and a pending LoadLevel take effect.
 //   Find(nameOrPath)            GameObject.Find: an active scene object by name or "A/B/C" path.
 //   Click(nameOrPath)           what the UI camera does on a click: SendMessage("OnClick") to the object;
-//                               false when no active object has that name or path, or when its button
-//                               is switched off (UIButton.isEnabled) or its collider disabled: such a
-//                               tap does nothing.
+//                               false when no active object has that name or path. A button switched
+//                               off (UIButton.isEnabled) or with its collider disabled takes the tap
+//                               and gets no OnClick: in the game such a tap does nothing.
 //   MouseDown(point), MouseUp(point)  the left button (a finger) goes down / up at that screen point:
 //                               Input.GetMouseButtonDown(0) / GetMouseButtonUp(0) hold through the next
 //                               frame and Input.mousePosition is the point; a tap on a thing in the world
@@ -123,10 +123,11 @@ namespace UnityEngine
 		public static bool Click(string nameOrPath)
 		{
 			GameObject target = Engine.Find(nameOrPath);
-			if (target == null || target.m_Components.Exists(c => c is Collider ? !((Collider)c).enabled
-				: c.GetType().Name == "UIButton" && !(bool)c.GetType().GetProperty("isEnabled").GetValue(c)))
+			if (target == null)
 				return false;
-			Messages.Send(target, "OnClick", null, false, false);
+			if (!target.m_Components.Exists(c => c is Collider ? !((Collider)c).enabled
+				: c.GetType().Name == "UIButton" && !(bool)c.GetType().GetProperty("isEnabled").GetValue(c)))
+				Messages.Send(target, "OnClick", null, false, false);
 			return true;
 		}
 
