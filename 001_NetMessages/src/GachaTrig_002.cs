@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Reveal of a pet draw in the gacha zone: the summon animation plays, then the pet result popup
 /// is shown and told this trigger, so its OK and buy-again buttons come back here. OK leaves the
-/// zone.
+/// zone for the gacha screen again.
 /// </summary>
 public class GachaTrig_002 : _BaseTrig
 {
@@ -100,6 +100,13 @@ public class GachaTrig_002 : _BaseTrig
 		}
 		m_ResultPopup = null;
 		EtcStageManager.DisableGachaZone();
+
+		// GachaUI.RecvBuy hid the gacha screen for the draw.
+		GameObject lobbyObj = GameObject.Find("_LobbyScene");
+		if (lobbyObj != null)
+		{
+			lobbyObj.GetComponent<LobbyScene>().GetGachaUI().SetActive(true);
+		}
 	}
 
 	public void OnPressOk()

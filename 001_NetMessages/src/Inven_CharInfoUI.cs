@@ -191,6 +191,18 @@ public class Inven_CharInfoUI : MonoBehaviour
 		units[index].PushSelf();
 	}
 
+	/// <summary>
+	/// The page's close button: the inventory panel closes (InventoryUI.PushBackBtn), as the pet
+	/// screen's does.
+	/// </summary>
+	public void PushBackBtn()
+	{
+		GameObject inventoryUI = GameObject.Find("Panel_UI_07_Inventory");
+		inventoryUI.SendMessage("PushBackBtn");
+
+		ExTutorialManager.OnExitInventory();
+	}
+
 	public void PushEquipSubPartsBtn()
 	{
 		ShowEquipT(EquipT.SUB);

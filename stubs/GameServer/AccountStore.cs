@@ -114,8 +114,9 @@ namespace GameServer
 
 	public class AccountStore
 	{
-		// What a new account starts with.
-		const int StartGold = 1000;
+		// What a new account starts with (gold and rubies: the server's --gold and --ruby).
+		public static int StartGold = 1000;
+		public static int StartRuby;
 		const int StartTorch = 10;
 		// The horns of the tower modes, as many as the client holds at most (GlobalRefData MNTH).
 		const int StartHorn = 5;
@@ -140,6 +141,7 @@ namespace GameServer
 			account.Id = m_NextId++;
 			account.Key = key ?? string.Empty;
 			account.Gold = StartGold;
+			account.Ruby = StartRuby;
 			account.Torch = StartTorch;
 			account.Horn = StartHorn;
 			account.InstanceSlots = StartSlots;

@@ -6,7 +6,8 @@
 // m_PetLvMax, as the client's Inven_LvGrowthUI, Pet_LvGrowthUI and CommonHelper reckon them. Also
 // a part's rank-up (RankUpItem 362: PartsRankUpAddExpData, PartsRankUpPriceData, the rank curve
 // PartsRankUpExpData, as Inven_RankUpUI reckons them) and its mix into the next grade (MixItem 347:
-// PartsEvoPriceData, the grades ItemPartsMaxLvData has).
+// PartsEvoPriceData, the grades ItemPartsMaxLvData has), and a pet's summon (SummonPet 574:
+// PetSummonData) and evolution (MixPet 573: PetUpgradeData).
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -265,6 +266,60 @@ namespace GameServer
 			ans.gold = account.Gold;
 			ans.srcitemid = main.Id;
 			ans.grade = main.Grade;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// A pet summoned by its PetSummonData row: the row's materials are taken and its pet given;
+		/// refused when the account lacks them.
+		/// </summary>
+		HttpReply SummonPet(JsonData request, Account account)
+		{
+			SummonPetReq req = Read<SummonPetReq>(request);
+			PetSummonData row = Program.ReadTable("PetSummonData", cells => new PetSummonData().setData(cells)).Find(r => r.ID == req.petcd);
+			global::ItemData pet = row == null ? null : ItemRow(row.PetItemID);
+			if (pet == null)
+				return HttpReply.Error(StatusNotInSheet);
+			if (!HoldsMaterials(account, row.ItemID, row.ItemNum))
+				return HttpReply.Error(StatusBadRequest);
+
+			SummonPetAns ans = HttpAnswers.Blank<SummonPetAns>();
+			TakeMaterials(account, row.ItemID, row.ItemNum, ans.diitems);
+			ans.petcd = row.ID;
+			ans.pet = PetInfo(GiveItems(account, pet, 1, req.charjobcd)[0]);
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// A pet evolved into its next grade by the PetUpgradeData row of its kind (the item's sub
+		/// type) and grade: the row's materials and gold are taken and the pet starts again at level
+		/// 1 (Popup_PetInfoUI.RecvUpgradeBtn); refused at GlobalRef m_MaxOpenPetGrade.
+		/// </summary>
+		HttpReply MixPet(JsonData request, Account account)
+		{
+			MixPetReq req = Read<MixPetReq>(request);
+			Item main = account.FindItem(req.srcpetid);
+			if (main == null || GroupOf(main.Code) != EnumDefine.ItemGroupT.Pet || main.Grade >= (int)Program.GlobalRef("m_MaxOpenPetGrade").Min)
+				return HttpReply.Error(StatusBadRequest);
+			int kind = (int)ItemRow(main.Code).SubType;
+			PetUpgradeData row = Program.ReadTable("PetUpgradeData", cells => new PetUpgradeData().setData(cells)).Find(r => r.ID == kind && r.Grade == main.Grade);
+			if (row == null)
+				return HttpReply.Error(StatusNotInSheet);
+			if (!HoldsMaterials(account, row.ItemID, row.ItemNum))
+				return HttpReply.Error(StatusBadRequest);
+			if (account.Gold < row.Gold)
+				return HttpReply.Error(StatusLackOfMoney);
+
+			MixIPetAns ans = HttpAnswers.Blank<MixIPetAns>();
+			account.Gold -= row.Gold;
+			TakeMaterials(account, row.ItemID, row.ItemNum, ans.diitems);
+			++main.Grade;
+			main.Level = 1;
+			main.Exp = 0;
+
+			ans.srcpetid = main.Id;
+			ans.grade = main.Grade;
+			ans.gold = account.Gold;
 			return HttpReply.Ok(ans);
 		}
 

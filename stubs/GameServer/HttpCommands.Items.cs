@@ -72,6 +72,8 @@ namespace GameServer
 			m_Handlers[Command.UnEquipPet] = WithAccount(UnEquipPet);
 			m_Handlers[Command.StrengthItem] = WithAccount(StrengthItem);
 			m_Handlers[Command.StrengthPet] = WithAccount(StrengthPet);
+			m_Handlers[Command.SummonPet] = WithAccount(SummonPet);
+			m_Handlers[Command.MixPet] = WithAccount(MixPet);
 			m_Handlers[Command.RankUpItem] = WithAccount(RankUpItem);
 			m_Handlers[Command.MixItem] = WithAccount(MixItem);
 			m_Handlers[Command.SwapSubEquipItem] = WithAccount(SwapSubEquipItem);
@@ -143,19 +145,24 @@ namespace GameServer
 			PetListAns ans = HttpAnswers.Blank<PetListAns>();
 			foreach (Item item in ItemsOf(account, EnumDefine.ItemGroupT.Pet))
 			{
-				tPetData data = HttpAnswers.Blank<tPetData>();
-				data.pid = item.Id;
-				data.icd = item.Code;
-				data.cjcd = item.Job;
-				data.slot = item.Slot;
-				data.g = item.Grade;
-				data.qcd = item.Quality;
-				data.lvl = item.Level;
-				data.exp = item.Exp;
-				data.lf = item.Locked ? 1 : 0;
-				ans.lists.Add(data);
+				ans.lists.Add(PetInfo(item));
 			}
 			return HttpReply.Ok(ans);
+		}
+
+		static tPetData PetInfo(Item item)
+		{
+			tPetData data = HttpAnswers.Blank<tPetData>();
+			data.pid = item.Id;
+			data.icd = item.Code;
+			data.cjcd = item.Job;
+			data.slot = item.Slot;
+			data.g = item.Grade;
+			data.qcd = item.Quality;
+			data.lvl = item.Level;
+			data.exp = item.Exp;
+			data.lf = item.Locked ? 1 : 0;
+			return data;
 		}
 
 		// ---- skills ------------------------------------------------------------------------------
@@ -292,7 +299,7 @@ namespace GameServer
 					if (product == null)
 						return HttpReply.Error(StatusNotInSheet);
 					int count = Math.Max(1, row.ProductNum);
-					foreach (Item item in GiveItems(account, product, count))
+					foreach (Item item in GiveItems(account, product, count, req.charjobcd))
 					{
 						ans.outitem.Add(Given(item, product.StackC > 1 ? count : 1));
 					}
@@ -446,9 +453,10 @@ namespace GameServer
 
 		/// <summary>
 		/// Gives count of an item: a stackable one (StackC above 1) joins the account's stack of it,
-		/// any other comes as count new items. Returns the items made or changed.
+		/// any other comes as count new items (one of the active job, JobT.Active, for job). Returns
+		/// the items made or changed.
 		/// </summary>
-		static List<Item> GiveItems(Account account, global::ItemData row, int count)
+		static List<Item> GiveItems(Account account, global::ItemData row, int count, int job = -1)
 		{
 			List<Item> given = new List<Item>();
 			if (row.StackC > 1)
@@ -465,7 +473,10 @@ namespace GameServer
 			}
 			for (int i = 0; i < count; ++i)
 			{
-				given.Add(NewItem(account, row));
+				Item item = NewItem(account, row);
+				if (row.Job == (int)EnumDefine.JobT.Active)
+					item.Job = job;
+				given.Add(item);
 			}
 			return given;
 		}

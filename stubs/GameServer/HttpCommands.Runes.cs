@@ -46,14 +46,9 @@ namespace GameServer
 
 			bool ruby = req.paytype == PayTypeRuby;
 			int price = ruby ? row.NeedRuby : row.NeedGold;
-			List<Item> stacks = MaterialStacks(account, ruby ? row.NeedItemID_InRuby : row.NeedItemID_InGold);
-			int need = ruby ? row.NeedItemNum_InRuby : row.NeedItemNum_InGold;
-			int have = 0;
-			foreach (Item stack in stacks)
-			{
-				have += stack.Count;
-			}
-			if (have < need)
+			int[] material = { ruby ? row.NeedItemID_InRuby : row.NeedItemID_InGold };
+			int[] need = { ruby ? row.NeedItemNum_InRuby : row.NeedItemNum_InGold };
+			if (!HoldsMaterials(account, material, need))
 				return HttpReply.Error(StatusBadRequest);
 			if ((ruby ? account.Ruby : account.Gold) < price)
 				return HttpReply.Error(StatusLackOfMoney);
@@ -63,20 +58,7 @@ namespace GameServer
 				account.Ruby -= price;
 			else
 				account.Gold -= price;
-			foreach (Item stack in stacks)
-			{
-				if (need <= 0)
-					break;
-				int used = Math.Min(need, stack.Count);
-				need -= used;
-				stack.Count -= used;
-				if (stack.Count <= 0)
-					account.Items.Remove(stack);
-				tUpdateItem left = HttpAnswers.Blank<tUpdateItem>();
-				left.iid = stack.Id;
-				left.sc = stack.Count;
-				ans.ditems.Add(left);
-			}
+			TakeMaterials(account, material, need, ans.ditems);
 			part.RuneSlots[req.slot] = 0;
 
 			ans.money = ruby ? account.Ruby : account.Gold;
@@ -100,6 +82,50 @@ namespace GameServer
 				global::ItemData row = ItemRow(i.Code);
 				return row != null && row.Type == material.Type && row.SubType == material.SubType;
 			});
+		}
+
+		/// <summary>
+		/// Whether the account's stacks of each listed material (MaterialStacks) hold its count.
+		/// </summary>
+		static bool HoldsMaterials(Account account, int[] codes, int[] counts)
+		{
+			for (int i = 0; i < codes.Length; ++i)
+			{
+				int have = 0;
+				foreach (Item stack in MaterialStacks(account, codes[i]))
+				{
+					have += stack.Count;
+				}
+				if (have < counts[i])
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Takes each listed material's count from the account's stacks of it; left gets each stack
+		/// touched with the count it keeps (0: gone).
+		/// </summary>
+		static void TakeMaterials(Account account, int[] codes, int[] counts, List<tUpdateItem> left)
+		{
+			for (int i = 0; i < codes.Length; ++i)
+			{
+				int need = counts[i];
+				foreach (Item stack in MaterialStacks(account, codes[i]))
+				{
+					if (need <= 0)
+						break;
+					int used = Math.Min(need, stack.Count);
+					need -= used;
+					stack.Count -= used;
+					if (stack.Count <= 0)
+						account.Items.Remove(stack);
+					tUpdateItem kept = HttpAnswers.Blank<tUpdateItem>();
+					kept.iid = stack.Id;
+					kept.sc = stack.Count;
+					left.Add(kept);
+				}
+			}
 		}
 
 		/// <summary>

@@ -53,6 +53,8 @@ namespace GameServer
 
 		readonly Dictionary<Command, Handler> m_Handlers;
 
+		readonly Random m_DropRandom = new Random();
+
 		AccountStore Store
 		{
 			get { return Program.Store; }
@@ -474,6 +476,8 @@ namespace GameServer
 			bool levelUp = AddExp(character, req.exp);
 
 			StageRecord record = account.GetStage(req.charjobcd, req.stagecd);
+			bool accountFirst = !account.Stages.Exists(s => s.Stage == req.stagecd && (s.NormalRank > 0 || s.TimeAttackRank > 0));
+			bool jobFirst = record.NormalRank == 0 && record.TimeAttackRank == 0;
 			if (req.gametype == (int)EnumDefine.StageClearT.TimeAttack)
 			{
 				record.TimeAttackRank = Math.Max(record.TimeAttackRank, req.rank);
@@ -496,9 +500,53 @@ namespace GameServer
 			ans.addcoin = req.addcoin;
 			ans.totalcoin = account.Gold;
 			ans.rank = req.rank;
+			ans.itemlist = StageDrops(account, req, accountFirst, jobFirst);
+			ans.itemcnt = ans.itemlist.Count;
 			ans.TorchNHornInfo.torch = account.Torch;
 			ans.TorchNHornInfo.horn = account.Horn;
 			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// What a cleared stage gives by its StageRewardData row (StageData.RewardID), as
+		/// RewardItemUI lists it: on the first clear that FirstClearFlag names (the account's:
+		/// UserFirstClear*, the job's: FirstClear*) its first clear items, else each drop item by its
+		/// chance in percent. An item of the active job (JobT.Active) comes for the job that cleared.
+		/// </summary>
+		List<tItemData> StageDrops(Account account, GameEndReq req, bool accountFirst, bool jobFirst)
+		{
+			List<tItemData> given = new List<tItemData>();
+			StageData stage = ModeTables.Stage.Find(s => s.ID == req.stagecd);
+			StageRewardData reward = stage == null ? null : Program.ReadTable("StageRewardData", cells => new StageRewardData().setData(cells)).Find(r => r.ID == stage.RewardID);
+			if (reward == null)
+				return given;
+			int[] ids = reward.ItemDropID;
+			int[] counts = reward.ItemDropCount;
+			float[] chances = reward.ItemDropProb;
+			EnumDefine.StageClearRewardT flag = reward.FirstClearFlag;
+			if (accountFirst && (flag == EnumDefine.StageClearRewardT.Account_Normal || flag == EnumDefine.StageClearRewardT.Account_Job_Normal))
+			{
+				ids = reward.UserFirstClearDropID;
+				counts = reward.UserFirstClearNumID;
+				chances = null;
+			}
+			else if (jobFirst && (flag == EnumDefine.StageClearRewardT.Job_Noraml || flag == EnumDefine.StageClearRewardT.Account_Job_Normal))
+			{
+				ids = reward.FirstClearDropID;
+				counts = reward.FirstClearNum;
+				chances = null;
+			}
+			for (int i = 0; i < ids.Length; ++i)
+			{
+				global::ItemData row = ItemRow(ids[i]);
+				if (row == null || counts[i] <= 0 || (chances != null && m_DropRandom.NextDouble() * 100.0 >= chances[i]))
+					continue;
+				foreach (Item item in GiveItems(account, row, counts[i], req.charjobcd))
+				{
+					given.Add(Given(item, row.StackC > 1 ? counts[i] : 1));
+				}
+			}
+			return given;
 		}
 
 		HttpReply GameResultFail(JsonData request, Account account)

@@ -3,13 +3,14 @@
 // PvP and party sockets) and answers each request from a small in-memory state. It prints one line
 // per request and per answer.
 // Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
-//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]
+//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--gold N] [--ruby N]
 //   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
 //                  the level table ChExpData.txt, the price table GlobalRefData.txt, the mission
 //                  tables MissionTreeData.txt/MissionBaseData.txt and the roulette table
 //                  RouletteRewardData.txt are read from the same folder
 //   --row ID       the row of the table to serve (default 1, the row the title scene uses)
 //   --*-port N     listen on N instead of the table's port
+//   --gold N, --ruby N  the gold and rubies a new account starts with (default 1000 and 0)
 // Tests run it inside their own process through Program.Start.
 using System;
 using System.Collections.Generic;
@@ -71,11 +72,15 @@ namespace GameServer
 					tablePath = args[++i];
 				else if (args[i] == "--row" && i + 1 < args.Length)
 					row = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--gold" && i + 1 < args.Length)
+					AccountStore.StartGold = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--ruby" && i + 1 < args.Length)
+					AccountStore.StartRuby = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else if (args[i].StartsWith("--") && args[i].EndsWith("-port") && i + 1 < args.Length)
 					ports[args[i].Substring(2, args[i].Length - 7)] = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else
 				{
-					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]");
+					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--gold N] [--ruby N]");
 					return 2;
 				}
 			}
@@ -151,11 +156,11 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Long JSON is cut for the log line.
+		/// Long JSON is cut for the log line (long enough for a stage clear's answer with its drops).
 		/// </summary>
 		public static string Short(string text)
 		{
-			const int MaxLength = 240;
+			const int MaxLength = 2000;
 			if (text == null || text.Length <= MaxLength)
 				return text;
 			return text.Substring(0, MaxLength) + "...";

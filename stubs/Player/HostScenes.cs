@@ -213,6 +213,8 @@ public static class HostScenes
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Select_AC: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = AC", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Select_AC", "functionName = OnPressBtn" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Select_WZ: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = WZ", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Select_WZ", "functionName = OnPressBtn" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Back: SelectHeroBtn, UIButtonMessage", "", "m_HeroJobType = None", "m_DescWRObj = UI Root/Camera/HeroUI_WR/Desc", "m_DescACObj = UI Root/Camera/HeroUI_AC/Desc", "m_DescWZObj = UI Root/Camera/HeroUI_WZ/Desc", "m_BackBtnObj = UI Root/Camera/Btn_Back", "m_GoLobbyObj = UI Root/Camera/BottomBtns/Btn_GoLobby", "target = UI Root/Camera/Btn_Back", "functionName = OnPressBtn" },
+		// Its second message: the scene's own back (the hero deselected, the lobby button back).
+		new[] { "09_CharacterSelectScene", "UI Root/Camera/Btn_Back: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBackBtn" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Create/Gold/Btn_Buy: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBuyWRBtn" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Create/Gold/Btn_Buy: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBuyACBtn" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WZ/Create/Gold/Btn_Buy: UIButtonMessage", "", "target = _CharacterSelectScene", "functionName = PushBuyWZBtn" },
@@ -281,6 +283,21 @@ public static class HostScenes
 			"target = _LobbyScene", "functionName = PushCharacterBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Setting: UIButtonMessage", "",
 			"target = _LobbyScene", "functionName = PushOptionBtn" },
+		// The growth screens' buttons: shop, gacha, inventory and skills (bottom menu), the pet button
+		// (BaseBottomMenuUI shows it when the pet system is on), the top bar's buy buttons and the
+		// switch to each of the two waiting heroes.
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Shop: UIButtonMessage", "", "target = _LobbyScene", "functionName = PushShopBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Gacha: UIButtonMessage", "", "target = _LobbyScene", "functionName = PushGachaBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Inventory: UIButtonMessage", "", "target = _LobbyScene", "functionName = PushInventoryBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Skill: UIButtonMessage", "", "target = _LobbyScene", "functionName = PushSkillUpgradeBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Pet: UIButtonMessage", "", "target = UI Root/Camera/Panel_UI_02_BaseBottomMenu", "functionName = PushTestPetBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu", "", "m_TestPetBtnObj = UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Pet" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_PlayKey: UIButtonMessage", "", "target = UI Root/Camera/Panel_UI_01_BaseTopMenu", "functionName = PushBuyTorchBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Horn: UIButtonMessage", "", "target = UI Root/Camera/Panel_UI_01_BaseTopMenu", "functionName = PushBuyHornBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Gold: UIButtonMessage", "", "target = UI Root/Camera/Panel_UI_01_BaseTopMenu", "functionName = PushBuyGoldBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Ruby: UIButtonMessage", "", "target = UI Root/Camera/Panel_UI_01_BaseTopMenu", "functionName = PushBuyRubyBtn" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Btn_SelectLeftChar: UIButtonMessage", "", "target = _LobbyScene", "functionName = PushSelectLeftChar" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Btn_SelectRightChar: UIButtonMessage", "", "target = _LobbyScene", "functionName = PushSelectRightChar" },
 		// The bottom menu's guild button, its battle button and the battle sub-menu it opens, with the
 		// arena (1:1 and team PvP: LobbyScene.PushArenaBtn puts its popup under it) and the guild
 		// siege buttons (GvGSiegeLobbyBtn shows the siege state on its icon).
@@ -341,7 +358,7 @@ public static class HostScenes
 		// The lobby's top menu (LobbyScene.Start finds the three panels under the UI camera by name;
 		// BaseTopMenuUI.Awake finds its counters by path) and the cinema skip button
 		// (UIManager.InitLobbyScene).
-		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu: BaseTopMenuUI", "" },
+		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu: BaseTopMenuUI", "", "m_LobbySceneObj = _LobbyScene" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_PlayKey/Label: UILabel", "" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_PlayKey/Label_PlayKeyChargeTime: UILabel", "" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/Button_Purchase_Horn/Label: UILabel", "" },
