@@ -84,7 +84,8 @@ public class Job07StageBattleTests
 
 	// GameStart (600) loads 04_GameScene with the hero and the stage's zone; the hero on auto play
 	// kills the monsters its enter trigger spawned, the clear check and the closing cinema end the
-	// stage, GameEnd (601) records the clear on the server and the result screen shows.
+	// stage, GameEnd (601) records the clear on the server and the result screen shows. A clear after
+	// the first gives the stage's drop (StageRewardData 1: a weapon of the hero's job, ItemData 1001).
 	[Theory]
 	[InlineData(EnumDefine.JobT.WR)]
 	[InlineData(EnumDefine.JobT.AC)]
@@ -104,12 +105,16 @@ public class Job07StageBattleTests
 		Assert.False(ObjectManager.m_MyHeroScript.IsDead());
 		lock (Program.Sync)
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)job, 1).NormalTime > 0);
+		_BaseItem drop = Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
+		Assert.Equal(1001, drop.GetId());
+		Assert.Equal(job, drop.GetJobType());
 	}
 
 	// The first clear of stage 1-1: its closing cinema (CinemaTrig_002) shows the boss of the waves
 	// (EMonIndex.WaveScreamerRED, MobList 1901) with the hero hidden, then the dialogue (story 29),
 	// read to its end with the story screen's next button; then the boss falls, the screen fades and
-	// the stage ends as every clear does (GameEnd 601, result screen).
+	// the stage ends as every clear does (GameEnd 601, result screen), with the job's first clear
+	// items (three weapons and a top costume of the warrior).
 	[Fact]
 	public void FirstClearPlaysTheClosingCinemaAndStory()
 	{
@@ -137,6 +142,9 @@ public class Job07StageBattleTests
 		Assert.True(ObjectManager.m_MyHeroScript.gameObject.activeSelf);
 		lock (Program.Sync)
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)EnumDefine.JobT.WR, 1).NormalTime > 0);
+		Assert.Equal(3, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).FindAll(i => i.GetId() == 1001 && i.GetJobType() == EnumDefine.JobT.WR).Count);
+		_BaseItem costume = Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Costume));
+		Assert.Equal(2001, costume.GetId());
 	}
 
 	// A hero whose hit points run out falls (the monsters beat it, auto play off); two seconds later

@@ -207,6 +207,68 @@ public class Job24To28Tests
 		}
 	}
 
+	// Job 28: a pet summoned from the pet screen: the summon pop-up shows the first summon
+	// (PetSummonData 1: one pet soul, ItemData 5101, for the pet 5001), whose summon button sends
+	// SummonPet; the reply takes the material and gives the pet, which the reveal shows.
+	[Fact]
+	public void PetSummonedFromThePetScreenTakesItsMaterial()
+	{
+		Account account = Game.LogInToLobby();
+		GiveItem(account, 5101);
+
+		Game.Lobby().PushPetBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Pet_MainUI/Btn_Summon"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_Popup_PetSummonUI/Btn_Summon"));
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet).Count == 1));
+		Assert.Equal(5001, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet)[0].GetId());
+		Assert.DoesNotContain(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance), i => i.GetId() == 5101);
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_Popup_PetSummonResultUI/Btn_OK") != null, 5f));
+		lock (Program.Sync)
+		{
+			Assert.Single(account.Items, i => i.Code == 5001);
+			Assert.DoesNotContain(account.Items, i => i.Code == 5101);
+		}
+	}
+
+	// Job 28: a pet of the top level evolved from its info pop-up: the evolution view's start
+	// button sends MixPet, whose reply (PetUpgradeData of its kind and grade 1: an evolution stone,
+	// ItemData 5201, and 100 gold) raises its grade and starts it again at level 1.
+	[Fact]
+	public void PetAtTopLevelEvolvesIntoTheNextGrade()
+	{
+		Account account = Game.LogInToLobby();
+		lock (Program.Sync)
+		{
+			Item pet = new Item();
+			pet.Id = account.NextItemId++;
+			pet.Code = 5001;
+			pet.Grade = 1;
+			pet.Level = (int)FileManager.findGlobalRefFromId("m_PetLvMax").Min;
+			account.Items.Add(pet);
+		}
+		GiveItem(account, 5201);
+
+		Game.Lobby().PushPetBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_Popup_PetInfoUI/RightDetail/Btn_Evolution"));
+		Assert.True(EngineHost.Click("PF_Popup_PetInfoUI/RightEvolution/Btn_Start"));
+
+		_BaseItem evolved = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet)[0];
+		Assert.True(Game.RunUntil(() => evolved.GetGrade() == 2));
+		Assert.Equal(1, evolved.GetLevel());
+		Assert.Equal(900, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Assert.Equal(2, account.FindItem(evolved.GetUid()).Grade);
+			Assert.Equal(900, account.Gold);
+			Assert.DoesNotContain(account.Items, i => i.Code == 5201);
+		}
+	}
+
 	// Job 24: gold bought for rubies in the general shop's gold tab (the lobby's shop button, then
 	// the shop box's general shop): the tile asks and buys (Shop), and the reply reaches the shop
 	// screen (ShopT.Shop, the kind Shop_UnitUI sends for a shop tile), which sets the rubies and
