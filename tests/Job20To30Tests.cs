@@ -61,8 +61,9 @@ public class Job20To30Tests
 		return rows;
 	}
 
-	// Job 22: the mailbox lists the server's mail (LobbyScene.PushMailBoxBtn asks for it first),
-	// opens on the first tab holding mail, and taking a mail or a whole tab adds it to the totals.
+	// Job 22: the lobby's mail button (LobbyScene.PushMailBoxBtn) asks for the server's mail first,
+	// the mailbox opens on the first tab holding mail, and taking a mail or a whole tab adds it to
+	// the totals.
 	[Fact]
 	public void MailboxListsAndTakesTheServersMail()
 	{
@@ -71,12 +72,14 @@ public class Job20To30Tests
 		lock (Program.Sync)
 		{
 			gold = account.Gold;
+			// Without the new account's welcome gift.
+			Program.Social.Of(account).Mails.Clear();
 			Program.Social.SendMail(account, EnumDefine.MailCategoryT.GIFT, EnumDefine.MailT.GOLD, 500, 1, 0, "event");
 			Program.Social.SendMail(account, EnumDefine.MailCategoryT.FSPOINT, EnumDefine.MailT.FSPOINT, 10, 1, 1, "friend1");
 			Program.Social.SendMail(account, EnumDefine.MailCategoryT.FSPOINT, EnumDefine.MailT.FSPOINT, 20, 1, 2, "friend2");
 		}
 
-		Game.Lobby().PushMailBoxBtn();
+		EngineHost.Click("UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_MailBox");
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MailBox/Scroll/Grid/Item") != null));
 		Assert.Equal(3, MailBoxUI.GetMailListNum());
 		GameObject grid = EngineHost.Find("UI Root/Camera/PF_MailBox/Scroll/Grid");
@@ -111,7 +114,7 @@ public class Job20To30Tests
 	public void DailyMissionRewardGoesToTheMailbox()
 	{
 		Account account = Game.LogInToLobby();
-		Game.Lobby().PushMissionBtn();
+		EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Mission");
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MissionUI/Scroll/Grid/Item") != null));
 		Assert.True(Child("PF_MissionUI", "Tab_Daily/Check").activeSelf);
 		Assert.True(Child("PF_MissionUI", "Tab_Daily/New").activeSelf);
@@ -125,7 +128,7 @@ public class Job20To30Tests
 		Assert.True(MailBoxUI.IsForceNewMark());
 		lock (Program.Sync)
 		{
-			Mail reward = Assert.Single(Program.Social.Mails(account));
+			Mail reward = Assert.Single(Program.Social.Mails(account), mail => mail.FromName == "Daily login");
 			Assert.Equal((int)EnumDefine.MailT.GOLD, reward.Type);
 			Assert.Equal(100, reward.Value);
 		}
@@ -145,8 +148,8 @@ public class Job20To30Tests
 			account.Characters[0].Level = 5;
 		}
 		Game.LogInAgain(acctid);
-		LobbyScene lobby = Game.EnterLobby();
-		lobby.PushMissionBtn();
+		Game.EnterLobby();
+		EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Mission");
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_MissionUI/Scroll/Grid/Item") != null));
 		EngineHost.Click("UI Root/Camera/PF_MissionUI/Tab_Continue");
 		GameObject row = Assert.Single(ActiveRows(Child("PF_MissionUI", "Scroll/Grid")));
@@ -156,7 +159,7 @@ public class Job20To30Tests
 		Assert.False(Child("PF_MissionUI", "Tab_Continue/New").activeSelf);
 		EngineHost.Click("UI Root/Camera/PF_MissionUI/Btn_Close");
 
-		lobby.PushNoticeBtn();
+		EngineHost.Click("UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Notice");
 		Assert.True(Child("PF_Popup_NoticeBoxUI", "Btn_AchieveStepEvent_01/New").activeSelf);
 		EngineHost.Click("UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_AchieveStepEvent_01");
 		Assert.True(EngineHost.Click("UI Root/Camera/PF_AchieveStepEventUI/Steps/Pos_1/PF_AchieveStepEvent_UnitUI/MissionComplete"));
@@ -179,7 +182,7 @@ public class Job20To30Tests
 		Account other = Game.OtherPlayer("FriendB");
 		using (ChatPeer otherChat = new ChatPeer(other))
 		{
-			Game.Lobby().PushFriendBtn();
+			EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Friend");
 			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_MakeFriend");
 			Game.RunUntil(() => false, 0.1f);
 			Child("PF_FriendUI_SE", "MakeFriend/Input_NickName").GetComponent<UIInput>().value = "FriendB";
@@ -236,7 +239,7 @@ public class Job20To30Tests
 		int groups = PlayerDataManager.GetGroupChatList().Count;
 		using (ChatPeer otherChat = new ChatPeer(other))
 		{
-			Game.Lobby().m_LineChatUIScript.PushChat_FullBtn();
+			EngineHost.Click("UI Root/Camera/LineChatUI/Btn_ChatFull");
 			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group") != null));
 			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Btn_MakeGroup");
 			Game.RunUntil(() => false, 0.1f);
@@ -291,28 +294,30 @@ public class Job20To30Tests
 	}
 
 	// Job 30: the lobby's roulette has the day's free spin the login gave; its prize goes to the
-	// mailbox and shows once the wheel's stop animation ends. A ruby spin the player cannot pay for
-	// (RTINFO price) is not sent.
+	// mailbox and shows once the wheel's stop clip sends its event. A ruby spin the player cannot
+	// pay for (RTINFO price) is not sent.
 	[Fact]
 	public void RouletteFreeSpinPrizeGoesToTheMailboxAndRubySpinNeedsRubies()
 	{
 		Account account = Game.LogInToLobby();
 		Assert.Equal(1, PlayerDataManager.GetRouletteCount());
-		Game.Lobby().PushRouletteBtn();
+		EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Roulette");
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinFree") != null));
 		Assert.False(Child("PF_PopUp_Roulette", "Btn_SpinRuby").activeSelf);
 
 		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/Btn_SpinFree");
 		UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
 		Assert.True(Game.RunUntil(() => PlayerDataManager.GetRouletteCount() == 0));
-		// The end of the wheel's stop animation (its animation event).
-		EngineHost.Find("UI Root/Camera/PF_PopUp_Roulette").SendMessage("AnimationNoti");
-		Assert.True(Child("PF_PopUp_Roulette", "WinPopup").activeSelf);
+		// The wheel's stop clip sends its event (AnimationNoti) as it ends: the prize shows.
+		Assert.False(Child("PF_PopUp_Roulette", "WinPopup").activeSelf);
+		Assert.True(Game.RunUntil(() => Child("PF_PopUp_Roulette", "WinPopup").activeSelf));
 		Assert.True(Child("PF_PopUp_Roulette", "Btn_SpinRuby").activeSelf);
 		string prize = Child("PF_PopUp_Roulette", "WinPopup/Reward/Label_Name").GetComponent<UILabel>().text;
+		int mails;
 		lock (Program.Sync)
 		{
-			Assert.Equal(prize, Assert.Single(Program.Social.Mails(account)).FromName);
+			Assert.Single(Program.Social.Mails(account), mail => mail.FromName == prize);
+			mails = Program.Social.Mails(account).Count;
 		}
 
 		EngineHost.Click("UI Root/Camera/PF_PopUp_Roulette/WinPopup/Btn_Confirm");
@@ -324,8 +329,130 @@ public class Job20To30Tests
 		Assert.Equal(0, NetworkCheckManager.PacketCmd);
 		lock (Program.Sync)
 		{
-			Assert.Single(Program.Social.Mails(account));
+			Assert.Equal(mails, Program.Social.Mails(account).Count);
 			Assert.Equal(0, account.Ruby);
 		}
+	}
+
+	// Job 22: the options' coupon button (game info tab) opens the coupon popup (CouponUI): a code
+	// the server does not know brings nothing, one of its list brings its reward to the mailbox once.
+	[Fact]
+	public void CouponBringsItsRewardOnce()
+	{
+		Account account = Game.LogInToLobby();
+		EngineHost.Click("UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Setting");
+		EngineHost.Click("UI Root/Camera/PF_OptionUI/Tabs/GameInfo");
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_OptionUI/Content_GameInfo/Btn_Coupon"));
+		int mails = MailBoxUI.GetMailListNum();
+		GameObject answer = UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk);
+		foreach (string code in new[] { "NOSUCH", "WELCOME", "WELCOME" })
+		{
+			Child("PF_CouponUI", "Input_Coupon").GetComponent<UIInput>().value = code;
+			EngineHost.Click("UI Root/Camera/PF_CouponUI/Btn_OK");
+			Assert.True(Game.RunUntil(() => answer.activeSelf));
+			answer.SendMessage("PushOkBtn");
+		}
+		Assert.Equal(mails + 1, MailBoxUI.GetMailListNum());
+		lock (Program.Sync)
+		{
+			Assert.Equal(100, Assert.Single(Program.Social.Mails(account), mail => mail.Type == (int)EnumDefine.MailT.RUBY).Value);
+		}
+	}
+
+	// Job 30: the 100th-day event's button (while the event runs) opens its popup; a box takes the
+	// GlobalRefData DENCFG count of event coupons and brings a reward of the event's table to the
+	// mailbox; with no coupons left the open button is off.
+	[Fact]
+	public void Event100thDayBoxTakesCouponsForATableReward()
+	{
+		int acctid = Game.LogIn();
+		GlobalRefData config = FileManager.findGlobalRefFromId("DENCFG");
+		Account account;
+		lock (Program.Sync)
+		{
+			account = Program.Store.FindById(acctid);
+			Item coupons = new Item();
+			coupons.Id = account.NextItemId++;
+			coupons.Code = (int)config.Max;
+			coupons.Count = (int)config.Min;
+			account.Items.Add(coupons);
+		}
+		Game.LogInAgain(acctid);
+		Game.EnterLobby();
+		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Event100thDay"));
+		UIButton open = Child("PF_PopUp_Event_100Days", "Btn_Gacha").GetComponent<UIButton>();
+		Assert.True(Game.RunUntil(() => Child("PF_PopUp_Event_100Days", "Label_Coupons").GetComponent<UILabel>().text == config.Min.ToString()));
+		Assert.True(open.isEnabled);
+
+		EngineHost.Click("UI Root/Camera/PF_PopUp_Event_100Days/Btn_Gacha");
+		Assert.True(Game.RunUntil(() => Child("PF_PopUp_Event_100Days", "Box").activeSelf));
+		EngineHost.Click("UI Root/Camera/PF_PopUp_Event_100Days/Box/Btn_Select");
+		string reward = Child("PF_PopUp_Event_100Days", "Box/Label_Desc").GetComponent<UILabel>().text;
+		Assert.Contains(FileManager.GetEvent100thDayRewardDataList(), row => row.Name == reward);
+		Assert.True(Game.RunUntil(() => !open.isEnabled));
+		lock (Program.Sync)
+		{
+			Assert.Single(Program.Social.Mails(account), mail => mail.FromName == reward);
+			Assert.DoesNotContain(account.Items, item => item.Code == (int)config.Max);
+		}
+	}
+
+	// Job 30: a returning player (the server's --comeback) gets the day's comeback gift at the
+	// day's first login: the lobby shows it with the first day marked, and the day's two items come
+	// as mail; a second login that day brings neither.
+	[Fact]
+	public void ComebackGiftComesAtTheDaysFirstLogin()
+	{
+		int acctid = Game.LogIn();
+		Account account;
+		lock (Program.Sync)
+		{
+			account = Program.Store.FindById(acctid);
+			Program.Comeback = account.Nickname;
+		}
+		try
+		{
+			Game.LogInAgain(acctid);
+			Game.EnterLobby();
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_Popup_ComebackGift/Days/Day_1/Outline") != null));
+			Assert.False(Child("PF_Popup_ComebackGift", "Days/Day_2/Outline").activeSelf);
+			Game.LogInAgain(acctid);
+			Assert.Equal(0, PlayerDataManager.GetComeBackReward());
+		}
+		finally
+		{
+			Program.Comeback = null;
+		}
+		ComeBackRewardData day = FileManager.findComeBackRewardData(1);
+		lock (Program.Sync)
+		{
+			List<Mail> gift = Program.Social.Mails(account).FindAll(mail => mail.FromName == "Comeback");
+			Assert.Equal(new[] { day.RewardID[0], day.RewardID[1] }, gift.ConvertAll(mail => mail.Value));
+			Assert.Equal(new[] { day.RewardNum[0], day.RewardNum[1] }, gift.ConvertAll(mail => mail.Count));
+		}
+	}
+
+	// Job 30: a time event the server runs (--time-event) shows as a line beside the lobby's bottom
+	// menu (EventBuffUI); the notice board's time event button opens the week's list on today.
+	[Fact]
+	public void TimeEventShowsBesideTheBottomMenu()
+	{
+		Program.TimeEvent = (int)EnumDefine.TimeEventT.GOLD_x2;
+		try
+		{
+			Game.LogInToLobby();
+		}
+		finally
+		{
+			Program.TimeEvent = -1;
+		}
+		string buff = "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Anchor(TopLeft)/PF_Event_Buff/";
+		Assert.True(Game.RunUntil(() => EngineHost.Find(buff + "Line_1/Gold") != null));
+		Assert.Null(EngineHost.Find(buff + "Line_2"));
+
+		EngineHost.Click("UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Notice");
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_TimeEvent"));
+		string today = new[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" }[(int)DateTime.UtcNow.DayOfWeek];
+		Assert.True(Child("PF_Popup_TimeEventNotice", "Days/" + today + "/Today").activeSelf);
 	}
 }

@@ -1536,6 +1536,7 @@ public class HttpHandler
 		PlayerDataManager.SetGVGStep((EnumDefine.GVGStep)ans.gs);
 		PlayerDataManager.SetGVGStepRemainTime(ans.gt);		
 		CommonHelper.ChengeDaily(ans.day);
+		PlayerDataManager.SetDay(ans.day);
 		PlayerDataManager.SetOpenGuildPvpEvent( ans.gpf == 1 ? true : false );
 		
 		if( GeneralDefine.m_UseGvGSiege )

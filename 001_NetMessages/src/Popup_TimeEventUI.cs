@@ -28,7 +28,6 @@ public class CDayTimeEventList
     public void DeleteAllTimeEvent()
     {
         m_DayTimeEvtList.Clear();
-        m_DayTimeEvtList = null;
     }
 
     public void ClearAllTimeEvent()

@@ -324,8 +324,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The day's event answer with the running season events (SeasonEvents), the guild match
-		/// step and the siege state and their time left.
+		/// The day's event answer with the day of the week, the running season events (SeasonEvents)
+		/// and time event (Program.TimeEvent, to the day's end), the guild match step and the siege
+		/// state and their time left.
 		/// </summary>
 		HttpReply EventDay(JsonData request)
 		{
@@ -340,6 +341,14 @@ namespace GameServer
 				seasonEvent.id = running.id;
 				seasonEvent.sec = running.sec;
 				ans.seasonevt.Add(seasonEvent);
+			}
+			ans.day = (int)DateTime.UtcNow.DayOfWeek;
+			if (Program.TimeEvent >= 0)
+			{
+				tEventData timeEvent = HttpAnswers.Blank<tEventData>();
+				timeEvent.id = Program.TimeEvent;
+				timeEvent.sec = (int)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
+				ans.timeevt.Add(timeEvent);
 			}
 			ans.gs = (int)GvG.Step;
 			ans.gt = GvG.StepSecondsLeft;

@@ -196,12 +196,20 @@ namespace GameServer
 
 		/// <summary>
 		/// The season events running, with their seconds left: the challenge event
-		/// (EVENT_CHALLENGEMODE_01) while the challenge table has challenges, to the end of the week.
+		/// (EVENT_CHALLENGEMODE_01) while the challenge table has challenges, and the 100th-day event
+		/// (EVENT_100THDAY) while its reward table has rewards, to the end of the week.
 		/// Every answer that carries seasonevt replaces the client's list with it.
 		/// </summary>
 		public static List<tEventData> SeasonEvents()
 		{
 			List<tEventData> events = new List<tEventData>();
+			if (Program.Social.Event100thDayRewards.Count > 0)
+			{
+				tEventData event100thDay = HttpAnswers.Blank<tEventData>();
+				event100thDay.id = (int)EnumDefine.SeasonEventT.EVENT_100THDAY;
+				ModeStore.Week(out event100thDay.sec);
+				events.Add(event100thDay);
+			}
 			if (ModeTables.Challenge.Count > 0)
 			{
 				tEventData challenge = HttpAnswers.Blank<tEventData>();

@@ -1,6 +1,7 @@
-// Stands in for the game server's mailbox, friend and mission commands over the SocialStore,
-// answered with the message each WaitFor_ handler of the client reads. Rewards (mission rewards,
-// friend points) arrive as mail; taking a mail adds it to the account's totals or items.
+// Stands in for the game server's mailbox, friend, mission, roulette, coupon and 100th-day event commands
+// over the SocialStore, answered with the message each WaitFor_ handler of the client reads. Rewards
+// (mission rewards, friend points, prizes, coupons, a new account's welcome gift, a returning player's
+// comeback gift) arrive as mail; taking a mail adds it to the account's totals or items.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -32,6 +33,7 @@ namespace GameServer
 			m_Handlers[Command.GiveFriendPt] = WithAccount(GiveFriendPt);
 			m_Handlers[Command.GiveFriendAllPt] = WithAccount(GiveFriendAllPt);
 			m_Handlers[Command.Roulette] = WithAccount(Roulette);
+			m_Handlers[Command.PresentBox] = WithAccount(PresentBox);
 		}
 
 		// ---- mailbox -----------------------------------------------------------------------------
@@ -363,7 +365,7 @@ namespace GameServer
 		HttpReply Roulette(JsonData request, Account account)
 		{
 			RouletteReq req = Read<RouletteReq>(request);
-			RouletteRewardData reward = Social.DrawRouletteReward();
+			RouletteRewardData reward = Social.Draw(Social.RouletteRewards, r => r.Percent);
 			if (reward == null)
 				return HttpReply.Error(StatusNotFound);
 			if (req.type == (int)RouletteState.FREE)
@@ -380,9 +382,7 @@ namespace GameServer
 				account.Ruby -= rubies;
 			}
 
-			EnumDefine.MailT type = (EnumDefine.MailT)(int)reward.Type;
-			bool item = type == EnumDefine.MailT.ITEM;
-			Social.SendMail(account, RewardCategory(type), type, reward.Value, item ? reward.Count : 1, 0, reward.Name);
+			SendReward(account, new Gift((EnumDefine.MailT)(int)reward.Type, reward.Value, reward.Count, reward.Name));
 			Social.CountMission(account, EnumDefine.MissionCategoryT.ROULETTE_PLAY, 1);
 
 			RouletteAns ans = HttpAnswers.Blank<RouletteAns>();
@@ -390,6 +390,64 @@ namespace GameServer
 			ans.type = req.type;
 			ans.count = req.type == (int)RouletteState.FREE ? Social.FreeSpins(account) : account.Ruby;
 			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The 100th-day event's box: the GlobalRefData DENCFG row's Min of its coupons (the item of its
+		/// Max) open it; the reward drawn from the Event100thDayRewardData table goes to the mailbox.
+		/// </summary>
+		HttpReply PresentBox(JsonData request, Account account)
+		{
+			GlobalRefData config = Program.GlobalRef("DENCFG");
+			List<Item> coupons = account.Items.FindAll(i => i.Code == (int)config.Max);
+			int need = (int)config.Min;
+			int held = 0;
+			coupons.ForEach(i => held += i.Count);
+			Event100thDayRewardData reward = Social.Draw(Social.Event100thDayRewards, r => r.Percent);
+			if (reward == null || need <= 0 || held < need)
+				return HttpReply.Error(StatusLackOfMoney);
+			for (int i = 0, left = need; left > 0; ++i)
+			{
+				int taken = Math.Min(left, coupons[i].Count);
+				coupons[i].Count -= taken;
+				left -= taken;
+				if (coupons[i].Count == 0)
+					account.Items.Remove(coupons[i]);
+			}
+
+			PresentBoxAns ans = HttpAnswers.Blank<PresentBoxAns>();
+			ans.lists.Add(PostBoxData(SendReward(account, new Gift(reward.Type, reward.Value, reward.Count, reward.Name))));
+			ans.rewardid = reward.ID;
+			ans.leftstackcnt = held - need;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// A reward as mail in its tab; an item mail brings Count of the item, others their Value.
+		/// </summary>
+		Mail SendReward(Account account, Gift gift)
+		{
+			bool item = gift.Type == EnumDefine.MailT.ITEM;
+			return Social.SendMail(account, RewardCategory(gift.Type), gift.Type, gift.Value, item ? gift.Count : 1, 0, gift.Name);
+		}
+
+		/// <summary>
+		/// A returning player (Program.Comeback) is back for one more day at its first login of a day,
+		/// up to the ComeBackRewardData table's last day: that day's two items come as mail, and the
+		/// day is the login's comeback day (0: not a comeback day).
+		/// </summary>
+		int ComebackDay(Account account)
+		{
+			SocialData social = Social.Of(account);
+			if (account.Nickname != Program.Comeback || social.ComebackLoginDay == DateTime.UtcNow.Date || social.ComebackDay >= Social.ComebackRewards.Count)
+				return 0;
+			social.ComebackLoginDay = DateTime.UtcNow.Date;
+			ComeBackRewardData day = Social.ComebackRewards[social.ComebackDay++];
+			for (int i = 0; i < day.RewardID.Length; ++i)
+			{
+				SendReward(account, new Gift(EnumDefine.MailT.ITEM, day.RewardID[i], day.RewardNum[i], "Comeback"));
+			}
+			return social.ComebackDay;
 		}
 
 		/// <summary>

@@ -41,8 +41,9 @@ namespace GameServer
 		public const int StatusNicknameTaken = 408;
 		// HttpHandler.ResultCode.AOS_PAY_ERROR: the purchase was not paid.
 		const int ResultNotPaid = 214;
-		// WaitFor_Coupon shows text 478 for 368.
+		// WaitFor_Coupon shows text 478 for 368 (no such coupon), 479 for 421 (this account took it).
 		const int ResultNoCoupon = 368;
+		const int ResultCouponTaken = 421;
 		// WaitFor_RegisterJalvaZa: the platform id is another account's (text 5369).
 		const int ResultTransferIdTaken = 430;
 
@@ -91,7 +92,7 @@ namespace GameServer
 				{ Command.ShopPackage, r => NotPaid(r, Command.ShopPackage) },
 				{ Command.PresentRuby, r => NotPaid(r, Command.PresentRuby) },
 				{ Command.Verify_Billing_ForTW, r => NotPaid(r, Command.Verify_Billing_ForTW) },
-				{ Command.Coupon, Coupon },
+				{ Command.Coupon, WithAccount(Coupon) },
 				{ Command.PvPPrivateGameEnd, WithAccount(PvPPrivateGameEnd) },
 				{ Command.PvPVictoryMsg, WithAccount(PvPVictoryMsg) },
 			};
@@ -235,6 +236,9 @@ namespace GameServer
 			if (account == null)
 				account = Store.Create(req.masterid);
 
+			// A new account's first name: its welcome gift waits in the mailbox.
+			if (account.Nickname.Length == 0)
+				Array.ForEach(SocialStore.Welcome, gift => SendReward(account, gift));
 			account.Nickname = nickname;
 			if (account.Key.Length == 0 && !string.IsNullOrEmpty(req.masterid))
 				account.Key = req.masterid;
@@ -348,6 +352,9 @@ namespace GameServer
 			info.ur = account.Leaving ? 1 : 0;
 			info.pf = AccountOptions.ProfileImageOf(account);
 			info.rc = Social.FreeSpins(account);
+			// A returning player's comeback day (the lobby shows its gift at the first login of a day).
+			ans.cb = ComebackDay(account);
+			info.daily = ans.cb > 0 ? 1 : 0;
 			// One count per step-up gacha kind, each followed by ';' (WaitFor_Login reads Max of them).
 			info.sug = string.Empty;
 			for (int i = 0; i < (int)EnumDefine.StepUpGachaT.Max; ++i)
@@ -649,10 +656,25 @@ namespace GameServer
 			return HttpReply.Ok(ans);
 		}
 
-		HttpReply Coupon(JsonData request)
+		/// <summary>
+		/// A coupon of the server's list (SocialStore.Coupons) gives its reward as mail, once an account;
+		/// the answer lists the mail.
+		/// </summary>
+		HttpReply Coupon(JsonData request, Account account)
 		{
+			string code = Read<CouponReq>(request).couponid ?? string.Empty;
 			CouponAns ans = HttpAnswers.Blank<CouponAns>();
-			ans.result = ResultNoCoupon;
+			Gift gift;
+			if (!SocialStore.Coupons.TryGetValue(code, out gift))
+				ans.result = ResultNoCoupon;
+			else if (Social.Of(account).Coupons.Contains(code))
+				ans.result = ResultCouponTaken;
+			else
+			{
+				Social.Of(account).Coupons.Add(code);
+				ans.result = HttpAnswers.SuccessResult(Command.Coupon);
+				ans.lists.Add(PostBoxData(SendReward(account, gift)));
+			}
 			return HttpReply.Ok(ans);
 		}
 

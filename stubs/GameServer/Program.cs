@@ -3,13 +3,16 @@
 // PvP and party sockets) and answers each request from a small in-memory state. It prints one line
 // per request and per answer.
 // Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
-//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]
+//            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--time-event ID] [--comeback NICKNAME]
 //   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
 //                  the level table ChExpData.txt, the price table GlobalRefData.txt, the mission
 //                  tables MissionTreeData.txt/MissionBaseData.txt and the roulette table
 //                  RouletteRewardData.txt are read from the same folder
 //   --row ID       the row of the table to serve (default 1, the row the title scene uses)
 //   --*-port N     listen on N instead of the table's port
+//   --time-event ID  time event ID (EnumDefine.TimeEventT) runs all day, every day
+//   --comeback NICKNAME  the player of that nickname comes back: its first login of each day is a comeback
+//                  day, with that day's ComeBackRewardData gift, until the table's last day
 // Tests run it inside their own process through Program.Start.
 using System;
 using System.Collections.Generic;
@@ -58,6 +61,13 @@ namespace GameServer
 		/// </summary>
 		public static bool Maintenance;
 
+		/// <summary>
+		/// The time event running all day (EnumDefine.TimeEventT; -1 none) and the nickname of the
+		/// returning player (--time-event, --comeback).
+		/// </summary>
+		public static int TimeEvent = -1;
+		public static string Comeback;
+
 		static readonly object s_LogSync = new object();
 
 		static int Main(string[] args)
@@ -71,11 +81,15 @@ namespace GameServer
 					tablePath = args[++i];
 				else if (args[i] == "--row" && i + 1 < args.Length)
 					row = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--time-event" && i + 1 < args.Length)
+					TimeEvent = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--comeback" && i + 1 < args.Length)
+					Comeback = args[++i];
 				else if (args[i].StartsWith("--") && args[i].EndsWith("-port") && i + 1 < args.Length)
 					ports[args[i].Substring(2, args[i].Length - 7)] = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else
 				{
-					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N]");
+					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--time-event ID] [--comeback NICKNAME]");
 					return 2;
 				}
 			}

@@ -1,7 +1,7 @@
 // Stands in for the game server's mail, friend and mission records of each account: the mailbox
 // (rewards wait there until the player takes them), friends and friend requests, the friend-point
-// cool times, and each mission track's level and progress. Kept in memory while the server runs;
-// every access happens under Program.Sync.
+// cool times, each mission track's level and progress, the coupons taken and the comeback days. Kept
+// in memory while the server runs; every access happens under Program.Sync.
 using System;
 using System.Collections.Generic;
 
@@ -35,6 +35,26 @@ namespace GameServer
 		public bool Rewarded;
 	}
 
+	/// <summary>
+	/// A reward that arrives as mail: Type an EnumDefine.MailT, Value the amount (an item's code),
+	/// Count the number of items.
+	/// </summary>
+	public class Gift
+	{
+		public EnumDefine.MailT Type;
+		public int Value;
+		public int Count;
+		public string Name;
+
+		public Gift(EnumDefine.MailT type, int value, int count, string name)
+		{
+			Type = type;
+			Value = value;
+			Count = count;
+			Name = name;
+		}
+	}
+
 	public class SocialData
 	{
 		public List<Mail> Mails = new List<Mail>();
@@ -47,6 +67,11 @@ namespace GameServer
 		public List<MissionRecord> Missions = new List<MissionRecord>();
 		// The day of the last free roulette spin.
 		public DateTime FreeSpinDay;
+		// The coupon codes taken.
+		public List<string> Coupons = new List<string>();
+		// A returning player's days back (ComeBackRewardData's day) and the day of the last one.
+		public int ComebackDay;
+		public DateTime ComebackLoginDay;
 	}
 
 	public class SocialStore
@@ -62,7 +87,23 @@ namespace GameServer
 		public readonly List<MissionTreeData> MissionTrees = new List<MissionTreeData>();
 		public readonly List<MissionBaseData> MissionBases = new List<MissionBaseData>();
 		public readonly List<RouletteRewardData> RouletteRewards = new List<RouletteRewardData>();
+		public readonly List<Event100thDayRewardData> Event100thDayRewards = new List<Event100thDayRewardData>();
+		public readonly List<ComeBackRewardData> ComebackRewards = new List<ComeBackRewardData>();
 		readonly Random m_Random = new Random();
+
+		// A new account's welcome gift: torches (the torch and horn tab) and a growth material (the gift tab).
+		public static readonly Gift[] Welcome =
+		{
+			new Gift(EnumDefine.MailT.TORCH, 5, 1, "Welcome"),
+			new Gift(EnumDefine.MailT.ITEM, 8001, 10, "Welcome"),
+		};
+
+		// The server's coupons by code; an account takes each once.
+		public static readonly Dictionary<string, Gift> Coupons = new Dictionary<string, Gift>
+		{
+			{ "WELCOME", new Gift(EnumDefine.MailT.RUBY, 100, 1, "Coupon") },
+			{ "100DAYS", new Gift(EnumDefine.MailT.ITEM, 9501, 3, "100th day coupons") },
+		};
 
 		public SocialData Of(Account account)
 		{
@@ -155,31 +196,33 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A roulette reward drawn by the Percent weights of the RouletteRewardData table.
+		/// A row of a reward table drawn by its Percent weights (null for an empty table).
 		/// </summary>
-		public RouletteRewardData DrawRouletteReward()
+		public T Draw<T>(List<T> rows, Func<T, float> percent) where T : class
 		{
 			float total = 0f;
-			foreach (RouletteRewardData reward in RouletteRewards)
+			foreach (T row in rows)
 			{
-				total += reward.Percent;
+				total += percent(row);
 			}
 			double draw = m_Random.NextDouble() * total;
-			foreach (RouletteRewardData reward in RouletteRewards)
+			foreach (T row in rows)
 			{
-				draw -= reward.Percent;
+				draw -= percent(row);
 				if (draw < 0)
-					return reward;
+					return row;
 			}
-			return RouletteRewards.Count > 0 ? RouletteRewards[RouletteRewards.Count - 1] : null;
+			return rows.Count > 0 ? rows[rows.Count - 1] : null;
 		}
 
 		/// <summary>
-		/// Reads the mission and roulette tables from the client's table folder.
+		/// Reads the mission, roulette, 100th-day event and comeback tables from the client's table folder.
 		/// </summary>
 		public void ReadTables()
 		{
 			RouletteRewards.AddRange(Program.ReadTable("RouletteRewardData", c => new RouletteRewardData().setData(c)));
+			Event100thDayRewards.AddRange(Program.ReadTable("Event100thDayRewardData", c => new Event100thDayRewardData().setData(c)));
+			ComebackRewards.AddRange(Program.ReadTable("ComeBackRewardData", c => new ComeBackRewardData().setData(c)));
 			MissionTrees.AddRange(Program.ReadTable("MissionTreeData", c => new MissionTreeData().setData(c)));
 			MissionBases.AddRange(Program.ReadTable("MissionBaseData", c => new MissionBaseData().setData(c)));
 		}

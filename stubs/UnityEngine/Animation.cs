@@ -1,7 +1,9 @@
 // Stands in for the Unity engine: the legacy Animation component, its clips and states. Nothing moves;
 // a clip "plays" for its length (scaled by the state's speed) in game time, so isPlaying ends as it would.
 // The game's models hold their clips in the model file, which this player doesn't have: asking for a clip by
-// name gives a blank clip of DefaultClipLength seconds.
+// name gives a blank clip of DefaultClipLength seconds. A clip's events (the art's part) are declared by the
+// description that holds the component ("clipEvent = CLIP TIME FUNCTION", see Resources.cs): once the clip
+// plays past TIME seconds, FUNCTION is sent to the object, as Unity's animation events are.
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +12,8 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		float m_Length = Animation.DefaultClipLength;
+		// Time in the clip and the function sent then.
+		internal readonly List<KeyValuePair<float, string>> m_Events = new List<KeyValuePair<float, string>>();
 
 		public float length
 		{
@@ -39,9 +43,14 @@ namespace UnityEngine
 	{
 		internal const float DefaultClipLength = 1f;
 
+		// The animations playing a clip with events still to send.
+		static readonly List<Animation> s_WithEvents = new List<Animation>();
+
 		readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 		string m_Playing;
 		float m_PlayStart;
+		// The clip time up to which the playing clip's events are sent.
+		float m_EventsSentTo;
 
 		AnimationState State(string name)
 		{
@@ -57,6 +66,16 @@ namespace UnityEngine
 		public AnimationState this[string name]
 		{
 			get { return name == null ? null : State(name); }
+		}
+
+		// "CLIP TIME FUNCTION": an event of that clip (the description's part; Unity keeps it in the clip).
+		public string clipEvent
+		{
+			set
+			{
+				string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				State(parts[0]).m_Clip.m_Events.Add(new KeyValuePair<float, string>(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), parts[2]));
+			}
 		}
 
 		public AnimationClip GetClip(string name)
@@ -84,7 +103,7 @@ namespace UnityEngine
 			}
 			if (m_Playing == null)
 				return false;
-			m_PlayStart = Time.time;
+			Begin();
 			return true;
 		}
 
@@ -94,8 +113,43 @@ namespace UnityEngine
 				return false;
 			State(animation);
 			m_Playing = animation;
-			m_PlayStart = Time.time;
+			Begin();
 			return true;
+		}
+
+		void Begin()
+		{
+			m_PlayStart = Time.time;
+			m_EventsSentTo = -1f;
+			if (State(m_Playing).m_Clip.m_Events.Count > 0 && !s_WithEvents.Contains(this))
+				s_WithEvents.Add(this);
+		}
+
+		// Each frame after the scripts' Update: the events the playing clips have passed since the last
+		// frame go to their objects; a clip stopped, replaced or ended sends no more.
+		internal static void SendClipEvents()
+		{
+			foreach (Animation animation in s_WithEvents.ToArray())
+			{
+				if (animation.m_Destroyed || animation.m_Playing == null)
+				{
+					s_WithEvents.Remove(animation);
+					continue;
+				}
+				if (!animation.enabled || !animation.gameObject.activeInHierarchy)
+					continue;
+				AnimationState state = animation.State(animation.m_Playing);
+				float from = animation.m_EventsSentTo;
+				float to = (Time.time - animation.m_PlayStart) * Math.Abs(state.speed);
+				animation.m_EventsSentTo = to;
+				if (to >= state.length)
+					s_WithEvents.Remove(animation);
+				foreach (KeyValuePair<float, string> e in state.m_Clip.m_Events.ToArray())
+				{
+					if (e.Key > from && e.Key <= to)
+						animation.gameObject.SendMessage(e.Value);
+				}
+			}
 		}
 
 		public void CrossFade(string animation, float fadeLength)

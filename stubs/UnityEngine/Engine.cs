@@ -480,6 +480,7 @@ namespace UnityEngine
 					Call(mb, "Update");
 			}
 			Coroutine.ResumeAll();
+			Animation.SendClipEvents();
 			foreach (MonoBehaviour mb in behaviours)
 			{
 				if (mb.m_Started && IsLive(mb))

@@ -9,7 +9,8 @@
 //   starting with "-" makes that object inactive. Component types are found by name in the loaded
 //   assemblies. An indented line "field = value" sets a serialized field of a component named on the
 //   line above it (the first that has the field; EngineHost.SetField; object paths are under the prefab
-//   root, "." the root). Example:
+//   root, "." the root). An Animation's line "clipEvent = CLIP TIME FUNCTION" gives that clip an event:
+//   FUNCTION is sent to the object once the clip plays past TIME seconds (Animation.cs). Example:
 //       .: PopupOkUI
 //           m_LabelTitle = Panel/Label_Title
 //       Panel/Label_Title: UILabel
