@@ -169,7 +169,7 @@ namespace GameServer
 		/// </summary>
 		public static string Short(string text)
 		{
-			const int MaxLength = 240;
+			const int MaxLength = 400;
 			if (text == null || text.Length <= MaxLength)
 				return text;
 			return text.Substring(0, MaxLength) + "...";
