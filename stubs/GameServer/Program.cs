@@ -4,7 +4,7 @@
 // per request and per answer.
 // Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
 //            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--maintenance] [--version N]
-//            [--gold N] [--ruby N]
+//            [--gold N] [--ruby N] [--time-event ID] [--comeback NICKNAME]
 //   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
 //                  the level table ChExpData.txt, the price table GlobalRefData.txt, the mission
 //                  tables MissionTreeData.txt/MissionBaseData.txt and the roulette table
@@ -15,6 +15,9 @@
 //   --version N    the app version the server holds: an older game's Version request is refused, which
 //                  the game shows as the update notice (default: any version is taken)
 //   --gold N, --ruby N  the gold and rubies a new account starts with (default 1000 and 0)
+//   --time-event ID  time event ID (EnumDefine.TimeEventT) runs all day, every day
+//   --comeback NICKNAME  the player of that nickname comes back: its first login of each day is a comeback
+//                  day, with that day's ComeBackRewardData gift, until the table's last day
 // Tests run it inside their own process through Program.Start.
 using System;
 using System.Collections.Generic;
@@ -69,6 +72,13 @@ namespace GameServer
 		/// </summary>
 		public static int AppVersion;
 
+		/// <summary>
+		/// The time event running all day (EnumDefine.TimeEventT; -1 none) and the nickname of the
+		/// returning player (--time-event, --comeback).
+		/// </summary>
+		public static int TimeEvent = -1;
+		public static string Comeback;
+
 		static readonly object s_LogSync = new object();
 
 		static int Main(string[] args)
@@ -86,6 +96,10 @@ namespace GameServer
 					AccountStore.StartGold = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else if (args[i] == "--ruby" && i + 1 < args.Length)
 					AccountStore.StartRuby = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--time-event" && i + 1 < args.Length)
+					TimeEvent = int.Parse(args[++i], CultureInfo.InvariantCulture);
+				else if (args[i] == "--comeback" && i + 1 < args.Length)
+					Comeback = args[++i];
 				else if (args[i].StartsWith("--") && args[i].EndsWith("-port") && i + 1 < args.Length)
 					ports[args[i].Substring(2, args[i].Length - 7)] = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else if (args[i] == "--maintenance")
@@ -94,7 +108,7 @@ namespace GameServer
 					AppVersion = int.Parse(args[++i], CultureInfo.InvariantCulture);
 				else
 				{
-					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--maintenance] [--version N] [--gold N] [--ruby N]");
+					Console.Error.WriteLine("usage: GameServer [--table FILE] [--row ID] [--http-port N] [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--maintenance] [--version N] [--gold N] [--ruby N] [--time-event ID] [--comeback NICKNAME]");
 					return 2;
 				}
 			}
