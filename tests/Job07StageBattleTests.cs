@@ -103,7 +103,11 @@ public class Job07StageBattleTests
 		Assert.Empty(ObjectManager.m_Monsters);
 		Assert.False(ObjectManager.m_MyHeroScript.IsDead());
 		lock (Program.Sync)
+		{
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)job, 1).NormalTime > 0);
+			// The clear's exp is the stage's (StageData Exp).
+			Assert.Equal(FileManager.findStageDataFromId(1, true).GetExp(), Program.Store.FindById(PlayerDataManager.GetAccountID()).FindCharacter((int)job).Exp);
+		}
 	}
 
 	// The first clear of stage 1-1: its closing cinema (CinemaTrig_002) shows the boss of the waves

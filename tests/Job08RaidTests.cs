@@ -28,6 +28,9 @@ public class Job08RaidTests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count > 0, 10f));
 		Assert.Equal(gameMode, PlayerDataManager.GetGameModeT());
 		Assert.Contains(ObjectManager.m_Monsters, m => m.GetComponent<_BaseMonster>().GetGrade() == EnumDefine.MonGrade.BOSS);
+		// The raid's and the daily dungeon's monsters hit back (their table's MonAttCRT).
+		if (gameMode != EnumDefine.GameModeT.ADVENT)
+			Assert.All(ObjectManager.m_Monsters, m => Assert.True(m.GetComponent<_BaseMonster>().GetStatusBase(EnumDefine.BaseStatT.ATT) > 0f));
 		// The auto play setting is kept between battles (UIManager's pref): turned on when it is off.
 		if (!UIManager.IsActiveAutoPlay())
 			Assert.True(EngineHost.Click("Button_AutoPlay"));
