@@ -7,7 +7,7 @@ public class Job10AdventTests
 {
 	// The running advent (EventDay's advent events) from the special dungeon popup's advent list:
 	// its enter button opens the raid screen on it, played alone to the result; AdventEnd records
-	// the clear.
+	// the clear and gives the advent's drop (AdventRewardList), which the result shows.
 	[Fact]
 	public void AdventPlayedAloneIsCleared()
 	{
@@ -21,5 +21,10 @@ public class Job10AdventTests
 
 		Job08RaidTests.PlayAloneToTheResultScreen(EnumDefine.GameModeT.ADVENT);
 		Assert.True(Job08RaidTests.ClearedOnServer(acctid, EnumDefine.GameModeT.ADVENT, 1));
+		int drop = FileManager.findAdventRewardData(FileManager.findAdventDataFromId(1).RewardID).ItemDropID[0];
+		Assert.Equal(1, BattleManager.GetResultRewardItemNum());
+		Assert.Equal(drop, BattleManager.GetResultRewardItem(0).GetId());
+		lock (GameServer.Program.Sync)
+			Assert.Contains(GameServer.Program.Store.FindById(acctid).Items, i => i.Code == drop);
 	}
 }

@@ -2,6 +2,7 @@
 // tutorials) through the game's own code: the lobby's (or the town popup's) button methods -> the
 // screens -> HttpSendHelper -> the server stand-in -> the WaitFor_ handlers -> the screens, the
 // managers and the scene the mode plays in.
+using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -39,13 +40,8 @@ public class Job11To15And29Tests
 		Assert.Equal("0", posAdventUI.m_LabelMyScore.text);
 		Assert.True(PosAdventUI.GetRemainTime() > 0f);
 
-		Tap(posAdventUI.transform.Find("Btn_Enter").gameObject);
-		GameObject difficulty = GameObject.Find("UI Root/Camera/PF_Popup_PosAdventDifficultyUI");
-		Tap(difficulty.transform.Find("Btn_Normal").gameObject);
-		Tap(difficulty.transform.Find("Btn_OK").gameObject);
-		// "Really take on this difficulty?": yes.
-		Tap(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).transform.Find("Btn_Right").gameObject);
-		Assert.True(Game.RunUntil(() => !posAdventUI.gameObject.activeSelf && !difficulty.activeSelf));
+		PickDifficulty(posAdventUI, "Btn_Normal");
+		Assert.False(posAdventUI.gameObject.activeSelf);
 		GameObject ready = lobby.GetPosAdventReadyUI();
 		Assert.True(ready.activeSelf);
 
@@ -74,6 +70,67 @@ public class Job11To15And29Tests
 		Assert.Equal("1/1", posAdventUI.m_LabelMyRank.text);
 		Assert.True(Game.RunUntil(() => PosAdventUI.GetAllRankList().Count == 1));
 		Assert.Equal(score, PosAdventUI.GetAllRankList()[0].m_Score);
+		// The player's own row can't be visited: its visit button is off.
+		AssertOwnRankRowNotVisitable(posAdventUI.transform.Find("Rank/Grid"));
+	}
+
+	// The screen's enter, the difficulty popup's button and OK, and "really take on this
+	// difficulty?": yes.
+	static void PickDifficulty(PosAdventUI posAdventUI, string button)
+	{
+		Tap(posAdventUI.transform.Find("Btn_Enter").gameObject);
+		GameObject difficulty = GameObject.Find("UI Root/Camera/PF_Popup_PosAdventDifficultyUI");
+		Tap(difficulty.transform.Find(button).gameObject);
+		Tap(difficulty.transform.Find("Btn_OK").gameObject);
+		Tap(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX).transform.Find("Btn_Right").gameObject);
+		Assert.True(Game.RunUntil(() => !difficulty.activeSelf));
+	}
+
+	static void AssertOwnRankRowNotVisitable(Transform grid)
+	{
+		Assert.True(Game.RunUntil(() => grid.childCount > 0 && grid.GetChild(0).gameObject.activeSelf));
+		Assert.False(grid.GetChild(0).Find("Btn_Visit").GetComponent<UIButton>().isEnabled);
+	}
+
+	// Job 11's rewards: a run that clears the chapter (the zone's clear, PlayHelper.StageClear) ends
+	// on the post-advent result with the score band's rewards (PosAdventUnitRewardData) sent to the
+	// mailbox; a week later the post-advent screen's reward button sends the last week's rank reward
+	// (PosAdventRankRewardData of its difficulty) there too.
+	[Fact]
+	public void PostAdventClearAndWeekRewardsGoToTheMailbox()
+	{
+		int acctid = Game.LogIn();
+		LobbyScene lobby = Game.EnterLobby();
+		lobby.PushPosAdventBtn();
+		PosAdventUI posAdventUI = lobby.GetPosAdventUI().GetComponent<PosAdventUI>();
+		Assert.True(Game.RunUntil(() => posAdventUI.m_LabelTicket.text == ModeStore.PosAdventWeekTickets.ToString()));
+		PickDifficulty(posAdventUI, "Btn_Easy");
+		UIManager.SetAutoPlayEnable(true);
+		Tap(lobby.GetPosAdventReadyUI().transform.Find("Btn_Start").gameObject);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene"));
+		Assert.True(Game.RunUntil(() => PosAdventManager.GetScore() >= 1f, 10f));
+
+		PlayHelper.StageClear();
+		Assert.True(Game.RunUntil(() => GameObject.Find("PF_PosAdventResultUI") != null));
+		Assert.Equal(1, PosAdventManager.GetRecvItemNumInEnd());
+		List<PosAdventUnitRewardData> units = new List<PosAdventUnitRewardData>();
+		FileManager.GetPosAdventUnitRewardDataList(PosAdventManager.GetChapter(), EnumDefine.PosAdventDiffT.Easy, ref units);
+		PosAdventUnitRewardData unit = units[0];
+		lock (Program.Sync)
+			Assert.Contains(Program.Social.Mails(Program.Store.FindById(acctid)), m => m.Value == unit.RewardV && m.Count == unit.RewardC);
+
+		// A week on, the lobby's post-advent screen offers last week's reward; the only player ranks first.
+		lock (Program.Sync)
+			ServerRecord(acctid).PosAdventWeek--;
+		Tap(GameObject.Find("PF_PosAdventResultUI/Btn_OK"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && GameObject.Find("_LobbyScene").GetComponent<LobbyScene>().GetPosAdventUI() != null));
+		posAdventUI = GameObject.Find("_LobbyScene").GetComponent<LobbyScene>().GetPosAdventUI().GetComponent<PosAdventUI>();
+		Assert.True(Game.RunUntil(() => posAdventUI.m_BtnRecvReward.isEnabled));
+		Tap(posAdventUI.m_BtnRecvReward.gameObject);
+		Assert.True(Game.RunUntil(() => !posAdventUI.m_BtnRecvReward.isEnabled));
+		PosAdventRankRewardData first = FileManager.GetPosAdventReward_Easy_DataList().Find(r => r.RankingT == EnumDefine.PosAdventRankingT.NORMAL && r.Min == 1);
+		lock (Program.Sync)
+			Assert.Contains(Program.Social.Mails(Program.Store.FindById(acctid)), m => m.Value == first.RewardV && m.Count == first.RewardC);
 	}
 
 	// Job 12: the lobby's infinity tower button shows the week's record from the login; the start
@@ -98,6 +155,9 @@ public class Job11To15And29Tests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "05_InfinityTowerScene"));
 		Assert.Equal(EnumDefine.GameModeT.INFINITY_TOWER, PlayerDataManager.GetGameModeT());
 		Assert.Equal(horns - 1, PlayerDataManager.GetHorn());
+		// A floor brings its normal, elite and boss monsters (IfTowerData spawn ids).
+		Assert.True(Game.RunUntil(() => ObjectManager.m_Monsters.Count == 5, 10f));
+		Assert.Contains(ObjectManager.m_Monsters, m => m.GetComponent<_BaseMonster>().GetGrade() == EnumDefine.MonGrade.BOSS);
 
 		Assert.True(Game.RunUntil(() => GameObject.Find("UI Root/Camera/Panel_InfinityTowerResult") != null, 30f));
 		Assert.Equal(FileManager.GetIfTowerDataCount(), PlayerDataManager.GetStageID());
@@ -115,6 +175,7 @@ public class Job11To15And29Tests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene" && GameObject.Find("UI Root/Camera/PF_InfinityTower") != null));
 		Game.RunUntil(() => false, 0.2f);
 		Assert.Equal(record.TowerScore.ToString("n0"), GameObject.Find("UI Root/Camera/PF_InfinityTower").GetComponent<InfinityTowerUI>().m_LabelMaxScore.text);
+		AssertOwnRankRowNotVisitable(GameObject.Find("UI Root/Camera/PF_InfinityTower/Rank/Grid").transform);
 	}
 
 	// Job 13: the town's training tower (TownScene.PushGoTrainingTowerBtn, the tower NPC's button)
@@ -229,6 +290,9 @@ public class Job11To15And29Tests
 		lobby = GameObject.Find("_LobbyScene").GetComponent<LobbyScene>();
 		Assert.True(lobby.GetChallengeModeResultUI().activeSelf);
 		Assert.Equal(FileManager.findChallengeModeData(1).Name, lobby.GetChallengeModeResultUI().GetComponent<ChallengeModeResultUI>().m_UnitUI.m_LabelName.text);
+		// Its reward waits in the mailbox.
+		lock (Program.Sync)
+			Assert.Contains(Program.Social.Mails(Program.Store.FindById(acctid)), m => m.Type == (int)FileManager.findChallengeModeData(1).RewardType && m.Value == FileManager.findChallengeModeData(1).RewardValue);
 		Assert.False(ChallengeModeManager.IsSuccess());
 	}
 

@@ -2,7 +2,8 @@
 // DailyStart 378 / DailyEnd 379, AdventStart 502 / AdventEnd 503. A start answers the hero and stage
 // asked for with the account's money, play keys and horns; an end adds the gold and exp the client
 // counted to the account and its character and, for a cleared battle (gameresult 1; 2 is given up),
-// records the stage in DungeonClears, which the lobby lists (RaidList, DailyList, AdventList) answer.
+// records the stage in DungeonClears, which the lobby lists (RaidList, DailyList, AdventList) answer;
+// a cleared advent also gives its AdventRewardList drop.
 // The server keeps no event calendar: every daily dungeon and advent chapter of the client's tables
 // (DailyDungeonData, AdventData) runs every day, the daily ones until midnight (EventDay 319).
 // Also the fallen hero's revive of single play (Revive 605, PopUpInDeadUISingle), which costs the Max of
@@ -20,6 +21,7 @@ namespace GameServer
 	{
 		// RaidEndReq.gameresult of a cleared battle (GameScene_Result sends 1, GameScene.GiveupGame 2).
 		const int DungeonCleared = 1;
+		readonly Random m_DropRandom = new Random();
 
 		void AddDungeonHandlers()
 		{
@@ -115,7 +117,30 @@ namespace GameServer
 			object ans = EndBattle(request, account, answerType, gameResult);
 			if (gameResult == DungeonCleared)
 				DungeonClears.Record(account, Int(request, "charjobcd"), gameMode, Int(request, "stagecd"), Int(request, "playtm"));
+			if (gameResult == DungeonCleared && gameMode == EnumDefine.GameModeT.ADVENT)
+				AdventDrop(account, Int(request, "stagecd"), (AdventEndAns)ans);
 			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// A cleared advent's drop, from the AdventRewardList row of its AdventData: each drop slot
+		/// (ItemDropID) comes with its chance in percent (ItemDropProb) and count, at most ItemDropNum
+		/// of them; the items join the account's and the answer's item list.
+		/// </summary>
+		void AdventDrop(Account account, int stagecd, AdventEndAns ans)
+		{
+			AdventData stage = Program.ReadTable("AdventData", c => new AdventData().setData(c)).Find(a => a.ID == stagecd);
+			AdventRewardList reward = stage == null ? null : Program.ReadTable("AdventRewardList", c => new AdventRewardList().setData(c)).Find(r => r.ID == stage.RewardID);
+			for (int i = 0, drops = 0; reward != null && i < reward.ItemDropID.Length && drops < reward.ItemDropNum; ++i)
+			{
+				global::ItemData row = ItemRow(reward.ItemDropID[i]);
+				if (row == null || m_DropRandom.NextDouble() * 100.0 >= reward.ItemDropProb[i])
+					continue;
+				drops++;
+				foreach (Item item in GiveItems(account, row, reward.ItemDropCount[i]))
+					ans.itemlist.Add(Given(item, row.StackC > 1 ? reward.ItemDropCount[i] : 1));
+			}
+			ans.itemcnt = ans.itemlist.Count;
 		}
 
 		/// <summary>

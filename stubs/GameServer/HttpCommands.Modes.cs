@@ -3,7 +3,8 @@
 // event (ChallengeList 321, ChallengeComplete 322). Each account's records of these modes live in the
 // ModeStore; the rankings are made over the accounts that have played. The stages, chapters and
 // challenges come from the client's tables in the data folder (PosAdventData, IfTowerData,
-// IfTowerWeekRewardData, TrainingTowerStageData, ChallengeModeData).
+// IfTowerWeekRewardData, TrainingTowerStageData, ChallengeModeData); the post-advent and challenge
+// rewards (PosAdventUnitRewardData, PosAdventRankRewardData_*, ChallengeModeData) go to the mailbox.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -19,12 +20,16 @@ namespace GameServer
 		public Account Account;
 
 		// Post-advent: the week the record is of, the difficulty chosen (-1: none yet), the best
-		// score, the entry tickets and the previous week's reward (0 none, 1 waiting, 2 taken).
+		// score, the entry tickets and the previous week's reward (0 none, 1 waiting, 2 taken),
+		// with that week, its difficulty and score.
 		public int PosAdventWeek;
 		public int PosAdventDiff = -1;
 		public int PosAdventScore;
 		public int PosAdventTickets;
 		public int PosAdventPrevReward;
+		public int PosAdventPrevWeek;
+		public int PosAdventPrevDiff;
+		public int PosAdventPrevScore;
 
 		// Infinity tower: the best score and the tries of the week, the week reward
 		// (EnumDefine.WeekRewardT) and the instant clear tickets.
@@ -224,6 +229,9 @@ namespace GameServer
 			if (record.PosAdventWeek != week)
 			{
 				record.PosAdventPrevReward = record.PosAdventScore > 0 ? 1 : 0;
+				record.PosAdventPrevWeek = record.PosAdventWeek;
+				record.PosAdventPrevDiff = record.PosAdventDiff;
+				record.PosAdventPrevScore = record.PosAdventScore;
 				record.PosAdventWeek = week;
 				record.PosAdventDiff = -1;
 				record.PosAdventScore = 0;
@@ -332,18 +340,15 @@ namespace GameServer
 			record.PosAdventScore = Math.Max(record.PosAdventScore, req.score);
 			List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : 0);
 			ans.rankno = ranking.IndexOf(record) + 1;
-			if (req.clear == 1)
-				ans.rwitemn = PosAdventUnitRewards(req.chapter, record.PosAdventDiff, req.score);
+			if (req.clear != 1)
+				return HttpReply.Ok(ans);
+			foreach (PosAdventUnitRewardData row in Program.ReadTable("PosAdventUnitRewardData", c => new PosAdventUnitRewardData().setData(c))
+				.FindAll(r => r.Chapter == req.chapter && (int)r.Diff == record.PosAdventDiff && req.score >= r.ScoreMin && req.score <= r.ScoreMax))
+			{
+				Social.SendMail(account, row.MailCategoryT, (EnumDefine.MailT)(int)row.MailRewardT, row.RewardV, row.RewardC, 0, string.Empty);
+				ans.rwitemn++;
+			}
 			return HttpReply.Ok(ans);
-		}
-
-		/// <summary>
-		/// The number of reward rows of the chapter and difficulty whose score band holds the score.
-		/// </summary>
-		static int PosAdventUnitRewards(int chapter, int diff, int score)
-		{
-			return Program.ReadTable("PosAdventUnitRewardData", c => new PosAdventUnitRewardData().setData(c))
-				.FindAll(row => row.Chapter == chapter && (int)row.Diff == diff && score >= row.ScoreMin && score <= row.ScoreMax).Count;
 		}
 
 		/// <summary>
@@ -392,7 +397,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The last week's reward goes to the mailbox once.
+		/// The last week's reward goes to the mailbox once: the row of that week's difficulty's rank
+		/// reward table (PosAdventRankRewardData_Easy, _Normal, _Hard) that holds the account's rank
+		/// (or rank percent) among that week's scores.
 		/// </summary>
 		HttpReply PosAdventReward(JsonData request, Account account)
 		{
@@ -401,6 +408,15 @@ namespace GameServer
 			if (record.PosAdventPrevReward != 1)
 				return HttpReply.Error(StatusBadRequest);
 			record.PosAdventPrevReward = 2;
+
+			int week = record.PosAdventPrevWeek;
+			List<ModeRecord> ranking = ModeStore.Ranking(r => r.PosAdventWeek == week ? r.PosAdventScore : r.PosAdventPrevWeek == week ? r.PosAdventPrevScore : 0);
+			int rank = ranking.IndexOf(record) + 1;
+			Func<PosAdventRankRewardData, int> place = r => r.RankingT == EnumDefine.PosAdventRankingT.PERCENT ? rank * 100 / ranking.Count : rank;
+			string table = "PosAdventRankRewardData_" + new[] { "Easy", "Normal", "Hard" }[record.PosAdventPrevDiff];
+			PosAdventRankRewardData row = Program.ReadTable(table, c => new PosAdventRankRewardData().setData(c)).Find(r => place(r) >= r.Min && place(r) <= r.Max);
+			if (row != null)
+				Social.SendMail(account, row.MailCategoryT, (EnumDefine.MailT)(int)row.MailRewardT, row.RewardV, row.RewardC, 0, string.Empty);
 			return HttpReply.Ok(HttpAnswers.Blank<PosAdventRewardAns>());
 		}
 
@@ -613,7 +629,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Completing the current challenge gives the next one of the table, -1 after the last
+		/// Completing the current challenge sends its reward (RewardType, RewardValue, RewardCount) to
+		/// the mailbox and gives the next one of the table, -1 after the last
 		/// (ChallengeModeManager.EventStatT.ChallengeComplete).
 		/// </summary>
 		HttpReply ChallengeComplete(JsonData request, Account account)
@@ -624,6 +641,9 @@ namespace GameServer
 				return HttpReply.Error(StatusBadRequest);
 
 			int index = ModeTables.Challenge.FindIndex(c => c.ID == record.ChallengeId);
+			ChallengeModeData done = index >= 0 ? ModeTables.Challenge[index] : null;
+			if (done != null)
+				Social.SendMail(account, RewardCategory(done.RewardType), done.RewardType, done.RewardValue, done.RewardType == EnumDefine.MailT.ITEM ? done.RewardCount : 1, 0, done.Name);
 			record.ChallengeId = index >= 0 && index + 1 < ModeTables.Challenge.Count ? ModeTables.Challenge[index + 1].ID : -1;
 			record.ChallengeCount = 0;
 

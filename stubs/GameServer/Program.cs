@@ -155,7 +155,7 @@ namespace GameServer
 		/// </summary>
 		public static string Short(string text)
 		{
-			const int MaxLength = 240;
+			const int MaxLength = 1000;
 			if (text == null || text.Length <= MaxLength)
 				return text;
 			return text.Substring(0, MaxLength) + "...";
