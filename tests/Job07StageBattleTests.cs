@@ -106,7 +106,11 @@ public class Job07StageBattleTests
 		Assert.Empty(ObjectManager.m_Monsters);
 		Assert.False(ObjectManager.m_MyHeroScript.IsDead());
 		lock (Program.Sync)
+		{
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)job, 1).NormalTime > 0);
+			// The clear's exp is the stage's (StageData Exp).
+			Assert.Equal(FileManager.findStageDataFromId(1, true).GetExp(), Program.Store.FindById(PlayerDataManager.GetAccountID()).FindCharacter((int)job).Exp);
+		}
 		_BaseItem drop = Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
 		Assert.Equal(1001, drop.GetId());
 		Assert.Equal(job, drop.GetJobType());
