@@ -21,7 +21,6 @@ namespace GameServer
 	{
 		// RaidEndReq.gameresult of a cleared battle (GameScene_Result sends 1, GameScene.GiveupGame 2).
 		const int DungeonCleared = 1;
-		readonly Random m_DropRandom = new Random();
 
 		void AddDungeonHandlers()
 		{
