@@ -17,6 +17,18 @@ public class Job24To28Tests
 		Assert.True(EngineHost.Click(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).name + "/Btn_OK"));
 	}
 
+	// A new account in the lobby, given that many rubies on the server and logged in again to have them.
+	static Account LogInToLobbyWithRubies(int rubies)
+	{
+		Account account = Game.LogInToLobby();
+		lock (Program.Sync)
+		{
+			account.Ruby = rubies;
+		}
+		Game.LogInAgain(account.Id);
+		return account;
+	}
+
 	// Job 26: the skill screen opens on the active hero's first skill; learning it for gold asks,
 	// then LearnSkill's reply sets the skill's level and the gold the server has left.
 	[Fact]
@@ -44,12 +56,7 @@ public class Job24To28Tests
 	[Fact]
 	public void PetDrawnInGachaCostsRubiesAndGivesThePet()
 	{
-		Account account = Game.LogInToLobby();
-		lock (Program.Sync)
-		{
-			account.Ruby = 1000;
-		}
-		Game.LogInAgain(account.Id);
+		Account account = LogInToLobbyWithRubies(1000);
 		Assert.Equal(1000, PlayerDataManager.GetRuby());
 
 		Game.Lobby().PushGachaBtn();
@@ -76,6 +83,29 @@ public class Job24To28Tests
 		// OK closes the reveal and leaves the gacha stage.
 		Assert.True(EngineHost.Click("UI Root/Camera/PF_Popup_PetSummonResultUI/Btn_OK"));
 		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_Zone_Gacha_2") == null));
+	}
+
+	// Job 24: a package of the event shop (the shop box's event shop button) bought for rubies: its
+	// row's buy button asks (PF_Popup_Package) and sends ShopPackage; the server takes the rubies and
+	// mails the package (ShopPackageData 1: 100 rubies, 10000 gold), and the game counts the purchase.
+	[Fact]
+	public void EventShopPackageBoughtForRubiesComesAsMail()
+	{
+		Account account = LogInToLobbyWithRubies(100);
+
+		Game.Lobby().PushShopBtn();
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_EventShop"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_ShopEventUI_InLobby/ScrollView/Grid/Item") != null));
+		Assert.True(EngineHost.Click("PF_ShopEventUI_InLobby/ScrollView/Grid/Item/Btn_Purchase"));
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_Popup_Package/Btn_OK"));
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetPackageBuyCount(1) == 1));
+		Assert.Equal(0, PlayerDataManager.GetRuby());
+		lock (Program.Sync)
+		{
+			Assert.Equal(0, account.Ruby);
+			Assert.Single(Program.Social.Of(account).Mails, m => m.Type == (int)EnumDefine.MailT.GOLD && m.Value == 10000);
+		}
 	}
 
 	// Gives the account one item of that code of the item table on the server, as a reward would,
@@ -276,12 +306,7 @@ public class Job24To28Tests
 	[Fact]
 	public void GoldBoughtForRubiesInShopReachesTheShopScreen()
 	{
-		Account account = Game.LogInToLobby();
-		lock (Program.Sync)
-		{
-			account.Ruby = 100;
-		}
-		Game.LogInAgain(account.Id);
+		Account account = LogInToLobbyWithRubies(100);
 
 		Game.Lobby().PushShopBtn();
 		Assert.True(EngineHost.Click("UI Root/Camera/PF_PopUp_ShopBoxUI/Btn_NormalShop"));

@@ -2798,6 +2798,11 @@ public class HttpHandler
 			ShopUI shopppUI = shopUI.GetComponent<ShopUI>();
 			shopppUI.RecvEndPackageInfo();
 		}
+		else if(GameObject.Find("PF_ShopEventUI_InLobby") != null)
+		{
+			// The event shop lists the same packages.
+			GameObject.Find("PF_ShopEventUI_InLobby").GetComponent<ShopEventUI>().RecvEndPackageInfo();
+		}
 		else
 		{
 			SDebug.Log("Error : Not Found PF_ShopUI_InLobby");

@@ -278,21 +278,30 @@ public class ShopUI : MonoBehaviour
             return;
         }
 
-        UIHelper.MakeGridNum(m_PackageGridObj, m_PackageInfoList.Count, m_PackageItem, false);
-        for (int i = 0; i < m_PackageInfoList.Count; i++)
-        {
-            GameObject addObject = m_PackageGridObj.transform.GetChild(i).gameObject;
-            addObject.SetActive(true);
-            addObject.transform.localScale = new Vector3(1, 1, 1);
-            addObject.SendMessage("SetParentObj", base.gameObject);
-            addObject.SendMessage("SetParentName", "Shop");
-            addObject.SendMessage("SetPackageInfo", m_PackageInfoList[i]);
-        }
+        MakePackageGrid(m_PackageGridObj, m_PackageItem, gameObject, "Shop");
 
         m_PackageGridScript.Reposition();
         m_ScrollView.ResetPosition();
 
         OpenReservedPackage();
+    }
+
+    /// <summary>
+    /// One row of itemSrc (a ShopEvent_UnitUI) per package of the list under gridObj, told its parent
+    /// and its package; the event shop (ShopEventUI) fills its grid the same way.
+    /// </summary>
+    public static void MakePackageGrid(GameObject gridObj, GameObject itemSrc, GameObject parentObj, string parentName)
+    {
+        UIHelper.MakeGridNum(gridObj, m_PackageInfoList.Count, itemSrc, false);
+        for (int i = 0; i < m_PackageInfoList.Count; i++)
+        {
+            GameObject addObject = gridObj.transform.GetChild(i).gameObject;
+            addObject.SetActive(true);
+            addObject.transform.localScale = new Vector3(1, 1, 1);
+            addObject.SendMessage("SetParentObj", parentObj);
+            addObject.SendMessage("SetParentName", parentName);
+            addObject.SendMessage("SetPackageInfo", m_PackageInfoList[i]);
+        }
     }
 
     void OpenReservedPackage()

@@ -86,6 +86,8 @@ namespace GameServer
 		public List<Character> Characters = new List<Character>();
 		public List<Item> Items = new List<Item>();
 		public List<StageRecord> Stages = new List<StageRecord>();
+		// The purchases of each package (ShopPackageData's no).
+		public Dictionary<int, int> PackageBuys = new Dictionary<int, int>();
 		public int NextItemId = 1;
 
 		public Character FindCharacter(int job)

@@ -94,7 +94,8 @@ namespace GameServer
 				{ Command.SellItem, WithAccount(SellItem) },
 				{ Command.SellItemCnt, WithAccount(SellItemCnt) },
 				{ Command.BuyCash, r => NotPaid(r, Command.BuyCash) },
-				{ Command.ShopPackage, r => NotPaid(r, Command.ShopPackage) },
+				{ Command.ShopPackage, WithAccount(ShopPackage) },
+				{ Command.ShopPackageList, WithAccount(ShopPackageList) },
 				{ Command.PresentRuby, r => NotPaid(r, Command.PresentRuby) },
 				{ Command.Verify_Billing_ForTW, r => NotPaid(r, Command.Verify_Billing_ForTW) },
 				{ Command.Coupon, WithAccount(Coupon) },
@@ -369,6 +370,7 @@ namespace GameServer
 			info.ur = account.Leaving ? 1 : 0;
 			info.pf = AccountOptions.ProfileImageOf(account);
 			info.rc = Social.FreeSpins(account);
+			info.pklist = PackageBuyCounts(account);
 			// A returning player's comeback day (the lobby shows its gift at the first login of a day).
 			ans.cb = ComebackDay(account);
 			info.daily = ans.cb > 0 ? 1 : 0;
