@@ -147,6 +147,23 @@ public class Job16To19Tests
 
 		using (PvPPeer peer = StartPvPGame(account))
 		{
+			// The battle's stick walks the player's warrior up to the rival, and holding the attack
+			// button (A) hits it.
+			_BaseHero rival = ObjectManager.m_Heros.Find(hero => hero != ObjectManager.m_MyHero).GetComponent<_BaseHero>();
+			Transform mine = ObjectManager.m_MyHero.transform;
+			VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick");
+			stick.AxisX = Math.Sign(rival.transform.position.x - mine.position.x);
+			Assert.True(Game.RunUntil(() => Vector3.Distance(mine.position, rival.transform.position) < 2f));
+			stick.AxisX = 0f;
+			float hp = rival.GetStatusBase(EnumDefine.BaseStatT.Min);
+			VCButtonBase attack = VCButtonBase.GetInstance("A");
+			Assert.True(Game.RunUntil(() =>
+			{
+				attack.HoldTime += 1f / 30f;
+				return rival.GetStatusBase(EnumDefine.BaseStatT.Min) < hp;
+			}));
+			attack.HoldTime = 0f;
+
 			Packet.PvPGameEndReq end;
 			end.gametype = (uint)EnumDefine.GameModeT.PVP_PRIVATE;
 			end.acctid = (uint)account.Id;
@@ -569,6 +586,47 @@ public class Job16To19Tests
 			peer.Send(Packet.CMD.C_PVP_JOIN_ROOM, join);
 			Assert.True(Game.RunUntil(() => room.GetEmptySlotID() == 2));
 			Assert.Contains(PlayerDataManager.GetGamePlayerInfoList(), p => p.m_AccountId == second.Id && p.m_JobT == EnumDefine.JobT.AC);
+		}
+	}
+
+	// A friend's invitation into its team room (passed on by the chat server, C_PARTY_INVITE_CALL)
+	// opens the invitation popup; its OK connects to the PvP server and joins that room
+	// (C_PVP_JOIN_ROOM): the party wait room opens as the team battle's, the inviter its host and
+	// this player in the next slot, and the inviter is told of the new member.
+	[Fact]
+	public void TeamPvPRoomIsJoinedFromAFriendsInvitation()
+	{
+		Account account = Game.LogInToLobby();
+		Account inviter = Game.OtherPlayer("TeamHost" + account.Id, EnumDefine.JobT.AC);
+		using (PvPPeer host = new PvPPeer(inviter))
+		using (Game.Peer chat = new Game.Peer(NetworkHelper.tcpipchat_, NetworkHelper.tcpchatport_))
+		{
+			Packet.PvPCreateRoomReq create;
+			create.gametype = 5;
+			host.Send(Packet.CMD.C_PVP_CREATE_ROOM, create);
+			uint roomId = host.Receive<Packet.PvPCreateRoomAns>(Packet.CMD.C_PVP_CREATE_ROOM).roomid;
+			Packet.ConnectChatServerReq connect = new Packet.ConnectChatServerReq();
+			connect.acctid = (uint)inviter.Id;
+			connect.nickname = inviter.Nickname;
+			chat.Send(Packet.CMD.C_MESSENGER_SERVER, connect);
+			chat.Receive<Packet.ConnectChatServerAns>(Packet.CMD.C_MESSENGER_SERVER);
+
+			Packet.GameModeInviteCallReq invite;
+			invite.roomid = roomId;
+			invite.stageid = 1;
+			invite.nickname = inviter.Nickname;
+			invite.invitednickname = account.Nickname;
+			invite.gamemode = (uint)EnumDefine.GameModeT.PVP_TEAM;
+			chat.Send(Packet.CMD.C_PARTY_INVITE_CALL, invite);
+			Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PopUpInviteGame") != null));
+			Assert.True(EngineHost.Click("PF_PopUpInviteGame/Btn_OK"));
+
+			Assert.True(Game.RunUntil(() => EngineHost.Find("PF_WaitRoom_PartyUI") != null && PlayerDataManager.GetRoomID() == (int)roomId));
+			WaitRoom_PartyUI room = EngineHost.Find("PF_WaitRoom_PartyUI").GetComponent<WaitRoom_PartyUI>();
+			Assert.Equal(EnumDefine.StageClearT.PVP_TEAM, room.GetStageClearT());
+			Assert.False(room.IsHost());
+			Assert.Equal(2, room.GetEmptySlotID());
+			Assert.Equal((uint)account.Id, host.Receive<Packet.PvPJoinRoomBc>(Packet.CMD.S_PVP_JOIN_ROOM_BC).acctid);
 		}
 	}
 

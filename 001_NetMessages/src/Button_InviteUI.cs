@@ -12,6 +12,12 @@ public class Button_InviteUI : MonoBehaviour
 	int						m_InviteStageID = 0;
 	string					m_InvitePassword = string.Empty;
 
+	void Awake()
+	{
+		// Kept across scene loads with the other shared panels, and the invitation with it.
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public void SetInfo(EnumDefine.GameModeT gameModeT, int roomID, int stageID, string password)
 	{
 		m_InviteGameModeT = gameModeT;

@@ -99,8 +99,8 @@ public static class HostScenes
 		// object): the camera rig the scene sends its offsets to, the heroes' AI controllers it instantiates
 		// (active objects under an inactive holder, as prefabs), the player name plates and the battle UI
 		// that UIManager.InitGameScene / InitInfinityTowerScene and the heroes find by name. The PvP battle
-		// has no camera effects, boss bar, fade, pad or rush cool-time, and its skill and rush buttons
-		// send no message.
+		// has no camera effects, boss bar, fade or rush cool-time, and its skill and rush buttons send
+		// no message.
 		new[] { AllBattles, "MainCamObj: GameCamera", "" },
 		new[] { MonsterBattles, "MainCamObj/Main Camera/PF_Eff_CH_SkillStart/Particle: ParticleSystem", "" },
 		new[] { MonsterBattles, "MainCamObj/Main Camera/PF_Eff_CH_Attacked/Particle: ParticleSystem", "" },
@@ -176,8 +176,8 @@ public static class HostScenes
 		// The attack button and the control pad's stick (virtual controls, read by _HeroCtrl and the
 		// town's TownHeroCtrl by their names "A" and "stick"; the map design scene's hero has them too),
 		// and the rush cool-time display the tutorial points at.
-		new[] { MonsterBattles + "|MapDesignScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
-		new[] { MonsterBattles + "|MapDesignScene|08_TownScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
+		new[] { AllBattles + "|MapDesignScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/AButton: VCButtonBase", "", "vcName = A" },
+		new[] { AllBattles + "|MapDesignScene|08_TownScene", "UI Root/Camera/Anchor(BottomLeft)/Joystick: VCAnalogJoystickBase", "",
 			"vcName = stick", "movingPart = UI Root/Camera/Anchor(BottomLeft)/Joystick/Knob" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/CoolTime_Rush", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn: PortionBtnUI, UIButtonMessage", "", "m_PortionT = HPPortion",
