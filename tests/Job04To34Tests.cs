@@ -92,8 +92,8 @@ public class Job04To34Tests
 	// Job 6: the lobby's town button loads the town, which connects the town socket (C_TOWN_LOGIN,
 	// C_TOWN_ENTER_REQ) and places the player's hero. Another player who then enters the same town
 	// is shown: the server's arrival broadcast queues a detail request, whose answer gives the
-	// player's hero with a TownUserHeroCtrl and a name card; the player's chat shows in the card's
-	// bubble; leaving the town takes the hero out again.
+	// player's hero with a TownUserHeroCtrl and a name card, which a tap on the hero opens; the
+	// player's chat shows in the card's bubble; leaving the town takes the hero out again.
 	[Fact]
 	public void TownShowsAnotherPlayerWhoEntersChatsAndLeaves()
 	{
@@ -120,6 +120,11 @@ public class Job04To34Tests
 			Assert.Equal(EnumDefine.JobT.WZ, hero.GetJobT());
 			Assert.Equal("OtherPlayer", hero.GetNickName());
 			Assert.IsType<TownUserHeroCtrl>(hero.GetCtrl());
+			// A tap on its hero, standing beside the player's, opens its card's town popup (friend and
+			// group invitations).
+			Assert.True(Game.RunUntil(() => hero.GetPlayerCard().gameObject.activeSelf));
+			Job07StageBattleTests.TapInWorld(hero.gameObject);
+			Assert.True(hero.GetPlayerCard().m_PlayerInfo.m_TownPlayerInfo.activeSelf);
 
 			Packet.TownChatReq chat = new Packet.TownChatReq();
 			chat.nickname = "OtherPlayer";

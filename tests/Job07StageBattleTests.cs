@@ -189,7 +189,8 @@ public class Job07StageBattleTests
 	}
 
 	// Stage 1-2 after a clear of 1-1: the result screen's next stage button opens its wait room, and
-	// its zone is played to its result as 1-1's (its first clear's closing story skipped).
+	// its zone is played to its result as 1-1's (its first clear's closing story skipped); the hero's
+	// level up finishes the hero level achievement step.
 	[Fact]
 	public void NextStageIsPlayedFromTheResultScreen()
 	{
@@ -207,6 +208,15 @@ public class Job07StageBattleTests
 		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 30f));
 		lock (Program.Sync)
 			Assert.True(Program.Store.FindById(PlayerDataManager.GetAccountID()).GetStage((int)EnumDefine.JobT.WR, 2).NormalTime > 0);
+
+		// The two clears' exp (50 + 60 of ChExpData's 100) bring the hero to level 2: back in the lobby,
+		// the achievement step of that level (MissionBaseData 401) is done.
+		Assert.False(PlayerDataManager.GetMissionInfo(5).bComplete);
+		Game.RunUntil(() => false, 3f);
+		Assert.True(EngineHost.Click("Panel_UI_12_Result/Buttons/Btn_Exit"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene", 10f));
+		Assert.Equal(2, PlayerDataManager.GetHeroInfo(EnumDefine.JobT.WR).m_Lv);
+		Assert.True(PlayerDataManager.GetMissionInfo(5).bComplete);
 	}
 
 	// The stage info's party play: the party popup makes a room on the room server (party socket:

@@ -237,7 +237,8 @@ public class Job20To30Tests
 
 	// Job 20: the lobby's line chat opens the chat window; its group panel makes a group on the chat
 	// server (Popup_MakeGroupUI), which takes the next slot, the group's lines go between its
-	// members both ways, and its host disbands it from the group info; channel lines reach all.
+	// members both ways, and its host disbands it from the group info; channel lines reach all; another
+	// player's group invitation is accepted from the social box.
 	[Fact]
 	public void ChatGroupIsMadeAndCarriesItsMembersLines()
 	{
@@ -297,6 +298,26 @@ public class Job20To30Tests
 			Assert.Equal("anyone", otherChat.Receive<Packet.ChannelChattingReq>(Packet.CMD.C_CHANNEL_CHATTING_REQ).message);
 			UILabel channelLines = Child("PF_ChatUI_TownFull", "01_Chat_Channel/TextList").GetComponent<UILabel>();
 			Assert.True(Game.RunUntil(() => channelLines.text.Contains(account.Nickname + " : anyone")));
+
+			// The other player makes a group and invites this one: the social box's group invitations
+			// list shows it, and accepting it makes the group one of this player's, hosted by the other.
+			Packet.CreateGroupReq make = new Packet.CreateGroupReq();
+			make.roomname = "Guests";
+			otherChat.Send(Packet.CMD.C_GROUP_CREATE_REQ, make);
+			uint room = otherChat.Receive<Packet.CreateGroupAns>(Packet.CMD.C_GROUP_CREATE_REQ).roomid;
+			Packet.InviteGroupReq invite = new Packet.InviteGroupReq();
+			invite.inviteroomid = room;
+			invite.playername = account.Nickname;
+			otherChat.Send(Packet.CMD.C_GROUP_INVITE_REQ, invite);
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGroupChatInviteList().Exists(i => i.m_iGroupID == room)));
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/Btn_Close");
+			EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Social");
+			EngineHost.Click("UI Root/Camera/PF_PopUp_SocialBoxUI/Button_Invite_Group");
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_Popup_GroupInviteList/List/Item") != null));
+			Assert.Equal("Guests", EngineHost.Find("UI Root/Camera/PF_Popup_GroupInviteList/List/Item/Label_Group").GetComponent<UILabel>().text);
+			EngineHost.Click("UI Root/Camera/PF_Popup_GroupInviteList/List/Item/Btn_Accept");
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGroupChatList().Exists(g => g.m_iGroupID == room && g.m_iHostAccountID == other.Id)));
+			Assert.DoesNotContain(PlayerDataManager.GetGroupChatInviteList(), i => i.m_iGroupID == room);
 		}
 	}
 

@@ -711,9 +711,9 @@ public static class BattleManager
 	}
 
 	/// <summary>
-	/// Writes the result into the player data: gold, the hero's level and exp, and the level and
-	/// exp of each equipped part. Only values the result holds are written, and only once; later
-	/// calls find nothing to apply.
+	/// Writes the result into the player data: gold, the hero's level (which the hero level missions
+	/// count) and exp, and the level and exp of each equipped part. Only values the result holds are
+	/// written, and only once; later calls find nothing to apply.
 	/// </summary>
 	public static void ApplyRewardGoldAndExp()
 	{
@@ -730,6 +730,7 @@ public static class BattleManager
 				if (m_ResultCharLv > 0)
 				{
 					heroInfo.m_Lv = m_ResultCharLv;
+					PlayerDataManager.MissionCheck(EnumDefine.MissionCategoryT.HEROLEVEL, m_ResultCharLv);
 				}
 				if (m_TotalExp >= 0)
 				{

@@ -1328,7 +1328,8 @@ namespace GameServer
 		{
 			ExitTown(session);
 			session.Town = town >= 1 && town <= TownCount ? town : 1;
-			session.Position = new Packet.cVector3();
+			// A newcomer stands beside those already there (2 apart along x), not inside another's hero.
+			session.Position = new Packet.cVector3 { x = 2f * InTown(session.Town, session).Count };
 			session.Direction = new Packet.cVector3();
 		}
 

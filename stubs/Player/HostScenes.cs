@@ -390,10 +390,10 @@ public static class HostScenes
 		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_ChallengeModeEvent: UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/PF_Popup_NoticeBoxUI", "functionName = PushChallengeModeBtn" },
 		// The lobby's social and event buttons: mail and notice board (top menu); missions, friends, the social
-		// box (PopUp_SocialBoxUI, its friend button), the roulette and the 100th-day event, shown while that
-		// event runs (bottom menu); the notice board's time event list; the chat line (LineChatUI: the line,
-		// the full and the small chat window) and the bottom menu's corner where the time event buff shows
-		// (LobbyScene.CheckTimeEventBuff).
+		// box (PopUp_SocialBoxUI, its friend and group invitation buttons), the roulette and the 100th-day
+		// event, shown while that event runs (bottom menu); the notice board's time event list; the chat line
+		// (LineChatUI: the line, the full and the small chat window) and the bottom menu's corner where the
+		// time event buff shows (LobbyScene.CheckTimeEventBuff).
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_MailBox: UIButtonMessage", "",
 			"target = _LobbyScene", "functionName = PushMailBoxBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Notice: UIButtonMessage", "",
@@ -410,6 +410,11 @@ public static class HostScenes
 			"target = _LobbyScene", "functionName = PushFriendBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/PF_PopUp_SocialBoxUI/Btn_Close: UIButtonMessage", "",
 			"target = UI Root/Camera/PF_PopUp_SocialBoxUI", "functionName = PushCloseBtn" },
+		// The social box's group invitations button (GroupInviteBtnUI, found by its name: its mark shows
+		// invitations waiting): LobbyScene.PushGroupInvite closes the box and opens their list.
+		new[] { "03_LobbyScene", "UI Root/Camera/PF_PopUp_SocialBoxUI/Button_Invite_Group: GroupInviteBtnUI, UIButtonMessage", "",
+			"m_newObj = UI Root/Camera/PF_PopUp_SocialBoxUI/Button_Invite_Group/New",
+			"target = UI Root/Camera/PF_PopUp_SocialBoxUI/Button_Invite_Group", "functionName = PushGroupInviteBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Roulette: UIButtonMessage", "",
 			"target = _LobbyScene", "functionName = PushRouletteBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Event100thDay: UIButtonMessage", "",
@@ -472,8 +477,9 @@ public static class HostScenes
 		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory: InventoryUI", "" },
 		new[] { "08_TownScene", "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)", "" },
 		// The camera that follows the player's hero (PlayHelper.SetCameraChaseTarget; TownScene.OnEnterMyHero
-		// stops its animations).
-		new[] { "08_TownScene", "MainCamObj: GameCamera", "" },
+		// stops its animations): its place behind and above the hero and its turn down onto it are the
+		// follow offset GameCamera.Start keeps.
+		new[] { "08_TownScene", "MainCamObj: GameCamera, Transform", "", "localPosition = (0 8 -10)", "localEulerAngles = (40 0 0)" },
 		// The town's control pad (hidden during an NPC's talk) and its top right menu: back to the lobby
 		// (the exit button), channel change.
 		new[] { "08_TownScene", "_TownScene", "", "m_JoyCtrlPanel = UI Root/Camera/Anchor(BottomLeft)",
