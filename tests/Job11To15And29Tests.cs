@@ -92,10 +92,11 @@ public class Job11To15And29Tests
 		Assert.False(grid.GetChild(0).Find("Btn_Visit").GetComponent<UIButton>().isEnabled);
 	}
 
-	// Job 11's rewards: a run that clears the chapter (the zone's clear, PlayHelper.StageClear) ends
-	// on the post-advent result with the score band's rewards (PosAdventUnitRewardData) sent to the
-	// mailbox; a week later the post-advent screen's reward button sends the last week's rank reward
-	// (PosAdventRankRewardData of its difficulty) there too.
+	// Job 11's rewards: a run that lasts to the boss's finish (its power-up past the last
+	// PosAdventPowerData level, PosAdvent002_Monster.PowerUp) ends on the post-advent result with the
+	// score band's rewards (PosAdventUnitRewardData) sent to the mailbox; a week later the
+	// post-advent screen's reward button sends the last week's rank reward (PosAdventRankRewardData of
+	// its difficulty) there too.
 	[Fact]
 	public void PostAdventClearAndWeekRewardsGoToTheMailbox()
 	{
@@ -108,10 +109,18 @@ public class Job11To15And29Tests
 		UIManager.SetAutoPlayEnable(true);
 		Tap(lobby.GetPosAdventReadyUI().transform.Find("Btn_Start").gameObject);
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene"));
-		Assert.True(Game.RunUntil(() => PosAdventManager.GetScore() >= 1f, 10f));
+		Assert.True(Game.RunUntil(() => PosAdventManager.GetScore() >= 1f, 30f));
 
-		PlayHelper.StageClear();
-		Assert.True(Game.RunUntil(() => GameObject.Find("PF_PosAdventResultUI") != null));
+		// Auto play off and the thumb on the stick: the hero runs out of the slower boss's sight
+		// while it powers up.
+		Assert.True(EngineHost.Click("Button_AutoPlay"));
+		PosAdvent002_Monster boss = ObjectManager.m_Monsters[0].GetComponent<PosAdvent002_Monster>();
+		VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick");
+		stick.AxisY = -1f;
+		Assert.True(Game.RunUntil(() => Vector3.Distance(ObjectManager.m_MyHeroScript.transform.position, boss.transform.position) > boss.m_ChaseSight, 30f));
+		stick.AxisY = 0f;
+		Assert.True(Game.RunUntil(() => GameObject.Find("PF_PosAdventResultUI") != null, 120f));
+		Assert.Equal(GeneralDefine.m_MaxPosAdventPowerLv, boss.GetPowerLevel());
 		Assert.Equal(1, PosAdventManager.GetRecvItemNumInEnd());
 		List<PosAdventUnitRewardData> units = new List<PosAdventUnitRewardData>();
 		FileManager.GetPosAdventUnitRewardDataList(PosAdventManager.GetChapter(), EnumDefine.PosAdventDiffT.Easy, ref units);

@@ -4,8 +4,9 @@ using System.Collections.Generic;
 /// <summary>
 /// Asset bundles by file name ("Monsters.unity3d", "Zones_Etc.unity3d"...): GetBundleInfo gives a
 /// bundle's name and version, getAssetBundle the bundle at a url, loaded once per url and kept.
-/// Nothing is downloaded: every bundle is a blank placeholder at version 0 whose Load gives back
-/// blank objects, so scenes build without art.
+/// Nothing is downloaded: every bundle is a placeholder at version 0, named after its file, whose
+/// Load gives back the engine's prefab descriptions of that name (blank objects where there are
+/// none), so scenes build without art.
 /// </summary>
 public static class AssetBundleManager
 {
@@ -37,6 +38,7 @@ public static class AssetBundleManager
 		if( m_AssetBundles.TryGetValue( url, out bundle ) == false || bundle == null )
 		{
 			bundle = new AssetBundle();
+			bundle.name = url.Substring( url.LastIndexOf( '/' ) + 1 );
 			m_AssetBundles[url] = bundle;
 		}
 		return bundle;

@@ -227,10 +227,13 @@ public class PosAdvent002_Monster : _BaseMonster
 
 		// Checked before the clamp below, so with m_FinishAttackPowerLv equal to the max level,
 		// the event ends only on the power-up after the max is reached, when the unclamped level
-		// is max + 1.
+		// is max + 1. The end fells the heroes and clears the stage once, which brings the run's
+		// result (GameScene_Result: PosAdventEnd as a clear, then PF_PosAdventResultUI).
 		if( m_CurPowerLv > m_FinishAttackPowerLv && m_bUseFinishAttack )
 		{
 			PosAdventManager.SetPosAdventGameEnd( true );
+			if( PlayHelper.IsStageClear() == false )
+				PlayHelper.StageClear();
 		}
 		
 		// Reaching exactly the max level with the finish attack on shows the finish warning. Above

@@ -59,9 +59,10 @@ public static class HostScenes
 			"target = TitleSceneMain/_TitleScene", "functionName = PushStartBtn" },
 		new[] { "02_TitleScene", "-TitleSceneMain/_TitleSceneZalmevia: TitleSceneZalmevia", "m_TitleSceneZalmevia" },
 		new[] { "04_GameScene", "_GameScene/_GameScene_Game: GameScene_Game", "" },
-		new[] { "04_GameScene", "_GameScene/_GameScene_Result: GameScene_Result", "", "m_OptionBtnUI = UI Root/Camera/Anchor(TopRight)/Button_Option" },
-		// The option button (its give-up question; the result hides it) and the party status panel's
-		// rows, one per other member of a party of three.
+		new[] { "04_GameScene", "_GameScene/_GameScene_Result: GameScene_Result", "", "m_OptionBtnUI = UI Root/Camera/Anchor(TopRight)/Button_Option",
+			"m_InDeadUI = UI Root/Camera/_InDead" },
+		// The option button (its give-up question; the result hides it, as it hides the fallen hero's
+		// popups) and the party status panel's rows, one per other member of a party of three.
 		new[] { "04_GameScene", "UI Root/Camera/Anchor(TopRight)/Button_Option: UIButtonMessage", "", "target = _GameScene", "functionName = PushOptionBtn" },
 		new[] { "04_GameScene|06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/PartyStatusUI: PartyStatusUI", "",
 			"m_PartyUnitObj = UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_0, UI Root/Camera/Anchor(TopLeft)/PartyStatusUI/Unit_1" },

@@ -254,29 +254,49 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		static Dictionary<string, string> s_PrefabPaths;
+		static Dictionary<string, List<string>> s_PrefabPaths;
 
 		// The bundle's assets are looked up like Resources.Load ones, by name; a prefab file of that
-		// name in any folder under the root is the bundle's prefab.
+		// name in any folder under the root is the bundle's prefab. Where files of one name lie in
+		// several folders, a bundle named after a folder (its name, "Zones_PosAdvent_1.unity3d") takes
+		// the file of that folder or of the nearest folder above it ("Zones/PosAdvent/1", else
+		// "Zones/PosAdvent"), as each bundle holds its own.
 		public Object Load(string name, Type type)
 		{
 			if (s_PrefabPaths == null)
 			{
-				s_PrefabPaths = new Dictionary<string, string>();
+				s_PrefabPaths = new Dictionary<string, List<string>>();
 				string root = EngineHost.ResourcesFolder;
 				if (root != null)
 				{
 					foreach (string file in Directory.GetFiles(root, "*.prefab", SearchOption.AllDirectories))
 					{
 						string relative = Path.GetRelativePath(root, file).Replace('\\', '/');
-						s_PrefabPaths[Path.GetFileNameWithoutExtension(file)] = relative.Substring(0, relative.Length - ".prefab".Length);
+						string asset = Path.GetFileNameWithoutExtension(file);
+						if (!s_PrefabPaths.ContainsKey(asset))
+							s_PrefabPaths[asset] = new List<string>();
+						s_PrefabPaths[asset].Add(relative.Substring(0, relative.Length - ".prefab".Length));
 					}
 				}
 			}
 			// An asset is named by its file name; a name with folders ("Story/PF_StoryEff_013") by its last part.
-			string path;
+			List<string> paths;
 			string assetName = name == null ? null : name.Substring(name.LastIndexOf('/') + 1);
-			return Resources.Load(assetName != null && s_PrefabPaths.TryGetValue(assetName, out path) ? path : name, type);
+			if (assetName == null || !s_PrefabPaths.TryGetValue(assetName, out paths))
+				return Resources.Load(name, type);
+			string bundle = Path.GetFileNameWithoutExtension(this.name) + "_";
+			string path = paths[0];
+			int nearest = 0;
+			foreach (string candidate in paths)
+			{
+				string folder = candidate.Substring(0, candidate.Length - assetName.Length).Replace('/', '_');
+				if (folder.Length > nearest && bundle.StartsWith(folder, StringComparison.Ordinal))
+				{
+					path = candidate;
+					nearest = folder.Length;
+				}
+			}
+			return Resources.Load(path, type);
 		}
 	}
 }
