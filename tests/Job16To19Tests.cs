@@ -147,22 +147,24 @@ public class Job16To19Tests
 
 		using (PvPPeer peer = StartPvPGame(account))
 		{
-			// The battle's stick walks the player's warrior up to the rival, and holding the attack
-			// button (A) hits it.
+			// The battle's stick walks the player's warrior up to the rival (facing it), and holding
+			// the attack button (A) there hits it.
 			_BaseHero rival = ObjectManager.m_Heros.Find(hero => hero != ObjectManager.m_MyHero).GetComponent<_BaseHero>();
 			Transform mine = ObjectManager.m_MyHero.transform;
 			VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick");
-			stick.AxisX = Math.Sign(rival.transform.position.x - mine.position.x);
-			Assert.True(Game.RunUntil(() => Vector3.Distance(mine.position, rival.transform.position) < 2f));
-			stick.AxisX = 0f;
 			float hp = rival.GetStatusBase(EnumDefine.BaseStatT.Min);
 			VCButtonBase attack = VCButtonBase.GetInstance("A");
 			Assert.True(Game.RunUntil(() =>
 			{
-				attack.HoldTime += 1f / 30f;
+				Vector3 way = rival.transform.position - mine.position;
+				way.y = 0f;
+				bool near = way.magnitude < 1.5f;
+				stick.AxisX = near ? 0f : way.x / way.magnitude;
+				stick.AxisY = near ? 0f : way.z / way.magnitude;
+				attack.HoldTime = near ? attack.HoldTime + 1f / 30f : 0f;
 				return rival.GetStatusBase(EnumDefine.BaseStatT.Min) < hp;
-			}));
-			attack.HoldTime = 0f;
+			}, 15f));
+			stick.AxisX = stick.AxisY = attack.HoldTime = 0f;
 
 			Packet.PvPGameEndReq end;
 			end.gametype = (uint)EnumDefine.GameModeT.PVP_PRIVATE;
