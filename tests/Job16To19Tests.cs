@@ -136,6 +136,9 @@ public class Job16To19Tests
 	[Fact]
 	public void PvPMatchIsPlayedAndTheWonGameCounts()
 	{
+		// The player fights by hand: auto play (a saved setting an earlier battle may have left on)
+		// would take the attack button's place.
+		UIManager.SetAutoPlayEnable(false);
 		Account account = Game.LogInToLobby();
 		int tickets = PlayerDataManager.GetPvP11PlayCount();
 		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
