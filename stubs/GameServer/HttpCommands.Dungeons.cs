@@ -130,15 +130,8 @@ namespace GameServer
 		{
 			AdventData stage = Program.ReadTable("AdventData", c => new AdventData().setData(c)).Find(a => a.ID == stagecd);
 			AdventRewardList reward = stage == null ? null : Program.ReadTable("AdventRewardList", c => new AdventRewardList().setData(c)).Find(r => r.ID == stage.RewardID);
-			for (int i = 0, drops = 0; reward != null && i < reward.ItemDropID.Length && drops < reward.ItemDropNum; ++i)
-			{
-				global::ItemData row = ItemRow(reward.ItemDropID[i]);
-				if (row == null || m_DropRandom.NextDouble() * 100.0 >= reward.ItemDropProb[i])
-					continue;
-				drops++;
-				foreach (Item item in GiveItems(account, row, reward.ItemDropCount[i]))
-					ans.itemlist.Add(Given(item, row.StackC > 1 ? reward.ItemDropCount[i] : 1));
-			}
+			if (reward != null)
+				ans.itemlist.AddRange(DropItems(account, reward.ItemDropID, reward.ItemDropCount, reward.ItemDropProb, reward.ItemDropNum, -1));
 			ans.itemcnt = ans.itemlist.Count;
 		}
 

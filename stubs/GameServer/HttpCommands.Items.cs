@@ -250,29 +250,17 @@ namespace GameServer
 
 			int price = (int)row.Price;
 			Item priceItem = null;
-			switch (row.PriceT)
+			if (row.PriceT == EnumDefine.ShopPriceT.GOLD || row.PriceT == EnumDefine.ShopPriceT.RUBY || row.PriceT == EnumDefine.ShopPriceT.FSPOINT)
 			{
-				case EnumDefine.ShopPriceT.GOLD:
-					if (account.Gold < price)
-						return HttpReply.Error(StatusLackOfMoney);
-					account.Gold -= price;
-					break;
-				case EnumDefine.ShopPriceT.RUBY:
-					if (account.Ruby < price)
-						return HttpReply.Error(StatusLackOfMoney);
-					account.Ruby -= price;
-					break;
-				case EnumDefine.ShopPriceT.FSPOINT:
-					if (account.FriendPoint < price)
-						return HttpReply.Error(StatusLackOfMoney);
-					account.FriendPoint -= price;
-					break;
-				default:
-					priceItem = account.Items.Find(i => i.Code == row.PriceItemID);
-					if (priceItem == null || priceItem.Count < price)
-						return HttpReply.Error(StatusLackOfMoney);
-					priceItem.Count -= price;
-					break;
+				if (!Pay(account, row.PriceT, price))
+					return HttpReply.Error(StatusLackOfMoney);
+			}
+			else
+			{
+				priceItem = account.Items.Find(i => i.Code == row.PriceItemID);
+				if (priceItem == null || priceItem.Count < price)
+					return HttpReply.Error(StatusLackOfMoney);
+				priceItem.Count -= price;
 			}
 
 			ShopAns ans = HttpAnswers.Blank<ShopAns>();
@@ -310,15 +298,29 @@ namespace GameServer
 
 			ans.shopid = row.ID;
 			ans.intype = (int)row.PriceT;
-			switch (row.PriceT)
-			{
-				case EnumDefine.ShopPriceT.GOLD: ans.inmoney = account.Gold; break;
-				case EnumDefine.ShopPriceT.RUBY: ans.inmoney = account.Ruby; break;
-				case EnumDefine.ShopPriceT.FSPOINT: ans.inmoney = account.FriendPoint; break;
-				default: ans.inmoney = priceItem.Count; break;
-			}
+			ans.inmoney = priceItem != null ? priceItem.Count : Money(account, row.PriceT);
 			ans.outtype = (int)row.ProductT;
 			return HttpReply.Ok(ans);
+		}
+
+		// The account's gold, rubies or friend points: the currency of a shop price type.
+		static int Money(Account account, EnumDefine.ShopPriceT priceT)
+		{
+			return priceT == EnumDefine.ShopPriceT.GOLD ? account.Gold : priceT == EnumDefine.ShopPriceT.RUBY ? account.Ruby : account.FriendPoint;
+		}
+
+		// Takes the price in gold, rubies or friend points; false when the account lacks it.
+		static bool Pay(Account account, EnumDefine.ShopPriceT priceT, int price)
+		{
+			if (priceT == EnumDefine.ShopPriceT.GOLD && account.Gold >= price)
+				account.Gold -= price;
+			else if (priceT == EnumDefine.ShopPriceT.RUBY && account.Ruby >= price)
+				account.Ruby -= price;
+			else if (priceT == EnumDefine.ShopPriceT.FSPOINT && account.FriendPoint >= price)
+				account.FriendPoint -= price;
+			else
+				return false;
+			return true;
 		}
 
 		// ---- item growth ---------------------------------------------------------------------------

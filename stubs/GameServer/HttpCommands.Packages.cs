@@ -90,8 +90,7 @@ namespace GameServer
 				account.PackageBuys[package.Item.no] = ++bought;
 				SendReward(account, package.Content);
 				ans.intype = package.Item.pricet;
-				ans.inmoney = package.Item.pricet == (int)EnumDefine.ShopPriceT.GOLD ? account.Gold
-					: package.Item.pricet == (int)EnumDefine.ShopPriceT.RUBY ? account.Ruby : account.FriendPoint;
+				ans.inmoney = Money(account, (EnumDefine.ShopPriceT)package.Item.pricet);
 				ans.shopno = package.Item.no;
 				ans.purchasecnt = bought;
 				ans.nm = package.Item.nm;
@@ -99,20 +98,6 @@ namespace GameServer
 				ans.rubyamt = account.Ruby;
 			}
 			return HttpReply.Ok(ans);
-		}
-
-		// Takes the price in gold, rubies or friend points; false when the account lacks it.
-		static bool Pay(Account account, EnumDefine.ShopPriceT priceT, int price)
-		{
-			if (priceT == EnumDefine.ShopPriceT.GOLD && account.Gold >= price)
-				account.Gold -= price;
-			else if (priceT == EnumDefine.ShopPriceT.RUBY && account.Ruby >= price)
-				account.Ruby -= price;
-			else if (priceT == EnumDefine.ShopPriceT.FSPOINT && account.FriendPoint >= price)
-				account.FriendPoint -= price;
-			else
-				return false;
-			return true;
 		}
 	}
 }

@@ -539,11 +539,10 @@ namespace GameServer
 		/// </summary>
 		List<tItemData> StageDrops(Account account, GameEndReq req, bool accountFirst, bool jobFirst)
 		{
-			List<tItemData> given = new List<tItemData>();
 			StageData stage = ModeTables.Stage.Find(s => s.ID == req.stagecd);
 			StageRewardData reward = stage == null ? null : Program.ReadTable("StageRewardData", cells => new StageRewardData().setData(cells)).Find(r => r.ID == stage.RewardID);
 			if (reward == null)
-				return given;
+				return new List<tItemData>();
 			int[] ids = reward.ItemDropID;
 			int[] counts = reward.ItemDropCount;
 			float[] chances = reward.ItemDropProb;
@@ -560,12 +559,24 @@ namespace GameServer
 				counts = reward.FirstClearNum;
 				chances = null;
 			}
-			for (int i = 0; i < ids.Length; ++i)
+			return DropItems(account, ids, counts, chances, ids.Length, req.charjobcd);
+		}
+
+		/// <summary>
+		/// Gives each drop slot's item (ids, counts) that its chance in percent lets through (every
+		/// slot when chances is null), at most maxDrops of them, to the account; an item of the active
+		/// job comes for job. Returns the items given, as the answers list them.
+		/// </summary>
+		List<tItemData> DropItems(Account account, int[] ids, int[] counts, float[] chances, int maxDrops, int job)
+		{
+			List<tItemData> given = new List<tItemData>();
+			for (int i = 0, drops = 0; i < ids.Length && drops < maxDrops; ++i)
 			{
 				global::ItemData row = ItemRow(ids[i]);
 				if (row == null || counts[i] <= 0 || (chances != null && m_DropRandom.NextDouble() * 100.0 >= chances[i]))
 					continue;
-				foreach (Item item in GiveItems(account, row, counts[i], req.charjobcd))
+				drops++;
+				foreach (Item item in GiveItems(account, row, counts[i], job))
 				{
 					given.Add(Given(item, row.StackC > 1 ? counts[i] : 1));
 				}
