@@ -250,14 +250,51 @@ public class Job24To28Tests
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Pet_MainUI/Btn_Summon"));
 		Game.RunUntil(() => false, 0.1f);
+		// The list's row marks a pet whose materials the player holds (SetPossibleSummon).
+		InvenItem_UnitUI row = EngineHost.Find("PF_Popup_PetSummonUI/ScrollView/Grid/PF_Inven_Item").GetComponent<InvenItem_UnitUI>();
+		Assert.True(row.m_PossibleSummonObj.activeSelf);
 		Assert.True(EngineHost.Click("PF_Popup_PetSummonUI/Btn_Summon"));
 		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet).Count == 1));
+		Assert.False(row.m_PossibleSummonObj.activeSelf);
 		Assert.Equal(5001, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet)[0].GetId());
 		Assert.DoesNotContain(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance), i => i.GetId() == 5101);
 		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_Popup_PetSummonResultUI/Btn_OK") != null, 5f));
 		lock (Program.Sync)
 		{
 			Assert.Single(account.Items, i => i.Code == 5001);
+			Assert.DoesNotContain(account.Items, i => i.Code == 5101);
+		}
+	}
+
+	// Job 28: a pet fed a pet soul (ItemData 5101, a Pet_Material, as stage 1-2's first clear gives
+	// them) from its growth screen's instance tab: StrengthPet takes the soul, and the pet grows by
+	// PetGrowthExpData_Resource (2500 exp at grade 1: level 10 on EquipExpData at m_PetExpRate 50%).
+	[Fact]
+	public void PetFedASoulGrowsByTheResourceTable()
+	{
+		Account account = Game.LogInToLobby();
+		GiveItem(account, 5001);
+		GiveItem(account, 5101);
+
+		Game.Lobby().PushPetBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_Popup_PetInfoUI/RightDetail/Btn_Growth"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/Tabs/Instance"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Assert.True(EngineHost.Click("PF_Pet_LvGrowthUI/Btn_LvGrowth"));
+		ConfirmPopup();
+
+		_BaseItem pet = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Pet)[0];
+		Assert.True(Game.RunUntil(() => pet.GetAcumExp() == 2500UL));
+		Assert.Equal(10, pet.GetLevel());
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance).Count == 0));
+		lock (Program.Sync)
+		{
+			Assert.Equal(10, account.FindItem(pet.GetUid()).Level);
 			Assert.DoesNotContain(account.Items, i => i.Code == 5101);
 		}
 	}
@@ -322,6 +359,32 @@ public class Job24To28Tests
 			Assert.Equal(90, account.Ruby);
 			Assert.Equal(2000, account.Gold);
 		}
+	}
+
+	// Job 24: the top bar's buy buttons open the shop once stage 1-3 is cleared (BaseTopMenuUI.IsShopLock:
+	// OpenModeData 14, Open_StageID 4): with stage 1-2 the ruby button does nothing; with 1-3 the gold
+	// button opens the shop on its gold tab.
+	[Fact]
+	public void TopBarBuyButtonsOpenTheShopOnceStageThreeIsCleared()
+	{
+		const string TopBar = "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopLeft)/Panel/";
+		Account account = Game.LogInToLobby();
+		lock (Program.Sync)
+		{
+			account.GetStage((int)EnumDefine.JobT.WR, 2).NormalRank = (int)EnumDefine.StageRankT.A;
+		}
+		Game.LogInAgain(account.Id);
+		Assert.True(EngineHost.Click(TopBar + "Button_Purchase_Ruby"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.Null(EngineHost.Find("PF_ShopUI_InLobby"));
+
+		lock (Program.Sync)
+		{
+			account.GetStage((int)EnumDefine.JobT.WR, 3).NormalRank = (int)EnumDefine.StageRankT.A;
+		}
+		Game.LogInAgain(account.Id);
+		Assert.True(EngineHost.Click(TopBar + "Button_Purchase_Gold"));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_ShopUI_InLobby/Tabs/Gold/Active") != null, 1f));
 	}
 
 	// Job 25: a part fed another: the item pop-up's level growth button opens the growth screen on

@@ -8,6 +8,17 @@ public class CutSceneCharacter : MonoBehaviour
 {
 	public GameObject	m_FBX	= null;
 
+	/// <summary>
+	/// Starts the slot's cut scene animation; the scene sends it to its intro slot once the
+	/// screen has faded in.
+	/// </summary>
+	public void StartAni()
+	{
+		Animation ani = GetComponent<Animation>();
+		if (ani != null)
+			ani.Play();
+	}
+
 	void OnDestroy()
 	{
 		m_FBX = null;

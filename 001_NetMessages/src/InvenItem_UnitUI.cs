@@ -16,6 +16,7 @@ public class InvenItem_UnitUI : MonoBehaviour
 	public GameObject			m_CompareDownObj	= null;
 	public GameObject			m_EmptySlotObj		= null;
 	public UILabel				m_LabelStackCount	= null;
+	public GameObject			m_PossibleSummonObj	= null;
 
 	_BaseItem					m_BaseItem			= null;
 	bool						m_bPushPossible		= true;
@@ -48,6 +49,7 @@ public class InvenItem_UnitUI : MonoBehaviour
 		m_CompareDownObj = null;
 		m_EmptySlotObj = null;
 		m_LabelStackCount = null;
+		m_PossibleSummonObj = null;
 		m_BaseItem = null;
 		m_BackupGameObj = null;
 	}
@@ -149,8 +151,17 @@ public class InvenItem_UnitUI : MonoBehaviour
 		SetMarkActive(m_CompareUpObj, false);
 		SetMarkActive(m_CompareDownObj, false);
 		SetMarkActive(m_EmptySlotObj, m_bShowEmptySlot);
+		SetMarkActive(m_PossibleSummonObj, false);
 		UIHelper.ResetUILabelContent(m_LabelStackCount);
 		m_bPushPossible = true;
+	}
+
+	/// <summary>
+	/// A row of the pet summon list marks a pet whose summon materials the player holds.
+	/// </summary>
+	public void SetPossibleSummon(bool bPossible)
+	{
+		SetMarkActive(m_PossibleSummonObj, bPossible);
 	}
 
 	static void SetMarkActive(GameObject markObj, bool bActive)

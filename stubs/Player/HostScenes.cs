@@ -214,6 +214,7 @@ public static class HostScenes
 		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Char_WR: CutSceneCharacter", "" },
 		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Char_AC: CutSceneCharacter", "" },
 		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Char_WZ: CutSceneCharacter", "" },
+		new[] { "09_CharacterSelectScene", "_CharacterSelectScene/Cutscene/Intro: CutSceneCharacter", "" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_WR/Create/New/Btn_Create: UIButtonMessage", "",
 			"target = _CharacterSelectScene", "functionName = PushWRCreateBtn" },
 		new[] { "09_CharacterSelectScene", "UI Root/Camera/HeroUI_AC/Create/New/Btn_Create: UIButtonMessage", "",
