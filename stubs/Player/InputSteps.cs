@@ -14,6 +14,9 @@
 //                     the thumb would; it stays there through the next steps
 //   press NAME N      hold the on-screen button NAME ("A": attack) for N seconds, then let it go
 //   quit              end the run
+// A PATH may end in "#N": the Nth active object of that path among the first one's siblings (1 the
+// first, as without it), such as a list's rows, which all carry their template's name
+// ("click Grid/PF_Inven_Item#2").
 // Each step is printed when it is done.
 using System;
 using System.Collections.Generic;
@@ -92,9 +95,9 @@ public static class InputSteps
 		case "scene":
 			return Application.loadedLevelName == rest && s_SceneFrames > 0;
 		case "object":
-			return EngineHost.Find(rest) != null;
+			return Find(rest) != null;
 		case "click":
-			return EngineHost.Click(rest);
+			return EngineHost.Click(Find(rest));
 		case "tap":
 			return Tap(rest);
 		case "type":
@@ -109,6 +112,26 @@ public static class InputSteps
 		default:
 			throw new FormatException("unknown input step: " + step);
 		}
+	}
+
+	// "PATH" or "PATH#N" (see the top): the object, or null while there is none.
+	static GameObject Find(string path)
+	{
+		int hash = path.LastIndexOf('#');
+		int nth;
+		if (hash < 0 || !int.TryParse(path.Substring(hash + 1), out nth))
+			return EngineHost.Find(path);
+		GameObject first = EngineHost.Find(path.Substring(0, hash));
+		if (first == null || first.transform.parent == null)
+			return nth == 1 ? first : null;
+		Transform parent = first.transform.parent;
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			GameObject go = parent.GetChild(i).gameObject;
+			if (go.name == first.name && go.activeInHierarchy && --nth == 0)
+				return go;
+		}
+		return null;
 	}
 
 	// "X Y": waits until the joystick is there (its scene's control pad shown); letting it go ("0 0")
@@ -155,7 +178,7 @@ public static class InputSteps
 			s_TapPoint = null;
 			return true;
 		}
-		GameObject go = EngineHost.Find(path);
+		GameObject go = Find(path);
 		Camera camera = Camera.main;
 		if (go == null || camera == null)
 			return false;
@@ -172,7 +195,7 @@ public static class InputSteps
 	{
 		for (int end = rest.Length; end > 0; end = rest.LastIndexOf(' ', end - 1))
 		{
-			GameObject go = EngineHost.Find(rest.Substring(0, end));
+			GameObject go = Find(rest.Substring(0, end));
 			UIInput input = go == null ? null : go.GetComponent<UIInput>();
 			if (input != null)
 			{

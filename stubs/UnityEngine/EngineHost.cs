@@ -122,7 +122,11 @@ namespace UnityEngine
 
 		public static bool Click(string nameOrPath)
 		{
-			GameObject target = Engine.Find(nameOrPath);
+			return Click(Engine.Find(nameOrPath));
+		}
+
+		public static bool Click(GameObject target)
+		{
 			if (target == null)
 				return false;
 			if (!target.m_Components.Exists(c => c is Collider ? !((Collider)c).enabled
