@@ -127,9 +127,15 @@ public class Job24To28Tests
 		Game.LogInAgain(account.Id);
 	}
 
+	// The item of the list's first row (null for an empty row).
+	static _BaseItem FirstRowItem()
+	{
+		return EngineHost.Find(InventoryList + "/ScrollView/Grid/PF_Inven_Item").GetComponent<InvenItem_UnitUI>().GetBaseItem();
+	}
+
 	// Job 25: a part salvaged from the inventory: its pop-up's salvage button asks, the salvage
 	// pop-up runs its bar and sends SalvageItem; the reply takes the part out of the inventory and
-	// gives magic powder (ItemData 8001), as much as the part's grade.
+	// its row out of the list, and gives magic powder (ItemData 8001), as much as the part's grade.
 	[Fact]
 	public void PartSalvagedFromInventoryGivesMagicPowder()
 	{
@@ -145,6 +151,7 @@ public class Job24To28Tests
 		ConfirmPopup();
 
 		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count == 0, 5f));
+		Assert.True(Game.RunUntil(() => FirstRowItem() == null, 1f));
 		_BaseItem powder = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance).Find(i => i.GetId() == 8001);
 		Assert.NotNull(powder);
 		Assert.Equal(1, powder.GetStackCount());
@@ -158,6 +165,43 @@ public class Job24To28Tests
 		Game.LogInAgain(account.Id);
 		Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Instance), i => i.GetId() == 8001);
 		Assert.Empty(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
+	}
+
+	// Job 25: a part locked from its pop-up (LockItem's reply reaches the pop-up) is not sold: the
+	// sale button shows the locked notice and sends nothing; unlocked, it sells for its price on
+	// PartsSellPriceData (grade 1, quality 0: 10 gold), which the server pays.
+	[Fact]
+	public void PartLockedIsNotSoldUntilUnlocked()
+	{
+		Account account = Game.LogInToLobby();
+		GiveItem(account, 1011);
+		_BaseItem part = PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts)[0];
+
+		Game.Lobby().PushInventoryBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Lock"));
+		Assert.True(Game.RunUntil(() => part.GetItemLockInfo(), 5f));
+		Assert.True(Game.RunUntil(() => EngineHost.Find(InventoryList + "/ScrollView/Grid/PF_Inven_Item/StrengthItem/Lock") != null, 1f));
+
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Sell"));
+		Assert.True(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk).activeInHierarchy);
+		Assert.False(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).activeInHierarchy);
+		Assert.True(EngineHost.Click(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk).name + "/Btn_OK"));
+
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Lock"));
+		Assert.True(Game.RunUntil(() => !part.GetItemLockInfo(), 5f));
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Sell"));
+		ConfirmPopup();
+
+		Assert.True(Game.RunUntil(() => PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).Count == 0, 5f));
+		Assert.Equal(1010, PlayerDataManager.GetGold());
+		lock (Program.Sync)
+		{
+			Assert.Equal(1010, account.Gold);
+			Assert.DoesNotContain(account.Items, i => i.Code == 1011);
+		}
 	}
 
 	// Job 27: a costume put on from the costume tab of the inventory that the single wait room's

@@ -3585,7 +3585,7 @@ public class HttpHandler
 		if(ans.itemtype == (int)EnumDefine.ItemGroupT.Weapon ||
 			ans.itemtype == (int)EnumDefine.ItemGroupT.Parts)
 		{
-			GameObject itemInfoUI = GameObject.Find("PF_PopUp_ItemRuneUI");
+			GameObject itemInfoUI = GameObject.Find("PF_PopUp_ItemUI");
 			if(itemInfoUI != null)
 				itemInfoUI.SendMessage("RecvItemLock", ans);
 		}

@@ -574,6 +574,16 @@ public class PopUp_ItemUI : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The server's answer to PushItemLock (HttpHandler.WaitFor_LockItem): the item's lock follows
+	/// it, and its row in the list shows the lock.
+	/// </summary>
+	public void RecvItemLock(NetMessages.LockItemAns lockdata)
+	{
+		m_BaseItem.SetItemLockInfo(lockdata.lockflag == 1);
+		RefreshBaseItem();
+	}
+
 	public void PushDecompBtn()
 	{
 		if (m_BaseItem.GetItemLockInfo() == true)
@@ -601,11 +611,18 @@ public class PopUp_ItemUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The item was salvaged and is gone.
+	/// The item was salvaged and is gone: the list drops its row, as after a sale.
 	/// </summary>
 	public void RecvDecomp()
 	{
 		m_BaseItem = null;
+
+		GameObject invenUI = UIHelper.GetInven_GeneralInvenUI();
+		if (invenUI != null)
+		{
+			invenUI.SendMessage("SetListInfoRefresh");
+		}
+
 		PushCloseBtn();
 	}
 	#endregion

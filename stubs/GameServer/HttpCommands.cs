@@ -37,6 +37,9 @@ namespace GameServer
 		public const int StatusBadRequest = 400;
 		// HttpHandler.ResultCode.NOT_FOUND_ACCOUNT.
 		public const int StatusNoAccount = 359;
+		// HttpHandler.ResultCode.NULL_PARAMETER: a parameter the command can't take, such as an item
+		// the account doesn't hold, or a locked or worn one to sell.
+		const int StatusNullParameter = 211;
 		// HttpDispatcher shows text 132 for CreateNickName 408.
 		public const int StatusNicknameTaken = 408;
 		// A Version status other than 200 and 212 (maintenance): HttpDispatcher shows the update notice.
@@ -637,15 +640,8 @@ namespace GameServer
 		HttpReply EquipItem(JsonData request, Account account)
 		{
 			EquipItemReq req = Read<EquipItemReq>(request);
-			Item off = account.FindItem(req.unequipitemid);
-			if (off != null)
-				off.Slot = -1;
-			Item on = account.FindItem(req.equipitemid);
-			if (on != null)
-			{
-				on.Slot = req.slot;
-				on.Job = req.charjobcd;
-			}
+			if (!Wear(account, EnumDefine.ItemGroupT.Parts, req.equipitemid, req.unequipitemid, req.slot, req.charjobcd))
+				return HttpReply.Error(StatusNullParameter);
 
 			EquipItemAns ans = HttpAnswers.Blank<EquipItemAns>();
 			ans.equipitemid = req.equipitemid;
@@ -671,8 +667,9 @@ namespace GameServer
 		{
 			LockItemReq req = Read<LockItemReq>(request);
 			Item item = account.FindItem(req.itemid);
-			if (item != null)
-				item.Locked = req.lockflag == 1;
+			if (item == null)
+				return HttpReply.Error(StatusNullParameter);
+			item.Locked = req.lockflag == 1;
 
 			LockItemAns ans = HttpAnswers.Blank<LockItemAns>();
 			ans.itemid = req.itemid;
@@ -682,14 +679,31 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Sold items leave the account. The stand-in has no price sheet, so the gold total
-		/// (money) stays as it was.
+		/// Sold items leave the account for the price the client shows (ItemHelper.GetSellPrice):
+		/// a part by its grade and quality on PartsSellPriceData, any other item by its ItemData
+		/// SellPrice per unit; refused when one is not the account's, locked or worn.
 		/// </summary>
 		HttpReply SellItem(JsonData request, Account account)
 		{
 			SellItemReq req = Read<SellItemReq>(request);
 			int[] sold = req.itemlist ?? new int[0];
+			List<PartsSellPriceData> partPrices = Program.ReadTable("PartsSellPriceData", cells => new PartsSellPriceData().setData(cells));
+			int price = 0;
+			foreach (int id in sold)
+			{
+				Item item = account.FindItem(id);
+				if (item == null || item.Locked || item.Slot >= 0)
+					return HttpReply.Error(StatusNullParameter);
+				if (GroupOf(item.Code) == EnumDefine.ItemGroupT.Parts)
+				{
+					PartsSellPriceData partPrice = partPrices.Find(r => r.grade == item.Grade);
+					price += partPrice == null ? 0 : ByQuality(partPrice.sellPrice, item.Quality);
+				}
+				else
+					price += ItemRow(item.Code).SellPrice * item.Count;
+			}
 			account.Items.RemoveAll(item => Array.IndexOf(sold, item.Id) >= 0);
+			account.Gold += price;
 
 			SellItemAns ans = HttpAnswers.Blank<SellItemAns>();
 			ans.acctid = account.Id;
