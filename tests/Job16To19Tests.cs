@@ -291,6 +291,40 @@ public class Job16To19Tests
 		}
 	}
 
+	// The guild skill screen (GuildSkillList) shows the guild's one point (a guild level's); the
+	// master learns the first skill with it (LearnGuildSkill), after which the learn button refuses,
+	// and so would the server; the reset (ResetGuildSkill) gives the point back.
+	[Fact]
+	public void GuildSkillIsLearnedWithTheGuildsPointAndRefusedWithoutOne()
+	{
+		Account account = Game.LogInToLobby();
+		Guild guild = GuildOf(account, 0);
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
+		Assert.True(Game.RunUntil(() => EngineHost.Click("PF_GuildUI/Right/02_GuildMenu/Btn_GuildSkillInfo")));
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_GuildSkillUpgradeUI/List/Grid/Skill") != null));
+		Assert.Equal(1, GuildManager.GetRemainSkillPoint());
+
+		Assert.True(EngineHost.Click("PF_GuildSkillUpgradeUI/Btn_LearnSkill"));
+		PushPopupOk();
+		Assert.True(Game.RunUntil(() => GuildManager.GetSkillInfo(1).m_Lv == 1));
+		Assert.Equal(0, GuildManager.GetRemainSkillPoint());
+		Assert.Equal(1, GuildManager.GetUsedSkillPoint());
+		Assert.False(EngineHost.Find("PF_GuildSkillUpgradeUI/Btn_LearnSkill").GetComponent<UIButton>().isEnabled);
+		NetMessages.LearnGuildSkillReq learn = new NetMessages.LearnGuildSkillReq();
+		learn.acctid = account.Id;
+		learn.guildid = guild.Id;
+		learn.skillcd = 2;
+		Game.AskServer(Command.LearnGuildSkill, learn, HttpCommands.StatusBadRequest);
+
+		Assert.True(EngineHost.Click("PF_GuildSkillUpgradeUI/Btn_ResetSkill"));
+		PushPopupOk();
+		Assert.True(Game.RunUntil(() => GuildManager.GetRemainSkillPoint() == 1 && GuildManager.GetSkillInfo(1).m_Lv == 0));
+		lock (Program.Sync)
+		{
+			Assert.Empty(guild.Skills);
+		}
+	}
+
 	// The guild screen makes no guild of a name shorter than two letters (message, nothing asked)
 	// nor of a name another guild has (the server refuses it: message, still no guild, gold kept).
 	[Fact]

@@ -235,6 +235,39 @@ public class Job20To30Tests
 		}
 	}
 
+	// Job 21, the accepting side: another player's request (InviteFriend, then over the chat server)
+	// is accepted on the requests tab (AcceptFriend), and the friend list, built when the screen
+	// opened, shows the new friend when the player comes back to its tab.
+	[Fact]
+	public void AcceptedFriendShowsInTheFriendListOnComingBack()
+	{
+		Account account = LogInToLobbyWithChat();
+		Account other = Game.OtherPlayer("FriendC");
+		EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Friend");
+		Game.RunUntil(() => false, 0.1f);
+		Game.AskServer(Command.InviteFriend, new { acctid = other.Id, invitedid = account.Id, invitednm = account.Nickname });
+		using (ChatPeer otherChat = new ChatPeer(other))
+		{
+			Packet.FriendInviteCallReq invite = new Packet.FriendInviteCallReq();
+			invite.nickname = account.Nickname;
+			invite.info = new Packet.tRFriendData();
+			invite.info.id = (uint)other.Id;
+			invite.info.nm = other.Nickname;
+			invite.info.pp = string.Empty;
+			invite.info.guildname = string.Empty;
+			otherChat.Send(Packet.CMD.C_MESSENGER_INVITE_CALL, invite);
+			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_MakeFriend");
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/MakeFriend/ReadyScroll/Grid/ReadyItem") != null));
+			EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/MakeFriend/ReadyScroll/Grid/ReadyItem/Btn_Accept");
+			UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGameFriendInfoList().Exists(f => f.m_Id == other.Id)));
+		}
+
+		EngineHost.Click("UI Root/Camera/PF_FriendUI_SE/Tab_GameList");
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/GameList/Scroll/Grid/Item") != null));
+		Assert.Equal(other.Id, EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/GameList/Scroll/Grid/Item").GetComponent<GameFriend_UnitUI>().GetGameFriendInfo().m_Id);
+	}
+
 	// Job 20: the lobby's line chat opens the chat window; its group panel makes a group on the chat
 	// server (Popup_MakeGroupUI), which takes the next slot, the group's lines go between its
 	// members both ways, and its host disbands it from the group info; channel lines reach all; another

@@ -45,13 +45,17 @@ public class FriendUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows the panel of the tab and hides the others; every tab index is set each time.
+    /// Shows the panel of the tab and hides the others; every tab index is set each time. The friend
+    /// list is rebuilt as it comes back, for friends accepted meanwhile.
     /// </summary>
     void ChangeTab(TabT tabT) {
         if(m_CurTabT == tabT) {
             return;
         }
         m_CurTabT = tabT;
+        if(tabT == TabT.GAMELIST) {
+            Friend_GameListUI.SetRefreshAcceptInfo();
+        }
 
         m_GameListUI.gameObject.SetActive(tabT == TabT.GAMELIST);
         m_GameMakeFriendUI.gameObject.SetActive(tabT == TabT.MAKEFRIEND);

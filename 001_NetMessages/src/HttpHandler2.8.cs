@@ -32,9 +32,10 @@ public partial class HttpHandler2
 
 		LearnGuildSkillAns msg = JsonMapper.ToObject<LearnGuildSkillAns>( json );
 
-		// Level and points come from the reply, not from the local +1 of the local test path.
+		// Level and points come from the reply, not from the local +1 of the local test path:
+		// skillpt is the guild's points, the remaining ones those not used.
 		GuildManager.SetSkillInfo( msg.skillcd, msg.skilllvl );
-		GuildManager.SetRemainSkillPoint( msg.skillpt );
+		GuildManager.SetRemainSkillPoint( msg.skillpt - msg.usedskillpt );
 		GuildManager.SetUsedSkillPoint( msg.usedskillpt );
 
 		SendMessageToObject( "PF_GuildSkillUpgradeUI", "RecvLearnSkill" );

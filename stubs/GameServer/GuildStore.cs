@@ -24,6 +24,14 @@ namespace GameServer
 		public List<int> SubMasters = new List<int>();
 		// Account ids that asked to join and wait for the master's answer.
 		public List<int> Requests = new List<int>();
+		// Levels of the skills learned, by skill tree (GuildSkillTreeData).
+		public Dictionary<int, int> Skills = new Dictionary<int, int>();
+
+		// A skill point a guild level (a new guild has one, as the client's CreateGuild answer counts).
+		public int SkillPoints
+		{
+			get { return Level; }
+		}
 	}
 
 	public class GuildStore

@@ -48,6 +48,9 @@ namespace GameServer
 			m_Handlers[Command.ChangeGuildMemLvl] = WithAccount(ChangeGuildMemLvl);
 			m_Handlers[Command.SearchGuild] = SearchGuild;
 			m_Handlers[Command.GuildRankList] = GuildRankList;
+			m_Handlers[Command.GuildSkillList] = WithAccount(GuildSkillList);
+			m_Handlers[Command.LearnGuildSkill] = WithAccount(LearnGuildSkill);
+			m_Handlers[Command.ResetGuildSkill] = WithAccount(ResetGuildSkill);
 		}
 
 		/// <summary>
@@ -421,6 +424,90 @@ namespace GameServer
 				ans.lists.Add(row);
 			}
 			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The skills a member's guild has learned and its skill points, used and left (each skill
+		/// level holds one); none for one in no guild.
+		/// </summary>
+		HttpReply GuildSkillList(JsonData request, Account account)
+		{
+			GuildSkillListReq req = Read<GuildSkillListReq>(request);
+			Guild guild = Guilds.FindById(req.guildid);
+			GuildSkillListAns ans = HttpAnswers.Blank<GuildSkillListAns>();
+			ans.type = req.type;
+			if (guild == null || !guild.Members.Contains(account.Id))
+				return HttpReply.Ok(ans);
+			foreach (KeyValuePair<int, int> skill in guild.Skills)
+			{
+				tSkill row = new tSkill();
+				row.scd = skill.Key;
+				row.lvl = skill.Value;
+				ans.skills.Add(row);
+			}
+			ans.usedskillpt = UsedSkillPoints(guild);
+			ans.leftskillpt = guild.SkillPoints - ans.usedskillpt;
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The next level of one guild skill (its skill tree's next GuildSkillBaseData step), learned
+		/// by the master or a sub-master for one of the guild's skill points, once the guild has the
+		/// level the step needs. With no point left it is refused, as the skill screen refuses it.
+		/// The answer carries the guild's points (skillpt) and those used.
+		/// </summary>
+		HttpReply LearnGuildSkill(JsonData request, Account account)
+		{
+			LearnGuildSkillReq req = Read<LearnGuildSkillReq>(request);
+			Guild guild = Guilds.FindById(req.guildid);
+			if (!Leads(guild, account) || UsedSkillPoints(guild) >= guild.SkillPoints)
+				return HttpReply.Error(StatusBadRequest);
+			int level;
+			guild.Skills.TryGetValue(req.skillcd, out level);
+			GuildSkillTreeData tree = Program.ReadTable("GuildSkillTreeData", cells => new GuildSkillTreeData().setData(cells)).Find(r => r.SkillTreeID == req.skillcd);
+			GuildSkillBaseData next = tree == null || level >= tree.SkillBaseID.Length ? null
+				: Program.ReadTable("GuildSkillBaseData", cells => new GuildSkillBaseData().setData(cells)).Find(r => r.ID == tree.SkillBaseID[level]);
+			if (next == null || next.NeedLv > guild.Level)
+				return HttpReply.Error(StatusBadRequest);
+
+			guild.Skills[req.skillcd] = level + 1;
+			LearnGuildSkillAns ans = HttpAnswers.Blank<LearnGuildSkillAns>();
+			ans.guildid = guild.Id;
+			ans.skillcd = req.skillcd;
+			ans.skilllvl = level + 1;
+			ans.skillpt = guild.SkillPoints;
+			ans.usedskillpt = UsedSkillPoints(guild);
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The master unlearns all the guild's skills for the rubies GNRSR names: every point is left
+		/// again (totalpt).
+		/// </summary>
+		HttpReply ResetGuildSkill(JsonData request, Account account)
+		{
+			Guild guild = Guilds.FindById(Read<ResetGuildSkillReq>(request).guildid);
+			int price = (int)Program.GlobalRef("GNRSR").Min;
+			if (guild == null || guild.MasterId != account.Id)
+				return HttpReply.Error(StatusBadRequest);
+			if (account.Ruby < price)
+				return HttpReply.Error(StatusLackOfMoney);
+
+			account.Ruby -= price;
+			guild.Skills.Clear();
+			ResetGuildSkillAns ans = HttpAnswers.Blank<ResetGuildSkillAns>();
+			ans.guildid = guild.Id;
+			ans.totalpt = guild.SkillPoints;
+			ans.rubyamt = account.Ruby;
+			return HttpReply.Ok(ans);
+		}
+
+		static int UsedSkillPoints(Guild guild)
+		{
+			int used = 0;
+			foreach (int level in guild.Skills.Values)
+				used += level;
+			return used;
 		}
 
 		static bool Leads(Guild guild, Account account)

@@ -393,8 +393,8 @@ public static class HostScenes
 		// The lobby's social and event buttons: mail and notice board (top menu); missions, friends, the social
 		// box (PopUp_SocialBoxUI, its friend and group invitation buttons), the roulette and the 100th-day
 		// event, shown while that event runs (bottom menu); the notice board's time event list; the chat line
-		// (LineChatUI: the line, the full and the small chat window) and the bottom menu's corner where the
-		// time event buff shows (LobbyScene.CheckTimeEventBuff).
+		// (LineChatUI: the line, the full and the small chat window; the stage battle has it too) and the
+		// bottom menu's corner where the time event buff shows (LobbyScene.CheckTimeEventBuff).
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_MailBox: UIButtonMessage", "",
 			"target = _LobbyScene", "functionName = PushMailBoxBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/Panel_UI_01_BaseTopMenu/Anchor(TopRight)/Button_Notice: UIButtonMessage", "",
@@ -425,17 +425,18 @@ public static class HostScenes
 		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_TimeEvent: UIButton, UIButtonMessage", "",
 			"target = UI Root/Camera/PF_Popup_NoticeBoxUI", "functionName = PushTimeEventBtn" },
 		new[] { "03_LobbyScene", "UI Root/Camera/PF_Popup_NoticeBoxUI", "", "m_TimeEventBtn = UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_TimeEvent" },
-		new[] { "03_LobbyScene", "UI Root/Camera/LineChatUI: LineChatUI", "",
+		new[] { "03_LobbyScene|04_GameScene", "UI Root/Camera/LineChatUI: LineChatUI", "",
 			"m_ChatLineObj = UI Root/Camera/LineChatUI/ChatLine", "m_LabelChatLine = UI Root/Camera/LineChatUI/ChatLine/Label" },
-		new[] { "03_LobbyScene", "UI Root/Camera/LineChatUI/ChatLine: UIButtonMessage", "",
+		new[] { "03_LobbyScene|04_GameScene", "UI Root/Camera/LineChatUI/ChatLine: UIButtonMessage", "",
 			"target = UI Root/Camera/LineChatUI", "functionName = PushChatBtn" },
-		new[] { "03_LobbyScene", "UI Root/Camera/LineChatUI/ChatLine/Label: UILabel", "" },
-		new[] { "03_LobbyScene", "UI Root/Camera/LineChatUI/Btn_ChatFull: UIButtonMessage", "",
+		new[] { "03_LobbyScene|04_GameScene", "UI Root/Camera/LineChatUI/ChatLine/Label: UILabel", "" },
+		new[] { "03_LobbyScene|04_GameScene", "UI Root/Camera/LineChatUI/Btn_ChatFull: UIButtonMessage", "",
 			"target = UI Root/Camera/LineChatUI", "functionName = PushChat_FullBtn" },
-		new[] { "03_LobbyScene", "UI Root/Camera/LineChatUI/Btn_ChatMini: UIButtonMessage", "",
+		new[] { "03_LobbyScene|04_GameScene", "UI Root/Camera/LineChatUI/Btn_ChatMini: UIButtonMessage", "",
 			"target = UI Root/Camera/LineChatUI", "functionName = PushChat_MiniBtn" },
 		new[] { "03_LobbyScene", "_LobbyScene", "", "m_LineChatUIScript = UI Root/Camera/LineChatUI",
 			"m_BaseBottom_TopLeft = UI Root/Camera/Panel_UI_02_BaseBottomMenu/Anchor(TopLeft)" },
+		new[] { "04_GameScene", "_GameScene", "", "m_LineChatUIScript = UI Root/Camera/LineChatUI" },
 		// The lobby's top menu (LobbyScene.Start finds the three panels under the UI camera by name;
 		// BaseTopMenuUI.Awake finds its counters by path) and the cinema skip button
 		// (UIManager.InitLobbyScene).
