@@ -20,15 +20,20 @@ public class Job07StageBattleTests
 		return OpenWaitRoom(job, stageId, true);
 	}
 
-	// The same for a new account that has cleared the stage before or not.
-	internal static WaitRoom_SingleUI OpenWaitRoom(EnumDefine.JobT job, int stageId, bool cleared)
+	// The same for a new account that has cleared the stage before or not (and holds the items
+	// that setUp gives it on the server before its login chain).
+	internal static WaitRoom_SingleUI OpenWaitRoom(EnumDefine.JobT job, int stageId, bool cleared, Action<Account> setUp = null)
 	{
 		Game.StartServer();
 		int acctid = Game.LogIn(job);
 		if (cleared)
 		{
 			lock (Program.Sync)
+			{
 				Program.Store.FindById(acctid).GetStage((int)job, stageId).NormalRank = (int)EnumDefine.StageRankT.A;
+				if (setUp != null)
+					setUp(Program.Store.FindById(acctid));
+			}
 			// The whole login list chain again (its stage list first): the chain left running would
 			// end in the lobby, where its mail list answer opens the mailbox over the map.
 			Game.LogInAgain(acctid);
@@ -87,7 +92,8 @@ public class Job07StageBattleTests
 	// GameStart (600) loads 04_GameScene with the hero and the stage's zone; the hero on auto play
 	// kills the monsters its enter trigger spawned, the clear check and the closing cinema end the
 	// stage, GameEnd (601) records the clear on the server and the result screen shows. A clear after
-	// the first gives the stage's drop (StageRewardData 1: a weapon of the hero's job, ItemData 1001).
+	// the first gives the stage's drop (StageRewardData 1: a weapon of the hero's job, ItemData 1001,
+	// an HP and an MP potion, 7001 and 7002).
 	[Theory]
 	[InlineData(EnumDefine.JobT.WR)]
 	[InlineData(EnumDefine.JobT.AC)]
@@ -114,6 +120,8 @@ public class Job07StageBattleTests
 		_BaseItem drop = Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts));
 		Assert.Equal(1001, drop.GetId());
 		Assert.Equal(job, drop.GetJobType());
+		Assert.Equal(1, ItemHelper.GetHPPortionNum());
+		Assert.Equal(1, ItemHelper.GetMPPortionNum());
 	}
 
 	// The first clear of stage 1-1: its closing cinema (CinemaTrig_002) shows the boss of the waves
@@ -151,6 +159,50 @@ public class Job07StageBattleTests
 		Assert.Equal(3, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).FindAll(i => i.GetId() == 1001 && i.GetJobType() == EnumDefine.JobT.WR).Count);
 		_BaseItem costume = Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Costume));
 		Assert.Equal(2001, costume.GetId());
+	}
+
+	// The potion buttons count the HP potions held (PortionBtnUI). Tapped at full HP or in its cool
+	// time the button uses none; the idle hero hit by the rabbits (their hits cost it HP: GlobalRef
+	// NARAN) gets m_HPPortionHealP percent of its max HP back from one. The clear's GameEnd reports
+	// it used (useitems) and the server takes it off the account's stack before the stage's drop
+	// (StageRewardData 1: an HP and an MP potion) joins it: 3 - 1 + 1, on both sides.
+	[Fact]
+	public void HpPotionHealsTheHitHeroAndIsTakenOffTheAccount()
+	{
+		OpenWaitRoom(EnumDefine.JobT.WR, 1, true, account =>
+		{
+			Item potions = new Item();
+			potions.Id = account.NextItemId++;
+			potions.Code = 7001;
+			potions.Count = 3;
+			account.Items.Add(potions);
+		});
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+		float maxHp = hero.GetStatusBase(EnumDefine.BaseStatT.MHP);
+		string button = "Anchor(BottomRight)/HPPortion_Btn";
+		Assert.Equal("X 3", GameObject.Find("HPPortion_Btn").GetComponent<PortionBtnUI>().m_LabelCount.text);
+		Assert.True(EngineHost.Click(button));
+		Assert.Equal(0, PortionBtnUI.GetUseHPPortionNum());
+
+		Assert.True(Game.RunUntil(() => hero.GetStatusBase(EnumDefine.BaseStatT.Min) <= maxHp * 0.6f, 60f));
+		float hp = hero.GetStatusBase(EnumDefine.BaseStatT.Min);
+		Assert.True(EngineHost.Click(button));
+		Assert.Equal(1, PortionBtnUI.GetUseHPPortionNum());
+		Assert.True(Game.RunUntil(() => hero.GetStatusBase(EnumDefine.BaseStatT.Min) > hp, 1f));
+		Assert.True(hero.GetStatusBase(EnumDefine.BaseStatT.Min) >= hp + maxHp * GeneralDefine.m_HPPortionHealP / 100f - 10f);
+		Assert.True(EngineHost.Click(button));
+		Assert.Equal(1, PortionBtnUI.GetUseHPPortionNum());
+
+		Assert.True(EngineHost.Click("Button_AutoPlay"));
+		Assert.True(Game.RunUntil(() => GameObject.Find("Panel_UI_12_Result") != null, 60f));
+		Assert.Equal(3, ItemHelper.GetHPPortionNum());
+		Assert.Equal(1, ItemHelper.GetMPPortionNum());
+		lock (Program.Sync)
+			Assert.Equal(3, Program.Store.FindById(PlayerDataManager.GetAccountID()).Items.Find(i => i.Code == 7001).Count);
 	}
 
 	// The battle's option button pauses it with its give-up question, whose cancel goes on. A hero

@@ -5,7 +5,8 @@ using Xunit;
 public class Job09DailyDungeonTests
 {
 	// Today's daily dungeon (EventDay's daily events) from the battle menu's special dungeon popup:
-	// the raid screen on the daily dungeon, played alone to the result; DailyEnd records the clear.
+	// the raid screen on the daily dungeon, played alone to the result; DailyEnd records the clear
+	// and gives the dungeon's drop (DailyDungeonRewardList).
 	[Fact]
 	public void DailyDungeonPlayedAloneIsCleared()
 	{
@@ -17,5 +18,6 @@ public class Job09DailyDungeonTests
 
 		Job08RaidTests.PlayAloneToTheResultScreen(EnumDefine.GameModeT.DAILY);
 		Assert.True(Job08RaidTests.ClearedOnServer(acctid, EnumDefine.GameModeT.DAILY, 1));
+		Job08RaidTests.GotTheDrop(acctid, FileManager.findDailyDungeonRewardData(FileManager.findDailyDungeonDataFromId(1).RewardID).ItemDropID[0]);
 	}
 }

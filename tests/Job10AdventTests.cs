@@ -21,10 +21,6 @@ public class Job10AdventTests
 
 		Job08RaidTests.PlayAloneToTheResultScreen(EnumDefine.GameModeT.ADVENT);
 		Assert.True(Job08RaidTests.ClearedOnServer(acctid, EnumDefine.GameModeT.ADVENT, 1));
-		int drop = FileManager.findAdventRewardData(FileManager.findAdventDataFromId(1).RewardID).ItemDropID[0];
-		Assert.Equal(1, BattleManager.GetResultRewardItemNum());
-		Assert.Equal(drop, BattleManager.GetResultRewardItem(0).GetId());
-		lock (GameServer.Program.Sync)
-			Assert.Contains(GameServer.Program.Store.FindById(acctid).Items, i => i.Code == drop);
+		Job08RaidTests.GotTheDrop(acctid, FileManager.findAdventRewardData(FileManager.findAdventDataFromId(1).RewardID).ItemDropID[0]);
 	}
 }

@@ -312,7 +312,7 @@ public class PortionBtnUI : MonoBehaviour
 
 					if( m_Hero.HasDebuff( EnumDefine.DebuffT.WEK ) == false &&
 						m_Hero.HasDebuff( EnumDefine.DebuffT.ATH ) == false )
-						SendObjMsgHelper.SendMsg_Buff( m_Hero.GetName(), m_Hero.GetName(), (int)EnumDefine.BuffT.PORTION_H, 0f, healHP, 0f );
+						SendObjMsgHelper.SendMsg_Buff( m_Hero.GetName(), m_Hero.GetName(), (int)EnumDefine.BuffT.HR_POTION, 0f, healHP, 0f );
 				}
 			}
 		}
@@ -330,7 +330,7 @@ public class PortionBtnUI : MonoBehaviour
 
 				float healMP = mmp*( healP/100.0f );
 
-				SendObjMsgHelper.SendMsg_Buff( m_Hero.GetName(), m_Hero.GetName(), (int)EnumDefine.BuffT.PORTION_M, 0f, healMP, 0f );
+				SendObjMsgHelper.SendMsg_Buff( m_Hero.GetName(), m_Hero.GetName(), (int)EnumDefine.BuffT.MR_POTION, 0f, healMP, 0f );
 				
 				SndManager.PlaySnd(_SndInfo.SND_60);
 			}

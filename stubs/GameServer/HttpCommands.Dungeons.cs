@@ -2,8 +2,8 @@
 // DailyStart 378 / DailyEnd 379, AdventStart 502 / AdventEnd 503. A start answers the hero and stage
 // asked for with the account's money, play keys and horns; an end adds the gold and exp the client
 // counted to the account and its character and, for a cleared battle (gameresult 1; 2 is given up),
-// records the stage in DungeonClears, which the lobby lists (RaidList, DailyList, AdventList) answer;
-// a cleared advent also gives its AdventRewardList drop.
+// records the stage in DungeonClears, which the lobby lists (RaidList, DailyList, AdventList) answer,
+// and gives its reward list's drop (RaidRewardList, DailyDungeonRewardList, AdventRewardList).
 // The server keeps no event calendar: every daily dungeon and advent chapter of the client's tables
 // (DailyDungeonData, AdventData) runs every day, the daily ones until midnight (EventDay 319).
 // Also the fallen hero's revive of single play (Revive 605, PopUpInDeadUISingle), which costs the Max of
@@ -115,30 +115,53 @@ namespace GameServer
 			int gameResult = Int(request, "gameresult");
 			object ans = EndBattle(request, account, answerType, gameResult);
 			if (gameResult == DungeonCleared)
+			{
 				DungeonClears.Record(account, Int(request, "charjobcd"), gameMode, Int(request, "stagecd"), Int(request, "playtm"));
-			if (gameResult == DungeonCleared && gameMode == EnumDefine.GameModeT.ADVENT)
-				AdventDrop(account, Int(request, "stagecd"), (AdventEndAns)ans);
+				List<tItemData> items = (List<tItemData>)answerType.GetProperty("itemlist").GetValue(ans);
+				items.AddRange(DungeonDrop(account, gameMode, Int(request, "stagecd"), Int(request, "charjobcd")));
+				HttpAnswers.SetMember(ans, "itemcnt", items.Count);
+			}
 			return HttpReply.Ok(ans);
 		}
 
 		/// <summary>
-		/// A cleared advent's drop, from the AdventRewardList row of its AdventData: each drop slot
-		/// (ItemDropID) comes with its chance in percent (ItemDropProb) and count, at most ItemDropNum
-		/// of them; the items join the account's and the answer's item list.
+		/// A cleared raid's, daily dungeon's or advent's drop, from the reward list row (RaidRewardList,
+		/// DailyDungeonRewardList, AdventRewardList) of its stage's RewardID (RaidData,
+		/// DailyDungeonData, AdventData): each drop slot (ItemDropID) comes with its chance in percent
+		/// (ItemDropProb) and count, at most ItemDropNum of them, as the stages' drops; the items
+		/// join the account's.
 		/// </summary>
-		void AdventDrop(Account account, int stagecd, AdventEndAns ans)
+		List<tItemData> DungeonDrop(Account account, EnumDefine.GameModeT gameMode, int stagecd, int job)
 		{
-			AdventData stage = Program.ReadTable("AdventData", c => new AdventData().setData(c)).Find(a => a.ID == stagecd);
-			AdventRewardList reward = stage == null ? null : Program.ReadTable("AdventRewardList", c => new AdventRewardList().setData(c)).Find(r => r.ID == stage.RewardID);
-			if (reward != null)
-				ans.itemlist.AddRange(DropItems(account, reward.ItemDropID, reward.ItemDropCount, reward.ItemDropProb, reward.ItemDropNum, -1));
-			ans.itemcnt = ans.itemlist.Count;
+			if (gameMode == EnumDefine.GameModeT.RAID)
+			{
+				RaidData stage = Program.ReadTable("RaidData", c => new RaidData().setData(c)).Find(a => a.ID == stagecd);
+				RaidRewardList reward = stage == null ? null : Program.ReadTable("RaidRewardList", c => new RaidRewardList().setData(c)).Find(r => r.ID == stage.RewardID);
+				if (reward != null)
+					return DropItems(account, reward.ItemDropID, reward.ItemDropCount, reward.ItemDropProb, reward.ItemDropNum, job);
+			}
+			else if (gameMode == EnumDefine.GameModeT.DAILY)
+			{
+				DailyDungeonData stage = Program.ReadTable("DailyDungeonData", c => new DailyDungeonData().setData(c)).Find(a => a.ID == stagecd);
+				DailyDungeonRewardList reward = stage == null ? null : Program.ReadTable("DailyDungeonRewardList", c => new DailyDungeonRewardList().setData(c)).Find(r => r.ID == stage.RewardID);
+				if (reward != null)
+					return DropItems(account, reward.ItemDropID, reward.ItemDropCount, reward.ItemDropProb, reward.ItemDropNum, job);
+			}
+			else if (gameMode == EnumDefine.GameModeT.ADVENT)
+			{
+				AdventData stage = Program.ReadTable("AdventData", c => new AdventData().setData(c)).Find(a => a.ID == stagecd);
+				AdventRewardList reward = stage == null ? null : Program.ReadTable("AdventRewardList", c => new AdventRewardList().setData(c)).Find(r => r.ID == stage.RewardID);
+				if (reward != null)
+					return DropItems(account, reward.ItemDropID, reward.ItemDropCount, reward.ItemDropProb, reward.ItemDropNum, job);
+			}
+			return new List<tItemData>();
 		}
 
 		/// <summary>
 		/// The end of a battle of a dungeon or the training tower: the gold and exp the client
-		/// counted are added to the account and its character, and the answer of that type carries
-		/// them with the stage, the game result, the rank and the play keys and horns.
+		/// counted are added to the account and its character, the potions used are taken
+		/// (UsePotions), and the answer of that type carries them with the stage, the game result,
+		/// the rank and the play keys and horns.
 		/// </summary>
 		static object EndBattle(JsonData request, Account account, Type answerType, int gameResult)
 		{
@@ -163,6 +186,7 @@ namespace GameServer
 			keys.torch = account.Torch;
 			keys.horn = account.Horn;
 			keysField.SetValue(ans, keys);
+			((List<tUpdateItem>)answerType.GetProperty("sitemlist").GetValue(ans)).AddRange(UsePotions(account, request));
 			return ans;
 		}
 	}

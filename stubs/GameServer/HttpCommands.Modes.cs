@@ -329,9 +329,10 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of a run: its score is kept when it is the week's best (a run also ends when the
-		/// hero falls to the boss's finishing attack or gives up: clear 0); a clear also sends the
-		/// score band's rewards (PosAdventUnitRewardData) to the mailbox.
+		/// The end of a run: the potions used are taken (UsePotions) and its score is kept when it is
+		/// the week's best (a run also ends when the hero falls to the boss's finishing attack or
+		/// gives up: clear 0); a clear also sends the score band's rewards (PosAdventUnitRewardData)
+		/// to the mailbox.
 		/// </summary>
 		HttpReply PosAdventEnd(JsonData request, Account account)
 		{
@@ -343,6 +344,7 @@ namespace GameServer
 			ModeRecord record = PosAdventRecord(account, week);
 
 			PosAdventEndAns ans = HttpAnswers.Blank<PosAdventEndAns>();
+			ans.sitemlist = UsePotions(account, request);
 			ans.clear = req.clear;
 			ans.score = req.score;
 			record.PosAdventScore = Math.Max(record.PosAdventScore, req.score);
@@ -449,8 +451,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of a climb: the gold won is added, the try counted and the score kept when it is
-		/// the week's best; coin answers the gold total.
+		/// The end of a climb: the gold won is added, the try counted, the score kept when it is
+		/// the week's best and the potions used taken (UsePotions); coin answers the gold total.
 		/// </summary>
 		HttpReply InfiniteTowerEnd(JsonData request, Account account)
 		{
@@ -468,6 +470,7 @@ namespace GameServer
 			ans.playernum = ranking.Count;
 			ans.trycnt = record.TowerTries;
 			ans.playtm = req.playtm;
+			ans.sitemlist = UsePotions(account, request);
 			return HttpReply.Ok(ans);
 		}
 

@@ -490,7 +490,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A cleared stage: the gold and exp the client counted are added, the rank is kept when
-		/// it is the best so far, and the level follows the ChExpData table.
+		/// it is the best so far, the level follows the ChExpData table and the potions used are
+		/// taken (UsePotions).
 		/// </summary>
 		HttpReply GameEnd(JsonData request, Account account)
 		{
@@ -524,6 +525,9 @@ namespace GameServer
 			ans.addcoin = req.addcoin;
 			ans.totalcoin = account.Gold;
 			ans.rank = req.rank;
+			// The potions used in the battle are taken before its drops are given (the client sets
+			// the stacks of sitemlist first, then those of itemlist).
+			ans.sitemlist = UsePotions(account, request);
 			ans.itemlist = StageDrops(account, req, accountFirst, jobFirst);
 			ans.itemcnt = ans.itemlist.Count;
 			ans.TorchNHornInfo.torch = account.Torch;
@@ -584,6 +588,26 @@ namespace GameServer
 			return given;
 		}
 
+		/// <summary>
+		/// Takes the potions that a battle's end reports as used (useitems: the HP, then the MP
+		/// potions its potion buttons spent, PortionBtnUI) off the account's stacks of the item
+		/// sheet's HPPortion and MPPortion items; returns each stack touched with the count it
+		/// keeps (0: gone), as the end answers' sitemlist carries them.
+		/// </summary>
+		static List<tUpdateItem> UsePotions(Account account, JsonData request)
+		{
+			List<tUpdateItem> left = new List<tUpdateItem>();
+			JsonData used = request != null && request.IsObject && ((IDictionary)request).Contains("useitems") ? request["useitems"] : null;
+			EnumDefine.ItemT[] potions = { EnumDefine.ItemT.HPPortion, EnumDefine.ItemT.MPPortion };
+			for (int i = 0; used != null && used.IsArray && i < used.Count && i < potions.Length; ++i)
+			{
+				global::ItemData potion = Program.ReadTable("ItemData", cells => new global::ItemData().setData(cells)).Find(r => r.Type == (int)potions[i]);
+				if (potion != null && used[i].IsInt && (int)used[i] > 0)
+					TakeMaterials(account, new int[] { potion.ID }, new int[] { (int)used[i] }, left);
+			}
+			return left;
+		}
+
 		HttpReply GameResultFail(JsonData request, Account account)
 		{
 			GameResultFailReq req = Read<GameResultFailReq>(request);
@@ -600,6 +624,7 @@ namespace GameServer
 			ans.levelupflg = levelUp ? 1 : 0;
 			// WaitFor_GameResultFail takes coin as the gold total.
 			ans.coin = account.Gold;
+			ans.sitemlist = UsePotions(account, request);
 			ans.TorchNHornInfo.torch = account.Torch;
 			ans.TorchNHornInfo.horn = account.Horn;
 			return HttpReply.Ok(ans);
