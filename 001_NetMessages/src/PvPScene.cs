@@ -318,7 +318,9 @@ public class PvPScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every player is loaded: the zone is shown and the match clocks and controllers start.
+	/// Every player is loaded: the zone is shown and the match clocks and controllers start; the
+	/// heroes' AI (auto play, an AI rival) is told the zone started, as a stage's zone start does, or
+	/// it stands idle until the match time runs out.
 	/// </summary>
 	public void OnAllUserReady()
 	{
@@ -327,6 +329,7 @@ public class PvPScene : MonoBehaviour
 		m_bPlayerAllReady = true;
 
 		PvPStageManager.EnableZone();
+		m_MyHeroAiCtrl.OnZoneStart(0);
 
 		BattleManager.SetBattleTimeStop(false);
 		BattleManager.SetPvpModeStop(false);
@@ -346,6 +349,7 @@ public class PvPScene : MonoBehaviour
 			{
 				m_EnemyAiCtrls[i].GetHero().GetCtrl().SetAwake(true);
 				m_EnemyAiCtrls[i].SetAwake(true);
+				m_EnemyAiCtrls[i].OnZoneStart(0);
 			}
 		}
 	}
