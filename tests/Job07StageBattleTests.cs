@@ -70,6 +70,62 @@ public class Job07StageBattleTests
 		Assert.True(select.m_StageInfoPopup.activeSelf, "the stage info did not open");
 	}
 
+	// The world map's back button tapped while the camera still moves to the chapter: the map and its
+	// stage nodes are hidden at once, and the camera move's end (SelectStageExUI.OnFinishedChapterCam,
+	// which shows the chapter's controls and looks for its nodes) does not reach the hidden map.
+	[Fact]
+	public void WorldMapBackWhileTheCameraMovesClosesIt()
+	{
+		Game.LogInToLobby();
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Battle"));
+		Assert.True(EngineHost.Click("SubBattle/SubMenu_Button_Dungeon"));
+		SelectStageExUI select = Game.Lobby().GetSelectStageUI().GetComponent<SelectStageExUI>();
+		// The map's next frame sets the chapter up and starts the camera's move to it.
+		Assert.True(Game.RunUntil(() => ObjectManager.m_MainCamObj.GetComponent<TweenPosition>() != null && ObjectManager.m_MainCamObj.GetComponent<TweenPosition>().enabled));
+		TextWriter error = Console.Error;
+		StringWriter captured = new StringWriter();
+		Console.SetError(captured);
+		try
+		{
+			Assert.True(EngineHost.Click("PF_SelectStageExUI/Btn_Back"));
+			Game.RunUntil(() => false, 1f);
+		}
+		finally
+		{
+			Console.SetError(error);
+		}
+		Assert.False(select.gameObject.activeSelf);
+		Assert.False(select.m_BackToWorldObj.activeSelf);
+		Assert.DoesNotContain("Exception", captured.ToString());
+	}
+
+	// The combo counter (ComboUI) in stage 1-1 with auto play off: each hit of the player's hero on a
+	// monster (its OnMsg_Attacked of a hit the hero sent) counts one and the count shows; once
+	// GeneralDefine.m_ComboCheckDelay passes without a hit the combo ends and the count is hidden.
+	[Fact]
+	public void HitsOfTheHeroCountAsACombo()
+	{
+		OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		ComboUI combo = UIManager.m_ComboUI.GetComponent<ComboUI>();
+		Assert.False(combo.m_ComboObj.activeSelf);
+
+		WarriorCtrl ctrl = CtrlManager.m_MyHeroCtrl.GetComponent<WarriorCtrl>();
+		ctrl.OnAttackHit(0, ObjectManager.m_Monsters[0].GetComponent<_BaseMonster>());
+		ctrl.OnAttackHit(0, ObjectManager.m_Monsters[1].GetComponent<_BaseMonster>());
+		Assert.True(combo.m_ComboObj.activeSelf);
+		Assert.Equal("2", combo.m_LabelComboCount.text);
+
+		float start = Time.time;
+		Assert.True(Game.RunUntil(() => !combo.m_ComboObj.activeSelf));
+		Assert.InRange(Time.time - start, GeneralDefine.m_ComboCheckDelay - 0.1f, GeneralDefine.m_ComboCheckDelay + 0.1f);
+		ctrl.OnAttackHit(0, ObjectManager.m_Monsters[0].GetComponent<_BaseMonster>());
+		Assert.Equal("1", combo.m_LabelComboCount.text);
+	}
+
 	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
 	// shows it and up there a frame later, as the host's "tap" input step does.
 	internal static void TapInWorld(GameObject target)

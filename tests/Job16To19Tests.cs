@@ -210,6 +210,25 @@ public class Job16To19Tests
 		}
 	}
 
+	// Auto play turned on in the match (the battle's auto play button): once both players are
+	// loaded the player's hero fights on its own, walks up to the rival and hits it.
+	[Fact]
+	public void PvPMatchOnAutoPlayIsFought()
+	{
+		UIManager.SetAutoPlayEnable(false);
+		Account account = Game.LogInToLobby();
+		Game.Lobby().PushPvpPrivateBtn();
+		Assert.True(Game.RunUntil(() => EngineHost.Find("PF_PVP_Private") != null));
+		using (StartPvPGame(account))
+		{
+			_BaseHero rival = ObjectManager.m_Heros.Find(hero => hero != ObjectManager.m_MyHero).GetComponent<_BaseHero>();
+			float hp = rival.GetStatusBase(EnumDefine.BaseStatT.Min);
+			Assert.True(EngineHost.Click("Anchor(TopRight)/Button_AutoPlay"));
+			Assert.True(Game.RunUntil(() => rival.GetStatusBase(EnumDefine.BaseStatT.Min) < hp, 20f));
+		}
+		UIManager.SetAutoPlayEnable(false);
+	}
+
 	// Back in the match scene while waiting for a challenger stops the matching (the server drops
 	// the player from the waiting ones) and returns to the lobby, no ticket paid; a player asking
 	// for a match later waits on.

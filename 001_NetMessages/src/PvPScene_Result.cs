@@ -96,6 +96,10 @@ public class PvPScene_Result : MonoBehaviour
 	//--------------------------------------------------------
 	public void ProcessStart()
 	{
+		// The end broadcast may come while the fall's slow motion runs (PvpPrivateClearCheckTrig):
+		// the result, and the scene a rematch loads, run at normal speed.
+		Time.timeScale = 1.0f;
+
 		GuideMonPosUI.SetHideGuidePos(true);
 		GuideMonPosUI.SetHideMonGuidePos(true);
 

@@ -83,6 +83,8 @@ public static class HostScenes
 			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushOKBtn" },
 		new[] { "05_InfinityTowerScene", "UI Root/Camera/Panel_InfinityTowerResult/Result/Btn_Retry: UIButtonMessage", "",
 			"target = UI Root/Camera/Panel_InfinityTowerResult", "functionName = PushRetryBtn" },
+		// The small stage name, which each floor's start renames (InfinityTowerScene.OnChangeStage).
+		new[] { "05_InfinityTowerScene", "UI Root/Camera/Anchor(Top)/StageName_Small < UIs/__Basic/_GameScene/PF_StageName_Small", "m_StageNameSmallObj" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Game: PvPScene_Game", "" },
 		new[] { "06_PvPScene", "_PvPScene/_PvPScene_Result: PvPScene_Result", "" },
 		// The result windows the result step opens (1:1 and siege, with its rematch and exit buttons; team
@@ -125,7 +127,7 @@ public static class HostScenes
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
 			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WR, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_AC, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WZ" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
-		new[] { AllBattles, "UI Root/Camera/Anchor(Center)/ComboUI", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(Center)/ComboUI < UIs/__Basic/_GameScene/PF_ComboUI", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay: AutoPlayBtn, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(TopRight)/Button_AutoPlay", "functionName = OnPressBtn" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(TopRight)/Button_AutoPlay/Sprite: UISprite", "" },
@@ -185,6 +187,25 @@ public static class HostScenes
 			"target = UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn", "functionName = OnPressBtn" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn: PortionBtnUI, UIButtonMessage", "", "m_PortionT = MPPortion",
 			"target = UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn", "functionName = OnPressBtn" },
+		// The cool-time effects of the skill, rush and potion buttons, each played by its "Play" message.
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Eff_CoolDown < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0", "", "m_EffCoolDown = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Eff_CoolDown", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_0/Eff_CoolTimeEnd" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Eff_CoolDown < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1", "", "m_EffCoolDown = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Eff_CoolDown", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_1/Eff_CoolTimeEnd" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Eff_CoolDown < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2", "", "m_EffCoolDown = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Eff_CoolDown", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_2/Eff_CoolTimeEnd" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Eff_CoolDown < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3", "", "m_EffCoolDown = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Eff_CoolDown", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Eff_CoolTimeEnd" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn/Eff_CoolTimeEnd" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn", "", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn/Eff_CoolTimeEnd" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn", "", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn/Eff_CoolTimeEnd" },
 		// The character screen: per job (EnumDefine.JobT order) the hero's UI root with its create
 		// panel (free on first login, for gold otherwise), description, stats and customizing; the
 		// three cutscene places the heroes stand on and the intro cutscene (slot 3). The free create

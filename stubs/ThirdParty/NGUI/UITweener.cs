@@ -1,7 +1,8 @@
 // Stands in for the NGUI-style UI library's UITweener: the base of the Tween* components. A tween
 // moves a value from `from` to `to` over `duration` seconds (after `delay`), one step per frame,
 // eased by `method`; played backward it runs from `to` to `from`. When it reaches its end it turns
-// itself off and, if both are set, sends callWhenFinished to eventReceiver by name.
+// itself off and, if both are set, sends callWhenFinished to eventReceiver by name (not to an inactive
+// receiver: in Unity a hidden object takes no message). Play() is Play(true), so a "Play" message starts it.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -32,7 +33,12 @@ public abstract class UITweener : MonoBehaviour
 	bool m_bForward = true;
 	float m_DelayLeft = 0f;
 
-	public void Play(bool forward = true)
+	public void Play()
+	{
+		Play(true);
+	}
+
+	public void Play(bool forward)
 	{
 		m_bForward = forward;
 		m_DelayLeft = delay;
@@ -69,7 +75,7 @@ public abstract class UITweener : MonoBehaviour
 		if (finished)
 		{
 			enabled = false;
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			if (eventReceiver != null && eventReceiver.activeInHierarchy && !string.IsNullOrEmpty(callWhenFinished))
 				eventReceiver.SendMessage(callWhenFinished);
 		}
 	}
