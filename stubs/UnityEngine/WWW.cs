@@ -13,6 +13,9 @@ namespace UnityEngine
 		static readonly System.Net.Http.HttpClient s_Http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
 		readonly Task m_Request;
+		// The frame the request was made in: as in Unity, the answer is there at the earliest in the
+		// next frame, never within the call that sent it.
+		readonly int m_Frame = Time.frameCount;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		Texture2D m_Texture;
@@ -68,7 +71,7 @@ namespace UnityEngine
 
 		public bool isDone
 		{
-			get { return m_Request.IsCompleted; }
+			get { return m_Request.IsCompleted && Time.frameCount > m_Frame; }
 		}
 
 		// null while running or when the request succeeded.
