@@ -213,13 +213,15 @@ public static class Game
 	/// <summary>
 	/// Loads the lobby as the game enters it after the login; returns its script once its Start has
 	/// run (the three heroes stand in it) and the answers to what it asks on entry (EventDay,
-	/// AdventList, RaidList, DailyList) are in.
+	/// AdventList, RaidList, DailyList) are in. The daily login popup of the day's first entry is
+	/// closed by its button, as a player does.
 	/// </summary>
 	public static LobbyScene EnterLobby()
 	{
 		LoadScene("03_LobbyScene");
 		Assert.True(RunUntil(() => ObjectManagerInUI.m_Heros.Count == 3), "the lobby did not start");
 		RunUntil(() => false, 0.5f);
+		EngineHost.Click("UI Root/Camera/PF_DailyEvent_UI/Btn_Close");
 		return Lobby();
 	}
 

@@ -482,5 +482,34 @@ public class Job20To30Tests
 		Assert.True(EngineHost.Click("UI Root/Camera/PF_Popup_NoticeBoxUI/Btn_TimeEvent"));
 		string today = new[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" }[(int)DateTime.UtcNow.DayOfWeek];
 		Assert.True(Child("PF_Popup_TimeEventNotice", "Days/" + today + "/Today").activeSelf);
+		Assert.NotNull(EngineHost.Find("UI Root/Camera/PF_Popup_TimeEventNotice/List/Item"));
+	}
+
+	// Job 30: the day's first login brings the day's daily login reward (DailyEventData's first row:
+	// an instant clear ticket, in the login's totals). The lobby's first entry shows its popup on day
+	// 1, and the lobby tutorial waits until its close button is tapped; a second login that day is
+	// not the day's first and brings nothing.
+	[Fact]
+	public void DailyLoginRewardShowsAtTheDaysFirstLobbyEntry()
+	{
+		int acctid = Game.LogIn();
+		DailyEventData day = FileManager.GetDailyEventDataList()[0];
+		Assert.Equal(day.ID, PlayerDataManager.GetCountDailyReward());
+		Assert.Equal(day.RewardV_1, PlayerDataManager.GetInstantClearTicket());
+
+		Game.LoadScene("03_LobbyScene");
+		Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_DailyEvent_UI/Days/Day_1/Today") != null));
+		Assert.False(Child("PF_DailyEvent_UI", "Days/Day_2/Today").activeSelf);
+		Assert.Equal(day.Desc_1, Child("PF_DailyEvent_UI", "Today/Label_Reward").GetComponent<UILabel>().text);
+		GameObject skip = UIManager.m_CinemaSkipBtn;
+		Game.RunUntil(() => false, 2f);
+		Assert.False(skip.activeSelf);
+		Assert.True(EngineHost.Click("UI Root/Camera/PF_DailyEvent_UI/Btn_Close"));
+		Assert.True(Game.RunUntil(() => skip.activeSelf && ExTutorialManager.IsShowTutorial()));
+
+		Game.LogInAgain(acctid);
+		Assert.Equal(0, PlayerDataManager.GetDailyFirstLogin());
+		Assert.Equal(day.ID, PlayerDataManager.GetCountDailyReward());
+		Assert.Equal(day.RewardV_1, PlayerDataManager.GetInstantClearTicket());
 	}
 }

@@ -98,6 +98,7 @@ public static class FileManager
 	static MiniShopBlessingBuffTraits		m_MiniShopBlessingBuffTraits	= new MiniShopBlessingBuffTraits();
 	static BaseTraits<RouletteRewardData>	m_RouletteRewardTraits		= new BaseTraits<RouletteRewardData>();
 	static BaseTraits<ComeBackRewardData>	m_ComeBackRewardTraits		= new BaseTraits<ComeBackRewardData>();
+	static DailyEventTraits					m_DailyEventTraits			= new DailyEventTraits();
 	static BaseTraits<Event100thDayRewardData>	m_Event100thDayRewardTraits	= new BaseTraits<Event100thDayRewardData>();
 	static BaseTraits<ChallengeModeData>	m_ChallengeModeTraits		= new BaseTraits<ChallengeModeData>();
 
@@ -283,6 +284,7 @@ public static class FileManager
 		m_MiniShopBlessingBuffTraits.LoadFile(m_DataPath + "MiniShopBlessingBuffData");
 		m_RouletteRewardTraits.LoadFile(m_DataPath + "RouletteRewardData");
 		m_ComeBackRewardTraits.LoadFile(m_DataPath + "ComeBackRewardData");
+		m_DailyEventTraits.LoadFile(m_DataPath + "DailyEventData");
 		m_Event100thDayRewardTraits.LoadFile(m_DataPath + "Event100thDayRewardData");
 		m_ChallengeModeTraits.LoadFile(m_DataPath + "ChallengeModeData");
 
@@ -449,6 +451,7 @@ public static class FileManager
 		LoadLanguage(m_MissionBaseTraits, "MissionBaseData", suffix, bReload);
 		LoadLanguage(m_MobRefTraits, "MobRefData", suffix, bReload);
 		LoadLanguage(m_MiniShopBuffTraits, "MiniShopBuffData", suffix, bReload);
+		LoadLanguage(m_DailyEventTraits, "DailyEventData", suffix, bReload);
 		LoadLanguage(m_IfTowerTraits, "IfTowerData", suffix, bReload);
 		LoadLanguage(m_ShopTraits, "ShopData", suffix, bReload);
 		LoadLanguage(m_Pvp11RankRewardTraits, "PvpRankRewardData", suffix, bReload);
@@ -1355,6 +1358,11 @@ public static class FileManager
 	public static ComeBackRewardData findComeBackRewardData(int id)
 	{
 		return m_ComeBackRewardTraits.m_List.Find(x => x.ID == id);
+	}
+
+	public static List<DailyEventData> GetDailyEventDataList()
+	{
+		return m_DailyEventTraits.m_List;
 	}
 
 	public static Event100thDayRewardData findEvent100thDayRewardData(int id)

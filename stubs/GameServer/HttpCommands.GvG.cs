@@ -1,7 +1,8 @@
 // Stands in for the game server's guild battle commands over the GvGStore: the guild match entry
 // (request, view, cancel), the pairs made from the entries (match view), the match result, the
 // siege state, the siege guild information and the start and end of an attack on a defender;
-// and the two seasons' steps in the day's event answer.
+// and the two seasons' steps in the day's event answer, whose time event the week's time event list
+// shows too.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -36,6 +37,7 @@ namespace GameServer
 			m_Handlers[Command.GvGSiegeStart] = WithAccount(GvGSiegeStart);
 			m_Handlers[Command.GvGSiegeEnd] = WithAccount(GvGSiegeEnd);
 			m_Handlers[Command.EventDay] = EventDay;
+			m_Handlers[Command.TimeEntList] = TimeEntList;
 		}
 
 		/// <summary>
@@ -355,6 +357,30 @@ namespace GameServer
 			ans.ss = (int)GvG.SiegeState;
 			ans.sl = GvG.SiegeSecondsLeft;
 			AddDungeonEvents(ans);
+			return HttpReply.Ok(ans);
+		}
+
+		/// <summary>
+		/// The week's time events (the notice board's list, by day of the week): the time event of the
+		/// day's event answer (Program.TimeEvent) on every day, all day.
+		/// </summary>
+		HttpReply TimeEntList(JsonData request)
+		{
+			Account account = AccountOf(request);
+			if (account == null && Int(request, "acctid") > 0)
+				return HttpReply.Error(StatusNoAccount);
+
+			TimeEntListAns ans = HttpAnswers.Blank<TimeEntListAns>();
+			for (int day = 0; Program.TimeEvent >= 0 && day < 7; ++day)
+			{
+				tTimeEvtList timeEvent = HttpAnswers.Blank<tTimeEvtList>();
+				timeEvent.idx = day + 1;
+				timeEvent.dayweek = day;
+				timeEvent.evtid = Program.TimeEvent;
+				timeEvent.shour = 0;
+				timeEvent.ehour = 24;
+				ans.lists.Add(timeEvent);
+			}
 			return HttpReply.Ok(ans);
 		}
 	}

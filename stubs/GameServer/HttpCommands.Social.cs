@@ -451,6 +451,35 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The first login of a day is the account's next day of the daily login reward (DailyEventData's
+		/// rows in turn, from the first again after the last): the day's rewards (amounts of an
+		/// EnumDefine.MailT kind) join the account's totals at once, as their mails would when taken.
+		/// False for a later login that day.
+		/// </summary>
+		bool DailyLogin(Account account)
+		{
+			SocialData social = Social.Of(account);
+			if (social.DailyLoginDay == DateTime.UtcNow.Date || Social.DailyEvents.Count == 0)
+				return false;
+			social.DailyLoginDay = DateTime.UtcNow.Date;
+			DailyEventData day = Social.DailyEvents[social.DailyDay % Social.DailyEvents.Count];
+			social.DailyDay = day.ID;
+			GiveDailyReward(account, day.RewardT_1, day.RewardV_1);
+			GiveDailyReward(account, day.RewardT_2, day.RewardV_2);
+			return true;
+		}
+
+		void GiveDailyReward(Account account, EnumDefine.DailyEventRewardT type, int value)
+		{
+			if (value <= 0)
+				return;
+			Mail reward = new Mail();
+			reward.Type = (int)type;
+			reward.Value = value;
+			TakeMail(account, reward);
+		}
+
+		/// <summary>
 		/// The mailbox tab a reward arrives in: torches and horns, friend points, else gifts.
 		/// </summary>
 		static EnumDefine.MailCategoryT RewardCategory(EnumDefine.MailT type)

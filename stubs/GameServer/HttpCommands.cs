@@ -350,6 +350,8 @@ namespace GameServer
 				account.ActiveJob = account.Characters[0].Job;
 
 			LoinAns ans = HttpAnswers.Blank<LoinAns>();
+			// The day's first login: its daily login reward is in the totals below.
+			bool daily = DailyLogin(account);
 			foreach (Character character in account.Characters)
 			{
 				ans.charlist.Add(CharData(character));
@@ -373,7 +375,9 @@ namespace GameServer
 			info.pklist = PackageBuyCounts(account);
 			// A returning player's comeback day (the lobby shows its gift at the first login of a day).
 			ans.cb = ComebackDay(account);
-			info.daily = ans.cb > 0 ? 1 : 0;
+			// The lobby shows the daily login reward popup on today's row (ano) at the first login of a day.
+			info.daily = daily || ans.cb > 0 ? 1 : 0;
+			info.ano = Social.Of(account).DailyDay;
 			// One count per step-up gacha kind, each followed by ';' (WaitFor_Login reads Max of them).
 			info.sug = string.Empty;
 			for (int i = 0; i < (int)EnumDefine.StepUpGachaT.Max; ++i)

@@ -1,7 +1,7 @@
 // Stands in for the game server's mail, friend and mission records of each account: the mailbox
 // (rewards wait there until the player takes them), friends and friend requests, the friend-point
-// cool times, each mission track's level and progress, the coupons taken and the comeback days. Kept
-// in memory while the server runs; every access happens under Program.Sync.
+// cool times, each mission track's level and progress, the coupons taken, the comeback and daily login
+// days. Kept in memory while the server runs; every access happens under Program.Sync.
 using System;
 using System.Collections.Generic;
 
@@ -72,6 +72,9 @@ namespace GameServer
 		// A returning player's days back (ComeBackRewardData's day) and the day of the last one.
 		public int ComebackDay;
 		public DateTime ComebackLoginDay;
+		// The DailyEventData row (ID) of the last daily login reward and the day it came.
+		public int DailyDay;
+		public DateTime DailyLoginDay;
 	}
 
 	public class SocialStore
@@ -89,6 +92,7 @@ namespace GameServer
 		public readonly List<RouletteRewardData> RouletteRewards = new List<RouletteRewardData>();
 		public readonly List<Event100thDayRewardData> Event100thDayRewards = new List<Event100thDayRewardData>();
 		public readonly List<ComeBackRewardData> ComebackRewards = new List<ComeBackRewardData>();
+		public readonly List<DailyEventData> DailyEvents = new List<DailyEventData>();
 		readonly Random m_Random = new Random();
 
 		// A new account's welcome gift: torches (the torch and horn tab) and a growth material (the gift tab).
@@ -216,13 +220,14 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Reads the mission, roulette, 100th-day event and comeback tables from the client's table folder.
+		/// Reads the mission, roulette, 100th-day event, comeback and daily login tables from the client's table folder.
 		/// </summary>
 		public void ReadTables()
 		{
 			RouletteRewards.AddRange(Program.ReadTable("RouletteRewardData", c => new RouletteRewardData().setData(c)));
 			Event100thDayRewards.AddRange(Program.ReadTable("Event100thDayRewardData", c => new Event100thDayRewardData().setData(c)));
 			ComebackRewards.AddRange(Program.ReadTable("ComeBackRewardData", c => new ComeBackRewardData().setData(c)));
+			DailyEvents.AddRange(Program.ReadTable("DailyEventData", c => new DailyEventData().setData(c)));
 			MissionTrees.AddRange(Program.ReadTable("MissionTreeData", c => new MissionTreeData().setData(c)));
 			MissionBases.AddRange(Program.ReadTable("MissionBaseData", c => new MissionBaseData().setData(c)));
 		}
