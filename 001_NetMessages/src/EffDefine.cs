@@ -287,12 +287,13 @@ public static class EffDefine
 	};
 
 	// The pools do not grow (ObjectManager inits them with no realloc): 19, the death smoke every monster
-	// of a wave plays, needs 10 like the damage numbers.
+	// of a wave plays, needs 10; the damage numbers (36, 37) 20, as a PvP match's relayed hits may come
+	// many in one frame.
 	public static int[] m_EffPoolSizes = {
 		3, 10, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 10,
 		3, 10, 3, 3, 3, 3, 3, 3, 3, 3,
-		3, 3, 3, 3, 3, 3, 10, 10, 3, 3,
+		3, 3, 3, 3, 3, 3, 20, 20, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,

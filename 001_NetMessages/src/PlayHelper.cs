@@ -247,11 +247,11 @@ public static class PlayHelper
 
 	public static WaypointTrig SearchNextWaypoint(GameObject src)
 	{
-		// The infinity tower's floors are IFStageManager's zones (StageManager holds none there):
-		// the same pick, the unblocked waypoint of the highest index.
-		if (m_InfinityTowerScene != null)
+		// The infinity tower's floors are IFStageManager's zones and the PvP arena PvPStageManager's
+		// (StageManager holds none there): the same pick, the unblocked waypoint of the highest index.
+		if (m_InfinityTowerScene != null || m_PvPScene != null)
 		{
-			BaseZone zone = IFStageManager.GetCurZoneScript();
+			BaseZone zone = GetCurZoneScript();
 			WaypointTrig nextWaypoint = null;
 			WaypointTrig[] waypoints = zone != null ? zone.GetWaypoints() : new WaypointTrig[0];
 			for (int i = 0; i < waypoints.Length; i++)
