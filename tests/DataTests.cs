@@ -24,4 +24,22 @@ public class DataTests
 		Assert.Equal(1, opener.Chapter);
 		Assert.Equal(1, opener.Stage);
 	}
+
+	// The archer's skill trees and the warrior's 10301/10401 give each level a skill that SkillDefine
+	// built from the level's row (ActiveSkillBtn.SetSkillInfo and the skill screen look it up so):
+	// with no info the skill button does nothing.
+	[Fact]
+	public void ArcherAndWarriorTreesResolveTheirSkillInfo()
+	{
+		Game.Start();
+		foreach (var (jobT, treeId) in new[] { (EnumDefine.JobT.AC, 20001), (EnumDefine.JobT.AC, 20101), (EnumDefine.JobT.AC, 20201), (EnumDefine.JobT.AC, 20301), (EnumDefine.JobT.AC, 20401), (EnumDefine.JobT.WR, 10301), (EnumDefine.JobT.WR, 10401) })
+		{
+			for (int lv = 1; lv <= 10; ++lv)
+			{
+				SkillBaseData row = FileManager.findSkillBaseFromId(FileManager.GetSkillBaseID(jobT, treeId, lv));
+				SkillDefine.BaseActiveSkillInfo info = SkillDefine.FindActiveSkillInfo(row.EnumID, lv);
+				Assert.True(info != null && info.GetMPCost() > 0f && info.GetCollTime() > 0f, treeId + " lv " + lv);
+			}
+		}
+	}
 }

@@ -1,7 +1,8 @@
 // Stands in for the Unity engine: the legacy Animation component, its clips and states. Nothing moves;
 // a clip "plays" for its length (scaled by the state's speed) in game time, so isPlaying ends as it would.
 // The game's models hold their clips in the model file, which this player doesn't have: asking for a clip by
-// name gives a blank clip of DefaultClipLength seconds. A clip's events (the art's part) are declared by the
+// name gives a blank clip of DefaultClipLength seconds, or of the length the description that holds the
+// component gives it ("clipLength = CLIP SECONDS"). A clip's events (the art's part) are declared by the
 // description that holds the component ("clipEvent = CLIP TIME FUNCTION", see Resources.cs): once the clip
 // plays past TIME seconds, FUNCTION is sent to the object, as Unity's animation events are.
 using System;
@@ -11,7 +12,7 @@ namespace UnityEngine
 {
 	public class AnimationClip : Object
 	{
-		float m_Length = Animation.DefaultClipLength;
+		internal float m_Length = Animation.DefaultClipLength;
 		// Time in the clip and the function sent then.
 		internal readonly List<KeyValuePair<float, string>> m_Events = new List<KeyValuePair<float, string>>();
 
@@ -75,6 +76,16 @@ namespace UnityEngine
 			{
 				string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				State(parts[0]).m_Clip.m_Events.Add(new KeyValuePair<float, string>(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), parts[2]));
+			}
+		}
+
+		// "CLIP SECONDS": that clip's length (the art's part, like its events), for clips longer than the default.
+		public string clipLength
+		{
+			set
+			{
+				string[] parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				State(parts[0]).m_Clip.m_Length = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
