@@ -343,6 +343,34 @@ public class Job24To28Tests
 		}
 	}
 
+	// Job 28: a pet put on (the pet 5001 worn by the warrior) goes into a stage battle by its hero
+	// (PlayHelper.EquipPets_ForBattle_HeroInfo: its item's sub type is its PetData ID) with its skills
+	// (PetData 1: the near attack PetSkillData 1 and the super skill 2). With auto play off the hero
+	// strikes nothing; a monster brought to the pet loses HP to the pet's near attack once its cool
+	// time is up (_BasePet.Idle_Update -> _PetCtrl.OnTrySkill -> OnSkillOn -> OnNearAttackHit).
+	[Fact]
+	public void PetPutOnUsesItsSkillOnAMonsterInAStageBattle()
+	{
+		Job07StageBattleTests.OpenWaitRoom(EnumDefine.JobT.WR, 1, true, account =>
+		{
+			account.Items.Add(new Item { Id = account.NextItemId++, Code = 5001, Job = (int)EnumDefine.JobT.WR, Grade = 1, Slot = 0 });
+		});
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+
+		_BasePet pet = ObjectManager.m_MyHeroScript.GetEquipedPet(0);
+		Assert.NotNull(pet.GetSuperSkillInfo());
+		_BaseMonster monster = ObjectManager.m_Monsters[0].GetComponent<_BaseMonster>();
+		float hp = monster.GetStatusBase(EnumDefine.BaseStatT.Min);
+		Assert.True(Game.RunUntil(() =>
+		{
+			monster.transform.position = pet.transform.position + pet.GetDirection();
+			return monster.GetStatusBase(EnumDefine.BaseStatT.Min) < hp;
+		}, 10f));
+	}
+
 	// Job 28: a pet of the top level evolved from its info pop-up: the evolution view's start
 	// button sends MixPet, whose reply (PetUpgradeData of its kind and grade 1: an evolution stone,
 	// ItemData 5201, and 100 gold) raises its grade and starts it again at level 1.

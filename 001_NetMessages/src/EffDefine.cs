@@ -284,6 +284,9 @@ public static class EffDefine
 		"Effs/PF_Eff_PosAdvent_Body_2",
 		"Effs/PF_Eff_PosAdvent_Body_3",
 		"Effs/PF_Eff_PosAdvent_Body_4",
+		// 270-271: pet 1's skill parts (PF_Pet_1: the near attack's hit, the super skill's effect).
+		"Effs/PF_Eff_Pet_Hit",	// 270
+		"Effs/PF_Eff_Pet_SuperSkill",
 	};
 
 	// The pools do not grow (ObjectManager inits them with no realloc): 19, the death smoke every monster
@@ -316,7 +319,8 @@ public static class EffDefine
 		3, 3, 3, 3, 3, 3, 3, 10, 10, 10,
 		10, 10, 10, 10, 10, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
-		3, 3, 3, 3, 3, 3, 3, 3, 3, 3
+		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
+		3, 3
 	};
 
 	public static string[] m_LobbySceneEffSrcPaths = m_EffSrcPaths;
@@ -349,7 +353,8 @@ public static class EffDefine
 		2, 2, 2, 2, 2, 2, 2, 5, 5, 5,
 		5, 5, 5, 5, 5, 2, 2, 2, 2, 2,
 		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
-		2, 2, 2, 2, 2, 2, 2, 2, 2, 2
+		2, 2, 2, 2, 2, 2, 2, 2, 2, 2,
+		2, 2
 	};
 
 	public static string[] m_TownEffSrcPaths = m_EffSrcPaths;

@@ -459,7 +459,19 @@ public class InfinityTowerScene : MonoBehaviour {
         else
         {
             if (GeneralDefine.m_bPetSystem == true)
+            {
                 PlayHelper.EquipPets_ForBattle_HeroInfo(heroScript, heroInfo);
+
+                // The first pet put on shows the pet skill button when it has a super skill, as the
+                // local test's pet does.
+                _BasePet equipedPetScript = heroScript.GetEquipedPet(0);
+                _BasePet.SkillInfo superSkillInfo = equipedPetScript != null ? equipedPetScript.GetSuperSkillInfo() : null;
+                if (superSkillInfo != null)
+                {
+                    UIManager.m_PetSkillBtnScript.SetSkillInfo(0, equipedPetScript.GetId(), equipedPetScript.GetGrade(), superSkillInfo.id);
+                    UIManager.m_PetSkillBtnScript.gameObject.SetActive(true);
+                }
+            }
         }
         
 

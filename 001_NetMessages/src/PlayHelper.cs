@@ -447,7 +447,7 @@ public static class PlayHelper
 	}
 
 	//--------------------------------------------------------------------------------
-	// Pets
+	// Pets (a pet item's sub type is its PetData ID, as the pet screens read it)
 	//--------------------------------------------------------------------------------
 	/// <summary>
 	/// Equips the pets a player brought to the match (their items per slot); bForBattle gives
@@ -462,7 +462,7 @@ public static class PlayHelper
 			{
 				continue;
 			}
-			hero.EquipPet(item.GetId(), item.GetGrade(), item.GetLevel(), i, bForBattle);
+			hero.EquipPet((int)item.GetItemSubType(), item.GetGrade(), item.GetLevel(), i, bForBattle);
 		}
 
 		hero.RefreshEquipedPetState();
@@ -487,7 +487,7 @@ public static class PlayHelper
 			{
 				continue;
 			}
-			hero.EquipPet(item.GetId(), item.GetGrade(), item.GetLevel(), i, bForBattle);
+			hero.EquipPet((int)item.GetItemSubType(), item.GetGrade(), item.GetLevel(), i, bForBattle);
 		}
 
 		if (bRefreshState)
@@ -508,7 +508,7 @@ public static class PlayHelper
 			{
 				continue;
 			}
-			hero.EquipPet(item.GetId(), item.GetGrade(), item.GetLevel(), i, false);
+			hero.EquipPet((int)item.GetItemSubType(), item.GetGrade(), item.GetLevel(), i, false);
 		}
 
 		hero.RefreshEquipedPetState();

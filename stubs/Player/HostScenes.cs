@@ -202,6 +202,11 @@ public static class HostScenes
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3", "", "m_EffCoolDown = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Eff_CoolDown", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Eff_CoolTimeEnd" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn/Eff_CoolTimeEnd" },
+		// The pet skill button (the tower shows it for a pet with a super skill) calls its OnPressBtn.
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn", "functionName = OnPressBtn" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn", "", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn/Eff_CoolTimeEnd" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn", "", "m_EffCoolTimeEnd = UI Root/Camera/Anchor(BottomRight)/HPPortion_Btn/Eff_CoolTimeEnd" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/MPPortion_Btn/Eff_CoolTimeEnd < UIs/__Basic/_GameScene/PF_Eff_CoolTime", "" },

@@ -6,7 +6,7 @@
 // object and to its rigid body's object. Shapes are spheres, capsules along their Y axis and boxes;
 // nothing pushes anything apart. A ray cast hits the enabled colliders of active objects on the
 // layers of its mask (triggers too, as Unity's default), nearest first; a collider the ray starts
-// inside is not hit.
+// inside is not hit. A spring joint's body is pulled toward its anchor on the connected body.
 using System;
 using System.Collections.Generic;
 
@@ -121,6 +121,18 @@ namespace UnityEngine
 
 			foreach (Rigidbody body in bodies)
 			{
+				// A spring joint pulls its body toward its anchor on the connected body: spring times the
+				// stretch past maxDistance, the damper slowing what the two move apart.
+				SpringJoint joint = body.GetComponent<SpringJoint>();
+				if (joint != null && joint.connectedBody != null && joint.spring > 0f)
+				{
+					Transform other = joint.connectedBody.transform;
+					Vector3 stretch = other.position + other.rotation * joint.connectedAnchor - body.transform.position;
+					float length = stretch.magnitude;
+					if (length > joint.maxDistance)
+						body.velocity = body.velocity + stretch * (joint.spring * (length - joint.maxDistance) / length * delta);
+					body.velocity = body.velocity - (body.velocity - joint.connectedBody.velocity) * Mathf.Min(1f, joint.damper * delta);
+				}
 				body.transform.position = body.transform.position + body.velocity * delta;
 				if (body.drag > 0f)
 					body.velocity = body.velocity * Mathf.Max(0f, 1f - body.drag * delta);
