@@ -25,14 +25,14 @@ public class DataTests
 		Assert.Equal(1, opener.Stage);
 	}
 
-	// The archer's skill trees and the warrior's 10301/10401 give each level a skill that SkillDefine
-	// built from the level's row (ActiveSkillBtn.SetSkillInfo and the skill screen look it up so):
-	// with no info the skill button does nothing.
+	// The archer's and the wizard's skill trees and the warrior's 10301/10401 give each level a skill
+	// that SkillDefine built from the level's row (ActiveSkillBtn.SetSkillInfo and the skill screen
+	// look it up so): with no info the skill button does nothing.
 	[Fact]
-	public void ArcherAndWarriorTreesResolveTheirSkillInfo()
+	public void ArcherWizardAndWarriorTreesResolveTheirSkillInfo()
 	{
 		Game.Start();
-		foreach (var (jobT, treeId) in new[] { (EnumDefine.JobT.AC, 20001), (EnumDefine.JobT.AC, 20101), (EnumDefine.JobT.AC, 20201), (EnumDefine.JobT.AC, 20301), (EnumDefine.JobT.AC, 20401), (EnumDefine.JobT.WR, 10301), (EnumDefine.JobT.WR, 10401) })
+		foreach (var (jobT, treeId) in new[] { (EnumDefine.JobT.AC, 20001), (EnumDefine.JobT.AC, 20101), (EnumDefine.JobT.AC, 20201), (EnumDefine.JobT.AC, 20301), (EnumDefine.JobT.AC, 20401), (EnumDefine.JobT.WZ, 30001), (EnumDefine.JobT.WZ, 30101), (EnumDefine.JobT.WZ, 30201), (EnumDefine.JobT.WZ, 30301), (EnumDefine.JobT.WZ, 30401), (EnumDefine.JobT.WR, 10301), (EnumDefine.JobT.WR, 10401) })
 		{
 			for (int lv = 1; lv <= 10; ++lv)
 			{

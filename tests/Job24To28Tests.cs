@@ -50,29 +50,6 @@ public class Job24To28Tests
 		}
 	}
 
-	// Job 26 for a wizard: each of the wizard's skill trees has, at every level, the skill info that
-	// the skill screen and the battle's skill button look up (SkillBaseData EnumID -> SkillDefine),
-	// with an MP cost and a cool time; its first level is learned for gold.
-	[Fact]
-	public void WizardTreesHaveTheirSkillInfoAtEveryLevel()
-	{
-		Game.Start();
-		Assert.Equal(5, FileManager.GetNumSkillTreeJobFromId(EnumDefine.JobT.WZ));
-		for (int n = 0; n < 5; ++n)
-		{
-			SkillTreeJobData tree = FileManager.findSkillTreeJobFromNum(EnumDefine.JobT.WZ, n);
-			Assert.Equal(10, tree.MaxLvNum);
-			Assert.True(FileManager.findSkillBaseFromId(tree.SkillBaseID[0]).Gold > 0);
-			for (int lv = 1; lv <= tree.MaxLvNum; ++lv)
-			{
-				SkillBaseData data = FileManager.findSkillBaseFromId(FileManager.GetSkillBaseID(EnumDefine.JobT.WZ, tree.SkillTreeID, lv));
-				SkillDefine.BaseActiveSkillInfo info = SkillDefine.FindActiveSkillInfo(data.EnumID, lv);
-				Assert.NotNull(info);
-				Assert.True(info.GetMPCost() > 0f && info.GetCollTime() > 0f, tree.SkillTreeID + " lv " + lv);
-			}
-		}
-	}
-
 	// Job 24: a pet drawn for rubies in the gacha screen: the pet tab's tile opens the draw popup,
 	// whose one-pet offer asks and buys (Shop); the reply takes the rubies and gives the pet of the
 	// shop row (ShopData 6001: 100 rubies, ItemData 5001).
