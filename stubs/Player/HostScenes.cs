@@ -124,6 +124,14 @@ public static class HostScenes
 			"m_SprBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Img, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Img",
 			"m_SprVariationBuffDebuff = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/Variation, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/Variation",
 			"m_LabelBuffCoolTime = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4/CoolTime, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5/CoolTime" },
+		// The status's buff and debuff icons (MyStatusUI m_BuffDebuffObj): each takes its buff's or
+		// debuff's name (SetSkill) for the description shown while it is held down.
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_0: SkillInfo", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_1: SkillInfo", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_2: SkillInfo", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_3: SkillInfo", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_4: SkillInfo", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(TopLeft)/MyStatusUI/State_5: SkillInfo", "" },
 		new[] { "06_PvPScene", "UI Root/Camera/Anchor(TopLeft)/MyStatusUI: MyStatusUI", "",
 			"m_JobProfileObj = UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WR, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_AC, UI Root/Camera/Anchor(TopLeft)/MyStatusUI/Job_WZ" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(Top)/BossStatusUI: BossStatusUI", "" },
@@ -167,7 +175,9 @@ public static class HostScenes
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Back: UISprite", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Main: UISprite", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Skill_Btn_3/Background: UISprite", "" },
-		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
+		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn, UIButton, UIButtonMessage", "",
+			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn", "functionName = OnPressBtn" },
+		new[] { "06_PvPScene", "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/ItemSkill_Btn: ItemActiveSkillBtn", "" },
 		new[] { AllBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/PetSkill_Btn: PetActiveSkillBtn", "" },
 		new[] { MonsterBattles, "UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn: RushBtn, UIButtonMessage", "",
 			"target = UI Root/Camera/Anchor(BottomRight)/SkillButtons/Panel/Rush_Btn", "functionName = OnPressBtn" },
@@ -548,6 +558,9 @@ public static class HostScenes
 	{
 		// PvPMatchScene.Start plays the camera moves through PvPMatchCamera (its m_Cam is set in Start).
 		new KeyValuePair<string, int>("PvPMatchCamera", -100),
+		// The battle scenes' Start shows the item skill button and sets its skill (SetSkillInfo),
+		// which the button's own Start would clear were it to run later.
+		new KeyValuePair<string, int>("ItemActiveSkillBtn", -100),
 	};
 
 	public static void Register()
