@@ -131,6 +131,39 @@ public class Job07StageBattleTests
 		Assert.Equal("1", combo.m_LabelComboCount.text);
 	}
 
+	// Job 28's item skill: a warrior wearing the sword of stage 1-2's first clear (ItemData 1011, its
+	// parts skill ItemSkillData 1 at level 1) gets the battle's item skill button; its tap spends the
+	// level's MP (ItemSkillUpgradeInfoData), starts its cool time, and the skill's hit gives the hero
+	// the level's buff.
+	[Fact]
+	public void ItemSkillButtonOfTheWornSwordFiresItsSkill()
+	{
+		OpenWaitRoom(EnumDefine.JobT.WR, 1, true, account =>
+		{
+			Item sword = new Item();
+			sword.Id = account.NextItemId++;
+			sword.Code = 1011;
+			sword.Slot = (int)EnumDefine.ChEquipT.Weapon;
+			account.Items.Add(sword);
+		});
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+
+		ItemActiveSkillBtn button = UIManager.m_ItemSkillBtnScript;
+		Assert.True(button.gameObject.activeInHierarchy);
+		ItemSkillUpgradeInfoData level = FileManager.findItemSkillUpgradeInfoFromeId(button.GetItemSkillId(), button.GetItemSkillLv());
+		Assert.NotNull(level);
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+		Assert.True(Game.RunUntil(() => !UIManager.m_bBtnBlock && button.IsPossibleTrigger(), 5f));
+		float mp = hero.GetStatusBase(EnumDefine.BaseStatT.MP);
+		Assert.True(EngineHost.Click(button.gameObject));
+		Assert.Equal(mp - level.Need_MP, hero.GetStatusBase(EnumDefine.BaseStatT.MP));
+		Assert.True(Game.RunUntil(() => hero.HasBuff((EnumDefine.BuffT)level.BuffId), 5f));
+		Assert.False(button.IsPossibleTrigger());
+	}
+
 	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
 	// shows it and up there a frame later, as the host's "tap" input step does.
 	internal static void TapInWorld(GameObject target)
