@@ -490,10 +490,9 @@ namespace GameServer
 			int price = (int)Program.GlobalRef("GNRSR").Min;
 			if (guild == null || guild.MasterId != account.Id)
 				return HttpReply.Error(StatusBadRequest);
-			if (account.Ruby < price)
+			if (!Pay(account, EnumDefine.ShopPriceT.RUBY, price))
 				return HttpReply.Error(StatusLackOfMoney);
 
-			account.Ruby -= price;
 			guild.Skills.Clear();
 			ResetGuildSkillAns ans = HttpAnswers.Blank<ResetGuildSkillAns>();
 			ans.guildid = guild.Id;

@@ -606,9 +606,10 @@ namespace GameServer
 			List<tUpdateItem> left = new List<tUpdateItem>();
 			JsonData used = request != null && request.IsObject && ((IDictionary)request).Contains("useitems") ? request["useitems"] : null;
 			EnumDefine.ItemT[] potions = { EnumDefine.ItemT.HPPortion, EnumDefine.ItemT.MPPortion };
+			List<global::ItemData> rows = used == null ? null : Program.ReadTable("ItemData", cells => new global::ItemData().setData(cells));
 			for (int i = 0; used != null && used.IsArray && i < used.Count && i < potions.Length; ++i)
 			{
-				global::ItemData potion = Program.ReadTable("ItemData", cells => new global::ItemData().setData(cells)).Find(r => r.Type == (int)potions[i]);
+				global::ItemData potion = rows.Find(r => r.Type == (int)potions[i]);
 				if (potion != null && used[i].IsInt && (int)used[i] > 0)
 					TakeMaterials(account, new int[] { potion.ID }, new int[] { (int)used[i] }, left);
 			}
