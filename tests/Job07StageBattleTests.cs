@@ -164,6 +164,65 @@ public class Job07StageBattleTests
 		Assert.False(button.IsPossibleTrigger());
 	}
 
+	// Job 26's Arrow Shower (tree 20101, learned at level 1): tapped with a monster 3 units ahead of
+	// the archer (its AI casts the shower at up to 5), the skill's box (BulletWeapon) reaches it.
+	[Fact]
+	public void ArrowShowerHitsAMonsterAheadOfTheArcher()
+	{
+		OpenWaitRoom(EnumDefine.JobT.AC, 1, true, account => ItemStore.Of(account).SkillsOf((int)EnumDefine.JobT.AC)[20101] = 1);
+		PlayerDataManager.SetSkillSlotInfo(EnumDefine.JobT.AC, 0, 20101, 1);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3 && !UIManager.m_bBtnBlock, 10f));
+
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+		_BaseMonster monster = ObjectManager.m_Monsters[0].GetComponent<_BaseMonster>();
+		float hp = monster.GetStatusBase(EnumDefine.BaseStatT.Min);
+		ActiveSkillBtn button = GameObject.Find("SkillButtons/Panel/Skill_Btn_0").GetComponent<ActiveSkillBtn>();
+		Assert.True(Game.RunUntil(() => button.IsPossibleTrigger(), 5f));
+		Assert.True(EngineHost.Click(button.gameObject));
+		Assert.True(Game.RunUntil(() =>
+		{
+			monster.transform.position = hero.transform.position + hero.GetDirection() * 3f;
+			return monster.GetStatusBase(EnumDefine.BaseStatT.Min) < hp;
+		}, 5f));
+	}
+
+	// Stage 1-3's five rabbits killed in the same frame (a hit each at 1 HP): each plays the kill gold effect
+	// (42) of a stage that pays it, whose pool does not grow, so it holds a wave's worth.
+	[Fact]
+	public void WaveKilledInOneFrameShowsEachKillsGold()
+	{
+		OpenWaitRoom(EnumDefine.JobT.WR, 3, true, account => account.GetStage((int)EnumDefine.JobT.WR, 2).NormalRank = (int)EnumDefine.StageRankT.A);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 5, 10f));
+
+		WarriorCtrl ctrl = CtrlManager.m_MyHeroCtrl.GetComponent<WarriorCtrl>();
+		GameObject[] rabbits = ObjectManager.m_Monsters.ToArray();
+		TextWriter error = Console.Error;
+		StringWriter captured = new StringWriter();
+		Console.SetError(captured);
+		try
+		{
+			foreach (GameObject rabbit in rabbits)
+			{
+				_BaseMonster monster = rabbit.GetComponent<_BaseMonster>();
+				monster.SetStatusBase(EnumDefine.BaseStatT.Min, 1f);
+				ctrl.OnAttackHit(0, monster);
+			}
+			EngineHost.RunFrame(1f / 30f);
+		}
+		finally
+		{
+			Console.SetError(error);
+		}
+		Assert.All(rabbits, rabbit => Assert.True(rabbit.GetComponent<_BaseMonster>().IsDead()));
+		Assert.DoesNotContain("Exception", captured.ToString());
+	}
+
 	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
 	// shows it and up there a frame later, as the host's "tap" input step does.
 	internal static void TapInWorld(GameObject target)

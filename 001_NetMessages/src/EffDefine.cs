@@ -290,14 +290,14 @@ public static class EffDefine
 	};
 
 	// The pools do not grow (ObjectManager inits them with no realloc): 19, the death smoke every monster
-	// of a wave plays, needs 10; the damage numbers (36, 37) 20, as a PvP match's relayed hits may come
-	// many in one frame.
+	// of a wave plays, and 42, the kill gold a monster of a stage that pays it plays, need 10; the damage
+	// numbers (36, 37) 20, as a PvP match's relayed hits may come many in one frame.
 	public static int[] m_EffPoolSizes = {
 		3, 10, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 10,
 		3, 10, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 20, 20, 3, 3,
-		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
+		3, 3, 10, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
 		3, 3, 3, 3, 3, 3, 3, 3, 3, 3,
