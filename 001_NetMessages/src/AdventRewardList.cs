@@ -34,15 +34,15 @@ public class AdventRewardList {
 		ItemDropStyle			= System.Convert.ToInt32(data[ 7]);
 		ItemDropNum				= System.Convert.ToInt32(data[ 8]);
 		ItemDropID[ 0]			= System.Convert.ToInt32(data[ 9]);
-		// The float parse depends on the current culture. A comma-decimal locale reads a dot
-		// differently.
-		ItemDropProb[ 0]		= System.Convert.ToSingle(data[ 10]);
+		// The float parse uses the invariant culture, so a dot is read as the decimal
+		// separator in every locale.
+		ItemDropProb[ 0]		= System.Convert.ToSingle(data[ 10], System.Globalization.CultureInfo.InvariantCulture);
 		ItemDropCount[ 0]		= System.Convert.ToInt32(data[ 11]);
 		ItemDropID[ 1]			= System.Convert.ToInt32(data[ 12]);
-		ItemDropProb[ 1]		= System.Convert.ToSingle(data[ 13]);
+		ItemDropProb[ 1]		= System.Convert.ToSingle(data[ 13], System.Globalization.CultureInfo.InvariantCulture);
 		ItemDropCount[ 1]		= System.Convert.ToInt32(data[ 14]);
 		ItemDropID[ 2]			= System.Convert.ToInt32(data[ 15]);
-		ItemDropProb[ 2]		= System.Convert.ToSingle(data[ 16]);
+		ItemDropProb[ 2]		= System.Convert.ToSingle(data[ 16], System.Globalization.CultureInfo.InvariantCulture);
 		ItemDropCount[ 2]		= System.Convert.ToInt32(data[ 17]);
 		// The flag cell sits between the random drops and the user first-clear block.
 		FirstClearFlag			= (EnumDefine.StageClearRewardT)System.Convert.ToInt32(data[ 18]);
