@@ -114,6 +114,8 @@ public class BossInfoUI : MonoBehaviour
                 
                 
 				monExSkillDataList.AddRange(norBossMonExSkillDataList);
+				monExSkillDataList.AddRange(norEliteMonExSkillDataList);
+				monExSkillDataList.AddRange(norNorMonExSkillDataList);
             }
 			for(int i = 0; i < monExSkillDataList.Count; ++i)
             {
