@@ -258,6 +258,11 @@ public class ChatGroupUI : MonoBehaviour
 		{
 			if (m_ListGroup[i].m_iGroupID == ID)
 			{
+				if (i <= m_CurSelectGroup)
+				{
+					m_CurSelectGroup = -1;
+					PlayerDataManager.SetCurrentGroupSlot(0);
+				}
 				m_ListGroup.Remove(m_ListGroup[i]);
 				MakeSlot();
 			}	
