@@ -364,11 +364,11 @@ public static class CtrlManager
 
 		GameObject chrCtrl = null;
 		chrCtrl = m_HeroCtrlLists[srdIdx].Pop();
-		// An exhausted pool is only logged; the GetComponent call below then fails on the null
-		// object.
+		// An exhausted pool is logged and null is returned to the caller.
 		if (chrCtrl == null)
 		{
 			Debug.LogError("In use all Ctrl: " + srdIdx);
+			return null;
 		}
 
 		// The ctrl takes the hero's name, which then becomes its key in m_Ctrls.
@@ -442,6 +442,7 @@ public static class CtrlManager
 		if (chrCtrl == null)
 		{
 			Debug.LogError("In use all Ctrl: " + srdIdx);
+			return null;
 		}
 
 		_BaseCtrl baseCtrl = chrCtrl.GetComponent<_BaseCtrl>();
@@ -498,6 +499,7 @@ public static class CtrlManager
 		if (chrCtrl == null)
 		{
 			Debug.LogError("In use all Ctrl: " + srdIdx);
+			return null;
 		}
 
 		_MonCtrl baseCtrl = chrCtrl.GetComponent<_MonCtrl>();
@@ -580,6 +582,7 @@ public static class CtrlManager
 		if (chrCtrl == null)
 		{
 			Debug.LogError("In use all Ctrl: " + srdIdx);
+			return null;
 		}
 
 		_PetCtrl baseCtrl = chrCtrl.GetComponent<_PetCtrl>();
@@ -649,6 +652,7 @@ public static class CtrlManager
 		if (chrCtrl == null)
 		{
 			Debug.LogError("In use all Ctrl: " + srdIdx);
+			return null;
 		}
 
 		BulletCtrl baseCtrl = chrCtrl.GetComponent<BulletCtrl>();
