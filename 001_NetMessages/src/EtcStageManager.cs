@@ -309,8 +309,11 @@ public static class EtcStageManager
 		m_CinemaZones[m_CurCinemaZoneId].SetActive(false);
 		RevertRenderInfo();
 
-		// Reactivated without checking IsCreateStageMap, unlike the hide in EnableCinemaZone.
-		m_LobbyScene.GetStageMap().SetActive(true);
+		// Reactivated only if created, matching the hide in EnableCinemaZone.
+		if (m_LobbyScene.IsCreateStageMap())
+		{
+			m_LobbyScene.GetStageMap().SetActive(true);
+		}
 		m_LobbyScene.GetBaseTopMenu().SetActive(true);
 		// refresh stageMap pos
 		m_LobbyScene.SetChapterCamRef(m_BackupChapter, false, false);
