@@ -26,7 +26,7 @@ public class ExTutorialTrig_005 : _BaseTrig
     public GameObject[] m_ActionTriggers;
     
     /// <summary>
-    /// True only when the second skip button was pressed, so End_Enter can tell a skip of this
+    /// True when either skip button was pressed, so End_Enter can tell a skip of this
     /// tutorial from finishing it.
     /// </summary>
     private bool m_bSkip;
@@ -61,6 +61,7 @@ public class ExTutorialTrig_005 : _BaseTrig
 			new PopUpSmallSelEXUI.FuncLR( delegate()
 			{
                 SPlayerPrefs.SetInt("TutorialAllSkip", 1);
+                m_bSkip = true;
 			    ChangeState((int)eState.End);
 			}),
 			new PopUpSmallSelEXUI.FuncLR( delegate()
