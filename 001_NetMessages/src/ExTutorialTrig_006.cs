@@ -31,7 +31,7 @@ public class ExTutorialTrig_006 : _BaseTrig
     public GameObject[] m_ActionTriggers;
 
     /// <summary>
-    /// Set only by the skip popup's second choice; End_Enter reads it to pick between the normal
+    /// Set only by the skip popup's choices; End_Enter reads it to pick between the normal
     /// finish and the skip path.
     /// </summary>
     bool m_bSkip = false;
@@ -76,6 +76,7 @@ public class ExTutorialTrig_006 : _BaseTrig
         (
             delegate {
                 SPlayerPrefs.SetInt("TutorialAllSkip", 1);
+                m_bSkip = true;
                 ChangeState((int)eState.End);
             },
             delegate {
