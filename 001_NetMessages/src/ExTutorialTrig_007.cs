@@ -27,7 +27,7 @@ public class ExTutorialTrig_007 : _BaseTrig
     public GameObject[] m_ActionTriggers;
 
     /// <summary>
-    /// Set only by the skip popup's second choice; End_Enter reads it.
+    /// Set by either choice of the skip popup; End_Enter reads it.
     /// </summary>
     bool m_bSkip = false;
 
@@ -65,6 +65,7 @@ public class ExTutorialTrig_007 : _BaseTrig
         (
             delegate {
                 SPlayerPrefs.SetInt("TutorialAllSkip", 1);
+                m_bSkip = true;
                 ChangeState((int)eState.End);
             },
             delegate {
