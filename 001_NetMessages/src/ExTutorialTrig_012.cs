@@ -24,8 +24,8 @@ public class ExTutorialTrig_012 : _BaseTrig
     public GameObject[]             m_ActionTriggers;
 
     /// <summary>
-    /// Set only by the second skip answer, so End_Enter reports step 14 instead of advancing to
-    /// Stage_13.
+    /// Set by either skip answer, so End_Enter reports step 14 or skips all tutorials instead of
+    /// advancing to Stage_13.
     /// </summary>
     bool m_bSkip;
 
@@ -62,6 +62,7 @@ public class ExTutorialTrig_012 : _BaseTrig
         {
             // 전체 튜토리얼 SKIP
             SPlayerPrefs.SetInt("TutorialAllSkip", 1);
+            m_bSkip = true;
             ChangeState((int)eState.End);
         },
         () =>
