@@ -67,19 +67,19 @@ public class ExTutorialTrig_017 : _BaseTrig
 	// Step2
 	public void OnEndTalk_1()
 	{
-		ChangeState((int)eState.Step3);
+		ChangeState((int)eState.Step4);
 	}
 
 	// Step3
 	public void OnCloseTutorialUI_1()
 	{
-		ChangeState((int)eState.Step4);
+		ChangeState((int)eState.Step5);
 	}
 
 	// Step4
 	public void OnEndTalk_2()
 	{
-		ChangeState((int)eState.Step5);
+		ChangeState((int)eState.Step6);
 	}
 
 	// Step5
@@ -89,7 +89,7 @@ public class ExTutorialTrig_017 : _BaseTrig
 		ExTutorialManager.GetLobbyScene().PushRaidBtn();
 		SndManager.PlaySnd (155);
 
-		ChangeState((int)eState.Step6);
+		ChangeState((int)eState.End);
 	}
 
 	/////////////////////////////////////////////////////////////////////////
@@ -152,8 +152,8 @@ public class ExTutorialTrig_017 : _BaseTrig
 
 	public void Step6_Enter(StateParam param)
 	{
-		// Closing this UI runs OnCloseTutorialUI_2, which presses the raid button and re-enters
-		// Step6, so it can repeat.
+		// Closing this UI runs OnCloseTutorialUI_2, which presses the raid button and ends the
+		// tutorial.
 		ExTutorialManager.ShowTutorialUI(36, this.gameObject, "OnCloseTutorialUI_2");
 	}
 
