@@ -68,36 +68,35 @@ public class ExTutorialTrig_018 : _BaseTrig
 	// Step2
 	public void OnEndTalk_1()
 	{
-		ChangeState((int)eState.Step3);
+		ChangeState((int)eState.Step4);
 	}
 
 	// Step3
 	public void OnCloseTutorialUI_1()
 	{
-		ChangeState((int)eState.Step4);
+		ChangeState((int)eState.Step5);
 	}
 
 	// Step4
 	public void OnEndTalk_2()
 	{
-		ChangeState((int)eState.Step5);
+		ChangeState((int)eState.Step6);
 	}
 
 	// Step5
 	public void OnCloseTutorialUI_2()
 	{
-		ChangeState((int)eState.Step6);
+		ChangeState((int)eState.Step7);
 	}
 	/// <summary>
-	/// Pressing the tower button re-enters Step7, which shows tutorial UI 37 again with this same
-	/// callback, so nothing here reaches End; only skip does.
+	/// Pressing the tower button moves on to End, which closes the tutorial and reports its step.
 	/// </summary>
 	public void OnCloseTutorialUI_3()
 	{
 		// Step 6 : 이벤트(이벤트 무한) 버튼 실행시키기.
 		ExTutorialManager.GetLobbyScene().PushInfinityTowerBtn();
 		SndManager.PlaySnd (33);
-		ChangeState((int)eState.Step7);
+		ChangeState((int)eState.End);
 	}
 
 	/////////////////////////////////////////////////////////////////////////
