@@ -68,36 +68,35 @@ public class ExTutorialTrig_019 : _BaseTrig
 	// Step2
 	public void OnEndTalk_1()
 	{
-		ChangeState((int)eState.Step3);
+		ChangeState((int)eState.Step4);
 	}
 	
 	// Step3
 	public void OnCloseTutorialUI_1()
 	{
-		ChangeState((int)eState.Step4);
+		ChangeState((int)eState.Step5);
 	}
 	
 	// Step4
 	public void OnEndTalk_2()
 	{
-		ChangeState((int)eState.Step5);
+		ChangeState((int)eState.Step6);
 	}
 	
 	// Step5
 	public void OnCloseTutorialUI_2()
 	{
-		ChangeState((int)eState.Step6);
+		ChangeState((int)eState.Step7);
 	}
 	/// <summary>
-	/// Opening the adventure quest list re-enters Step7, which reopens tutorial UI 38 with this
-	/// same callback, so only skip reaches End.
+	/// Opens the adventure quest list and then ends the tutorial.
 	/// </summary>
 	public void OnCloseTutorialUI_3()
 	{
 		// Step 6 : 이벤트(모험) 버튼 실행시키기.
 		ExTutorialManager.GetLobbyScene().PushAdventQuestList();
 		SndManager.PlaySnd (33);
-		ChangeState((int)eState.Step7);
+		ChangeState((int)eState.End);
 	}
 	
 	/////////////////////////////////////////////////////////////////////////
