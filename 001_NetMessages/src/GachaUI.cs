@@ -493,9 +493,9 @@ public class GachaUI : MonoBehaviour
             case EnumDefine.ShopPriceT.HALLOWEENCANDY:
                 bByCash = false;
                 // For material payments, priceResult is the new stack count of the price item.
-                // That item is looked up from the shop row whose ID is productResult, not shopId.
+                // That item is looked up from the shop row whose ID is shopId.
                 int stackCount = priceResult;
-                ShopData sandData = FileManager.findIfShopDataFromId(productResult);
+                ShopData sandData = FileManager.findIfShopDataFromId(shopId);
 
                 if (sandData != null)
                 {
