@@ -1603,7 +1603,7 @@ public class GameScene : MonoBehaviour
 		{
 			if(info.m_SubPartsInfo[i].GetId() != 0)
 			{
-				friendHeroScript.EquipParts(EnumDefine.ItemT.Costume, info.m_SubPartsInfo[i].GetEquip(), info.m_SubPartsInfo[i]);
+				friendHeroScript.EquipParts(EnumDefine.ItemT.Min, info.m_SubPartsInfo[i].GetEquip(), info.m_SubPartsInfo[i]);
 			}
 		}
 		
