@@ -28,7 +28,7 @@ public class GameScene_Game : MonoBehaviour
     void Update()
     {
 		BattleManager.Update();
-		// The check stops after the first time-over so the control pad is disabled only once.
+		// The check stops after the first time-over so the give-up starts only once.
 		if( m_TAModeEndCheck == false )CheckTimeOverInTAMode();
 		
     }
@@ -50,7 +50,7 @@ public class GameScene_Game : MonoBehaviour
 		if( PlayerDataManager.GetStageClearT() == EnumDefine.StageClearT.TIMEATTACK && BattleManager.GetTAModeTime() == 0 )
 		{
 			m_TAModeEndCheck = true;
-			UIHelper.SetActiveControlPad(false);
+			StartCoroutine(TAModeFail());
 		}
 		
 	}
