@@ -16,9 +16,9 @@ public class GlobalRefData
     public GlobalRefData setData(string[] data) {
         ID = System.Convert.ToInt32(data[0]);
         Name = data[1];
-        Dot  = System.Convert.ToSingle(data[2]);
-        Min = System.Convert.ToSingle(data[3]);
-        Max = System.Convert.ToSingle(data[4]);
+        Dot  = System.Convert.ToSingle(data[2], System.Globalization.CultureInfo.InvariantCulture);
+        Min = System.Convert.ToSingle(data[3], System.Globalization.CultureInfo.InvariantCulture);
+        Max = System.Convert.ToSingle(data[4], System.Globalization.CultureInfo.InvariantCulture);
         return this;
     }
 }
