@@ -386,7 +386,7 @@ public class GuildMenuUI : MonoBehaviour
 		
 		if( m_PrevMyGuildExp != myGuildExp )
 		{
-			GuildLevelInfoData curGuildLevelInfoData = FileManager.GetGuildLevelInfoData( guildLevel + 1 );
+			GuildLevelInfoData curGuildLevelInfoData = FileManager.GetGuildLevelInfoData( Mathf.Min( guildLevel + 1, FileManager.MaxGuildLevel() ) );
 
 			m_PrevMyGuildExp = myGuildExp;
 
@@ -417,7 +417,7 @@ public class GuildMenuUI : MonoBehaviour
 		{
 			m_PrevRemainGuildExp = myGuildExp;
 			
-			GuildLevelInfoData curGuildLevelInfoData = FileManager.GetGuildLevelInfoData( guildLevel + 1 );
+			GuildLevelInfoData curGuildLevelInfoData = FileManager.GetGuildLevelInfoData( Mathf.Min( guildLevel + 1, FileManager.MaxGuildLevel() ) );
 			double myGuildExpD = (double)m_PrevRemainGuildExp;
 			double accumeGuildExpD = (double)curGuildLevelInfoData.AcumExp;
 			m_SliderMyInfoGuildExp.value = (float)( myGuildExpD / accumeGuildExpD );
