@@ -18,6 +18,7 @@ public class GvGSiegeBuyAdditionalBuffUI : MonoBehaviour
 
 	bool m_isMyGuild = true;
 	int m_SquadIdx = -1;
+	bool m_bNotReadyPopupShown = false;
 
 	
 	void Awake()
@@ -85,6 +86,7 @@ public class GvGSiegeBuyAdditionalBuffUI : MonoBehaviour
 	public void PushBackBtn()
 	{
 		UIHelper.BackRemove();
+		m_bNotReadyPopupShown = false;
 
 		if (m_Parent != null)
 			m_Parent.SetActive(true);
@@ -111,8 +113,9 @@ public class GvGSiegeBuyAdditionalBuffUI : MonoBehaviour
 	void Update () 
 	{
 		// 시작시 이용불가 메시지
-		if( GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Ready )
+		if( !m_bNotReadyPopupShown && GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Ready )
 		{
+			m_bNotReadyPopupShown = true;
 			UIHelper.PopupUI_SmallOk(5609, new PopUpSmallOkUI.FuncOK(PushBackBtn) );
 			return ;
 		}
