@@ -69,7 +69,8 @@ public class GvGSiegeDefenderUnitUI : MonoBehaviour
         }
 
         // Caching the medal count here lets Update redraw only when the count changes.
-        m_CurMedalCnt = m_Info.m_LeftMedalCnt;
+        if (m_Info != null)
+            m_CurMedalCnt = m_Info.m_LeftMedalCnt;
 
         m_TweenScale.ResetToBeginning();
 
