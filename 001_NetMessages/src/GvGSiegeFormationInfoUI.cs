@@ -37,6 +37,7 @@ public class GvGSiegeFormationInfoUI : MonoBehaviour
     private GvGSiegeManager.SquadInfo m_SquadInfo;
     private bool m_isMyGuild = true;
     private int m_SquadIdx = -1;
+    private bool m_NotReadyPopupShown = false;
 
     private void Awake()
     {
@@ -132,6 +133,7 @@ public class GvGSiegeFormationInfoUI : MonoBehaviour
     public void PushBackBtn()
     {
         UIHelper.BackRemove();
+        m_NotReadyPopupShown = false;
 
         if (m_Parent != null)
             m_Parent.SetActive(true);
@@ -227,7 +229,7 @@ public class GvGSiegeFormationInfoUI : MonoBehaviour
         }
 
         // An owned formation shows the upgrade label and a missing one the buy label. For an enemy
-        // guild the button is then drawn as disabled but kept clickable.
+        // guild the button is then drawn as disabled and cannot be clicked.
         if (m_GuildInfo.GetOwnedForms().Find(x => x.FromId == m_FormationUnits[m_GridUnitIdx].GetFormData().FromId) != null)
         {
             UIHelper.SetLabelContent(m_LabelFormLvUpBtn, 5608, true);
@@ -244,7 +246,7 @@ public class GvGSiegeFormationInfoUI : MonoBehaviour
         {
             UIHelper.SetLabelContent(m_LabelFormLvUpBtn, 5613, true);
             m_BtnFormLvUp.SetState(UIButtonColor.State.Disabled, true);
-            m_BtnFormLvUp.isEnabled = true;
+            m_BtnFormLvUp.isEnabled = false;
         }
 
     }
@@ -355,13 +357,14 @@ public class GvGSiegeFormationInfoUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame: once the siege leaves the Ready state, a notice appears and OK closes the
-    /// panel via PushBackBtn.
+    /// Runs every frame: once the siege leaves the Ready state, a notice appears once and OK closes
+    /// the panel via PushBackBtn.
     /// </summary>
     private void Update()
     {
-        if (GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Ready)
+        if (!m_NotReadyPopupShown && GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Ready)
         {
+            m_NotReadyPopupShown = true;
             UIHelper.PopupUI_SmallOk(5609, PushBackBtn);
             return;
         }
