@@ -78,6 +78,7 @@ public class GvGSiegePlayUI : MonoBehaviour
     int m_MGScore = 0;
     int m_EGTotalBattleCnt = 0;
     int m_EGScore = 0;
+    bool m_ExitPopupShown = false;
 
     public GameObject GetSiegeFormInfoUIObj()
     {
@@ -184,6 +185,7 @@ public class GvGSiegePlayUI : MonoBehaviour
     }
 
     void OnEnable() {
+        m_ExitPopupShown = false;
         RefreshGuildsInfo();
     }
 
@@ -421,11 +423,15 @@ public class GvGSiegePlayUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame. While the siege is not in progress it raises the popup again on each
-    /// frame, and PushBackBtn only runs when the player confirms.
+    /// Runs every frame. While the siege is not in progress it raises the popup once per
+    /// activation, and PushBackBtn only runs when the player confirms.
     /// </summary>
     void Update() {
         if(GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Progress) {
+            if (m_ExitPopupShown) {
+                return;
+            }
+            m_ExitPopupShown = true;
             UIHelper.PopupUI_SmallOk(5610, PushBackBtn);
             return;
         }
