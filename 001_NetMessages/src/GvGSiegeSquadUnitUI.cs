@@ -59,12 +59,12 @@ public class GvGSiegeSquadUnitUI : MonoBehaviour
                 true);
         }
 
-        if (gradientTop != Color.black)
+        if (gradientTop != Color.black && gradientTop != new Color())
         {
             m_LabelSquadName.gradientTop = gradientTop;
         }
 
-        if (gradientBottom != Color.black)
+        if (gradientBottom != Color.black && gradientBottom != new Color())
         {
             m_LabelSquadName.gradientBottom = gradientBottom;
         }
@@ -158,7 +158,7 @@ public class GvGSiegeSquadUnitUI : MonoBehaviour
 
 		// If the squad info is missing, m_Info keeps its previous value; on a first call it stays
 		// null and the calls below would throw.
-		if (GvGSiegeManager.GetMySiegeGuildInfo().GetSquadInfo(m_SquadNum) != null)
+		if (GvGSiegeManager.GetSiegeGuildInfo(m_IsMyGuild).GetSquadInfo(m_SquadNum) != null)
 		{
 			m_Info = GvGSiegeManager.GetSiegeGuildInfo(m_IsMyGuild).GetSquadInfo(m_SquadNum); 
 		}
