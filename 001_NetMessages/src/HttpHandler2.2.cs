@@ -196,13 +196,13 @@ public partial class HttpHandler2
 		}
 
 		PlayerDataManager.HeroInfo heroInfo = PlayerDataManager.GetHeroInfo( (EnumDefine.JobT)ans.charjobcd );
-		// A missing hero is only logged. The level checks that follow still read heroInfo.
+		// A missing hero is only logged, and the checks that read heroInfo skip it.
 		if (heroInfo == null) SDebug.Log( "Error charjobcd : " + ans.charjobcd );
 
 		// Milestone events fire only when this reply crosses level 5 or 10, comparing the stored
 		// level before the result is applied with charlvl. Job codes 0, 1 and 2 map to the WR, AC
 		// and WZ tags, and other jobs send nothing.
-		if( heroInfo.m_Lv < 5 && ans.charlvl >= 5 )
+		if( heroInfo != null && heroInfo.m_Lv < 5 && ans.charlvl >= 5 )
 		{
 			if( ans.charjobcd == 0 )
 			{
@@ -221,7 +221,7 @@ public partial class HttpHandler2
 			}
 		}
 
-		if( heroInfo.m_Lv < 10 && ans.charlvl >= 10 )
+		if( heroInfo != null && heroInfo.m_Lv < 10 && ans.charlvl >= 10 )
 		{
 			if( ans.charjobcd == 0 )
 			{
@@ -290,7 +290,7 @@ public partial class HttpHandler2
 			// parts values. No match treats it as an inventory part and updates the item itself.
 			for (int c = 0; c < 9; ++c)
 			{
-				if (heroInfo.m_Equip[c] == ans.eitems[i].iid)
+				if (heroInfo != null && heroInfo.m_Equip[c] == ans.eitems[i].iid)
 				{
 					chEquipT = (EnumDefine.ChEquipT)c;
 					break;
@@ -373,10 +373,7 @@ public partial class HttpHandler2
 					rewardItems = item;
 				}
 
-				// This if is not chained to the else-ifs above, so its else branch also runs for
-				// material, ruby piece and sub-character rewards. There it replaces the display
-				// item with the stored-item path.
-				if (itemData != null && itemData.Type == (int)EnumDefine.MinItemTypeT.INSTANTCLEARTICKET)
+				else if (itemData != null && itemData.Type == (int)EnumDefine.MinItemTypeT.INSTANTCLEARTICKET)
 				{
 					PlayerDataManager.SetInstantClearTicket(PlayerDataManager.GetInstantClearTicket() + ans.itemlist[i].sc);
 					
@@ -626,7 +623,7 @@ public partial class HttpHandler2
 		PlayerDataManager.HeroInfo heroInfo = PlayerDataManager.GetHeroInfo( (EnumDefine.JobT)ans.charjobcd );
 		if (heroInfo == null) SDebug.Log( "Error charjobcd : " + ans.charjobcd );
 
-		if( heroInfo.m_Lv < 5 && ans.charlvl >= 5 )
+		if( heroInfo != null && heroInfo.m_Lv < 5 && ans.charlvl >= 5 )
 		{
 			if( ans.charjobcd == 0 )
 			{
@@ -645,7 +642,7 @@ public partial class HttpHandler2
 			}
 		}
 
-		if( heroInfo.m_Lv < 10 && ans.charlvl >= 10 )
+		if( heroInfo != null && heroInfo.m_Lv < 10 && ans.charlvl >= 10 )
 		{
 			if( ans.charjobcd == 0 )
 			{
@@ -710,7 +707,7 @@ public partial class HttpHandler2
 			
 			for (int c = 0; c < 9; ++c)
 			{
-				if (heroInfo.m_Equip[c] == ans.eitems[i].iid)
+				if (heroInfo != null && heroInfo.m_Equip[c] == ans.eitems[i].iid)
 				{
 					chEquipT = (EnumDefine.ChEquipT)c;
 					break;
@@ -789,7 +786,7 @@ public partial class HttpHandler2
 					rewardItems = item;
 				}
 
-				if (itemData != null && itemData.Type == (int)EnumDefine.MinItemTypeT.INSTANTCLEARTICKET)
+				else if (itemData != null && itemData.Type == (int)EnumDefine.MinItemTypeT.INSTANTCLEARTICKET)
 				{
 					PlayerDataManager.SetInstantClearTicket(PlayerDataManager.GetInstantClearTicket() + ans.itemlist[i].sc);
 					
