@@ -46,7 +46,7 @@ public partial class HttpHandler2 {
         // The hero's stored level is still the level from before this fight, so each check fires
         // only when the reply's level crosses 5 (and 10 below). Going from 4 to 11 in one reply
         // fires both. Keep any update of m_Lv after these checks.
-        if (hinfo.m_Lv < 5 && ansdata.charlvl >= 5)
+        if (hinfo != null && hinfo.m_Lv < 5 && ansdata.charlvl >= 5)
         {
             if (ansdata.charjobcd == (int)EnumDefine.JobT.WARRIOR)
             {
@@ -67,7 +67,7 @@ public partial class HttpHandler2 {
 
 
         // Same crossing rule as the level-5 check, for level 10.
-        if (hinfo.m_Lv < 10 && ansdata.charlvl >= 10)
+        if (hinfo != null && hinfo.m_Lv < 10 && ansdata.charlvl >= 10)
         {
             if (ansdata.charjobcd == (int)EnumDefine.JobT.WARRIOR)
             {
@@ -136,7 +136,7 @@ public partial class HttpHandler2 {
             // leaves equipT as None when the item is not equipped on this hero.
             for (int j = 0; j < (int)EnumDefine.ChEquipT.None; j++)
             {
-                if (hinfo.m_Equip[j] == ansdata.eitems[i].iid)
+                if (hinfo != null && hinfo.m_Equip[j] == ansdata.eitems[i].iid)
                 {
                     equipT = (EnumDefine.ChEquipT)j;
                     break;
@@ -216,9 +216,9 @@ public partial class HttpHandler2 {
                     bItem2 = bItem;
                 }
 
-                // This is a separate if, not part of the chain above. For Promotion, Ruby and
-                // Subparts rewards the else branch below still runs, with bItem already set.
-                if (fItem != null && fItem.Type == (int)EnumDefine.RewardType.TypeScorchingPoint)
+                // This continues the chain above, so Promotion, Ruby and Subparts rewards do not
+                // reach the else branch below.
+                else if (fItem != null && fItem.Type == (int)EnumDefine.RewardType.TypeScorchingPoint)
                 {
                     // Instant clear tickets are added to the current count.
                     PlayerDataManager.SetInstantClearTicket(PlayerDataManager.GetInstantClearTicket() + ansdata.itemlist[i].sc);
