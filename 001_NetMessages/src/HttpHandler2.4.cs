@@ -45,7 +45,7 @@ public partial class HttpHandler2 {
 			// a jump from 4 to 11 in one reply reports both the level 5 and level 10 events. This
 			// handler never writes data.charlvl into heroinfo.m_Lv; the new level only goes to
 			// BattleManager.
-			if( heroinfo.m_Lv < 5 && data.charlvl >= 5)
+			if( heroinfo != null && heroinfo.m_Lv < 5 && data.charlvl >= 5)
 			{
 				if( data.charjobcd == 0 ) //BD 서버 계정 생성 레벨5
 				{
@@ -64,7 +64,7 @@ public partial class HttpHandler2 {
 				}
 					
 			}
-		    if( heroinfo.m_Lv < 10 && data.charlvl >= 10)
+		    if( heroinfo != null && heroinfo.m_Lv < 10 && data.charlvl >= 10)
 			{
 				if( data.charjobcd == 0 )
 				{
@@ -124,7 +124,7 @@ public partial class HttpHandler2 {
 			// is updated directly in the Parts group below.
 			for( int j = 0 ; j < 9 ; ++ j)
 			{
-				if( heroinfo.m_Equip[j] == data.eitems[i].iid)
+				if( heroinfo != null && heroinfo.m_Equip[j] == data.eitems[i].iid)
 				{
 					citemslottype = (EnumDefine.ChEquipT)j;
 					break;
@@ -239,7 +239,7 @@ public partial class HttpHandler2 {
 				}
 					
 				//열쇠
-				if( itdata != null && itdata.Type == 22)
+				else if( itdata != null && itdata.Type == 22)
 				{
 
 					// Type 22 adds sc to the instant clear ticket count.
@@ -434,7 +434,7 @@ public partial class HttpHandler2 {
 		}	
 		// Same rule as the training end handler: compare the stored level with the reply level
 		// before line 444 overwrites it.
-		if( heroinfo.m_Lv < 5 && data.charlvl >= 5)
+		if( heroinfo != null && heroinfo.m_Lv < 5 && data.charlvl >= 5)
 		{
 			if( data.charjobcd == 0 ) //BD 서버 계정 생성 레벨5
 			{
@@ -453,7 +453,7 @@ public partial class HttpHandler2 {
 			}
 		}
 		
-		if( heroinfo.m_Lv < 10 && data.charlvl >= 10)
+		if( heroinfo != null && heroinfo.m_Lv < 10 && data.charlvl >= 10)
 		{
 			if( data.charjobcd == 0 )
 			{
@@ -474,8 +474,8 @@ public partial class HttpHandler2 {
 		
 		// This must stay after the milestone checks. If it ran first, m_Lv would already equal
 		// data.charlvl and the level 5 and 10 events would never be sent.
-		heroinfo.m_Lv = data.charlvl;
-		heroinfo.m_Exp = (ulong)data.charexp;
+		if( heroinfo != null ) heroinfo.m_Lv = data.charlvl;
+		if( heroinfo != null ) heroinfo.m_Exp = (ulong)data.charexp;
 		PlayerDataManager.SetGold(data.totalcoin);
 		
 		for( int i= 0 ; i < data.eitems.Count; ++i)
@@ -486,7 +486,7 @@ public partial class HttpHandler2 {
 			
 			for( int j = 0 ; j < 9 ; ++ j)
 			{
-				if( heroinfo.m_Equip[j] == data.eitems[i].iid)
+				if( heroinfo != null && heroinfo.m_Equip[j] == data.eitems[i].iid)
 				{
 					citemslottype = (EnumDefine.ChEquipT)j;
 					break;
@@ -585,7 +585,7 @@ public partial class HttpHandler2 {
 			}
 			
 			//열쇠
-			if( itdata != null && itdata.Type == 22)
+			else if( itdata != null && itdata.Type == 22)
 			{
 
 				PlayerDataManager.SetInstantClearTicket(PlayerDataManager.GetInstantClearTicket()+data.itemlist[i].sc);
