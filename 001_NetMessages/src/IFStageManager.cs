@@ -180,9 +180,9 @@ public static class IFStageManager
 		{
 			m_PrevMapID = data.MapID;
 			m_CurMapID = data.MapID;
-			// This assumes map ids run from 1 in the same order as m_ZoneInfo, so map N sits in
-			// zone N-1.
-			m_CurZoneIdx = data.MapID - 1;
+			// The zone index is the position of the map id in m_ZoneInfo, which matches load
+			// order.
+			m_CurZoneIdx = m_ZoneInfo.IndexOf((int)data.MapID);
 		}
 		else
 		{
