@@ -218,6 +218,8 @@ public class InfinityTowerRank_Item : cUIScrollListBase
 
 		{
 			m_backgrondSpr.color = new Color(0, 255f, 255f);
+			m_CircleObj.SetActive(true);
+			m_LineObj.SetActive(true);
 		}
 
 		switch(_crownT)
