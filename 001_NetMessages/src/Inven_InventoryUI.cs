@@ -1794,7 +1794,6 @@ public class Inven_InventoryUI : MonoBehaviour {
 				if (item.GetNumEquipedRune() > 0 || item.GetGrade() >= 3 || (int)item.GetQuality() >= 2)
 				{
 					isWarnigMsgShow = true;
-					break;
 				}
 			}
 		}
