@@ -223,6 +223,7 @@ public class Inven_LimitBreakUI : MonoBehaviour {
 			
 			// Display의 변경.
 			m_MaterialItemVisualIcon.SetEmpty();
+			m_MaterialItem = null;
 			
 			// Runs only when the main part is found in player data; otherwise the material is
 			// already removed but the display is not refreshed.
