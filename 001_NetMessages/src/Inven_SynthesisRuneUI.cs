@@ -391,6 +391,7 @@ public class Inven_SynthesisRuneUI : MonoBehaviour {
 		}
 
 		// 가루와 루비가 부족하면 팝업을 띄워준다
+		m_OwnedMPowderCnt = ItemHelper.GetNumInvenItemByItemID(EnumDefine.ItemT.MagicPowder, m_MaterialCode);
 		if (m_OwnedMPowderCnt < m_MaterialCount)
 		{
 			SndManager.PlaySnd(148);
@@ -535,6 +536,7 @@ public class Inven_SynthesisRuneUI : MonoBehaviour {
 				ItemHelper.UpdateItemStackCountbyUidEx(EnumDefine.ItemGroupT.Rune, answer.dritems);
 			}
 
+			if (answer.diitems != null)
 			for (int i = 0; i < answer.diitems.Count; ++i)
 			{
 				ItemHelper.UpdateItemStackCountbyUidEx(EnumDefine.ItemGroupT.Min, answer.diitems);
