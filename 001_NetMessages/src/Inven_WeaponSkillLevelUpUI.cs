@@ -296,6 +296,7 @@ public class Inven_WeaponSkillLevelUpUI : MonoBehaviour
         if (m_SkillUpgradeData == null)
         {
             SDebug.Log("Not Found item Skill Upgrade Data. ItemSkillId :  " + m_ItemSkillData.ID + ", ItemSkillLv : " + item.GetItemSkillLevel());
+            return;
         }
 
         // A material id of -1 means this level needs no extra material item. The owned count is
