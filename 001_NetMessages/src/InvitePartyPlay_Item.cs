@@ -501,7 +501,7 @@ public class InvitePartyPlay_Item : cUIScrollListBase
         		if(m_LogOffObj.activeSelf){
         			m_LogOffObj.SetActive(false);
         		}            		     		
-        		if(m_BtnInvite.enabled == false){
+        		if(m_BtnInvite.enabled == false && m_GameFriendInfo.m_FriendState != 4){
 					m_LabelInviteBtn.color = m_BtnInvite.defaultColor;
 					m_BtnInvite.enabled = true;				
 				}
