@@ -261,6 +261,7 @@ public class LineChatUI : MonoBehaviour {
 		if(chatUIObj.activeSelf && PlayHelper.IsMultiPlay())
 		{
 			chatUIObj.SendMessage("ChangeChatType", ChatUI.ChatT.PARTY);
+			SetCurrentChatT(ChatUI.ChatT.PARTY);
 
 			bool hasMiniChat = miniChatUIObj.activeSelf;
 			miniChatUIObj.SetActive(true);
