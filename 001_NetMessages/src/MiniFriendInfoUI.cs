@@ -242,14 +242,13 @@ public class MiniFriendInfoUI : MonoBehaviour
 		m_objEquipInven[0].SetActive(true);
 		m_objEquipInven[1].SetActive(true);
 
-		// GetInfoEquipedParts returns -1 for an unmapped slot, and indexing the array with -1
-		// throws.
+		// GetInfoEquipedParts returns -1 for an unmapped slot, so such items are skipped.
 		for( int i = 0; i < info.eitem.Count; ++ i )
 		{
 			_BaseItem item = info.eitem[i];
 			int iEquip = GetInfoEquipedParts( item.GetEquip() );
-
-			bBasic = m_EquipInfo[iEquip].activeSelf;
+			if (iEquip < 0)
+				continue;
 
 			m_EquipInfo[iEquip].SendMessage("SetInfo", item);
 		}
@@ -258,13 +257,13 @@ public class MiniFriendInfoUI : MonoBehaviour
 		{
 			_BaseItem item = info.ecostumeitem[i];
 			int iEquip = GetInfoEquipedParts( item.GetEquip() );
-			bBasic = m_CostumeEquipInfo[iEquip].activeSelf;
+			if (iEquip < 0)
+				continue;
 
 			m_CostumeEquipInfo[iEquip].SendMessage("SetInfo", item);
 		}
 		
-		// bBasic and bCostume are set again inside the loops above, so the tabs shown here depend
-		// on those loops.
+		// bBasic and bCostume still hold the tab visibility saved before the loops above.
 		m_objEquipInven[0].SetActive(bBasic);
 		m_objEquipInven[1].SetActive(bCostume);
 		
