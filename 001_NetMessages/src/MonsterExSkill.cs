@@ -304,9 +304,8 @@ public class EnemyTeamDebuff_MonExSkill : BaseMonExSkill
 			if (targetHero.GetTeamId() == m_Owner.GetTeamId()) continue;
 			if (targetHero.IsPossibleDebuff((EnumDefine.DebuffT)m_DebuffId) == false) continue;
 			int effType = (int)targetHero.ResearchAttEffType(EnumDefine.AttackedEffT.Min);
-			// This returns instead of continuing, so one hero with no effect type stops the rest
-			// of the loop.
-			if (effType == -1) return;
+			// A hero with no effect type is skipped, and the rest of the loop goes on.
+			if (effType == -1) continue;
 			
 			// 디버프 발동
 			float param2 = PlayHelper.GetNormalizedSkillParam2(targetHero, (EnumDefine.DebuffT)m_DebuffId, m_Param2);
@@ -352,8 +351,8 @@ public class RangeDebuff_MonExSkill : BaseMonExSkill
 			if (dist > range) continue;
 			if (targetHero.IsPossibleDebuff((EnumDefine.DebuffT)m_DebuffId) == false) continue;
 			int effType = (int)targetHero.ResearchAttEffType(EnumDefine.AttackedEffT.Min);
-			// Returns here, so heroes later in the list are skipped too.
-			if (effType == -1) return;
+			// Skips only this hero; heroes later in the list are still checked.
+			if (effType == -1) continue;
 			
 			// 디버프 발동
 			float param2 = PlayHelper.GetNormalizedSkillParam2(targetHero, (EnumDefine.DebuffT)m_DebuffId, m_Param2);
