@@ -607,10 +607,9 @@ public class MyStatusUI : MonoBehaviour
             EnumDefine.BuffT buffT = buffList[i].GetBuffType();
 
 			if (m_LabelBuffCoolTime.Length > nCurUIIndex) {
-				// The label is turned on only for the Timer life cycle, but its text is updated
-				// only for Time. The two checks use different enum values.
+				// The label is turned on and its text is updated only for the Timer life cycle.
 				m_LabelBuffCoolTime [nCurUIIndex].gameObject.SetActive(buffList[i].GetLifeCycleType () == EnumDefine.BuffLifeCycleType.Timer);
-				if (buffList[i].GetLifeCycleType () == EnumDefine.BuffLifeCycleType.Time) 
+				if (buffList[i].GetLifeCycleType () == EnumDefine.BuffLifeCycleType.Timer) 
 				{
 					// Under 2 seconds the time shows one decimal, for example 1.4. From 2 seconds
 					// up it is rounded to a whole number, for example 7.
@@ -649,7 +648,7 @@ public class MyStatusUI : MonoBehaviour
 
 			if (m_LabelBuffCoolTime.Length > idx) {
 				m_LabelBuffCoolTime[idx].gameObject.SetActive(debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer);
-				if (debuffList[i].GetLifeCycleType () == EnumDefine.DebuffLifeCycleType.Time) 
+				if (debuffList[i].GetLifeCycleType () == EnumDefine.DebuffLifeCycleType.Timer) 
 				{
 					m_LabelBuffCoolTime [idx].text = (dspTime < 2.0f ? dspTime.ToString ("F1") : dspTime.ToString ("F0"));
 				}
