@@ -255,12 +255,14 @@ public class NetworkCheckManager : MonoBehaviour
         else
         {            
             System.DateTime nowDate = System.DateTime.Now;
-            // m_BackgroundDate is set only on pause. A resume with no pause before it measures
-            // from DateTime's default value, which gives a huge gap and forces the logout path.
+            // m_BackgroundDate is set only on pause. A resume with no pause before it is not
+            // measured, so it never takes the logout path.
+            bool hasPauseDate = m_BackgroundDate != default(System.DateTime);
             long gap = nowDate.Ticks - m_BackgroundDate.Ticks;
             System.TimeSpan elapsedSpan = new System.TimeSpan(gap);
+            m_BackgroundDate = default(System.DateTime);
 
-            if (elapsedSpan.TotalSeconds > GeneralDefine.m_BackgroundLimitSec)
+            if (hasPauseDate && elapsedSpan.TotalSeconds > GeneralDefine.m_BackgroundLimitSec)
             {
                 // Clearing this stops NetworkCheck from sending heartbeats until the next login.
                 PlayerDataManager.SetRecvLoginPacket(false); //로그인시 true로 바뀜
