@@ -158,6 +158,7 @@ public class Obj003_Monster : _BaseMonster
         // Revives only after a normal death, and never once the stage is clear.
         if( m_bRevive && !PlayHelper.IsStageClear() )
         {
+            m_bRevive = false;
             for( int i=0; i<ObjectManager.m_ObjMonsters.Count; ++i )
             {
                 _BaseMonster m = ObjectManager.m_ObjMonsters[i].GetComponent<_BaseMonster>();
