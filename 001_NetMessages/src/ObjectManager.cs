@@ -852,6 +852,7 @@ public static class ObjectManager
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
 			
 		_go.SendMessage("SetName", name);
@@ -939,6 +940,7 @@ public static class ObjectManager
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
 			
 		_go.SendMessage("SetName", name);
@@ -1076,6 +1078,7 @@ public static class ObjectManager
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcPath);
+			return null;
 		}
 
 		_go.SendMessage("SetName", name);
@@ -1152,6 +1155,7 @@ public static class ObjectManager
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
 		
 		_go.SendMessage("SetName", name);
@@ -1228,6 +1232,7 @@ public static class ObjectManager
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
 
 		_go.SendMessage("SetName", name);
@@ -1348,6 +1353,7 @@ public static class ObjectManager
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
 
 		_go.SendMessage("SetId", effId);
@@ -1415,12 +1421,13 @@ public static class ObjectManager
 		}
 
 		_go = m_EffLists[_srcIdx].Pop();
-		_go.transform.parent = null;
 
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
+		_go.transform.parent = null;
 
 		_go.SendMessage("SetId", effId);
 		
@@ -1452,12 +1459,13 @@ public static class ObjectManager
 		}
 
 		_go = m_BattleEffLists[_srcIdx].Pop();
-		_go.transform.parent = null;
 
 		if (_go == null)
 		{
 			Debug.LogError("In use all Object: " + _srcIdx);
+			return null;
 		}
+		_go.transform.parent = null;
 
 		_go.SendMessage("SetId", effId);
 		
