@@ -202,6 +202,7 @@ public static class ObjectManagerInUI
 		if(obj==null)
 		{
 			Debug.LogError("In use all Object: " + srcIdx);
+			return null;
 		}
 
 		
@@ -309,6 +310,7 @@ public static class ObjectManagerInUI
 		if(obj==null)
 		{
 			Debug.LogError("In use all Object: " + srcIdx);
+			return null;
 		}
 
 		
