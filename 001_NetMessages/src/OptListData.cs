@@ -15,16 +15,16 @@ public class OptListData {
 	public OptListData() {}
 
 	/// <summary>
-	/// Cells 2-6 are parsed as floats in the current culture.
+	/// Cells 2-6 are parsed as floats in the invariant culture.
 	/// </summary>
 	public OptListData setData( string[] data) {
 		Index			= System.Convert.ToInt32( data[ 0]);
 		OptionID		= System.Convert.ToInt32( data[ 1]);
-		ValueMin		= System.Convert.ToSingle( data[ 2]);
-		ValueMax		= System.Convert.ToSingle( data[ 3]);
-		LimitRate		= System.Convert.ToSingle( data[ 4]);
-		Param1			= System.Convert.ToSingle( data[ 5]);
-		Param2			= System.Convert.ToSingle( data[ 6]);
+		ValueMin		= System.Convert.ToSingle( data[ 2], System.Globalization.CultureInfo.InvariantCulture);
+		ValueMax		= System.Convert.ToSingle( data[ 3], System.Globalization.CultureInfo.InvariantCulture);
+		LimitRate		= System.Convert.ToSingle( data[ 4], System.Globalization.CultureInfo.InvariantCulture);
+		Param1			= System.Convert.ToSingle( data[ 5], System.Globalization.CultureInfo.InvariantCulture);
+		Param2			= System.Convert.ToSingle( data[ 6], System.Globalization.CultureInfo.InvariantCulture);
  
 		return this;
 	}
