@@ -41,6 +41,7 @@ public class PetActiveSkillBtn : MonoBehaviour
 		// not exist when this button is created.
 		if( m_Hero == null || m_HeroCtrl == null )
 		{
+			if( ObjectManager.m_MyHero == null ) return false;
 			m_Hero = ObjectManager.m_MyHero.GetComponent<_BaseHero>();
 			m_HeroCtrl = (_HeroCtrl)m_Hero.GetCtrl();
 		}
@@ -126,6 +127,7 @@ public class PetActiveSkillBtn : MonoBehaviour
 	{
 		if( m_Hero == null || m_HeroCtrl == null )
 		{
+			if( ObjectManager.m_MyHero == null ) return;
 			m_Hero = ObjectManager.m_MyHero.GetComponent<_BaseHero>();
 			m_HeroCtrl = (_HeroCtrl)m_Hero.GetCtrl();
 		}
