@@ -99,6 +99,11 @@ public class PetSkillEff : BaseEff
         {
             isAlive = false;
         }
+        else
+        {
+            // Chain is still playing, so the effect stays out of the pool.
+            isAlive = true;
+        }
 
         // A positive lifetime overrides both checks above, holding the effect alive until the
         // timer runs out even after the chain ends.
