@@ -3475,8 +3475,8 @@ public static class PlayerDataManager
             return false;
         }
 
-        // Returns true only on the first clear. The rank only rises, and the time only replaces a
-        // smaller stored value.
+        // Returns true only on the first clear. The rank only rises, and the time is stored when
+        // none is set yet or when it is smaller than the stored value.
         bool bFirstClear = false;
         if (trainingstageClearInfo.m_bClear != true)
             bFirstClear = true;
@@ -3485,7 +3485,7 @@ public static class PlayerDataManager
         if ((int)rank > (int)trainingstageClearInfo.m_RankT)
             trainingstageClearInfo.m_RankT = rank;
 
-        if (clearTime < trainingstageClearInfo.m_ClearTime)
+        if (trainingstageClearInfo.m_ClearTime <= 0f || clearTime < trainingstageClearInfo.m_ClearTime)
             trainingstageClearInfo.m_ClearTime = clearTime;
 
         return bFirstClear;
@@ -3515,7 +3515,7 @@ public static class PlayerDataManager
             if ((int)rank > (int)stageClearInfo.m_NRankT)
                 stageClearInfo.m_NRankT = rank;
 
-            if (clearTime < stageClearInfo.m_NClearTime)
+            if (stageClearInfo.m_NClearTime <= 0f || clearTime < stageClearInfo.m_NClearTime)
                 stageClearInfo.m_NClearTime = clearTime;
         }
         else if (clearT == EnumDefine.StageClearT.TIMEATTACK)
@@ -3527,7 +3527,7 @@ public static class PlayerDataManager
             if ((int)rank > (int)stageClearInfo.m_TRankT)
                 stageClearInfo.m_TRankT = rank;
 
-            if (clearTime < stageClearInfo.m_TClearTime)
+            if (stageClearInfo.m_TClearTime <= 0f || clearTime < stageClearInfo.m_TClearTime)
                 stageClearInfo.m_TClearTime = clearTime;
         }
         return bFirstClear;
