@@ -246,7 +246,7 @@ public class Popup_AdventQuestListUI : MonoBehaviour
 				int iItemInGs = 0;
                 iItemInGs = FileManager.GetConvertItemInGsEvent(AdventReward.ItemDropID[i], EnumDefine.StageClearT.ADVENT);
 				
-				itemData = FileManager.findItemFromId(AdventReward.ItemDropID[i], false);
+				itemData = FileManager.findItemFromId(iItemInGs, false);
 				SetRewardInfo(itemData, AdventReward.ItemDropCount[i]);
 			}
 		}
