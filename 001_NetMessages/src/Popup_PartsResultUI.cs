@@ -741,8 +741,8 @@ public class Popup_PartsResultUI : MonoBehaviour
             }
             else
             {
-                // optID stays -1 when the main option table has no entry for Att. It is then used
-                // as an array index below.
+                // optID stays -1 when the main option table has no entry for Att. The row then
+                // shows the "none" text.
                 int optID = -1;
 
                 if (item.GetPartsType() == EnumDefine.PartsT.Att)
@@ -764,34 +764,45 @@ public class Popup_PartsResultUI : MonoBehaviour
                     }
                 }
 
-                m_Main_OptionObj.SetActive(true);
-                textData = FileManager.findTextDataFromId(EnumDefine.m_OptTTextID[optID]);
-                m_Main_LabelOptionName.text = textData.name;
-                GeneralDefine.m_SB.Length = 0;
-                GeneralDefine.m_SB.AppendFormat("{0} {1}", "???", "%");
-                m_Main_LabelOptionValue.text = GeneralDefine.m_SB.ToString();
-                
-                if (EnumDefine.m_OptTPvp[optID] is true)
+                if (optID < 0)
                 {
-                    m_Main_LabelOptionName.color = Color.red;
-                    m_Main_LabelOptionValue.color = Color.red;
-                }
-                else
-                {
-                    m_Main_LabelOptionName.color = Color.white;
-                    m_Main_LabelOptionValue.color = Color.white;
-                }
-
-                // Lobby rewards keep the attribute sprite from the main option table. Other modes
-                // reuse the sprite from the item itself, which is empty for non-PartsSkill items.
-                if (meSpr == string.Empty)
-                {
+                    m_Main_OptionObj.SetActive(true);
+                    UIHelper.SetContent(m_Main_LabelOptionName, 804);
+                    m_Main_LabelOptionName.color = Color.gray;
+                    m_Main_LabelOptionValue.text = string.Empty;
                     m_Main_AttPropertyObj.SetActive(false);
                 }
                 else
                 {
-                    m_Main_AttPropertyObj.SetActive(true);
-                    if(meSpr != string.Empty) m_Main_SprAttProperty.spriteName = meSpr;
+                    m_Main_OptionObj.SetActive(true);
+                    textData = FileManager.findTextDataFromId(EnumDefine.m_OptTTextID[optID]);
+                    m_Main_LabelOptionName.text = textData.name;
+                    GeneralDefine.m_SB.Length = 0;
+                    GeneralDefine.m_SB.AppendFormat("{0} {1}", "???", "%");
+                    m_Main_LabelOptionValue.text = GeneralDefine.m_SB.ToString();
+                    
+                    if (EnumDefine.m_OptTPvp[optID] is true)
+                    {
+                        m_Main_LabelOptionName.color = Color.red;
+                        m_Main_LabelOptionValue.color = Color.red;
+                    }
+                    else
+                    {
+                        m_Main_LabelOptionName.color = Color.white;
+                        m_Main_LabelOptionValue.color = Color.white;
+                    }
+
+                    // Lobby rewards keep the attribute sprite from the main option table. Other modes
+                    // reuse the sprite from the item itself, which is empty for non-PartsSkill items.
+                    if (meSpr == string.Empty)
+                    {
+                        m_Main_AttPropertyObj.SetActive(false);
+                    }
+                    else
+                    {
+                        m_Main_AttPropertyObj.SetActive(true);
+                        if(meSpr != string.Empty) m_Main_SprAttProperty.spriteName = meSpr;
+                    }
                 }
             }
             
@@ -1036,7 +1047,7 @@ public class Popup_PartsResultUI : MonoBehaviour
                 }
             }
         }
-        else
+        else if (m_RuneObj != null)
         {
             if (m_RuneObj.activeSelf is true)
             {
