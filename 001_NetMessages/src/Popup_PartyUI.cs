@@ -687,7 +687,8 @@ public class PopupPartyJoinUI : MonoBehaviour
 			WaitRoom_PartyUI Component = wwr.GetComponent<WaitRoom_PartyUI>();
 
             GameObject goLobby = GameObject.Find("_LobbyScene");
-            GameObject objStageSelect = GameObject.Find("UI Root/Camera").transform.FindChild("PF_SelectStageExUI").gameObject;
+            Transform trStageSelect = GameObject.Find("UI Root/Camera").transform.FindChild("PF_SelectStageExUI");
+            GameObject objStageSelect = trStageSelect != null ? trStageSelect.gameObject : null;
 
 			LobbyScene lobbyScript = goLobby.GetComponent<LobbyScene>();
 
