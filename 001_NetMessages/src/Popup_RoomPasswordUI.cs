@@ -46,6 +46,7 @@ public class Popup_RoomPasswordUI : MonoBehaviour {
     {
         if (m_InputPassword.value == m_strPassWord)
         {
+            UIHelper.BackRemove();
             m_MakeParty();   
             gameObject.SetActive(false);
         }
