@@ -158,7 +158,10 @@ public class PosAdvent001_Monster : _BaseMonster
 		{
 			RegistAniEvt(m_RushAttackSkill.m_ReadyAniName, "OnSkillEnd", m_FBX.animation.GetClip(m_RushAttackSkill.m_ReadyAniName).length);
 		}	// end if
-		RegistAniEvt(m_RepeatAttackSkill.m_ReadyAniName, "OnSkillEnd", m_FBX.animation.GetClip(m_RepeatAttackSkill.m_ReadyAniName).length);
+		if (m_RepeatAttackSkill.m_ReadyAniName.Length > 0)
+		{
+			RegistAniEvt(m_RepeatAttackSkill.m_ReadyAniName, "OnSkillEnd", m_FBX.animation.GetClip(m_RepeatAttackSkill.m_ReadyAniName).length);
+		}	// end if
 	}	// Init()
 
 	public override void Enable(Vector3 pos)
@@ -865,7 +868,6 @@ public class PosAdvent001_Monster : _BaseMonster
 
 	public void RushAttackReady_Exit()
 	{
-		ChangeState((int)eState.RushAttack);
 	}	// RushAttackReady_Exit()
 
 	public void RushAttack_Enter(StateParam param)
