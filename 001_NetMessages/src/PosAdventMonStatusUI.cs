@@ -282,7 +282,7 @@ public class PosAdventMonStatusUI : MonoBehaviour
 			{
 				m_LabelBuffCoolTime[skillSlotIndex].gameObject.SetActive( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Timer );
 				
-				if( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Count )
+				if( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Timer )
 				{
 					// Under 2 the time shows one decimal, 1.5 as "1.5", otherwise none, 7.3 as
 					// "7".
@@ -331,7 +331,7 @@ public class PosAdventMonStatusUI : MonoBehaviour
 				{
 					m_LabelBuffCoolTime[skillSlotIndexRev].gameObject.SetActive( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer );
 					
-					if( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Count )
+					if( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer )
 					{
 						m_LabelBuffCoolTime[skillSlotIndexRev].text = dspTime<2f?dspTime.ToString("F1"):dspTime.ToString("F0");
 					}
