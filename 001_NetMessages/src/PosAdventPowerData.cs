@@ -21,11 +21,11 @@ public class PosAdventPowerData
 	public PosAdventPowerData setData(string[] data)
 	{
 		ID = System.Convert.ToInt32(data[0]);
-		// Float fields are parsed with the current culture.
-		KeepUpTime = System.Convert.ToSingle(data[1]);
-		ATTRate = System.Convert.ToSingle(data[2]);
-		DEFRate = System.Convert.ToSingle(data[3]);
-		MSRate = System.Convert.ToSingle(data[4]);
+		// Float fields are parsed with the invariant culture.
+		KeepUpTime = System.Convert.ToSingle(data[1], System.Globalization.CultureInfo.InvariantCulture);
+		ATTRate = System.Convert.ToSingle(data[2], System.Globalization.CultureInfo.InvariantCulture);
+		DEFRate = System.Convert.ToSingle(data[3], System.Globalization.CultureInfo.InvariantCulture);
+		MSRate = System.Convert.ToSingle(data[4], System.Globalization.CultureInfo.InvariantCulture);
 		return this;
 	}
 };
