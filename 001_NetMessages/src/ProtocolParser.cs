@@ -86,7 +86,7 @@ public static class ProtocolParser
 		
 		// Example: offset 100, stream length 120, so 20 bytes remain. len 16 needs 24 and fails.
 		// len 12 needs exactly 20 and passes, setting length to 20.
-		if (restLength - (len + 8) < 0)
+		if (len < 0 || restLength - ((long)len + 8) < 0)
 		{
 			stream.Seek(offset, SeekOrigin.Begin);
 			return false;
