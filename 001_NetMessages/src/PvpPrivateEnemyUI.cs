@@ -247,9 +247,13 @@ public class PvpPrivateEnemyUI : MonoBehaviour
 			UpdateSlider();
 			UpdateBuffDebuff();
 		}
-		else HideIcons();
+		else
+		{
+			HideIcons();
+			return;
+		}
 
-		// This runs even when the hero script is null, after HideIcons.
+		// This runs only while the hero script is set.
 		int curLv = m_EnemyHeroScript.GetGrowth( EnumDefine.GrowthT.Min );
 		if( m_PrevLv != curLv )
 		{
