@@ -334,9 +334,9 @@ public class Raid004_MonCtrl : _MonCtrl {
 	public void OnDropThunderAttack( DropBulletSkill skill )
 	{
 		int count = skill.m_BulletCount;
-		// Rejects a bullet count larger than the reference positions, since each bullet takes one
-		// position in turn.
-		if ( count > skill.m_RefPositions.Length )
+		// Rejects a bullet count larger than the reference positions left from the start index,
+		// since each bullet takes one position in turn.
+		if ( count + ( m_CurDropThunderIdx > 0 ? 5 : 0 ) > skill.m_RefPositions.Length )
 		{
 			Debug.Log("OnDropThunderAttack: Invalid Ref Positions");
 			return;
@@ -347,7 +347,7 @@ public class Raid004_MonCtrl : _MonCtrl {
 
 		int startIdx = 0;
 		// The second and later volleys read reference positions from index 5 on, so with a count
-		// of c the array needs 5 + c entries; the length check above only covers the first volley.
+		// of c the array needs 5 + c entries, which the length check above covers.
 		if ( m_CurDropThunderIdx > 0 )
 			startIdx = 5;
 
