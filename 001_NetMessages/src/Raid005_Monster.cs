@@ -110,7 +110,7 @@ public class Raid005_Monster : _BaseMonster
 		RegistState( (int)eState.DropBulletAttack, 	new StateFunc.EnterFunc(DropBulletAttack_Enter), 	 null,	new StateFunc.ExitFunc(DropBulletAttack_Exit));
 		RegistState( (int)eState.MonSpawn, 			new StateFunc.EnterFunc(MonSpawn_Enter), 			 null, null);
 
-		RegistState( (int)eState.SpecialAttack, 	new StateFunc.EnterFunc(SpecialAttack_Enter), 	 null,	null);
+		RegistState( (int)eState.SpecialAttack, 	new StateFunc.EnterFunc(SpecialAttack_Enter), 	 null,	new StateFunc.ExitFunc(SpecialAttack_Exit));
 
 		RegistState( (int)eState.JumpOut, 	new StateFunc.EnterFunc(JumpOut_Enter), new StateFunc.UpdateFunc(JumpOut_Update), null);
 		RegistState( (int)eState.OutIdle, 	new StateFunc.EnterFunc(OutIdle_Enter),	null, null);
