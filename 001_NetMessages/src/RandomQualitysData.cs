@@ -11,7 +11,7 @@ public class RandomQualitysData {
 	public RandomQualitysData(){}
 	
 	/// <summary>
-	/// The description is read from cell 5, after the weights.
+	/// The description is read from cell 6, after the weights.
 	/// </summary>
 	public RandomQualitysData setData( string[] data) {	
 		itemID				= System.Convert.ToInt32(data[ 0]);
@@ -21,8 +21,9 @@ public class RandomQualitysData {
 		QualityT[ 1]		= System.Convert.ToInt32(data[ 2]);
 		QualityT[ 2]		= System.Convert.ToInt32(data[ 3]);
 		QualityT[ 3]		= System.Convert.ToInt32(data[ 4]);
+		QualityT[ 4]		= System.Convert.ToInt32(data[ 5]);
 		
-		strDesc				= System.Convert.ToString( data[5]);
+		strDesc				= System.Convert.ToString( data[6]);
 
 		return this;
 	}
