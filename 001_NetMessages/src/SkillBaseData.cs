@@ -55,12 +55,12 @@ public class SkillBaseData
         OptT        = (EnumDefine.OptT)System.Convert.ToInt32( data[8] );
          
          // Columns 9-14 are parsed and then encoded at once, so no plain float stays in a field.
-         SetUpPercent(     System.Convert.ToSingle(data[9]) );
-         SetActiveParam1(  System.Convert.ToSingle(data[10]) );
-         SetActiveParam2(  System.Convert.ToSingle(data[11]) );
-         SetActiveParam3(  System.Convert.ToSingle(data[12]) );
-         SetActiveParam4(  System.Convert.ToSingle(data[13]) );
-         SetActiveParam5(  System.Convert.ToSingle(data[14]) );
+         SetUpPercent(     System.Convert.ToSingle(data[9], System.Globalization.CultureInfo.InvariantCulture) );
+         SetActiveParam1(  System.Convert.ToSingle(data[10], System.Globalization.CultureInfo.InvariantCulture) );
+         SetActiveParam2(  System.Convert.ToSingle(data[11], System.Globalization.CultureInfo.InvariantCulture) );
+         SetActiveParam3(  System.Convert.ToSingle(data[12], System.Globalization.CultureInfo.InvariantCulture) );
+         SetActiveParam4(  System.Convert.ToSingle(data[13], System.Globalization.CultureInfo.InvariantCulture) );
+         SetActiveParam5(  System.Convert.ToSingle(data[14], System.Globalization.CultureInfo.InvariantCulture) );
         
         return this;
     }
