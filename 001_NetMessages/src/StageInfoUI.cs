@@ -243,12 +243,12 @@ public class StageInfoUI : MonoBehaviour {
         {
             // Normal and time attack use separate reward tables keyed by the same RewardID.
             StageRewardData stageRewardData = FileManager.findStageRewardDataFromId(specificData.RewardID);
-            stageClearRewardT = stageRewardData.FirstClearFlag;
+            stageClearRewardT = stageRewardData != null ? stageRewardData.FirstClearFlag : EnumDefine.StageClearRewardT.None;
         }
         else if(type == EnumDefine.StageClearT.TIMEATTACK)
         {
             TimeAttackRewardData timeAttackRewardData = FileManager.findTimeAttackRewardDataFromId(specificData.RewardID);
-            stageClearRewardT = timeAttackRewardData.FirstClearFlag;
+            stageClearRewardT = timeAttackRewardData != null ? timeAttackRewardData.FirstClearFlag : EnumDefine.StageClearRewardT.None;
         }
 
         //本日のジョブ
