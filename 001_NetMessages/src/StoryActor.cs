@@ -326,8 +326,7 @@ public class StoryActor : MonoBehaviour
 	protected void UpdateFadeEff(float delta)
 	{
 		m_FadeTimer += delta;
-		// On completion the face sprite keeps its last interpolated alpha; only body and backdrop
-		// are snapped to the target.
+		// On completion body, backdrop and face sprite are snapped to the target.
 		if (m_FadeTimer >= 0.2f)
 		{
 			m_FadeTimer = 0f;
@@ -338,6 +337,11 @@ public class StoryActor : MonoBehaviour
 			if (m_CharBGSprite != null)
 			{
 				m_CharBGSprite.alpha = m_ToAlpha;
+			}
+
+			if (m_CurFaceSprite != null)
+			{
+				m_CurFaceSprite.alpha = m_ToAlpha;
 			}
 			return;
 		}
