@@ -531,7 +531,10 @@ public class StoryModeUI : MonoBehaviour
 		m_StateTimer += delta;
 		if (m_StateTimer >= 1.0f)
 		{
-			StoryModeManager.ExcuteNextEvt();
+			if (StoryModeManager.ExcuteNextEvt() == false)
+			{
+				ChangeState((int)eState.Epilogue);
+			}
 			return;
 		}
 	}
