@@ -36,6 +36,7 @@ public class StrengthItem_UnitUI : MonoBehaviour
 	private int m_LabelPartsFontSize;
 	private Color m_LabelPartsFontColor;
 	private Vector3 m_LabelPartsPos;
+	private int m_LabelPartsHeight;
 	private bool m_bPushPossible = true;
 
 
@@ -99,6 +100,7 @@ public class StrengthItem_UnitUI : MonoBehaviour
 		m_LabelPartsFontSize = m_LabelParts.fontSize;
 		m_LabelPartsFontColor = m_LabelParts.color;
 		m_LabelPartsPos = m_LabelParts.transform.localPosition;
+		m_LabelPartsHeight = m_LabelParts.height;
 
 		UIHelper.SetLabelContent(m_LabelPartsSet, 5330, false);
 	}
@@ -357,7 +359,7 @@ public class StrengthItem_UnitUI : MonoBehaviour
 				m_PatsObj.SetActive(true);
 				// Height and font are scaled by 1.5 from the captured originals, not from the
 				// current values, so repeated SetInfo calls do not keep growing the label.
-				m_LabelParts.SetDimensions(GeneralDefine.m_ItemPartsLabelWidthInItem, (int)(m_LabelParts.height * 1.5f));
+				m_LabelParts.SetDimensions(GeneralDefine.m_ItemPartsLabelWidthInItem, (int)(m_LabelPartsHeight * 1.5f));
 				m_LabelParts.fontSize = (int)(m_LabelPartsFontSize * 1.5f);
 				m_LabelParts.color = Color.white;
 				m_LabelParts.transform.localPosition = new Vector3(m_LabelPartsPos.x + 5.0f, m_LabelPartsPos.y - 10.0f, m_LabelPartsPos.z);
@@ -370,7 +372,7 @@ public class StrengthItem_UnitUI : MonoBehaviour
 			else if(it == EnumDefine.ItemT.RuneEx)
 			{
 				m_PatsObj.SetActive(true);
-				m_LabelParts.SetDimensions(GeneralDefine.m_ItemPartsLabelWidthInItem, (int)(m_LabelParts.height * 1.5f));
+				m_LabelParts.SetDimensions(GeneralDefine.m_ItemPartsLabelWidthInItem, (int)(m_LabelPartsHeight * 1.5f));
 				m_LabelParts.fontSize = (int)(m_LabelPartsFontSize * 1.5f);
 				m_LabelParts.color = Color.white;
 				m_LabelParts.transform.localPosition = new Vector3(m_LabelPartsPos.x + 5.0f, m_LabelPartsPos.y - 10.0f, m_LabelPartsPos.z);
