@@ -200,9 +200,20 @@ public class TcpChatNetworks
             SDebug.Log("[connect sock error]:{0} msg:{1}" + e.Source + e.Message);
 			
             // After a socket error the socket is closed and the whole setup runs again with the
-            // same step.
-            InitConnect(callback_step);
+            // same step, after a pause on a worker thread.
+            RetryConnectLater();
 		}
+	}
+
+	private void RetryConnectLater () {
+		ThreadPool.QueueUserWorkItem(delegate (object state) {
+			Thread.Sleep(CONNECTION_TIMEOUT * 1000);
+			try {
+				InitConnect(callback_step);
+			} catch (Exception e) {
+				SDebug.Log("[connect retry error]:" + e.Message);
+			}
+		});
 	}
 
 	void OnConnected (IAsyncResult ar) {
@@ -238,8 +249,8 @@ public class TcpChatNetworks
                 _clientSocket = null;
             }
             // A failed connect closes the socket and starts a fresh InitConnect with the saved
-            // step.
-            InitConnect(callback_step);
+            // step, after a pause on a worker thread.
+            RetryConnectLater();
 
             SDebug.Log("onconnect socketexception:" + e.ToString());
         }
