@@ -61,6 +61,7 @@ class TcpNetworks {
 		Max,
 	}
 	private ConnectT callback_step = ConnectT.None;
+	private int reconnectCount_ = 0;
 	
 	// 异步连接同步
 	public static ManualResetEvent connectDone = new ManualResetEvent(false);
@@ -199,6 +200,7 @@ class TcpNetworks {
 
 	public void InitConnect(ConnectT step, int port, string ip, params object[] v) {
 		UIHelper.TcpConnecting(true);
+		reconnectCount_ = 0;
 
 		// recvbuf
 		ClearBufferStream();
@@ -269,9 +271,19 @@ class TcpNetworks {
 			if(_clientSocket != null) { _clientSocket.Close(); _clientSocket = null; }
 			SDebug.Log("[connect sock error]:{0} msg:{1}" + se.Source + se.Message);
 			
-			// Retries with no new arguments, so setParam keeps the params_ stored by the first
-			// call.
-			InitConnect(callback_step, port, ip);
+			// Retries later with the stored step and params_, as a failed OnConnected does.
+			ReConnectLater();
+		}
+	}
+	
+	// Reconnects after CONNECTION_TIMEOUT seconds on a thread of its own, at most
+	// CONNECTION_TIMEOUT times in a row.
+	private void ReConnectLater() {
+		if (reconnectCount_++ < CONNECTION_TIMEOUT) {
+			new Thread(delegate() {
+				Thread.Sleep(CONNECTION_TIMEOUT * 1000);
+				ReConnect();
+			}).Start();
 		}
 	}
 	
@@ -283,6 +295,7 @@ class TcpNetworks {
 			// connectDone is released as soon as the socket connects, before the join or create
 			// messages below are sent.
 			connectDone.Set();
+			reconnectCount_ = 0;
 			_connectionState = ConnectionState.Connected;
 			_clientSocket = handler;
 			// This connect's own socket: a disconnect on another thread may drop _clientSocket.
@@ -337,7 +350,7 @@ class TcpNetworks {
 			_connectionState = ConnectionState.Disconnected;
 			if(_clientSocket != null) { _clientSocket.Close(); _clientSocket = null; }
 			
-			ReConnect();
+			ReConnectLater();
 			SDebug.Log("[onconnect sock error]:{0} msg:{1}" + se.Source + se.Message);
 		}
 		// The caller goes on once connectDone is set: a disconnect it makes at once closes the
