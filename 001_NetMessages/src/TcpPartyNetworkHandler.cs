@@ -1204,7 +1204,7 @@ public class TcpPartyNetworkHandler
 			// Key, ticket or horn balances come only from the local player's own entry. PARTY,
 			// DAILY and ADVENT (unless private advent tickets are on) spend play keys. Any other
 			// mode spends horns.
-			if ( PlayerDataManager.GetAccountID() == ( int )playerData.id )
+			if ( PlayerDataManager.GetAccountID() == ( int )playerData.id && playerInfo.m_bSubHero == false )
 			{
 				PlayerDataManager.SetActiveJobT( ( EnumDefine.JobT )( int )playerData.job );				
 
