@@ -500,32 +500,38 @@ public class TcpPvPNetworkHandler
                 }
             }
 
-            // PartyStatusUI
-            GameObject partyStatusObj = GameObject.Find("Anchor(TopLeft)").transform.FindChild("PartyStatusUI").gameObject;
-            if (partyStatusObj != null)
+            if (GameObject.Find("Anchor(TopLeft)") != null)
             {
-                // The status UI is forced active so SendMessage reaches it. Its earlier active
-                // state is then put back.
-                bool bObjAlive = partyStatusObj.activeSelf;
-                if (!partyStatusObj.activeSelf)
+                // PartyStatusUI
+                GameObject partyStatusObj = GameObject.Find("Anchor(TopLeft)").transform.FindChild("PartyStatusUI").gameObject;
+                if (partyStatusObj != null)
                 {
-                    partyStatusObj.SetActive(true);
+                    // The status UI is forced active so SendMessage reaches it. Its earlier active
+                    // state is then put back.
+                    bool bObjAlive = partyStatusObj.activeSelf;
+                    if (!partyStatusObj.activeSelf)
+                    {
+                        partyStatusObj.SetActive(true);
+                    }
+                    partyStatusObj.SendMessage("ExitPartyMemberInPlay", (int)res.acctid );
+                    partyStatusObj.SetActive(bObjAlive);
                 }
-                partyStatusObj.SendMessage("ExitPartyMemberInPlay", (int)res.acctid );
-                partyStatusObj.SetActive(bObjAlive);
             }
 
-            // Enemy PartyStatusUI
-            GameObject enemyPartyStatusObj = GameObject.Find("Anchor(TopRight)/PVP_Enemy").transform.FindChild("EnemyPartyStatusUI").gameObject;
-            if (enemyPartyStatusObj != null)
+            if (GameObject.Find("Anchor(TopRight)/PVP_Enemy") != null)
             {
-                bool bObjAlive = enemyPartyStatusObj.activeSelf;
-                if (!enemyPartyStatusObj.activeSelf)
+                // Enemy PartyStatusUI
+                GameObject enemyPartyStatusObj = GameObject.Find("Anchor(TopRight)/PVP_Enemy").transform.FindChild("EnemyPartyStatusUI").gameObject;
+                if (enemyPartyStatusObj != null)
                 {
-                    enemyPartyStatusObj.SetActive(true);
+                    bool bObjAlive = enemyPartyStatusObj.activeSelf;
+                    if (!enemyPartyStatusObj.activeSelf)
+                    {
+                        enemyPartyStatusObj.SetActive(true);
+                    }
+                    enemyPartyStatusObj.SendMessage("ExitPartyMemberInPlay", (int)res.acctid );
+                    enemyPartyStatusObj.SetActive(bObjAlive);
                 }
-                enemyPartyStatusObj.SendMessage("ExitPartyMemberInPlay", (int)res.acctid );
-                enemyPartyStatusObj.SetActive(bObjAlive);
             }
         }
         else if (Application.loadedLevelName == "06_PvPScene")
