@@ -90,11 +90,18 @@ public class TcpSendHelper
         // gives the correct elapsed time up to 2^31 - 1 ms, about 24.8 days.
         return curTick - _startTick;
     }
+    /// <summary>
+    /// Local time in seconds, the unit used by the time sync code and the double overloads.
+    /// </summary>
+    private double GetLocalTimeSec()
+    {
+        return GetLocalTime() / 1000.0;
+    }
     public long GetGlobalTime()
     {
-        // The integer tick count from GetLocalTime goes straight into the double overload, which
-        // scales it by 1000. A local time of 1500 becomes 1,500,000 plus _timediff.
-        return this.GetGlobalTime(this.GetLocalTime());
+        // The local time in seconds goes into the double overload, which scales it by 1000. A
+        // local time of 1.5 becomes 1500 plus _timediff.
+        return this.GetGlobalTime(this.GetLocalTimeSec());
     }
     /// <summary>
     /// The local time is scaled by 1000, truncated toward zero, then shifted by the server offset.
@@ -126,7 +133,7 @@ public class TcpSendHelper
 
         // The 2-unit wait in CheckTimeSync starts from the reset, so no request goes out
         // immediately after one.
-        _syncTryTime = GetLocalTime();
+        _syncTryTime = GetLocalTimeSec();
         _syncTryCount = 0;
         // The float literal is widened to double, so the stored bound is about 0.2000000030, not
         // exactly 0.2.
@@ -137,9 +144,9 @@ public class TcpSendHelper
     // latency + 누적 오차 > eBound 일 경우 sync 수행
     public void CheckTimeSync()
     {
-        double curTime = GetLocalTime();
+        double curTime = GetLocalTimeSec();
         double delTime = curTime - _syncTryTime;
-        // Requests are spaced at least 2 GetLocalTime units apart, counted from the last request
+        // Requests are spaced at least 2 seconds apart, counted from the last request
         // or from ResetTimeSync.
         if (delTime < 2) // 너무 자주 할 필요없음
             return;
@@ -163,7 +170,7 @@ public class TcpSendHelper
 
     public void OnTimeSyncAns(float lTime, long gTime)
     {
-        double curTime = GetLocalTime();
+        double curTime = GetLocalTimeSec();
         // Round trip is measured against lTime from the reply. It is only meaningful if that value
         // is the ltime that sendMsg_TimeSync put in the request.
         double latency = curTime - (double)lTime;
@@ -2795,7 +2802,7 @@ public class TcpSendHelper
         Packet.TimeSyncReq msg;
 
         // Local time is read once, so gtime and ltime in the request describe the same instant.
-        double localtime = GetLocalTime();
+        double localtime = GetLocalTimeSec();
         // Casting the long to int keeps only its low 32 bits once the value exceeds int range,
         // because C# arithmetic is unchecked by default.
         msg.gtime = (int)GetGlobalTime(localtime);
