@@ -47,6 +47,7 @@ public class TrainingTowerManager : MonoBehaviour
 	//초기의 겹침 방지 시간.
 	protected float m_SwipeCheckTimer = 0.0f;
 	protected bool m_bPossibleSwipe = false;
+	bool m_bSwipedThisFrame = false;
 
     int m_iCurrentLayer = 0;
     int m_iCurStage = 0;
@@ -129,8 +130,10 @@ public class TrainingTowerManager : MonoBehaviour
 
     void Update()
     {
+        m_bSwipedThisFrame = false;
         CheckSwipe(Time.deltaTime);
-        CheckStageNodeTouch(Time.deltaTime);    
+        if (!m_bSwipedThisFrame)
+            CheckStageNodeTouch(Time.deltaTime);    
     }
 
     public void SetInfo()
@@ -426,6 +429,8 @@ public class TrainingTowerManager : MonoBehaviour
                     m_bLineChat = false;
                     return;
                 }
+
+				m_bSwipedThisFrame = true;
 
 				if (vDir.y > 0)
 				{
