@@ -335,8 +335,8 @@ public class TutorialTalkUI : MonoBehaviour
 	/// <returns><c>true</c>, if talk was commanded, <c>false</c> otherwise.</returns>
 	public bool Command_Talk()
 	{
-		// Returns false with no state change when the queue is exhausted, so calling it from
-		// AppearActor with no lines leaves the state in AppearActor.
+		// Returns false with no state change when the queue is exhausted, so the caller decides
+		// the next state.
 		if( m_CurTalkIdx >= m_TalkTextUp.Count ) {
 			return false;
 		}
@@ -397,7 +397,9 @@ public class TutorialTalkUI : MonoBehaviour
 		m_StateTimer += delta;
 		// One second is allowed for the actor's fade-in before the first line starts.
 		if( m_StateTimer >= 1.0f ) {
-			Command_Talk();
+			if( !Command_Talk() ) {
+				ChangeState( (int)eState.Epilogue );
+			}
 			return;
 		}
 	}
