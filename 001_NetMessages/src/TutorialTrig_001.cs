@@ -439,6 +439,11 @@ public class TutorialTrig_001 : _BaseTrig
             UIHelper.SetActiveGameTopUIs(true);
             GuideMonPosUI.SetHideMonGuidePos(false);
 
+            if (UIManager.IsActiveAutoPlay())
+            {
+                PlayHelper.GetMyHeroAiCtrl().SetAwake(true);
+            }
+
             StageManager.EnableZone(1);
 
             this.gameObject.SetActive(false);
