@@ -474,8 +474,8 @@ public class WaitRoom_PartyUI_UserSlot : MonoBehaviour
 
 			m_EmptySlotObj.SetActive(true);
 			m_JoinSlotObj.SetActive(false);
-			m_EmptyInviteBtnObj.SetActive(false);
-			m_EmptyInvitebyNickBtnObj.SetActive(false);
+			m_EmptyInviteBtnObj.SetActive(true);
+			m_EmptyInvitebyNickBtnObj.SetActive(true);
 			m_EmptyCancelBtnObj.SetActive(false);
 			m_EmptyRanMachingObj.SetActive(false);
 			m_SubClassRevivalBtn.SetActive(false);
