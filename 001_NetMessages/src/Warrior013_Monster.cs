@@ -387,7 +387,8 @@ public class Warrior013_Monster : _BaseMonster
         // passing through the boss.
         PlayHelper.IgnoreCollisionToHeros(gameObject,false);
         m_FBX.animation.Stop();
-        m_Skills[m_CurSkillIdx].m_SphereCol.enabled = false;
+        for( int i=0; i<m_Skills.Length; i++ )
+            m_Skills[i].m_SphereCol.enabled = false;
     }
 
     public void ChangeAttributeType_Enter(StateParam param)
