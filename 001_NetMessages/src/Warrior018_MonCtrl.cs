@@ -238,11 +238,11 @@ public class Warrior018_MonCtrl : _MonCtrl
             // degrees is about 0.98); movement only starts once facing.
             if (dotR < 0.98f)
             {
-                    // Cross(forward, up) points to the monster's right in Unity's left-handed
-                    // frame, so a positive dot means the hero is to the right.
+                    // Cross(forward, up) points to the monster's left in Unity's left-handed
+                    // frame, so a positive dot means the hero is to the left.
                     Vector3 rightDir = Vector3.Cross(m_Warrior018.GetDirection(), Vector3.up);
                     dotR = Vector3.Dot(moveDir, rightDir);
-                    // left = false, right = true
+                    // left = true, right = false
                     bool turnType = false;
                     if (dotR > 0)
                         turnType = true;
@@ -312,7 +312,7 @@ public class Warrior018_MonCtrl : _MonCtrl
                 {
                     Vector3 rightDir = Vector3.Cross(m_Warrior018.GetDirection(), Vector3.up);
                     dotR = Vector3.Dot(moveDir, rightDir);
-                    // left = false, right = true
+                    // left = true, right = false
                     bool turnType = false;
                     if (dotR > 0)
                         turnType = true;
