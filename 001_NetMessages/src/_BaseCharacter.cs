@@ -127,7 +127,7 @@ public class _BaseCharacter : _BaseActor
 	//------------------------------
 	public void SetMoveDirection( Vector3 dir ) // NetCom에서 Direction을 받아 MoveDirection설정
 	{
-		m_MoveDirection = m_Direction;
+		m_MoveDirection = dir;
 	}
 
 	//------------------------------
