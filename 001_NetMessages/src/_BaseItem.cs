@@ -76,7 +76,7 @@ public class _BaseItem
 	/// <summary>
 	/// Despite the parameter name, dest is the source. Option lists are deep-copied and appended to
 	/// the current entries without clearing them first. The rune, equip and costume lists are
-	/// shared by reference. m_CorrectionValue, m_BonusAttStr and m_BonusDefStr are not copied.
+	/// shared by reference.
 	/// </summary>
 	public void Copy(_BaseItem dest)
 	{
@@ -96,6 +96,9 @@ public class _BaseItem
 		m_AttStr = dest.m_AttStr;			
 		m_DefStr = dest.m_DefStr;           
 		m_PowerRate = dest.m_PowerRate;            
+		m_CorrectionValue = dest.m_CorrectionValue;
+		m_BonusAttStr = dest.m_BonusAttStr;
+		m_BonusDefStr = dest.m_BonusDefStr;
 		m_AcumStrPercent = dest.m_AcumStrPercent;
 		m_StackCount = dest.m_StackCount;
 		m_MaxStackCount = dest.m_MaxStackCount;
@@ -1508,12 +1511,14 @@ public class _BaseItem
 				}
 				
 				int optionId = 0;
+				int optionIndex = 0;
 				float optionValue = 0.0f;
 
 				List<_BaseOption> rankOption = item.GetRankOptionList();
 				if(rankOption.Count > 0)
 				{
 					optionId = rankOption[0].GetOptionId();
+					optionIndex = rankOption[0].GetIndex();
 					optionValue = rankOption[0].GetValue();
 				}
 				else
@@ -1578,7 +1583,7 @@ public class _BaseItem
 
 						for(int j = 0; j < numSetOption; j++)
 						{
-							AddRuneSetOption(optionId, optionValue);
+							AddRuneSetOption(optionIndex, optionValue);
 						}
 					}
 				}
