@@ -1255,8 +1255,11 @@ public class _BaseMonster : _BaseCharacter
 		int num = (int)(-damage);
 		// A hit that truncates to 0 is still shown as 1.
 		if(num == 0) num = 1;
-		GameObject eff = FxManager.PlayEff(numEffId, m_HpBar.transform.position);
-		eff.SendMessage("SetValue", num);
+		if(m_HpBar != null)
+		{
+			GameObject eff = FxManager.PlayEff(numEffId, m_HpBar.transform.position);
+			eff.SendMessage("SetValue", num);
+		}
 
 		// A pos-advent boss converts damage into score and never has its HP lowered here. It
 		// therefore cannot die through this path.
