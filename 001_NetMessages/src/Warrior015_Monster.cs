@@ -331,8 +331,10 @@ public class Warrior015_Monster : _BaseMonster
 		PlayHelper.IgnoreCollisionToHeros(gameObject, false);
 		
 		m_FBX.animation.Stop();
-		// Uses m_CurSkillIdx, so it must still point at the skill that was played when this exits.
-		m_Skills[m_CurSkillIdx].m_SphereCol.enabled = false;
+		for(int i = 0; i < m_Skills.Length; ++i)
+		{
+			m_Skills[i].m_SphereCol.enabled = false;
+		}
     }
 	
 	public void MonSpawn_Enter(StateParam param)
