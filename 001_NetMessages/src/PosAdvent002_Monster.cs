@@ -552,9 +552,6 @@ public class PosAdvent002_Monster : _BaseMonster
 	//=========================================================
 	public void RushAttackReady_Exit()
 	{
-		// Leaving the ready state by any path enters the rush, so a state change away from ready
-		// still triggers the charge.
-		ChangeState( (int)eState.RushAttack );
 	}	
 	
 	//=========================================================
