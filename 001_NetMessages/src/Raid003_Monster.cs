@@ -71,9 +71,7 @@ public class Raid003_Monster:_BaseMonster
 		RegistState((int)eState.NearJumpAttack, NearJumpAttack_Enter, null, NearJumpAttack_Exit);
 		RegistState((int)eState.NearRushAttack, NearRushAttack_Enter, null, NearRushAttack_Exit);
 		RegistState((int)eState.MonSpawn, MonSpawn_Enter, null, null);
-		// SpecialAttack registers no exit handler, so SpecialAttack_Exit is never called by the
-		// state machine and the special attack collider is only switched off by Idle_Enter.
-		RegistState((int)eState.SpecialAttack, SpecialAttack_Enter, null, null);
+		RegistState((int)eState.SpecialAttack, SpecialAttack_Enter, null, SpecialAttack_Exit);
 		RegistState((int)eState.TailSpawn, TailSpawn_Enter, TailSpawn_Update, null);
 		RegistState((int)eState.TailBreak, TailBreak_Enter, TailBreak_Update, null);
 
