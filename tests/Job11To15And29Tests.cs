@@ -142,6 +142,29 @@ public class Job11To15And29Tests
 			Assert.Contains(Program.Social.Mails(Program.Store.FindById(acctid)), m => m.Value == first.RewardV && m.Count == first.RewardC);
 	}
 
+	// Job 11's boss rush (PosAdvent002_Monster, whose rush has no ready clip): the ready state hands
+	// over to the rush once, which runs its time and ends in idle.
+	[Fact]
+	public void PostAdventBossRushEndsInIdle()
+	{
+		Game.LogIn();
+		LobbyScene lobby = Game.EnterLobby();
+		lobby.PushPosAdventBtn();
+		PosAdventUI posAdventUI = lobby.GetPosAdventUI().GetComponent<PosAdventUI>();
+		Assert.True(Game.RunUntil(() => posAdventUI.m_LabelTicket.text == ModeStore.PosAdventWeekTickets.ToString()));
+		PickDifficulty(posAdventUI, "Btn_Normal");
+		Tap(lobby.GetPosAdventReadyUI().transform.Find("Btn_Start").gameObject);
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count > 0, 10f));
+		PosAdvent002_Monster boss = ObjectManager.m_Monsters[0].GetComponent<PosAdvent002_Monster>();
+		Assert.True(Game.RunUntil(() => boss.GetCurState() == eStateDefine.Idle, 10f));
+
+		// What its controller sends when it picks the rush.
+		SendObjMsgHelper.SendMsg_RushAttack(boss.GetName(), boss.GetName(), boss.transform.position, boss.GetDirection(),
+			ObjectManager.m_MyHero.transform.position, 0.5f);
+		Assert.True(Game.RunUntil(() => boss.GetCurState() == (int)PosAdvent002_Monster.eState.RushAttack));
+		Assert.True(Game.RunUntil(() => boss.GetCurState() != (int)PosAdvent002_Monster.eState.RushAttack));
+	}
+
 	// Job 12: the lobby's infinity tower button shows the week's record from the login; the start
 	// (InfiniteTowerStart 370) takes a horn and loads the tower, whose floors the hero on auto play
 	// clears one after another; after the last the climb's score goes to the server
