@@ -213,6 +213,8 @@ public class PosAdventRanking_UnitUI : cUIScrollListBase
 		else
 		{
 			m_backgrondSpr.color = new Color(0, 255, 255);
+			m_CircleObj.SetActive(true);
+			m_LineObj.SetActive(true);
 
 			switch(_crownT)
 			{
