@@ -240,6 +240,8 @@ public class PvpPrivate_UnitUI : cUIScrollListBase
 			return;
 		}
         m_backgrondSpr.color = new Color(0, 255, 255);
+		m_CircleObj.SetActive(true);
+		m_LineObj.SetActive(true);
 
 		switch(_crownT)
 		{
