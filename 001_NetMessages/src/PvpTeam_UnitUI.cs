@@ -229,6 +229,8 @@ public class PvpTeam_UnitUI : cUIScrollListBase
 		}
 
 		m_backgrondSpr.color = new Color(0.0f, 255.0f, 255.0f); //only 1,2,3 rank row
+		m_CircleObj.SetActive(true);
+		m_LineObj.SetActive(true);
 		//--------------------------------------------
 		switch (_crownT)
 		{
