@@ -396,6 +396,51 @@ public class Job11To15And29Tests
 		}
 	}
 
+	// Job 29: skipping every tutorial from the growth tutorial (5, once stage 2 is cleared) ends it
+	// without starting the next one (6).
+	[Fact]
+	public void GrowthTutorialSkipAllStartsNoNextTutorial()
+	{
+		int acctid = Game.LogIn();
+		lock (Program.Sync)
+		{
+			Account account = Program.Store.FindById(acctid);
+			account.TutorialStep = 5;
+			account.GetStage((int)EnumDefine.JobT.WR, 2).NormalRank = (int)EnumDefine.StageRankT.A;
+		}
+		Game.LogInAgain(acctid);
+		Game.EnterLobby();
+		Assert.True(Game.RunUntil(() => ExTutorialManager.IsActiveTutorial()));
+		try
+		{
+			TapShown("PF_TutorialTalkUI/Btn_Next");
+			TapShown("ExTutorialUI_06(Clone)/Btn_Screen");
+			GameObject skip = UIManager.m_CinemaSkipBtn;
+			Assert.True(Game.RunUntil(() => skip.activeSelf));
+
+			Tap(skip);
+			// "Skip every tutorial?": yes.
+			Tap(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSelEX2).transform.Find("Btn_Left").gameObject);
+
+			Assert.True(Game.RunUntil(() => ServerTutorialStep(acctid) == 10));
+			Game.RunUntil(() => false, 1f);
+			Assert.False(ExTutorialManager.IsActiveTutorial());
+			Assert.False(ExTutorialManager.IsShowTutorial());
+		}
+		finally
+		{
+			SPlayerPrefs.SetInt("TutorialAllSkip", 0);
+		}
+	}
+
+	// The player's tap on a button under the UI camera once it shows.
+	static void TapShown(string path)
+	{
+		GameObject shown = null;
+		Assert.True(Game.RunUntil(() => (shown = GameObject.Find("UI Root/Camera/" + path)) != null && shown.activeInHierarchy, 10f), path + " is not shown");
+		Tap(shown);
+	}
+
 	static int ServerTutorialStep(int acctid)
 	{
 		lock (Program.Sync)
