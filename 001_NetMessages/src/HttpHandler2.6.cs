@@ -356,7 +356,7 @@ public partial class HttpHandler2
 		}		
 
 		// 광고브릭.
-		if(heroInfo.m_Lv < 5 && ga.charlvl >= 5)
+		if(heroInfo != null && heroInfo.m_Lv < 5 && ga.charlvl >= 5)
 		{
 			// 전사 LV 5 달성 	
 			if(ga.charjobcd == (int)EnumDefine.JobT.Warrior)
@@ -378,7 +378,7 @@ public partial class HttpHandler2
 			}
 		}
 		// 광고브릭.
-		if(heroInfo.m_Lv < 10 && ga.charlvl >= 10)
+		if(heroInfo != null && heroInfo.m_Lv < 10 && ga.charlvl >= 10)
 		{
 			// 전사 LV 10 달성 	
 			if(ga.charjobcd == (int)EnumDefine.JobT.Warrior)
@@ -440,7 +440,7 @@ public partial class HttpHandler2
 			{
 				// An equipped item is found by matching its iid against each equip slot. The first
 				// matching slot wins, and no match leaves pos as None.
-				if ( heroInfo.m_Equip[j] == ga.eitems[i].iid )
+				if ( heroInfo != null && heroInfo.m_Equip[j] == ga.eitems[i].iid )
 				{
 					pos = (EnumDefine.ChEquipT)j;
 				
@@ -739,7 +739,7 @@ public partial class HttpHandler2
 		}		
 		
 		// 광고브릭.
-		if(heroInfo.m_Lv < 5 && ga.charlvl >= 5)
+		if(heroInfo != null && heroInfo.m_Lv < 5 && ga.charlvl >= 5)
 		{
 			// 전사 LV 5 달성 	
 			if(ga.charjobcd == (int)EnumDefine.JobT.Warrior)
@@ -762,7 +762,7 @@ public partial class HttpHandler2
 			}
 		}
 		// 광고브릭.
-		if(heroInfo.m_Lv < 10 && ga.charlvl >= 10)
+		if(heroInfo != null && heroInfo.m_Lv < 10 && ga.charlvl >= 10)
 		{
 			// 전사 LV 10 달성 	
 			if(ga.charjobcd == (int)EnumDefine.JobT.Warrior)
@@ -822,7 +822,7 @@ public partial class HttpHandler2
 			
 			for ( int j = 0; j < (int)(EnumDefine.ChEquipT.Max); j++ )
 			{
-				if ( heroInfo.m_Equip[j] == ga.eitems[i].iid )
+				if ( heroInfo != null && heroInfo.m_Equip[j] == ga.eitems[i].iid )
 				{
 					pos = (EnumDefine.ChEquipT)j;
 				
