@@ -557,7 +557,7 @@ public partial class HttpHandler2
 
 
 			// 몽오브 소모 아이템
-			if ( itemdata != null && itemdata.Type == (int)EnumDefine.ItemTypeT.InstantClearTicket )
+			else if ( itemdata != null && itemdata.Type == (int)EnumDefine.ItemTypeT.InstantClearTicket )
 			{
 				// Tickets are kept as a counter, not as inventory items.
 				PlayerDataManager.SetInstantClearTicket( PlayerDataManager.GetInstantClearTicket() + ga.itemlist[i].sc );
