@@ -167,6 +167,20 @@ public class Job04To34Tests
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene"));
 	}
 
+	// In the town the game's clock (TcpSendHelper's global time, the gtime of its moves and of its
+	// time sync requests) is set by the server's answer to the time sync (C_TOWN_TIME_SYNC, in
+	// milliseconds) and then runs at the pace of real time.
+	[Fact]
+	public void TownClockRunsAtThePaceOfRealTime()
+	{
+		EnterTown();
+		Assert.True(Game.RunUntil(() => TcpSendHelper.Instance.IsTimeSynced()));
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		long start = TcpSendHelper.Instance.GetGlobalTime();
+		System.Threading.Thread.Sleep(500);
+		Assert.InRange(TcpSendHelper.Instance.GetGlobalTime() - start, clock.ElapsedMilliseconds - 50, clock.ElapsedMilliseconds + 50);
+	}
+
 	// A new player in the lobby enters the town by the lobby's town button.
 	static void EnterTown()
 	{

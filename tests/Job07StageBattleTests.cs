@@ -309,6 +309,25 @@ public class Job07StageBattleTests
 		Assert.Equal(2001, costume.GetId());
 	}
 
+	// A stage's first clear (in either mode) keeps its time as the stage's best; a slower clear
+	// afterwards leaves it, a faster one takes its place.
+	[Fact]
+	public void FirstClearTimeIsKeptAsTheBest()
+	{
+		Game.StartServer();
+		Game.LogIn(EnumDefine.JobT.WR);
+		PlayerDataManager.StageClearInfo info = PlayerDataManager.GetStageClearInfo(EnumDefine.JobT.WR, 2);
+		Assert.Equal(0f, info.m_NClearTime);
+
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.NORMAL, EnumDefine.StageRankT.A, 95f);
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.TIMEATTACK, EnumDefine.StageRankT.A, 80f);
+		Assert.Equal(95f, info.m_NClearTime);
+		Assert.Equal(80f, info.m_TClearTime);
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.NORMAL, EnumDefine.StageRankT.A, 120f);
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.NORMAL, EnumDefine.StageRankT.A, 60f);
+		Assert.Equal(60f, info.m_NClearTime);
+	}
+
 	// The potion buttons count the HP potions held (PortionBtnUI). Tapped at full HP or in its cool
 	// time the button uses none; the idle hero hit by the rabbits (their hits cost it HP: GlobalRef
 	// NARAN) gets m_HPPortionHealP percent of its max HP back from one. The clear's GameEnd reports
