@@ -1,7 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
+using System.Threading;
 
 /*
   Table text format, one file per table, read through Resources.Load as a TextAsset
@@ -53,6 +55,10 @@ public class BaseTraits<T>
 
 		FindRowBuilder();
 
+		// Table cells write decimals with a dot, so rows are read in the invariant culture
+		// whatever the device's own.
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		for (int i = 0; i < rows.Count; ++i)
 		{
 			try
@@ -68,6 +74,7 @@ public class BaseTraits<T>
 				Debug.LogError("Table Row Error : " + fileName + " row " + (i + 1) + " : " + InnerMessage(e));
 			}
 		}
+		Thread.CurrentThread.CurrentCulture = culture;
 
 		return m_List;
 	}
