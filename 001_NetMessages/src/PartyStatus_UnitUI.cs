@@ -445,7 +445,7 @@ public class PartyStatus_UnitUI : MonoBehaviour
 			if( m_LabelBuffCoolTime.Length > uiIndex )
 			{
 				m_LabelBuffCoolTime[uiIndex].gameObject.SetActive( bLifeTimerBuf );
-				if( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Time )
+				if( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Timer )
 				{
 					// Under 2 seconds the time shows one decimal (1.4 shows "1.4"). From 2 seconds
 					// up it is rounded to a whole number (5.6 shows "6").
@@ -484,7 +484,7 @@ public class PartyStatus_UnitUI : MonoBehaviour
 			if( m_LabelBuffCoolTime.Length > debuffUiIndex )
 			{
 				m_LabelBuffCoolTime[debuffUiIndex].gameObject.SetActive( bLifeTimerBuf );
-				if( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Time )
+				if( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer )
 				{
 					m_LabelBuffCoolTime[debuffUiIndex].text = dspTime < 2.0f ? dspTime.ToString( "F1" ) : dspTime.ToString( "F0" );
 				}
