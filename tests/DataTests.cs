@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net;
 using Xunit;
 
@@ -40,6 +41,28 @@ public class DataTests
 				SkillDefine.BaseActiveSkillInfo info = SkillDefine.FindActiveSkillInfo(row.EnumID, lv);
 				Assert.True(info != null && info.GetMPCost() > 0f && info.GetCollTime() > 0f, treeId + " lv " + lv);
 			}
+		}
+	}
+
+	// On a device whose culture writes decimals with a comma, a table's dot decimals keep their
+	// value: the post-advent power level 1 raises ATT by 1.1 and DEF by 1.05 (PosAdventPowerData).
+	[Fact]
+	public void TablesKeepTheirDecimalsUnderACommaCulture()
+	{
+		Game.Start();
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			BaseTraits<PosAdventPowerData> power = new BaseTraits<PosAdventPowerData>();
+			power.LoadFile("data/PosAdventPowerData");
+			PosAdventPowerData level = power.m_List.Find(x => x.ID == 1);
+			Assert.Equal(1.1f, level.ATTRate);
+			Assert.Equal(1.05f, level.DEFRate);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
 		}
 	}
 }

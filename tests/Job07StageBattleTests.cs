@@ -223,6 +223,23 @@ public class Job07StageBattleTests
 		Assert.DoesNotContain("Exception", captured.ToString());
 	}
 
+	// Stage 1-1 as a time attack whose clock runs out (GameScene_Game's time-over check): the run is
+	// given up (its notice, then GameScene.GiveupGame) and the player is back in the lobby.
+	[Fact]
+	public void TimeAttackWhoseClockRunsOutIsGivenUp()
+	{
+		WaitRoom_SingleUI room = OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		room.PushTimeAttackBtn();
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		Assert.Equal(EnumDefine.StageClearT.TIMEATTACK, PlayerDataManager.GetStageClearT());
+
+		BattleManager.AddStuffBuffTime(-BattleManager.GetTAModeTime());
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene", 15f));
+	}
+
 	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
 	// shows it and up there a frame later, as the host's "tap" input step does.
 	internal static void TapInWorld(GameObject target)
