@@ -509,10 +509,8 @@ public class FriendVisitUI : MonoBehaviour
 		{
 			_BaseItem item = m_FriendUnitInfo.eitem[i];
 			int nSendParts = GetInfoEquipedParts(item.GetEquip());
-			// This assignment overwrites the saved state of the normal inventory root with one
-			// slot's state, and the costume loop does the same, so the value restored below
-			// depends on the last item.
-			bPreActiveNor = m_EquipInfo[nSendParts].activeSelf;
+			if(nSendParts < 0)
+				continue;
 			m_EquipInfo[nSendParts].SendMessage("SetInfo" , item);
 		}
 
@@ -520,7 +518,8 @@ public class FriendVisitUI : MonoBehaviour
 		{
 			_BaseItem item = m_FriendUnitInfo.ecostumeitem[i];
 			int nSendParts = GetInfoEquipedParts(item.GetEquip());
-			bPreActiveNor = m_CostumeEquipInfo[nSendParts].activeSelf;
+			if(nSendParts < 0)
+				continue;
 			m_CostumeEquipInfo[nSendParts].SendMessage("SetInfo" , item);
 		}
 
