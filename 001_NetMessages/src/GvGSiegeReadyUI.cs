@@ -37,6 +37,7 @@ public class GvGSiegeReadyUI : MonoBehaviour
     private GameObject m_SiegeFormInfoUI;
     private GameObject m_SiegeBuffListUISrc;
     private GameObject m_SiegeBuffListUI;
+    private bool m_NotReadyPopupShown = false;
 
     public void SetParent(GameObject parent)
     {
@@ -113,6 +114,7 @@ public class GvGSiegeReadyUI : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        m_NotReadyPopupShown = false;
         RefreshSquadBuffs();
     }
 
@@ -260,13 +262,14 @@ public class GvGSiegeReadyUI : MonoBehaviour
 
     /// <summary>
     /// Polled every frame; once the state leaves Ready the player is sent back, and the popup is
-    /// requested again on every frame until this object is deactivated.
+    /// requested once per activation.
     /// </summary>
     private void Update()
     {
         // New Siege에서 준비시간이 끝나면 
-        if (GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Ready)
+        if (!m_NotReadyPopupShown && GvGSiegeManager.GetState() != EnumDefine.GVGSiegeState.Ready)
         {
+            m_NotReadyPopupShown = true;
             UIHelper.PopupUI_SmallOk(5609, PushBackBtn);
             return;
         }
