@@ -344,6 +344,25 @@ public class Job16To19Tests
 		}
 	}
 
+	// A guild at the table's top level has no next level: the guild menu's experience label shows
+	// the player's experience against the top level's.
+	[Fact]
+	public void GuildMenuShowsTheExperienceOfATopLevelGuild()
+	{
+		Account account = Game.LogInToLobby();
+		Guild guild = GuildOf(account, 0);
+		int top = FileManager.MaxGuildLevel();
+		lock (Program.Sync)
+		{
+			guild.Level = top;
+		}
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
+		Assert.True(Game.RunUntil(() => GuildManager.GetGuildLevel() == top && EngineHost.Find("PF_GuildUI/Right/02_GuildMenu") != null));
+		GuildMenuUI menu = EngineHost.Find("PF_GuildUI/Right/02_GuildMenu").GetComponent<GuildMenuUI>();
+		string shown = string.Format("{0:n0} / {1:n0}", GuildManager.GetMyGuildExp(), FileManager.GetGuildLevelInfoData(top).AcumExp);
+		Assert.True(Game.RunUntil(() => menu.m_LabelMyInfoExpD.text == shown));
+	}
+
 	// The guild screen makes no guild of a name shorter than two letters (message, nothing asked)
 	// nor of a name another guild has (the server refuses it: message, still no guild, gold kept).
 	[Fact]

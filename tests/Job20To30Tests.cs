@@ -354,6 +354,49 @@ public class Job20To30Tests
 		}
 	}
 
+	// The selected group disbanded: the chat window, opened again, picks a group still there (the
+	// first), and the lines go to it.
+	[Fact]
+	public void ChatGroupLeftByDisbandingTheSelectedOneTalksToAGroupStillThere()
+	{
+		Account account = LogInToLobbyWithChat();
+		Account other = Game.OtherPlayer("GroupD");
+		int groups = PlayerDataManager.GetGroupChatList().Count;
+		using (ChatPeer otherChat = new ChatPeer(other))
+		{
+			EngineHost.Click("UI Root/Camera/LineChatUI/Btn_ChatFull");
+			Assert.True(Game.RunUntil(() => EngineHost.Find("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group") != null));
+			foreach (string name in new[] { "Stays", "Goes" })
+			{
+				EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Btn_MakeGroup");
+				Game.RunUntil(() => false, 0.1f);
+				Child("PF_ChatUI_TownFull", "05_Chat_Group/Popup_MakeGroup/Input_Name").GetComponent<UIInput>().value = name;
+				EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Popup_MakeGroup/Btn_Confirm");
+				Assert.True(Game.RunUntil(() => PlayerDataManager.GetGroupChatList().Exists(g => g.m_strGroupName == name)));
+			}
+			Packet.AcceptGroupReq join = new Packet.AcceptGroupReq();
+			join.roomid = (uint)PlayerDataManager.GetGroupChatList()[groups].m_iGroupID;
+			otherChat.Send(Packet.CMD.C_GROUP_ACCEPT_REQ, join);
+			otherChat.Receive<Packet.AcceptGroupAns>(Packet.CMD.C_GROUP_ACCEPT_REQ);
+
+			// The second group is picked, then disbanded from its info.
+			string slot = "UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Slot_" + (groups + 1);
+			EngineHost.Click(slot);
+			EngineHost.Click(slot);
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/GroupInfo/Btn_Dissolve");
+			UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallSel).SendMessage("PushOkBtn");
+			Assert.True(Game.RunUntil(() => PlayerDataManager.GetGroupChatList().Count == groups + 1));
+
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/Btn_Close");
+			EngineHost.Click("UI Root/Camera/LineChatUI/Btn_ChatFull");
+			Child("PF_ChatUI_TownFull", "05_Chat_Group/Input_Talk").GetComponent<UIInput>().value = "still here";
+			EngineHost.Click("UI Root/Camera/PF_ChatUI_TownFull/05_Chat_Group/Btn_Talk");
+			Packet.GroupChatReq line = otherChat.Receive<Packet.GroupChatReq>(Packet.CMD.C_GROUP_CHAT_REQ);
+			Assert.Equal(join.roomid, line.roomid);
+			Assert.Equal("still here", line.message);
+		}
+	}
+
 	// Job 30: the lobby's roulette has the day's free spin the login gave; its prize goes to the
 	// mailbox and shows once the wheel's stop clip sends its event. A ruby spin the player cannot
 	// pay for (RTINFO price) is not sent.
