@@ -164,6 +164,26 @@ public class Job07StageBattleTests
 		Assert.False(button.IsPossibleTrigger());
 	}
 
+	// A timed buff on the hero (its Timer life cycle) shows in the battle's status bar (MyStatusUI)
+	// with its count-down: the first state slot's cool time label is on and shows the time left.
+	[Fact]
+	public void TimedBuffOfTheHeroShowsItsCountDown()
+	{
+		OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+
+		SendObjMsgHelper.SendMsg_Buff(hero.GetName(), hero.GetName(), (int)EnumDefine.BuffT.ATTUP, 5f, 10f, 0f);
+		Assert.True(Game.RunUntil(() => hero.HasBuff(EnumDefine.BuffT.ATTUP), 1f));
+		UILabel coolTime = GameObject.Find("UI Root/Camera/Anchor(TopLeft)/MyStatusUI").GetComponent<MyStatusUI>().m_LabelBuffCoolTime[0];
+		Assert.True(Game.RunUntil(() => coolTime.gameObject.activeSelf && coolTime.text == "5", 1f));
+		Assert.True(Game.RunUntil(() => coolTime.gameObject.activeSelf && coolTime.text == "1.0", 5f));
+		Assert.True(Game.RunUntil(() => !hero.HasBuff(EnumDefine.BuffT.ATTUP), 2f));
+	}
+
 	// Job 26's Arrow Shower (tree 20101, learned at level 1): tapped with a monster 3 units ahead of
 	// the archer (its AI casts the shower at up to 5), the skill's box (BulletWeapon) reaches it.
 	[Fact]
