@@ -407,10 +407,8 @@ public class PvpPrivateEnemyUI : MonoBehaviour
 			EnumDefine.BuffT buffType = buffList[i].GetBuffType();
 			if ( m_LabelBuffCoolTime.Length > curIconIndex )
 			{
-				// The countdown label is switched on only for Timer buffs, yet its text is written
-				// only for EndTime buffs.
 				m_LabelBuffCoolTime[curIconIndex].gameObject.SetActive( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Timer);
-				if ( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.EndTime ) 
+				if ( buffList[i].GetLifeCycleType() == EnumDefine.BuffLifeCycleType.Timer ) 
 				{
 					// Below 2 seconds the time shows one decimal (1.5); from 2 up it is rounded to
 					// a whole number.
@@ -447,7 +445,7 @@ public class PvpPrivateEnemyUI : MonoBehaviour
 			if ( m_LabelBuffCoolTime.Length > curDebufIndex )
 			{
 				m_LabelBuffCoolTime[curDebufIndex].gameObject.SetActive( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer);
-				if ( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.EndTime ) 
+				if ( debuffList[i].GetLifeCycleType() == EnumDefine.DebuffLifeCycleType.Timer ) 
 				{
 					m_LabelBuffCoolTime[curDebufIndex].text = ( debufDspTime < 2 ) ? debufDspTime.ToString( "F1" ) : debufDspTime.ToString( "F0" );
 				}
