@@ -97,6 +97,8 @@ public static class FxManager
 	public static GameObject PlayEff(int effId, Vector3 pos, float lifeTimeMax=0.0f)
 	{
 		GameObject eff = ObjectManager.IssueEff(effId);
+		if( eff == null )
+			return null;
 
 		eff.SendMessage("Enable", pos);
 		eff.SendMessage("SetLifeTimeMax", lifeTimeMax);
@@ -106,6 +108,8 @@ public static class FxManager
 	public static GameObject PlayStoryEff(int effId, Vector3 pos, float lifeTimeMax=0.0f)
 	{
 		GameObject eff = ObjectManager.IssueStoryEff(effId);
+		if( eff == null )
+			return null;
 
 		eff.SendMessage("Enable", pos);
 		eff.SendMessage("SetLifeTimeMax", lifeTimeMax);
@@ -120,6 +124,8 @@ public static class FxManager
 			return null;
 
 		GameObject eff = ObjectManager.IssueStoryEff(effId);
+		if( eff == null )
+			return null;
 
 		eff.SendMessage("Enable", Vector3.zero);
 		eff.SendMessage("SetLifeTimeMax", lifeTimeMax);
@@ -142,6 +148,8 @@ public static class FxManager
 			return null;
 
 		GameObject eff = ObjectManager.IssueEff(effId);
+		if( eff == null )
+			return null;
 
 		eff.SendMessage("Enable", Vector3.zero);
 		eff.SendMessage("SetLifeTimeMax", lifeTimeMax);
@@ -163,6 +171,8 @@ public static class FxManager
 			return null;
 
 		GameObject eff = ObjectManager.IssueEff(effId);
+		if( eff == null )
+			return null;
 
 		eff.SendMessage("Enable", Vector3.zero);
 		eff.SendMessage("SetLifeTimeMax", lifeTimeMax);
@@ -182,6 +192,8 @@ public static class FxManager
 			return null;
 
 		GameObject eff = ObjectManager.IssueEff(effId);
+		if( eff == null )
+			return null;
 		// Enable gets zero. The requested pos is applied afterwards as a local offset under the UI
 		// camera.
 		eff.SendMessage("Enable", Vector3.zero);
