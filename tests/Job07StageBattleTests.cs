@@ -164,6 +164,26 @@ public class Job07StageBattleTests
 		Assert.False(button.IsPossibleTrigger());
 	}
 
+	// A timed buff on the hero (its Timer life cycle) shows in the battle's status bar (MyStatusUI)
+	// with its count-down: the first state slot's cool time label is on and shows the time left.
+	[Fact]
+	public void TimedBuffOfTheHeroShowsItsCountDown()
+	{
+		OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		_BaseHero hero = ObjectManager.m_MyHeroScript;
+
+		SendObjMsgHelper.SendMsg_Buff(hero.GetName(), hero.GetName(), (int)EnumDefine.BuffT.ATTUP, 5f, 10f, 0f);
+		Assert.True(Game.RunUntil(() => hero.HasBuff(EnumDefine.BuffT.ATTUP), 1f));
+		UILabel coolTime = GameObject.Find("UI Root/Camera/Anchor(TopLeft)/MyStatusUI").GetComponent<MyStatusUI>().m_LabelBuffCoolTime[0];
+		Assert.True(Game.RunUntil(() => coolTime.gameObject.activeSelf && coolTime.text == "5", 1f));
+		Assert.True(Game.RunUntil(() => coolTime.gameObject.activeSelf && coolTime.text == "1.0", 5f));
+		Assert.True(Game.RunUntil(() => !hero.HasBuff(EnumDefine.BuffT.ATTUP), 2f));
+	}
+
 	// Job 26's Arrow Shower (tree 20101, learned at level 1): tapped with a monster 3 units ahead of
 	// the archer (its AI casts the shower at up to 5), the skill's box (BulletWeapon) reaches it.
 	[Fact]
@@ -221,6 +241,23 @@ public class Job07StageBattleTests
 		}
 		Assert.All(rabbits, rabbit => Assert.True(rabbit.GetComponent<_BaseMonster>().IsDead()));
 		Assert.DoesNotContain("Exception", captured.ToString());
+	}
+
+	// Stage 1-1 as a time attack whose clock runs out (GameScene_Game's time-over check): the run is
+	// given up (its notice, then GameScene.GiveupGame) and the player is back in the lobby.
+	[Fact]
+	public void TimeAttackWhoseClockRunsOutIsGivenUp()
+	{
+		WaitRoom_SingleUI room = OpenWaitRoomOfClearedStage(EnumDefine.JobT.WR, 1);
+		UIManager.SetAutoPlayEnable(false);
+		room.PushTimeAttackBtn();
+		Assert.True(EngineHost.Click("PF_WaitRoom_SingleUI/Btn_GameStart"));
+		Assert.True(EngineHost.Click("PF_FriendSpawnList/Btn_Start"));
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "04_GameScene" && ObjectManager.m_Monsters.Count == 3, 10f));
+		Assert.Equal(EnumDefine.StageClearT.TIMEATTACK, PlayerDataManager.GetStageClearT());
+
+		BattleManager.AddStuffBuffTime(-BattleManager.GetTAModeTime());
+		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "03_LobbyScene", 15f));
 	}
 
 	// A person's tap on a thing of the 3D world: the finger down on the screen where the world camera
@@ -307,6 +344,25 @@ public class Job07StageBattleTests
 		Assert.Equal(3, PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Parts).FindAll(i => i.GetId() == 1001 && i.GetJobType() == EnumDefine.JobT.WR).Count);
 		_BaseItem costume = Assert.Single(PlayerDataManager.GetItemList(EnumDefine.ItemGroupT.Costume));
 		Assert.Equal(2001, costume.GetId());
+	}
+
+	// A stage's first clear (in either mode) keeps its time as the stage's best; a slower clear
+	// afterwards leaves it, a faster one takes its place.
+	[Fact]
+	public void FirstClearTimeIsKeptAsTheBest()
+	{
+		Game.StartServer();
+		Game.LogIn(EnumDefine.JobT.WR);
+		PlayerDataManager.StageClearInfo info = PlayerDataManager.GetStageClearInfo(EnumDefine.JobT.WR, 2);
+		Assert.Equal(0f, info.m_NClearTime);
+
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.NORMAL, EnumDefine.StageRankT.A, 95f);
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.TIMEATTACK, EnumDefine.StageRankT.A, 80f);
+		Assert.Equal(95f, info.m_NClearTime);
+		Assert.Equal(80f, info.m_TClearTime);
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.NORMAL, EnumDefine.StageRankT.A, 120f);
+		PlayerDataManager.SetStageClear(EnumDefine.JobT.WR, 2, EnumDefine.StageClearT.NORMAL, EnumDefine.StageRankT.A, 60f);
+		Assert.Equal(60f, info.m_NClearTime);
 	}
 
 	// The potion buttons count the HP potions held (PortionBtnUI). Tapped at full HP or in its cool
