@@ -247,7 +247,7 @@ public static class EnumDefine
 	/// Equip slot of a hero. The first nine are the normal slots (weapon, helm, face, upper, lower,
 	/// back, pendant, two rings); the costume slots are the first six of them, so MAX_COSTUME is the
 	/// pendant slot that follows them. Equip arrays hold Max entries, and the "not equipped" value
-	/// None equals Max, as the slot loop in HttpHandler2.3 counts up to it. Sub parts are kept
+	/// None equals Max, as the slot loop in HttpHandler2.WaitFor_AdventEnd counts up to it. Sub parts are kept
 	/// apart from 100 to 102, one slot per job.
 	/// </summary>
 	public enum ChEquipT
