@@ -8,7 +8,7 @@ using Xunit;
 
 public class PurchaseTests
 {
-	// Issue 10: a player buys rubies for real money in the lobby's general shop (its ruby tab, the
+	// A player buys rubies for real money in the lobby's general shop (its ruby tab, the
 	// tile of ShopData 1001, market id ruby_100, and the purchase popup). The store stand-in answers
 	// unpaid: no receipt goes to the server (no BuyCash request) and the rubies stay as they were.
 	// Once the test itself settles the next purchase of that product as paid, the same buy sends its
