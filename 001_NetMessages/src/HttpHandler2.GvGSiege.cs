@@ -25,7 +25,7 @@ public partial class HttpHandler2
     {
         UIHelper.ShowWaitWnd(false);
 
-        NetMessages.GvGSiegeReadyInfoAns ansdata = (NetMessages.GvGSiegeReadyInfoAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeReadyInfoAns>(json);
+        NetMessages.GvGSiegeReadyInfoAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeReadyInfoAns>(json);
 
 
         // The guild info is rebuilt when it is missing or was never initialised, and only
@@ -60,7 +60,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeSituationInfo(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeSituationInfoAns ansdata = (NetMessages.GvGSiegeSituationInfoAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeSituationInfoAns>(json);
+        NetMessages.GvGSiegeSituationInfoAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeSituationInfoAns>(json);
 
         // Result 459 and result 463 each show a popup and leave the stored guild info as it was.
         if (ansdata.result == 459)
@@ -130,7 +130,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeLog(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeLogAns ansdata = (NetMessages.GvGSiegeLogAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeLogAns>(json);
+        NetMessages.GvGSiegeLogAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeLogAns>(json);
 
 		List<GvGSiegeBattleLogUI.BattleLog> battleLogs = GvGSiegeBattleLogUI.GetBattleLogList();
 		// The shared log list is emptied on every reply, so an empty or null llist leaves the
@@ -170,7 +170,7 @@ public partial class HttpHandler2
 	{
 		UIHelper.ShowWaitWnd(false);
 
-		NetMessages.GvGSiegeStartAns ansdata = (NetMessages.GvGSiegeStartAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeStartAns> (json);
+		NetMessages.GvGSiegeStartAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeStartAns> (json);
 
 		// Result 431 stops the start before any player or scene state is changed.
 		if (ansdata.result == 431)
@@ -365,7 +365,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeEnd(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeEndAns ansdata = (NetMessages.GvGSiegeEndAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeEndAns>(json);
+        NetMessages.GvGSiegeEndAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeEndAns>(json);
 
         // Only iswin equal to 1 counts as a win; any other value is shown as a loss.
         PvPScene_Result.SetPvpResult((ansdata.iswin==1)?EnumDefine.PvpResult.eWin:EnumDefine.PvpResult.eLose );
@@ -419,7 +419,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeRankList(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeRankListAns ansdata = (NetMessages.GvGSiegeRankListAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeRankListAns>(json);
+        NetMessages.GvGSiegeRankListAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeRankListAns>(json);
 
         List<GvGSiegeGuildInfoUI.SiegeRankInfo> rankList = GvGSiegeGuildInfoUI.GetSiegeRankList();
         // An empty page is the signal that all rank pages have arrived. Nonempty pages are
@@ -472,7 +472,7 @@ public partial class HttpHandler2
     {
         UIHelper.ShowWaitWnd(false);
 
-        NetMessages.GvGSiegeRankInfoAns ansdata = (NetMessages.GvGSiegeRankInfoAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeRankInfoAns>(json);
+        NetMessages.GvGSiegeRankInfoAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeRankInfoAns>(json);
 
         GameObject lobbySceneObj = GameObject.Find("_LobbyScene");
         if (lobbySceneObj != null)
@@ -501,7 +501,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeBuyFormation(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeBuyFormationAns ansdata = (NetMessages.GvGSiegeBuyFormationAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeBuyFormationAns>(json);
+        NetMessages.GvGSiegeBuyFormationAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeBuyFormationAns>(json);
 
         GvGSiegeManager.SiegeGuildInfo mySiegeGuildInfo = GvGSiegeManager.GetSiegeGuildInfo(true);
         mySiegeGuildInfo.SetOwnedFormLv(ansdata.index);
@@ -526,7 +526,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeSelectFormation(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeSelectFormationAns ansdata = (NetMessages.GvGSiegeSelectFormationAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeSelectFormationAns>(json);
+        NetMessages.GvGSiegeSelectFormationAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeSelectFormationAns>(json);
 
         //id 만 바뀜
         GvGSiegeManager.SiegeGuildInfo mySiegeGuildInfo = GvGSiegeManager.GetSiegeGuildInfo(true);
@@ -546,7 +546,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeDisbandFormation(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeDisbandFormationAns ansdata = (NetMessages.GvGSiegeDisbandFormationAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeDisbandFormationAns>(json);
+        NetMessages.GvGSiegeDisbandFormationAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeDisbandFormationAns>(json);
 
         GvGSiegeManager.SiegeGuildInfo mySiegeGuildInfo = GvGSiegeManager.GetSiegeGuildInfo(true);
         // Index 0 is written as the cleared formation for a disbanded squad. Disbanding a buff
@@ -565,7 +565,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeBuyBuff(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeBuyBuffAns ansdata = (NetMessages.GvGSiegeBuyBuffAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeBuyBuffAns>(json);
+        NetMessages.GvGSiegeBuyBuffAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeBuyBuffAns>(json);
 
         GvGSiegeManager.SiegeGuildInfo mySiegeGuildInfo = GvGSiegeManager.GetSiegeGuildInfo(true);
         mySiegeGuildInfo.AddOwnedBuff(ansdata.index);
@@ -586,7 +586,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeSelectBuff(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeSelectBuffAns ansdata = (NetMessages.GvGSiegeSelectBuffAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeSelectBuffAns>(json);
+        NetMessages.GvGSiegeSelectBuffAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeSelectBuffAns>(json);
 
         GvGSiegeManager.SiegeGuildInfo mySiegeGuildInfo = GvGSiegeManager.GetSiegeGuildInfo(true);
         mySiegeGuildInfo.GetSquadInfo(ansdata.squad).SetAdditionalIdx(ansdata.index);
@@ -603,7 +603,7 @@ public partial class HttpHandler2
     public int WaitFor_GvGSiegeDisbandBuff(string json)
     {
         UIHelper.ShowWaitWnd(false);
-        NetMessages.GvGSiegeDisbandBuffAns ansdata = (NetMessages.GvGSiegeDisbandBuffAns)LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeDisbandBuffAns>(json);
+        NetMessages.GvGSiegeDisbandBuffAns ansdata = LitJson.JsonMapper.ToObject<NetMessages.GvGSiegeDisbandBuffAns>(json);
 
         GvGSiegeManager.SiegeGuildInfo mySiegeGuildInfo = GvGSiegeManager.GetSiegeGuildInfo(true);
         mySiegeGuildInfo.GetSquadInfo(ansdata.squad).SetAdditionalIdx(0);

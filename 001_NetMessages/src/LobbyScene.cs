@@ -1555,7 +1555,7 @@ public class LobbyScene : MonoBehaviour
 			
 			for ( int i = 0; i < (int)EnumDefine.JobT.MAX; ++i )
 			{
-				string _CharName = _objName + "_" + ((int)i).ToString();
+				string _CharName = _objName + "_" + i.ToString();
 				GameObject hero = ObjectManagerInUI.IssueHero( (EnumDefine.JobT)i, _CharName );
 				
 				PlayerDataManager.HeroInfo heroInfo = PlayerDataManager.GetHeroInfo( (EnumDefine.JobT)i );
@@ -1609,7 +1609,7 @@ public class LobbyScene : MonoBehaviour
 			int idx = 0;
 			for ( int i = 0; i < (int)EnumDefine.JobT.MAX; ++i )
 			{
-				string _CharName = "Friend" + "_" + ((int)i).ToString();
+				string _CharName = "Friend" + "_" + i.ToString();
 				GameObject hero = ObjectManagerInUI.IssueHero((EnumDefine.JobT)i, _CharName);
 				m_FriendHeros[i] = hero.GetComponent<_BaseHero>();
 
@@ -2735,7 +2735,7 @@ public class LobbyScene : MonoBehaviour
 			}
 
 			// Raid Chapter 디폴트 값 클리어 하지 않은 챕터중 최대 챕터 반환
-			RaidData tmpRaidData = FileManager.findRaidData( (int)0, sTargetRaidOpenIndex );
+			RaidData tmpRaidData = FileManager.findRaidData( 0, sTargetRaidOpenIndex );
 			PushSpecialDungeonProcess( tmpRaidData.ID, EnumDefine.GameModeT.RAID, true );
 		}
 		
