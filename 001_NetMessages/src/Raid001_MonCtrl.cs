@@ -442,14 +442,14 @@ public class Raid001_MonCtrl : _MonCtrl
 			toEnemy.Normalize();
 			var chkDot		= Vector3.Dot(m_Raid001.GetDirection(), toEnemy);
 			// 0.98 is roughly an 11 degree cone; outside it the boss turns first. The sign of the
-			// dot with the right vector (forward × up) picks the turn side.
+			// dot with the left vector (forward × up) picks the turn side.
 			if(chkDot < 0.98f)
 			{
-				var rightDir		= Vector3.Cross(m_Raid001.GetDirection(), Vector3.up);
-				chkDot				= Vector3.Dot(toEnemy, rightDir);
-				var goRight			= false;
-				if(chkDot > 0.0f) goRight	= true;
-				SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goRight, 0.5f);
+				var leftDir		= Vector3.Cross(m_Raid001.GetDirection(), Vector3.up);
+				chkDot				= Vector3.Dot(toEnemy, leftDir);
+				var goLeft			= false;
+				if(chkDot > 0.0f) goLeft	= true;
+				SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goLeft, 0.5f);
 			}
 			else
 			{
@@ -491,11 +491,11 @@ public class Raid001_MonCtrl : _MonCtrl
 				var chkDot		= Vector3.Dot(m_Raid001.GetDirection(), toEnemy);
 				if(chkDot < 0.98f)
 				{
-					var rightDir		= Vector3.Cross(m_Raid001.GetDirection(), Vector3.up);
-					chkDot				= Vector3.Dot(toEnemy, rightDir);
-					var goRight			= false;
-					if(chkDot > 0.0f) goRight	= true;
-					SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goRight, 0.5f);
+					var leftDir		= Vector3.Cross(m_Raid001.GetDirection(), Vector3.up);
+					chkDot				= Vector3.Dot(toEnemy, leftDir);
+					var goLeft			= false;
+					if(chkDot > 0.0f) goLeft	= true;
+					SendObjMsgHelper.SendMsg_Turn(m_Raid001.GetName(), m_Raid001.GetName(), m_Raid001.GetDirection(), m_Raid001.transform.position, hero.transform.position, goLeft, 0.5f);
 				}
 				else
 				{

@@ -362,15 +362,15 @@ public class Raid003_MonCtrl : _MonCtrl
 			// the hero before it moves.
 			if (angle < 0.98f)
 			{
-				Vector3 rightDir = Vector3.Cross(m_Raid003.GetDirection(), Vector3.up);
-				angle = Vector3.Dot(heroDir, rightDir);
+				Vector3 leftDir = Vector3.Cross(m_Raid003.GetDirection(), Vector3.up);
+				angle = Vector3.Dot(heroDir, leftDir);
 
-				bool isRight = false;
+				bool isLeft = false;
 				if (angle > 0.0f)
-					isRight = true;
+					isLeft = true;
 
 				SendObjMsgHelper.SendMsg_Turn(m_Raid003.GetName(), m_Raid003.GetName(), m_Raid003.GetDirection(), 
-					m_Raid003.transform.position, enemy.transform.position, isRight, 0.5f);
+					m_Raid003.transform.position, enemy.transform.position, isLeft, 0.5f);
 			}
 			else
 			{
@@ -433,15 +433,15 @@ public class Raid003_MonCtrl : _MonCtrl
 				float angle = Vector3.Dot(m_Raid003.GetDirection(), heroDir);
 				if (angle < 0.98f)
 				{
-					Vector3 rightDir = Vector3.Cross(m_Raid003.GetDirection(), Vector3.up);
-					angle = Vector3.Dot(heroDir, rightDir);
+					Vector3 leftDir = Vector3.Cross(m_Raid003.GetDirection(), Vector3.up);
+					angle = Vector3.Dot(heroDir, leftDir);
 
-					bool isRight = false;
+					bool isLeft = false;
 					if (angle > 0.0f)
-						isRight = true;
+						isLeft = true;
 
 					SendObjMsgHelper.SendMsg_Turn(m_Raid003.GetName(), m_Raid003.GetName(), m_Raid003.GetDirection(), 
-						m_Raid003.transform.position, enemy.transform.position, isRight, 0.5f);
+						m_Raid003.transform.position, enemy.transform.position, isLeft, 0.5f);
 				}
 				else
 				{

@@ -228,15 +228,15 @@ public class Warrior011_MonCtrl : _MonCtrl
 				{
 					// Direction crossed with up gives the side vector, and the sign of the dot
 					// with it picks the turn side.
-					Vector3 rightVec = Vector3.Cross(m_Warrior011.GetDirection(), Vector3.up);
-					dp = Vector3.Dot(vecToHero, rightVec);
-					bool isRight = false;
+					Vector3 leftVec = Vector3.Cross(m_Warrior011.GetDirection(), Vector3.up);
+					dp = Vector3.Dot(vecToHero, leftVec);
+					bool isLeft = false;
 					if (dp > 0f)
 					{
-						isRight = true;
+						isLeft = true;
 					}
 					SendObjMsgHelper.SendMsg_Turn(m_Warrior011.GetName(), m_Warrior011.GetName(), 
-						m_Warrior011.GetDirection(), m_Warrior011.transform.position, hero.transform.position, isRight, 0.5f);
+						m_Warrior011.GetDirection(), m_Warrior011.transform.position, hero.transform.position, isLeft, 0.5f);
 				}else
 				{
 					// This monster always chases straight on.
@@ -277,15 +277,15 @@ public class Warrior011_MonCtrl : _MonCtrl
 					float dp = Vector3.Dot(m_Warrior011.GetDirection(), vecToHero);
 					if (dp < 0.98f)
 					{
-						Vector3 rightVec = Vector3.Cross(m_Warrior011.GetDirection(), Vector3.up);
-						dp = Vector3.Dot(vecToHero, rightVec);
-						bool isRight = false;
+						Vector3 leftVec = Vector3.Cross(m_Warrior011.GetDirection(), Vector3.up);
+						dp = Vector3.Dot(vecToHero, leftVec);
+						bool isLeft = false;
 						if (dp > 0f)
 						{
-							isRight = true;
+							isLeft = true;
 						}
 						SendObjMsgHelper.SendMsg_Turn(m_Warrior011.GetName(), m_Warrior011.GetName(), 
-							m_Warrior011.GetDirection(), m_Warrior011.transform.position, hero.transform.position, isRight, 0.5f);
+							m_Warrior011.GetDirection(), m_Warrior011.transform.position, hero.transform.position, isLeft, 0.5f);
 					}else
 					{
 						m_ChaseAngle = 0f;

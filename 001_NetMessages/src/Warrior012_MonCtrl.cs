@@ -154,15 +154,15 @@ public class Warrior012_MonCtrl : _MonCtrl
 				// Outside about 11 degrees the monster turns toward the hero before it moves.
 				if (dp < 0.98f)
 				{
-					Vector3 rightVec = Vector3.Cross(m_Warrior012.GetDirection(), Vector3.up);
-					dp = Vector3.Dot(vecToHero, rightVec);
-					bool isRight = false;
+					Vector3 leftVec = Vector3.Cross(m_Warrior012.GetDirection(), Vector3.up);
+					dp = Vector3.Dot(vecToHero, leftVec);
+					bool isLeft = false;
 					if (dp > 0f)
 					{
-						isRight = true;
+						isLeft = true;
 					}
 					SendObjMsgHelper.SendMsg_Turn(m_Warrior012.GetName(), m_Warrior012.GetName(), 
-						m_Warrior012.GetDirection(), m_Warrior012.transform.position, hero.transform.position, isRight, 0.5f);
+						m_Warrior012.GetDirection(), m_Warrior012.transform.position, hero.transform.position, isLeft, 0.5f);
 				}else
 				{
 					m_ChaseAngle =  0f;

@@ -240,8 +240,8 @@ public class Warrior018_MonCtrl : _MonCtrl
             {
                     // Cross(forward, up) points to the monster's left in Unity's left-handed
                     // frame, so a positive dot means the hero is to the left.
-                    Vector3 rightDir = Vector3.Cross(m_Warrior018.GetDirection(), Vector3.up);
-                    dotR = Vector3.Dot(moveDir, rightDir);
+                    Vector3 leftDir = Vector3.Cross(m_Warrior018.GetDirection(), Vector3.up);
+                    dotR = Vector3.Dot(moveDir, leftDir);
                     // left = true, right = false
                     bool turnType = false;
                     if (dotR > 0)
@@ -310,8 +310,8 @@ public class Warrior018_MonCtrl : _MonCtrl
                 float dotR = Vector3.Dot(m_Warrior018.GetDirection(), moveDir);
                 if (dotR < 0.98f)
                 {
-                    Vector3 rightDir = Vector3.Cross(m_Warrior018.GetDirection(), Vector3.up);
-                    dotR = Vector3.Dot(moveDir, rightDir);
+                    Vector3 leftDir = Vector3.Cross(m_Warrior018.GetDirection(), Vector3.up);
+                    dotR = Vector3.Dot(moveDir, leftDir);
                     // left = true, right = false
                     bool turnType = false;
                     if (dotR > 0)
