@@ -478,8 +478,8 @@ public class InfinityTowerScene : MonoBehaviour {
         IFStageManager.LoadStage();
 
         // 시작 하면 무조건 첫번째 스테이지
-        // Mended: the start passes bStartStage, which sets the first floor's zone (m_CurZoneIdx is
-        // still -1 from IFStageManager.Init) and the battle's start info; without it this threw.
+        // The start passes bStartStage, which sets the first floor's zone (m_CurZoneIdx is still -1
+        // from IFStageManager.Init) and the battle's start info.
         IFStageManager.EnableStage(0, true);
     }
 

@@ -492,8 +492,8 @@ public class WaitRoom_SingleUI : MonoBehaviour
         {
             if(m_bSelectBuffItem[num])
             {
-				// Only compares against the current balance; nothing is deducted here, and the
-				// earlier selections in m_TotalUseGold are not counted in this check.
+				// In the lobby GetGold already takes off the earlier selections in m_TotalUseGold, so
+				// this checks what is left; nothing is deducted here.
 				if( PlayerDataManager.GetGold() < _Data.Price )
 				{
 					m_bSelectBuffItem[num] = false;

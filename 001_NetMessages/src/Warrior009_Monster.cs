@@ -435,8 +435,8 @@ public class Warrior009_Monster : _BaseMonster
 		//공격 모션
 		PlayAni(m_RepeatAttackSkill.m_SkillAniName, 0.2f, false, m_RepeatAttackSkill.m_SkillAniSpeed);
 
-		// The box collider stays off here. Hits for this skill come only from trigger contacts on
-		// the boss itself.
+		// The box collider starts off here; the controller's RepeatAttack_Update turns it on and off
+		// every m_SkillHitTime.
 		m_RepeatAttackSkill.m_BoxCol.enabled = false;
 
 	}
