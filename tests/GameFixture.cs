@@ -42,7 +42,7 @@ public static class Game
 		s_Started = true;
 
 		EngineHost.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "tests-prefs-" + Guid.NewGuid().ToString("N"));
-		EngineHost.ResourcesFolder = Path.Combine(RepositoryFolder(), "001_NetMessages", "Resources");
+		EngineHost.ResourcesFolder = Path.Combine(RepositoryFolder(), "Resources");
 		HostScenes.Register();
 		EngineHost.RegisterScene("Tests", () =>
 		{

@@ -5,7 +5,7 @@
 // Usage: dotnet run --project stubs/GameServer -- [--table FILE] [--row ID] [--http-port N]
 //            [--chat-port N] [--town-port N] [--pvp-port N] [--party-port N] [--maintenance] [--version N]
 //            [--gold N] [--ruby N] [--time-event ID] [--comeback NICKNAME]
-//   --table FILE   the ServerAddressData table (default 001_NetMessages/Resources/data/ServerAddressData.txt);
+//   --table FILE   the ServerAddressData table (default Resources/data/ServerAddressData.txt);
 //                  the level table ChExpData.txt, the price table GlobalRefData.txt, the mission
 //                  tables MissionTreeData.txt/MissionBaseData.txt and the roulette table
 //                  RouletteRewardData.txt are read from the same folder
@@ -205,7 +205,7 @@ namespace GameServer
 		/// </summary>
 		static string FindDefaultTable()
 		{
-			string relative = Path.Combine("001_NetMessages", "Resources", "data", "ServerAddressData.txt");
+			string relative = Path.Combine("Resources", "data", "ServerAddressData.txt");
 			string folder = Directory.GetCurrentDirectory();
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 			{

@@ -37,7 +37,7 @@
 //   Quit()                      OnApplicationQuit to every script, PlayerPrefs written.
 //   QuitRequested               set when the game calls Application.Quit.
 //   PlayerPrefsFolder           folder of PlayerPrefs.txt (default: <local app data>/PlayerPrefs).
-//   ResourcesFolder             Resources.Load root (default: 001_NetMessages/Resources found upwards).
+//   ResourcesFolder             Resources.Load root (default: the Resources folder found upwards).
 using System;
 using System.Globalization;
 using System.IO;
@@ -66,7 +66,7 @@ namespace UnityEngine
 		{
 			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
 			{
-				string candidate = Path.Combine(dir.FullName, "001_NetMessages", "Resources");
+				string candidate = Path.Combine(dir.FullName, "Resources");
 				if (Directory.Exists(candidate))
 					return candidate;
 			}

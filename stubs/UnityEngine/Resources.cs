@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Resources, TextAsset and AssetBundle, read from a folder on disk.
-// Root: EngineHost.ResourcesFolder, default the "001_NetMessages/Resources" folder found by walking up from
+// Root: EngineHost.ResourcesFolder, default the "Resources" folder found by walking up from
 // the current directory or the program's directory.
 //   Text assets: <root>/<path>.txt, .bytes, .csv, .json or .xml -> TextAsset.
 //   Prefabs (GameObject): <root>/<path>.prefab if it exists, else a blank GameObject named after the last

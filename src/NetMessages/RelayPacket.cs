@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Relay messages: one per *_MsgData struct of Monster.MessageData.cs and PartsMsgPack.cs, with
 /// the same fields and field types, plus the generic RelayDataBc and the empty RelayFlush. They
-/// travel on the game socket and are written and read by PBSerializer2 (003_part).
+/// travel on the game socket and are written and read by PBSerializer2 (src/PBSerializer2.cs).
 /// </summary>
 namespace RelayPacket
 {

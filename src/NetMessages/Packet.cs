@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Messages of the game, PvP, town and chat sockets. Each frame is an 8-byte header (command id,
-/// body length) and a protobuf body written and read by PBSerializer (002_part). Field numbers
+/// body length) and a protobuf body written and read by PBSerializer (src/PBSerializer.cs). Field numbers
 /// are the order of the fields below, starting at 1; PBSerializer.Messages.cs writes them.
 /// Messages that TcpSendHelper declares without new are structs; the rest are classes, because
 /// the handlers read them with as.

@@ -7,7 +7,7 @@ using System.Threading;
 
 /*
   Table text format, one file per table, read through Resources.Load as a TextAsset
-  ("data/StageData" is 001_NetMessages/Resources/data/StageData.txt):
+  ("data/StageData" is Resources/data/StageData.txt):
 
   - Line 1 is a header naming the columns. It is always skipped, so a table with no rows is just
     its header line.
