@@ -54,9 +54,9 @@ public partial class HttpHandler2
 			GuildManager.SetGuildMasterName(msg.masternm);
 			GuildManager.SetCurMemberNum (msg.curpcnt);
 			GuildManager.SetMaxMemberNum (msg.maxpcnt);
-			// The player's own guild experience is set from the same exp field as the guild's
-			// experience.
-			GuildManager.SetMyGuildExp(msg.exp);
+			// The player's own guild experience is the player's contribution (acctexp), apart
+			// from the guild's experience.
+			GuildManager.SetMyGuildExp(msg.acctexp);
 			GuildManager.SetRemainGuildEnergy((int)msg.dailyexp);
 			GuildManager.SetGuildFundNum(msg.donation);
 			

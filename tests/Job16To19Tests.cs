@@ -363,6 +363,22 @@ public class Job16To19Tests
 		Assert.True(Game.RunUntil(() => menu.m_LabelMyInfoExpD.text == shown));
 	}
 
+	// The player's own guild experience is the reply's contribution (acctexp, none yet), not the
+	// guild's experience.
+	[Fact]
+	public void GuildInfoKeepsThePlayersOwnExperienceApartFromTheGuilds()
+	{
+		Account account = Game.LogInToLobby();
+		Guild guild = GuildOf(account, 0);
+		lock (Program.Sync)
+		{
+			guild.Exp = 500;
+		}
+		Assert.True(EngineHost.Click("Panel_UI_02_BaseBottomMenu/Button_Guild"));
+		Assert.True(Game.RunUntil(() => GuildManager.GetGuildExp() == 500));
+		Assert.Equal(0, GuildManager.GetMyGuildExp());
+	}
+
 	// The guild screen makes no guild of a name shorter than two letters (message, nothing asked)
 	// nor of a name another guild has (the server refuses it: message, still no guild, gold kept).
 	[Fact]
