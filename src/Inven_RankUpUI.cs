@@ -229,8 +229,9 @@ public class Inven_RankUpUI : MonoBehaviour
 		GeneralDefine.m_SB.AppendFormat("{0}%", parsentValue);
 		m_LabelMainItemExp.text = GeneralDefine.m_SB.ToString();
 
-		m_SliderMainItemExp.value = curValue;
-		// The real slider is always set above; in preview mode only the overlay fill differs.
+		// The real slider always shows the main item's actual progress; in preview mode the
+		// overlay fill shows the preview.
+		m_SliderMainItemExp.value = CommonHelper.GetValueForRankUpParts(m_MainItem.GetQuality(), m_MainItem.GetQualityAcumExp());
 		if (bExcept == true)
 			m_SliderMainItemExceptExp.fillAmount = curValue;
 		else

@@ -501,6 +501,33 @@ public class Job24To28Tests
 		}
 	}
 
+	// Job 25: a material picked for a part of quality 1 (100 exp in, of 200) fills the preview
+	// overlay to half while the real gauge keeps the part's actual progress (none).
+	[Fact]
+	public void RankUpPreviewLeavesTheRealGaugeAtThePartsProgress()
+	{
+		Account account = Game.LogInToLobby();
+		GiveItem(account, 1011);
+		lock (Program.Sync)
+		{
+			account.Items[account.Items.Count - 1].Quality = (int)EnumDefine.QualityT.HIGH;
+			account.Items[account.Items.Count - 1].RankExp = 100;
+		}
+		GiveItem(account, 9001);
+
+		Game.Lobby().PushInventoryBtn();
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 0.1f);
+		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Strength"));
+		Game.RunUntil(() => false, 0.1f);
+		Inven_RankUpUI rankUp = EngineHost.Find("UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_RankUp").GetComponent<Inven_RankUpUI>();
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 1f);
+		Assert.Equal(0.5f, rankUp.m_SliderMainItemExceptExp.fillAmount, 2);
+		Assert.Equal(0f, rankUp.m_SliderMainItemExp.value);
+	}
+
 	// Job 25: a part ranked up, then mixed: the item pop-up's rank-up button opens the rank-up screen
 	// on the instance tab of rank-up materials, whose one (ItemData 9001: 100 rank exp, quality 1's
 	// start on PartsRankUpExpData, for 100 gold) sends RankUpItem and raises the part's quality; the
