@@ -237,7 +237,7 @@ public partial class HttpHandler2
 		{
 			PlayerDataManager.MissionCheck( EnumDefine.MissionCategoryT.CH3CLEAR, 1 );
 		}
-		else if (stageData.StageDifT == EnumDefine.StageDifT.NORMAL && 
+		else if (stageData.StageDifT == EnumDefine.StageDifT.EASY && 
 					stageData.Chapter == 4 && stageData.Stage == GeneralDefine.m_StageMaxInChapter[stageData.Chapter] )
 		{
 			PlayerDataManager.MissionCheck( EnumDefine.MissionCategoryT.NORMALMODECLEAR, 1 );
