@@ -1074,10 +1074,8 @@ public static class StatusHelper
                 continue;
             }
 
-            // Accessory sets use count >= 1, so a set with N pieces also adds the one-piece tier;
-            // equipment and costume sets stop at count 2. With 3 accessories of one set, tiers 3,
-            // 2 and 1 are summed.
-            for (int count = accessorySetCounts[i]; count >= 1; count--)
+            // As with equipment sets, every tier from the current count down to 2 is summed.
+            for (int count = accessorySetCounts[i]; count > 1; count--)
             {
                 rlt += GetPartsSetEffectValueByOption(accessorySetIds[i], jobT, accessorySetGrades[i], count, optionType);
             }
