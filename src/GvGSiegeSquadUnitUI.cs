@@ -301,12 +301,13 @@ public class GvGSiegeSquadUnitUI : MonoBehaviour
         }
         else if (m_Parent.GetComponent<GvGSiegePlayUI>() != null)
         {
-            m_Parent.SetActive(false);
+            // The play screen holds no buff list, so there it stays shown and nothing opens.
             GvGSiegeReadyUI siegeReadyUI = m_Parent.GetComponent<GvGSiegeReadyUI>();
 
-            GameObject siegeBuffListObj = siegeReadyUI.GetSiegeBuffListUIObj();
+            GameObject siegeBuffListObj = siegeReadyUI != null ? siegeReadyUI.GetSiegeBuffListUIObj() : null;
             if (siegeBuffListObj != null)
             {
+                m_Parent.SetActive(false);
                 siegeBuffListObj.SetActive(true);
                 GvGSiegeBuyAdditionalBuffUI siegebuffList = siegeBuffListObj.GetComponent<GvGSiegeBuyAdditionalBuffUI>();
                 siegebuffList.SetInfo(m_Parent, m_IsMyGuild, m_SquadNum);
