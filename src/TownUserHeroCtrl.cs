@@ -70,11 +70,9 @@ public class TownUserHeroCtrl : _BaseCtrl
 		{
 			float dist = Vector3.Distance(((Component)m_Hero).transform.position, pos);
 			// An idle report 0.1 or more from the current position becomes a MoveTo, so the hero
-			// walks there instead of snapping. Under 0.1, it is dropped.
+			// walks there instead of snapping. Under 0.1, it stays an idle.
 			if (dist >= 0.1f)
 				m_CurTownAction.type = TownAction.eType.MoveTo;
-			else
-				m_CurTownAction.Reset();
 		}
 	}
 
@@ -152,9 +150,10 @@ public class TownUserHeroCtrl : _BaseCtrl
 				if (((Component)m_Hero).gameObject.activeSelf == false)
 				{
 					m_Hero.ShowInTown();
-					m_Hero.ChangeState((int)_BaseCtrl.CtrlState.IDLE, null);
 				}
 			}
+			// The player stopped where it stood, so its hero leaves the pose; IDLE culls it by range.
+			m_Hero.ChangeState((int)_BaseCtrl.CtrlState.IDLE, null);
 			
 			m_CurTownAction.Reset();
 			

@@ -139,6 +139,43 @@ public class Job04To34Tests
 		}
 	}
 
+	// Job 6: another player in the town takes a social pose, then stops a stick tap short of moving
+	// (C_TOWN_IDLE where it stands): its hero leaves the pose for idle.
+	[Fact]
+	public void TownPlayerWhoStopsWhereItPosesLeavesThePose()
+	{
+		EnterTown();
+		using (TcpClient other = new TcpClient(NetworkHelper.tcpiptown_, NetworkHelper.tcpporttown_))
+		{
+			Packet.ConnectTownServerReq login = new Packet.ConnectTownServerReq();
+			login.acctid = 900002;
+			login.job = (uint)EnumDefine.JobT.WR;
+			login.level = 3;
+			login.name = "PosingPlayer";
+			login.guildname = string.Empty;
+			Send(other, Packet.CMD.C_TOWN_LOGIN, login);
+			Packet.EnterTownReq enter = new Packet.EnterTownReq();
+			enter.townid = (uint)PlayerDataManager.GetChanelID();
+			Send(other, Packet.CMD.C_TOWN_ENTER_REQ, enter);
+			Assert.True(Game.RunUntil(() => ObjectManager.FindObject("900002") != null));
+			_BaseHero hero = ObjectManager.FindObject("900002").GetComponent<_BaseHero>();
+			Assert.True(Game.RunUntil(() => hero.GetCurState() == (int)StateEnum.Hero.eState.Idle));
+
+			Packet.SocialActionReq pose = new Packet.SocialActionReq();
+			pose.action = 3;
+			pose.pos.x = hero.transform.position.x;
+			pose.pos.z = hero.transform.position.z;
+			pose.dir.z = 1f;
+			Send(other, Packet.CMD.C_TOWN_PLAYER_SOCIAL_ACTION, pose);
+			Assert.True(Game.RunUntil(() => hero.GetCurState() == (int)_BaseHero.eState.TownSocialLoop));
+			Packet.IdleReq idle = new Packet.IdleReq();
+			idle.pos = pose.pos;
+			idle.dir = pose.dir;
+			Send(other, Packet.CMD.C_TOWN_IDLE, idle);
+			Assert.True(Game.RunUntil(() => hero.GetCurState() == (int)StateEnum.Hero.eState.Idle));
+		}
+	}
+
 	// The town's channel button opens the channel popup, which refuses the channel the player is in
 	// (a message, nothing asked) and moves the player to another (C_TOWN_CHANGE_REQ: the town is
 	// entered again in that one); the town's back button asks, then leaves for the lobby.
