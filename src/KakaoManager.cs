@@ -109,8 +109,8 @@ public class KakaoManager : MonoBehaviour
 
     /// <summary>
     /// Fills the ref outputs from one blocking request. On success the body goes to resultInfoStr.
-    /// On an HTTP error status it records that status and the JSON "code" field into
-    /// httpResultCode. On any other network failure it reports RequestTimeout and leaves
+    /// On an HTTP error status it records that status and the JSON "code" field, when the body has
+    /// one, into httpResultCode. On any other network failure it reports RequestTimeout and leaves
     /// httpResultCode unchanged.
     /// </summary>
     private void HttpWebResponse (HttpWebRequest request, ref HttpWebResponse response, ref HttpStatusCode httpStatusCode, ref Int32 httpResultCode, ref string resultInfoStr)
@@ -127,10 +127,13 @@ public class KakaoManager : MonoBehaviour
                     httpStatusCode = httpWebResponse.StatusCode;
 
                     String returnjson = new StreamReader (httpWebResponse.GetResponseStream ()).ReadToEnd ();
-                    JsonData json = JsonMapper.ToObject (returnjson);
-                    // This cast throws if the error body is not JSON with an integer "code"; the
-                    // exception is not caught here.
-                    httpResultCode = (int)json ["code"];
+                    // An error body that is not JSON with an integer "code" leaves httpResultCode
+                    // as the caller set it.
+                    try {
+                        JsonData json = JsonMapper.ToObject (returnjson);
+                        httpResultCode = (int)json ["code"];
+                    } catch (Exception) {
+                    }
                 }
             } else {
                 httpStatusCode = HttpStatusCode.RequestTimeout;
