@@ -439,10 +439,10 @@ public class KakaoManager : MonoBehaviour
             m_KakaoNickName = (string)returnJson ["properties"]["nickname"];
             // Image fields are optional; when they are absent the previous values are kept, not
             // cleared.
-            if (returnJson ["properties"]["profile_image"] != null) {
+            if (returnJson ["properties"].ContainsKey ("profile_image") && returnJson ["properties"]["profile_image"] != null) {
                 m_KakaoProfileImg = (string)returnJson ["properties"]["profile_image"];
             }
-            if (returnJson ["properties"]["thumbnail_image"] != null) {
+            if (returnJson ["properties"].ContainsKey ("thumbnail_image") && returnJson ["properties"]["thumbnail_image"] != null) {
                 m_KakaoThumbnailImg = (string)returnJson ["properties"]["thumbnail_image"];
             }
             HttpSendHelper.Instance.SendMsg_authJalvaZa(m_MyKakaoUUID);

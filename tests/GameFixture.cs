@@ -460,3 +460,46 @@ public static class Game
 		return Path.GetDirectoryName(Path.GetDirectoryName(thisFile));
 	}
 }
+
+/// <summary>
+/// Answers what KakaoManager asks the sign-in service's REST host (https://game-kapi.kakao.com/):
+/// its requests go to a listener on this machine, which answers each with what Answer gives for its
+/// path and query (status, body).
+/// </summary>
+public static class KakaoApi
+{
+	public static Func<string, Tuple<int, string>> Answer;
+	static string s_Local;
+
+	sealed class ToLocal : IWebRequestCreate
+	{
+		public WebRequest Create(Uri uri) { return WebRequest.CreateHttp(s_Local + uri.PathAndQuery.Substring(1)); }
+	}
+
+	public static void Start(Func<string, Tuple<int, string>> answer)
+	{
+		Answer = answer;
+		if (s_Local != null)
+			return;
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		s_Local = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+		probe.Stop();
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add(s_Local);
+		listener.Start();
+		new Thread(() =>
+		{
+			while (true)
+			{
+				HttpListenerContext context = listener.GetContext();
+				Tuple<int, string> reply = Answer(context.Request.Url.PathAndQuery);
+				byte[] body = System.Text.Encoding.UTF8.GetBytes(reply.Item2);
+				context.Response.StatusCode = reply.Item1;
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+		WebRequest.RegisterPrefix("https://game-kapi.kakao.com/", new ToLocal());
+	}
+}

@@ -105,6 +105,23 @@ public class LoginTests
 		Assert.NotNull(EngineHost.Find("UI Root/Camera/Btn_Notice"));
 	}
 
+	// Job 3 with Kakao sign-in: a sign-up the service refuses with a body that is not JSON shows the
+	// error popup, and a profile without image fields still takes the new user on to the game
+	// server (AuthJalvaZa) and its nickname step.
+	[Fact]
+	public void KakaoSignUpErrorAndProfileWithoutImagesGoOnToTheNickname()
+	{
+		Game.StartServer();
+		Game.LoadScene((Action)null);
+		KakaoApi.Start(q => q.StartsWith("/v1/user/signup") ? Tuple.Create(500, "Internal Server Error")
+			: Tuple.Create(200, "{\"id\":7,\"uuid\":\"kakao-" + Guid.NewGuid().ToString("N") + "\",\"remaining_invite_count\":30,\"remaining_group_msg_count\":10,\"properties\":{\"nickname\":\"K\"}}"));
+		TitleScene.ReserveProcess(TitleScene.eProcess.ACCOUNT);
+		KakaoManager.Instance.onSignedUpResult("false");
+		Assert.True(UIManager.GetCommonUI(UIManager.CommonUI.PopUpSmallOk).activeSelf);
+		Assert.Equal((int)Command.AuthJalvaZa, NetworkCheckManager.PacketCmd);
+		Assert.True(Game.RunUntil(() => TitleScene.GetReserveProcess() == TitleScene.eProcess.NICKNAME));
+	}
+
 	// What closing the game does to what it keeps across scenes (the scenes' OnApplicationQuit,
 	// GameScene.cs:1786): the login flag is dropped and the chat socket closed.
 	static void CloseGame()
