@@ -490,9 +490,8 @@ public class KakaoManager : MonoBehaviour
             if (httpStatusCode == HttpStatusCode.OK) {
                 JsonData returnJson = JsonMapper.ToObject (resultInfoStr);
 
-                // The JSON indexer here is followed by a null check, so a missing after_url is
-                // expected to come back as null and end the loop.
-                if (returnJson ["after_url"] != null) {
+                // A missing or null after_url ends the loop.
+                if (returnJson.ContainsKey ("after_url") && returnJson ["after_url"] != null) {
                     nextUrl = (string)returnJson ["after_url"];
                 } else {
                     nextUrl = string.Empty;
@@ -557,7 +556,7 @@ public class KakaoManager : MonoBehaviour
             if (httpStatusCode == HttpStatusCode.OK) {
                 JsonData returnJson = JsonMapper.ToObject (resultInfoStr);
                 
-                if (returnJson ["after_url"] != null) {
+                if (returnJson.ContainsKey ("after_url") && returnJson ["after_url"] != null) {
                     nextUrl = (string)returnJson ["after_url"];
                 } else {
                     nextUrl = string.Empty;
