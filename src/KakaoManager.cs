@@ -504,7 +504,7 @@ public class KakaoManager : MonoBehaviour
                     string nickName = (string)arrayLists[i]["profile_nickname"];
                     string profileImg = string.Empty;
                     // The thumbnail is optional; a friend without one gets an empty path.
-                    if (arrayLists[i]["profile_thumbnail_image"] != null)
+                    if (arrayLists[i].ContainsKey ("profile_thumbnail_image") && arrayLists[i]["profile_thumbnail_image"] != null)
                     {
                         profileImg = (string)arrayLists[i]["profile_thumbnail_image"];
                     }
@@ -568,7 +568,7 @@ public class KakaoManager : MonoBehaviour
                     bool isAppRegistered = (bool)arrayLists[i]["app_registered"];
                     string nickName = (string)arrayLists[i]["profile_nickname"];
                     string profileImg = string.Empty;
-                    if (arrayLists[i]["profile_thumbnail_image"] != null)
+                    if (arrayLists[i].ContainsKey ("profile_thumbnail_image") && arrayLists[i]["profile_thumbnail_image"] != null)
                     {
                         profileImg = (string)arrayLists[i]["profile_thumbnail_image"];
                     }

@@ -268,6 +268,28 @@ public class Job20To30Tests
 		Assert.Equal(other.Id, EngineHost.Find("UI Root/Camera/PF_FriendUI_SE/GameList/Scroll/Grid/Item").GetComponent<GameFriend_UnitUI>().GetGameFriendInfo().m_Id);
 	}
 
+	// Job 21 with Kakao sign-in: the login loads the Kakao friends (KakaoManager.LoadFriendInfo); a
+	// last page without after_url and a friend without a thumbnail end each list and go on with the
+	// login list chain.
+	[Fact]
+	public void KakaoFriendsWithoutOptionalFieldsLoadAtLogin()
+	{
+		KakaoApi.Start(q => Tuple.Create(200, "{\"elements\":[{\"uuid\":\"" + (q.Contains("registered") ? "app" : "invite")
+			+ "\",\"app_registered\":true,\"profile_nickname\":\"K\",\"talk_os\":\"android\",\"allowed_msg\":true}]}"));
+		GeneralDefine.m_UseKakao = true;
+		try
+		{
+			Game.LogIn();
+		}
+		finally
+		{
+			GeneralDefine.m_UseKakao = false;
+		}
+		Assert.Equal("app", KakaoManager.Instance.appFriends[0].userid);
+		Assert.Equal(string.Empty, PlayerDataManager.GetPlatformInviteInfoList()[0].m_ProfilePath);
+		Assert.Equal("invite", PlayerDataManager.GetPlatformInviteInfoList()[0].m_PlatformID);
+	}
+
 	// Job 20: the lobby's line chat opens the chat window; its group panel makes a group on the chat
 	// server (Popup_MakeGroupUI), which takes the next slot, the group's lines go between its
 	// members both ways, and its host disbands it from the group info; channel lines reach all; another
