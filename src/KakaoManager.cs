@@ -109,8 +109,8 @@ public class KakaoManager : MonoBehaviour
 
     /// <summary>
     /// Fills the ref outputs from one blocking request. On success the body goes to resultInfoStr.
-    /// On an HTTP error status it records that status and the JSON "code" field into
-    /// httpResultCode. On any other network failure it reports RequestTimeout and leaves
+    /// On an HTTP error status it records that status and the JSON "code" field, when the body has
+    /// one, into httpResultCode. On any other network failure it reports RequestTimeout and leaves
     /// httpResultCode unchanged.
     /// </summary>
     private void HttpWebResponse (HttpWebRequest request, ref HttpWebResponse response, ref HttpStatusCode httpStatusCode, ref Int32 httpResultCode, ref string resultInfoStr)
@@ -127,10 +127,13 @@ public class KakaoManager : MonoBehaviour
                     httpStatusCode = httpWebResponse.StatusCode;
 
                     String returnjson = new StreamReader (httpWebResponse.GetResponseStream ()).ReadToEnd ();
-                    JsonData json = JsonMapper.ToObject (returnjson);
-                    // This cast throws if the error body is not JSON with an integer "code"; the
-                    // exception is not caught here.
-                    httpResultCode = (int)json ["code"];
+                    // An error body that is not JSON with an integer "code" leaves httpResultCode
+                    // as the caller set it.
+                    try {
+                        JsonData json = JsonMapper.ToObject (returnjson);
+                        httpResultCode = (int)json ["code"];
+                    } catch (Exception) {
+                    }
                 }
             } else {
                 httpStatusCode = HttpStatusCode.RequestTimeout;
@@ -436,10 +439,10 @@ public class KakaoManager : MonoBehaviour
             m_KakaoNickName = (string)returnJson ["properties"]["nickname"];
             // Image fields are optional; when they are absent the previous values are kept, not
             // cleared.
-            if (returnJson ["properties"]["profile_image"] != null) {
+            if (returnJson ["properties"].ContainsKey ("profile_image") && returnJson ["properties"]["profile_image"] != null) {
                 m_KakaoProfileImg = (string)returnJson ["properties"]["profile_image"];
             }
-            if (returnJson ["properties"]["thumbnail_image"] != null) {
+            if (returnJson ["properties"].ContainsKey ("thumbnail_image") && returnJson ["properties"]["thumbnail_image"] != null) {
                 m_KakaoThumbnailImg = (string)returnJson ["properties"]["thumbnail_image"];
             }
             HttpSendHelper.Instance.SendMsg_authJalvaZa(m_MyKakaoUUID);
@@ -487,9 +490,8 @@ public class KakaoManager : MonoBehaviour
             if (httpStatusCode == HttpStatusCode.OK) {
                 JsonData returnJson = JsonMapper.ToObject (resultInfoStr);
 
-                // The JSON indexer here is followed by a null check, so a missing after_url is
-                // expected to come back as null and end the loop.
-                if (returnJson ["after_url"] != null) {
+                // A missing or null after_url ends the loop.
+                if (returnJson.ContainsKey ("after_url") && returnJson ["after_url"] != null) {
                     nextUrl = (string)returnJson ["after_url"];
                 } else {
                     nextUrl = string.Empty;
@@ -502,7 +504,7 @@ public class KakaoManager : MonoBehaviour
                     string nickName = (string)arrayLists[i]["profile_nickname"];
                     string profileImg = string.Empty;
                     // The thumbnail is optional; a friend without one gets an empty path.
-                    if (arrayLists[i]["profile_thumbnail_image"] != null)
+                    if (arrayLists[i].ContainsKey ("profile_thumbnail_image") && arrayLists[i]["profile_thumbnail_image"] != null)
                     {
                         profileImg = (string)arrayLists[i]["profile_thumbnail_image"];
                     }
@@ -554,7 +556,7 @@ public class KakaoManager : MonoBehaviour
             if (httpStatusCode == HttpStatusCode.OK) {
                 JsonData returnJson = JsonMapper.ToObject (resultInfoStr);
                 
-                if (returnJson ["after_url"] != null) {
+                if (returnJson.ContainsKey ("after_url") && returnJson ["after_url"] != null) {
                     nextUrl = (string)returnJson ["after_url"];
                 } else {
                     nextUrl = string.Empty;
@@ -566,7 +568,7 @@ public class KakaoManager : MonoBehaviour
                     bool isAppRegistered = (bool)arrayLists[i]["app_registered"];
                     string nickName = (string)arrayLists[i]["profile_nickname"];
                     string profileImg = string.Empty;
-                    if (arrayLists[i]["profile_thumbnail_image"] != null)
+                    if (arrayLists[i].ContainsKey ("profile_thumbnail_image") && arrayLists[i]["profile_thumbnail_image"] != null)
                     {
                         profileImg = (string)arrayLists[i]["profile_thumbnail_image"];
                     }
