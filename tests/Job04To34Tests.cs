@@ -102,18 +102,7 @@ public class Job04To34Tests
 
 		using (TcpClient other = new TcpClient(NetworkHelper.tcpiptown_, NetworkHelper.tcpporttown_))
 		{
-			Packet.ConnectTownServerReq login = new Packet.ConnectTownServerReq();
-			login.acctid = 900001;
-			login.job = (uint)EnumDefine.JobT.WZ;
-			login.level = 3;
-			login.name = "OtherPlayer";
-			login.headcd = 1;
-			login.facecd = 1;
-			login.guildname = string.Empty;
-			Send(other, Packet.CMD.C_TOWN_LOGIN, login);
-			Packet.EnterTownReq enter = new Packet.EnterTownReq();
-			enter.townid = town;
-			Send(other, Packet.CMD.C_TOWN_ENTER_REQ, enter);
+			EnterTownAs(other, 900001, EnumDefine.JobT.WZ, "OtherPlayer", town);
 
 			Assert.True(Game.RunUntil(() => ObjectManager.FindObject("900001") != null));
 			_BaseHero hero = ObjectManager.FindObject("900001").GetComponent<_BaseHero>();
@@ -147,16 +136,7 @@ public class Job04To34Tests
 		EnterTown();
 		using (TcpClient other = new TcpClient(NetworkHelper.tcpiptown_, NetworkHelper.tcpporttown_))
 		{
-			Packet.ConnectTownServerReq login = new Packet.ConnectTownServerReq();
-			login.acctid = 900002;
-			login.job = (uint)EnumDefine.JobT.WR;
-			login.level = 3;
-			login.name = "PosingPlayer";
-			login.guildname = string.Empty;
-			Send(other, Packet.CMD.C_TOWN_LOGIN, login);
-			Packet.EnterTownReq enter = new Packet.EnterTownReq();
-			enter.townid = (uint)PlayerDataManager.GetChanelID();
-			Send(other, Packet.CMD.C_TOWN_ENTER_REQ, enter);
+			EnterTownAs(other, 900002, EnumDefine.JobT.WR, "PosingPlayer", (uint)PlayerDataManager.GetChanelID());
 			Assert.True(Game.RunUntil(() => ObjectManager.FindObject("900002") != null));
 			_BaseHero hero = ObjectManager.FindObject("900002").GetComponent<_BaseHero>();
 			Assert.True(Game.RunUntil(() => hero.GetCurState() == (int)StateEnum.Hero.eState.Idle));
@@ -225,6 +205,23 @@ public class Job04To34Tests
 		LoadLobby();
 		Assert.True(EngineHost.Click("UI Root/Camera/Panel_UI_02_BaseBottomMenu/Button_Town"));
 		Assert.True(Game.RunUntil(() => Application.loadedLevelName == "08_TownScene" && PlayerDataManager.GetChanelID() >= 1));
+	}
+
+	// Another player, a level 3 hero of the given job, logs in to the town server and enters the town.
+	static void EnterTownAs(TcpClient other, uint acctid, EnumDefine.JobT job, string name, uint town)
+	{
+		Packet.ConnectTownServerReq login = new Packet.ConnectTownServerReq();
+		login.acctid = acctid;
+		login.job = (uint)job;
+		login.level = 3;
+		login.name = name;
+		login.headcd = 1;
+		login.facecd = 1;
+		login.guildname = string.Empty;
+		Send(other, Packet.CMD.C_TOWN_LOGIN, login);
+		Packet.EnterTownReq enter = new Packet.EnterTownReq();
+		enter.townid = town;
+		Send(other, Packet.CMD.C_TOWN_ENTER_REQ, enter);
 	}
 
 	static void Send<T>(TcpClient client, Packet.CMD cmd, T message)
