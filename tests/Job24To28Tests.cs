@@ -9,6 +9,7 @@ public class Job24To28Tests
 {
 	// The lobby's item list (Inven_InventoryUI), in its inventory panel.
 	const string InventoryList = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_GeneralIvenUI";
+	const string RankUpUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_RankUp";
 
 	// What the player does on the shared OK / Cancel question popup.
 	static void ConfirmPopup()
@@ -515,17 +516,23 @@ public class Job24To28Tests
 		}
 		GiveItem(account, 9001);
 
+		Inven_RankUpUI rankUp = OpenRankUp();
+		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
+		Game.RunUntil(() => false, 1f);
+		Assert.Equal(0.5f, rankUp.m_SliderMainItemExceptExp.fillAmount, 2);
+		Assert.Equal(0f, rankUp.m_SliderMainItemExp.value);
+	}
+
+	// The lobby's inventory: the first part's pop-up, whose rank-up button opens the rank-up screen.
+	static Inven_RankUpUI OpenRankUp()
+	{
 		Game.Lobby().PushInventoryBtn();
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Game.RunUntil(() => false, 0.1f);
 		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Strength"));
 		Game.RunUntil(() => false, 0.1f);
-		Inven_RankUpUI rankUp = EngineHost.Find("UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_RankUp").GetComponent<Inven_RankUpUI>();
-		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
-		Game.RunUntil(() => false, 1f);
-		Assert.Equal(0.5f, rankUp.m_SliderMainItemExceptExp.fillAmount, 2);
-		Assert.Equal(0f, rankUp.m_SliderMainItemExp.value);
+		return EngineHost.Find(RankUpUI).GetComponent<Inven_RankUpUI>();
 	}
 
 	// Job 25: a part ranked up, then mixed: the item pop-up's rank-up button opens the rank-up screen
@@ -541,14 +548,7 @@ public class Job24To28Tests
 		GiveItem(account, 9001);
 		GiveItem(account, 1011);
 
-		Game.Lobby().PushInventoryBtn();
-		Game.RunUntil(() => false, 0.1f);
-		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
-		Game.RunUntil(() => false, 0.1f);
-		Assert.True(EngineHost.Click("PF_PopUp_ItemUI/Buttons/Btn_Strength"));
-		Game.RunUntil(() => false, 0.1f);
-		const string RankUpUI = "UI Root/Camera/Panel_UI_07_Inventory/05_Anchor(Center)/PF_Inven_RankUp";
-		Inven_RankUpUI rankUp = EngineHost.Find(RankUpUI).GetComponent<Inven_RankUpUI>();
+		Inven_RankUpUI rankUp = OpenRankUp();
 		_BaseItem part = rankUp.GetMainItem();
 		Assert.True(EngineHost.Click(InventoryList + "/ScrollView/Grid/PF_Inven_Item"));
 		Assert.Equal(1, rankUp.GetCurSubItemNum());
